@@ -1,0 +1,19 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class uUIGetScrollPercentageValue : MonoBehaviour 
+{
+	public Scrollbar scrollBarObject; 
+	private Text textObject;
+	
+	void Awake()
+	{
+		textObject = gameObject.GetComponent<Text>();
+	}
+	
+	void Update()
+	{
+		// The cast truncates, so 0.999 shows 99%. Needs a Text on this object.
+		textObject.text = (int)(scrollBarObject.value * 100) +"%";
+	}
+}
