@@ -1,18 +1,5 @@
 using UnityEngine;
 
-public enum emBgShellPosition
-{
-    emBgShellPosition1,
-    emBgShellPosition2,
-    emBgShellPosition3,
-    emBgShellPosition4,
-    emBgShellPosition5,
-    emBgShellPosition6,
-    emBgShellPosition7,
-    emBgShellPosition8,
-    emBgShellPosition9,
-    max,
-}
 
 
 public class CBgShell : MonoBehaviour

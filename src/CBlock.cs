@@ -5,6 +5,13 @@ using System.Collections.Generic;
 
 public class CBlock : CSlotBase 
 {
+    // 블록 애니메이터 State 값 (보스 데미지 별)
+    public enum EMAniFrame
+    {
+        Normal = 0,
+        Empty = 1,
+    }
+
     public int m_nThisBlockScore;
     private long currentTurn;
     private long MaxTurn = -1L;
@@ -1489,7 +1496,7 @@ public class CBlock : CSlotBase
     /// out-of-board blocks (except for the rail hammer), stars, and special colors from 9 upward
     /// other than the matching block.
     /// </summary>
-    public void StartDestory(emBlockDestoryType Dtype, bool isMacthed)
+    public void StartDestory(emBlockDestoryType Dtype, bool isMacthed = false)
     {
         if (isDestroy || (Dtype != emBlockDestoryType.emBlockDestoryType_RailHammer && IsOutBlock() == true))
         {

@@ -145,7 +145,7 @@ public class CBlockMake : CSlotBase
 		
 	}
 
-	public IEnumerator CorActionOnTurn(bool bFirst)
+	public IEnumerator CorActionOnTurn(bool bFirst = false)
 	{
 		
 		if(bFirst)

@@ -1,18 +1,6 @@
 using UnityEngine;
 using System.Collections;
 
-public enum emFlyItemState
-{
-    /// <summary>
-    /// 飞行中
-    /// </summary>
-    emFlyItemStateFlying,
-
-    /// <summary>
-    /// 销毁状态
-    /// </summary>
-    emFlyItemStateDestory,
-}
 /// <summary>
 /// Boss飞行星星
 /// </summary>

@@ -192,7 +192,7 @@ public class CCountBoom : MonoBehaviour
 
             // Only blocks whose typeFxBoom is Normal are affected by the blast. Other types are
             // left untouched.
-            if (scripteBlock.typeFxBoom != emBlockFxBoomType.Normal) continue;
+            if (scripteBlock.typeFxBoom != emFxBoom.emFxBoom_none) continue;
 
             // hp is set to 1 before the IsBall check, so balls also end with hp 1 even though they
             // are not destroyed.

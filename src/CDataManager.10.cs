@@ -425,7 +425,7 @@ public partial class CDataManager : Singleton<CDataManager>
 		yield break;
 	}
 
-	public IEnumerator SendBuyItemDataToSever(bool isLogin)
+	public IEnumerator SendBuyItemDataToSever(bool isLogin = false)
 	{
 		// Unknown item types do nothing; isLogin is not used.
 		switch (SingletonNotCreate<CFileManger>.Instance.mcd_sendBuyItem.iItem_type)

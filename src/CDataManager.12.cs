@@ -1,4 +1,3 @@
-using ProtocolData;
 using System;
 using System.Collections;
 using System.Collections.Generic;

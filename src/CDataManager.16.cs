@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Xml.Serialization;
 using System;
 using UnityEngine;
-using MobileNative;
 using System.Security.Cryptography;
 
 
@@ -11,7 +10,7 @@ using System.Security.Cryptography;
 /// Loads the signed-in user's state from the game server and fills the shared managers and local
 /// save files from the reply.
 /// </summary>
-public class CDataManager : Singleton<CDataManager>
+public partial class CDataManager : Singleton<CDataManager>
 {
     /// <summary>
     /// Coroutine that signs in to the game server and applies everything the reply carries. On a

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Collections;
 using System.Linq;
 using UnityEngine;
-using Map_Define;
+using static Map_Define;
 using SimpleJSON;
 
 public partial class CDataManager : Singleton<CDataManager>

@@ -1,9 +1,8 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using KaKaoMessage;
+using static KaKaoMessage;
 using LitJson;
-using MessageHandlerGlobal;
 using SimpleJSON;
 using UnityEngine;
 

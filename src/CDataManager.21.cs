@@ -2,14 +2,11 @@ using System;
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
-using Map_Define;
-using Zentanex;
+using static Map_Define;
 using SimpleJSON;
-using KaKaoInterface;
 using System.Security.Cryptography;
 using Random = UnityEngine.Random;
 #if UNITY_ANDROID
-using Google.Play.Common;
 #endif
 public partial class CDataManager : Singleton<CDataManager>
 {

@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 using SimpleJSON;
-using CodeStage.AntiCheat.ObscuredTypes;
 
 /// <summary>
 /// 데이터 관련

@@ -1,4 +1,3 @@
-using Common;
 using LitJson;
 using SimpleJSON;
 using System;
@@ -284,7 +283,7 @@ public partial class CDataManager : Singleton<CDataManager>
                             // queue removes nothing.
                             if (nSentResult <= SingletonNotCreate<CFileManger>.Instance.listGameResultnew.Count)
                             {
-                                for (int index = 0; index < nSentResult; checked(++index))
+                                for (int index = 0; index < nSentResult; ++index)
                                     SingletonNotCreate<CFileManger>.Instance.listGameResultnew.RemoveAt(0);
                             }
                             // The results file is rewritten in both cases, at login too, unlike

@@ -4,11 +4,6 @@ using System;
 
 using UnityEngine;
 
-using Kakao;
-using Kakao.Leaderboard;
-using Kakao.Stories;
-using KakaoMoim;
-using KakaoMoim.Messaging;
 
 using LitJson;
 using System.Security.Cryptography;
@@ -282,7 +277,7 @@ public partial class CDataManager : Singleton<CDataManager>
 	
 	
 
-	public IEnumerator SendRankingToServer(bool bPushTab, bool bShowMe,int StartScroll,bool bUp)
+	public IEnumerator SendRankingToServer(bool bPushTab, bool bShowMe,int StartScroll,bool bUp = false)
 	{
 		SingletonNotCreate<CMainSceneManager>.Instance.Show_Indicator(true);
 		

@@ -72,7 +72,7 @@ public partial class CDataManager : Singleton<CDataManager>
 		yield return 0;
 	}
 
-	public IEnumerator SendKakaoVerifyDataToServer( List<Purchase> ListPurchase, bool isRetry)
+	public IEnumerator SendKakaoVerifyDataToServer( List<Purchase> ListPurchase, bool isRetry = false)
 	{
 		if(CFileManger.mcd_userInfo == null)
 			yield break;

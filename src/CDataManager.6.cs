@@ -5,7 +5,6 @@ using System.Text;
 using DraveLio;
 using DraveLio.IAP;
 using SimpleJSON;
-using Battlehub.Utils;
 
 public partial class CDataManager : Singleton<CDataManager> {
 

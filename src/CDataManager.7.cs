@@ -1,6 +1,6 @@
-using KaKaoMessage;
+using static KaKaoMessage;
 using LitJson;
-using Map_Define;
+using static Map_Define;
 using SimpleJSON;
 using System;
 using System.Collections;

@@ -2,11 +2,10 @@ using UnityEngine;
 using System.Collections;
 using System;
 using System.Collections.Generic;
-using KaKaoMessage;
+using static KaKaoMessage;
 using SimpleJSON;
 using System.Security.Cryptography;
 
-using GameCenter;
 
 public partial class CDataManager : Singleton<CDataManager>
 {

@@ -4,14 +4,11 @@ using System.Collections.Generic;
 using SimpleJSON;
 using System.Linq;
 using UnityEngine;
-using NM_ChannelConnect;
-using Mobile;
 
-using InfinityCode.PowerfulJSON;
 
 
 // 게임 서버로 송수신하는 부분의 파일
-public class CDataManager : Singleton<CDataManager>
+public partial class CDataManager : Singleton<CDataManager>
 {
     [HideInInspector] public static bool makeOfflineData;
     [HideInInspector] public JSONArray[] m_ArrJsonTextData = new JSONArray[(int)emLocationInfo.emLocationInfo_Max];

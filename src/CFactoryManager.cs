@@ -191,7 +191,7 @@ public class CFactoryManager : Singleton<CFactoryManager>
                 tmpBlock.BlockColor != emBlockColors.emBlockColors_FixIron && 
                 tmpBlock.BlockColor != emBlockColors.emBlockColors_Iron &&
                 tmpBlock.BlockColor != emBlockColors.emBlockColors_Brick && 
-                tmpBlock.emflyType == emFlyItemType.emFlyItemType_none &&
+                tmpBlock.emflyType == emFlyType.emFlyTypeNone &&
                 tmpBlock.m_scrSlot.m_scrBlockMake == null &&
                 tmpBlock.m_scrSlot.m_scrHoneyBlock == null && 
                 tmpBlock.m_nY != MyGameInfo.mcd_playInfo.m_nWaterStartY)
@@ -268,7 +268,7 @@ public class CFactoryManager : Singleton<CFactoryManager>
                 tmpBlock.BlockColor != emBlockColors.emBlockColors_FixIron &&
                 tmpBlock.BlockColor != emBlockColors.emBlockColors_Iron &&
                 tmpBlock.BlockColor != emBlockColors.emBlockColors_Brick &&
-                tmpBlock.emflyType == emFlyItemType.emFlyItemType_none &&
+                tmpBlock.emflyType == emFlyType.emFlyTypeNone &&
                 isMoveInRayCheck(tmpBlock.getCenterPos()) &&
                 tmpBlock.m_scrSlot.m_scrBlockMake == null &&
                 tmpBlock.m_scrSlot.m_scrHoneyBlock == null &&
@@ -395,7 +395,7 @@ public class CFactoryManager : Singleton<CFactoryManager>
                     if (hit[i] && (traTmp.CompareTag(Singleton<MyGameInfo>.Instance.tagBlock)))
                     {
                         CBlock blockTmp = traTmp.GetComponent<CBlock>();
-                        if (blockTmp != null && blockTmp.emflyType == emFlyItemType.emFlyItemType_none && !blockTmp.IsBall)
+                        if (blockTmp != null && blockTmp.emflyType == emFlyType.emFlyTypeNone && !blockTmp.IsBall)
                         {
                             if ((int)blockTmp.BlockColor <= 8 || blockTmp.BlockColor == emBlockColors.emBlockColors_RainBow)
                             {

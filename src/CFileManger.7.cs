@@ -1,7 +1,6 @@
 using UnityEngine;
 using System;
 using System.Security.Cryptography;
-using Facebook.Unity;
 
 #region CFileManger
 public partial class CFileManger : SingletonNotCreate<CFileManger>

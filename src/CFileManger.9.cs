@@ -1,12 +1,7 @@
-using String_Linq;
 using System;
 using UnityEngine.SceneManagement;
 using UnityEngine;
-using MBS;
 using LitJson;
-using KakaoTalk;
-using Toast;
-using Core;
 
 public partial class CFileManger : SingletonNotCreate<CFileManger>
 {

@@ -842,6 +842,18 @@ public partial class CFileManger : SingletonNotCreate<CFileManger>
     [Serializable]
     public class mcd_CostumeData
     {
+        // 코스튬 테이블을 파일에서 다시 읽는다
+        public static void ReLad_CostumeDataTable()
+        {
+            CFileManger.Instance.LoadCostumeDataFile();
+        }
+
+        // 저장된 값 (예: 도구 쿨타임 저장 시각), 없으면 0
+        public static int f_COSO_GetValue(string strKey)
+        {
+            return CEncPlayerPreData.GetEncInt(strKey, 0);
+        }
+
         private string deviceKey;
         private string _VerCode;
         private string _DressIndex;

@@ -541,7 +541,7 @@ public class CFish : MonoBehaviour
                 // already claimed by another flying fish, blocks off the board, blocks in flight,
                 // matching blocks, and blocks with a maker. Setting m_bSelectBtTaget keeps two
                 // fish from choosing the same block.
-                if (tmpBlock != null && tmpBlock.State != emBlockState.emBlockState_DestroyEnd && tmpBlock.State != emBlockState.emBlockState_Destroying && tmpBlock.State != emBlockState.emBlockState_macthing && tmpBlock.m_bSelectBtTaget == false && tmpBlock.IsOutBlock() == false && tmpBlock.emflyType == emBlockFly.emBlockFly_none && tmpBlock.BlockColor != emBlockColors.emBlockColors_MatchingBlock && tmpBlock.m_scrSlot.m_scrBlockMake == null)
+                if (tmpBlock != null && tmpBlock.State != emBlockState.emBlockState_DestroyEnd && tmpBlock.State != emBlockState.emBlockState_Destroying && tmpBlock.State != emBlockState.emBlockState_macthing && tmpBlock.m_bSelectBtTaget == false && tmpBlock.IsOutBlock() == false && tmpBlock.emflyType == emFlyType.emFlyTypeNone && tmpBlock.BlockColor != emBlockColors.emBlockColors_MatchingBlock && tmpBlock.m_scrSlot.m_scrBlockMake == null)
                 {
                     // A block can land in more than one list, for example a ball in a web. Only
                     // the first list that matches in priority order decides the pick.

@@ -2,8 +2,7 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 using System;
-using Map_Define;
-using DarkTonic.MasterAudio;
+using static Map_Define;
 using UnityEngine.SceneManagement;
 
 public partial class CGameManager : SingletonNotCreate<CGameManager>

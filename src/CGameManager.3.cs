@@ -986,7 +986,7 @@ public partial class CGameManager : SingletonNotCreate<CGameManager>
         // Reads index 3, so any non-empty list is expected to hold at least four blocks.
         if (this.ListNewBlock.Count != 0)
         {
-            bool b = (this.ListNewBlock[3] != null && this.ListNewBlock[3].typeFxBoom != emBlockFxBoom.emBlockFxBoom_Null);
+            bool b = (this.ListNewBlock[3] != null && this.ListNewBlock[3].typeFxBoom != emFxBoom.emFxBoom_none);
             if (b == true)
             {
                 this.ListNewBlock[3].SetFxBoom();

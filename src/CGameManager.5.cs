@@ -8,7 +8,7 @@ public partial class CGameManager : SingletonNotCreate<CGameManager> {
     /// piece. When isHoldItem is set, the current list is emptied first, so the queued blocks
     /// replace it instead of being appended.
     /// </summary>
-    public IEnumerator CorNextToNew(bool isHoldItem) {
+    public IEnumerator CorNextToNew(bool isHoldItem = false) {
         if (isHoldItem) {
             ListNewBlock.Clear();
         }
@@ -430,7 +430,7 @@ public partial class CGameManager : SingletonNotCreate<CGameManager> {
     /// Builds the failed-play result record and opens the end popup. Most log fields are
     /// "/"-prefixed strings. Score, stars and gold are logged as "/0" on a fail.
     /// </summary>
-    private IEnumerator CorSendGameOver(bool isCountiue, bool isCountBoomEnd) {
+    private IEnumerator CorSendGameOver(bool isCountiue, bool isCountBoomEnd = false) {
         if (isGameOverClearLock) {
             yield break;
         }

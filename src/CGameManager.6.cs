@@ -4,11 +4,6 @@ using System;
 using UnityEngine;
 using UnityEngine.UI;
 
-public enum emGameType
-{
-    emGameType_Count = 0,  //블록의 갯수
-    emGameType_Time = 1,
-};
 
 public partial class CGameManager : SingletonNotCreate<CGameManager>
 {
@@ -737,7 +732,7 @@ public partial class CGameManager : SingletonNotCreate<CGameManager>
             // Only ordinary, settled blocks inside the base width can become a last blast. Bricks,
             // balls, cages, blocks already booming or being destroyed, and slots that hold a maker
             // or a honey block are skipped.
-            if (scriptBlock == null || scriptBlock.IsBrick || scriptBlock.typeFxBoom != Map_Define.emFxBoom.Normal ||
+            if (scriptBlock == null || scriptBlock.IsBrick || scriptBlock.typeFxBoom != emFxBoom.emFxBoom_none ||
                 scriptBlock.State == emBlockState.emBlockState_Destroying ||
                 scriptBlock.BlockColor >= emBlockColors.emBlockColors_Cage_Red ||
                 scriptBlock.State == emBlockState.emBlockState_DestroyEnd || scriptBlock.IsBall ||

@@ -647,7 +647,7 @@ public partial class CGameManager : SingletonNotCreate<CGameManager> {
         // frame.
         if (MyGameInfo.mcd_playInfo.m_nNewStageType == 1 || MyGameInfo.mcd_playInfo.m_nNewStageType == 3)
         {
-            yield return StartCoroutine(m_scrSheaveController.CorSetPositionAIMove(isNeedCheckSheave: false, isNeedCheckBlockHighPos: true, bSetPositionMove: true));
+            yield return StartCoroutine(m_scrSheaveController.CorSetPositionAIMove(false, true, true));
         }
 
         yield return 0;

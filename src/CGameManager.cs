@@ -16,6 +16,15 @@ public partial class CGameManager : SingletonNotCreate<CGameManager>
 	#region 인스턴스 참조 값
 
 	public bool isUsingItem;
+	public int yonghwaFake;	// 튜토리얼 하이라이트 테스트용 (1이면 숨김)
+	// 보스 스테이지 종류 (mcd_playInfo.numBossStageType)
+	public enum bossType
+	{
+		Demon = 1,
+		eatBlock = 2,
+		Cat = 4,
+	}
+	public static string version { get { return Singleton<MyGameInfo>.Instance.VER; } }
 
 	public GameObject m_objDownWall; // 기본 DownWall
 	public bool canTouch;

@@ -1,7 +1,6 @@
 using UnityEngine;
 using DG.Tweening;
 using System.Collections;
-using TileBlast;
 
 /// <summary>
 /// Tracks the life count, the refill countdown and the unlimited-lives countdown, and pushes the

@@ -3,7 +3,6 @@ using System.Collections;
 using System.Text.RegularExpressions;
 using System.Collections.Generic;
 using SimpleJSON;
-using AssemblyCSharp;
 
 /// <summary>
 /// Stage-start mission popup. Init fills it and hides it, ShowCatHelpBox slides it in, and after 3

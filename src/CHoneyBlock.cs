@@ -5,7 +5,6 @@ using DG.Tweening;
 using Spine;
 using Spine.Unity;
 using Spine.Unity.Modules;
-using AssemblyCSharp;
 
 /// <summary>
 /// Honey layer over a slot. Each hit removes one hp. The last hit awards points, may count a bear

@@ -360,6 +360,23 @@ public class CLocalizeManager : Singleton<CLocalizeManager>
     /// </summary>
     public static void LocalizeLabel(string msg, UnityEngine.UI.Text label) { SetLocalizeLabel(label, msg); }
 
+    /// <summary>
+    /// The entry's text is used as a format string for args, e.g. "{0}" with args { "5" } shows "5".
+    /// </summary>
+    public static void LocalizeLabel(UnityEngine.UI.Text label, string keyname, params object[] args) {
+        ILocalizeData dt = Singleton<CLocalizeManager>.Instance.LOCALIZEDATA.Find(keyname);
+
+        // Keyが見つからなかった
+        if (dt == null) {
+            if (label != null) {
+                label.text = keyname;
+            }
+            return;
+        }
+
+        SetLocalizeLabel(label, dt, string.Format(dt.Text, args));
+    }
+
     /***********************
 
         ニックネームフォント

@@ -9,6 +9,31 @@ public class CLogFileManager : SingletonNotCreate<CLogFileManager>
 {
 	public mcd_LogFileNameInfo mcd_LogfileNameInfo;
 
+	// 스냅샷 공유 종류 (CLoginManager의 m_nOpenGraphType 번호와 같다)
+	public enum emSnapshotOpengraphSendType
+	{
+		FirstCrownScore = 0,
+		FriendFeed = 1,
+		StageClear = 2,
+		NewEpisode = 3,
+		EpisodeClear = 4,
+		AllResultSnapshot = 5,
+	}
+
+	// 자랑하기 공유 종류 (emBoastType 번호와 같다)
+	public enum emOpengraphSendType
+	{
+		UpdateScoreOpengraph = 1,
+		UpdateLevelOpengraph = 2,
+		UpdateNewEpisodeOpengraph = 3,
+	}
+
+	// 뽑기 종류 (피드 보상은 서버의 feedType을 쓴다)
+	public enum emLotteryType
+	{
+		LotteryGirl = 0,
+	}
+
 	// 0. Join
 	[System.Serializable]
 	public class mcd_JoinInfo

@@ -533,7 +533,7 @@ public partial class CMainSceneManager : SingletonNotCreate<CMainSceneManager> {
 		SceneManager.Start_Scene();
 	}
 	
-	public void Show_Indicator(bool bShow, bool isMoveScene)
+	public void Show_Indicator(bool bShow = true, bool isMoveScene = false)
 	{
 		bool bCreate = false;
 

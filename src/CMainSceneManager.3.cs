@@ -4,7 +4,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using System.Collections.Generic;
 using UnityEngine.EventSystems;
-using Window;
 
 public partial class CMainSceneManager : SingletonNotCreate<CMainSceneManager>
 {
@@ -709,9 +708,9 @@ public partial class CMainSceneManager : SingletonNotCreate<CMainSceneManager>
 
 						// Any friend slot still holding "0" starts the timer in mode 1; with all
 						// three filled it starts in mode 0.
-						if(CFileManger.mcd_episodeInfo.strTicketFriend1.Equals("0") || 
-						   CFileManger.mcd_episodeInfo.strTicketFriend2.Equals("0") ||
-						   CFileManger.mcd_episodeInfo.strTicketFriend3.Equals("0"))
+						if(CFileManger.Instance.mcd_episodeInfo.strTicketFriend1.Equals("0") || 
+						   CFileManger.Instance.mcd_episodeInfo.strTicketFriend2.Equals("0") ||
+						   CFileManger.Instance.mcd_episodeInfo.strTicketFriend3.Equals("0"))
 						{
 							//친구에 맞게
 							CTicketTimeManager.Instance.Start_CheckTime(1);

@@ -482,7 +482,7 @@ public partial class CMainSceneManager : SingletonNotCreate<CMainSceneManager>
 	#endregion
 
 	#region PopupStageReady
-	public void ShowPopupStageReady_Cor(int nIndex, bool isInGame, bool isShowLoding)
+	public void ShowPopupStageReady_Cor(int nIndex, bool isInGame, bool isShowLoding = false)
 	{
 		StartCoroutine (Start_ShowStageReady2 (nIndex, isInGame, isShowLoding));
 	}
@@ -531,7 +531,7 @@ public partial class CMainSceneManager : SingletonNotCreate<CMainSceneManager>
 	/// The selected index is stored even when a boast or achievement pop-up is shown in place of
 	/// stage ready.
 	/// </summary>
-	public void Create_PopupStageReady(int nButtonIndex, bool binGame)
+	public void Create_PopupStageReady(int nButtonIndex, bool binGame = false)
 	{
 		m_nSelectStageIndex = nButtonIndex;
 		if (SingletonNotCreate<CMainSceneManager>.Instance.m_bShowBoastScorePopup)

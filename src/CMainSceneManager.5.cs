@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine.UI;
-using ServerInfo_Define;
 
 public partial class CMainSceneManager : SingletonNotCreate<CMainSceneManager>
 {

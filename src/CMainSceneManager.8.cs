@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
-using fenbenix;
 using System;
 
 public partial class CMainSceneManager : SingletonNotCreate<CMainSceneManager> {

@@ -2,6 +2,12 @@ using System.Collections.Generic;
 using UnityEngine;
 
 public partial class CMainSceneManager : SingletonNotCreate<CMainSceneManager> {
+    // 카카오 팝업 결과: 1이 확인
+    public enum emKakaoPopupResult
+    {
+        emKakaoPopupResult_OK = 1,
+    }
+
     /// <summary>
     /// These inspector toggles choose the environment and the optional features when the scene
     /// loads.

@@ -1,5 +1,4 @@
 using UnityEngine;
-using AssemblyCSharp;
 using System.Collections.Generic;
 
 /// <summary>

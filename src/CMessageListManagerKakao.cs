@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
-using GarleVex;
 
 /// <summary>
 /// Mailbox list popup: rebuilds its entries from either the request mail list or the gift mail

@@ -108,7 +108,7 @@ public class CNewEpisodeManager : CBasePopup {
         CCommonSoundManager.instance.PlayOneShot(CCommonSoundManager.EFFECT_SOUND.CommonButton_Click);
         SingletonNotCreate<CMainSceneManager>.Instance.Show_Indicator(true, false);
 
-		byte nMaxStageNumAfterClear = CFileManger.mcd_userInfo.iStage_max;	
+		int nMaxStageNumAfterClear = CFileManger.mcd_userInfo.iStage_max;	
 		// iStage_max is treated as a 1-based stage number, so entry nMaxStageNumAfterClear - 1 is
 		// the newest stage. Subtracting 1 from its episode number gives the episode just finished.
 		// For example, a newest stage in episode 4 shares episode 3.
@@ -180,7 +180,7 @@ public class CNewEpisodeManager : CBasePopup {
 	/// This is called by name through EventDelegate for Complete popups, so it must keep this name.
 	/// </summary>
 	void Destroy_Popup2() {
-		byte nStageNum = CFileManger.mcd_userInfo.iStage_max;
+		int nStageNum = CFileManger.mcd_userInfo.iStage_max;
 		// The close path depends on whether the newest stage's line number has reached iMaxStage.
 		// At or above it, only the episode popup is destroyed. Below it, a coroutine also tears
 		// down the result popup for m_nEpisodeIndex.
@@ -276,7 +276,7 @@ public class CNewEpisodeManager : CBasePopup {
 		m_PopupType = mType;
         // nStageNum is used as a 1-based index. iStage_max must be at least 1, or nStageNum - 1
         // wraps to an invalid index.
-        byte nStageNum = CFileManger.mcd_userInfo.iStage_max;
+        int nStageNum = CFileManger.mcd_userInfo.iStage_max;
 		
 		CLocalizeManager.LocalizeLabel(m_UITextTitle, "ID_NewEpisode_NewEpisode");
 		CLocalizeManager.LocalizeLabel(m_UITextButtonOk, "ID_NewEpisode_Confirm");
@@ -450,7 +450,7 @@ public class CNewEpisodeManager : CBasePopup {
 		} else {
 			m_ObjButtonOk.SetActive(true);
 			
-			byte nStageNum2 = CFileManger.mcd_userInfo.iStage_max;
+			int nStageNum2 = CFileManger.mcd_userInfo.iStage_max;
 			int nLineNum = SingletonNotCreate<CFileManger>.Instance.listStageMapInfo[nStageNum2-1].iLine_Number;
 			// When the newest stage's line number is exactly 16, the finished episode is set to 1
 			// directly, and entry nStageNum2 - 2 is never read.

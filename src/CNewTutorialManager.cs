@@ -1031,7 +1031,7 @@ public class CNewTutorialManager : SingletonNotCreate<CNewTutorialManager>
     {
         // 블럭생성옵션이 유한이든 무한이든....
         // 일단 블럭을 몇개 가지고 있는지 검사한다.
-        if (SingletonNotCreate<CGameManager>.Instance.gameType == emGameModeType.emNomalMode)	// 무한이 아니면
+        if (SingletonNotCreate<CGameManager>.Instance.gameType == emGameType.emGameType_Count)	// 무한이 아니면
         {
             // The shown count is clamped at 0. When none are left, the count is set to -1 and no
             // block is created.

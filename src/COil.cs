@@ -148,7 +148,7 @@ public class COil : CSlotBase {
 		// the last flight.
 		if(_preOrientation != Screen.orientation) {
 			_preOrientation = Screen.orientation;
-			if(CUtil.GetOrientationType() == emOrientationType.emOrientationTypeVertical) {
+			if(CUtil.GetOrientationType() == emOrientation.PortraitView) {
 				srFly.gameObject.layer  = LayerMask.NameToLayer("playAction");
 				srFly.sortingLayerName = "gamehelper";
 			} else {

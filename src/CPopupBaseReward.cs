@@ -187,10 +187,10 @@ public abstract class CPopupBaseReward : MonoBehaviour
     {
         // The collider is disabled first so a second tap cannot start OpenCoroutine again.
         colliderButton.enabled = false;
-        Animation[] animation = _objBoxButton.GetComponentsInChildren<Animation>();
+        UnityEngine.Animation[] animation = _objBoxButton.GetComponentsInChildren<UnityEngine.Animation>();
         if (animation != null)
         {
-            foreach (Animation anim in animation)
+            foreach (UnityEngine.Animation anim in animation)
             {
                 anim.enabled = false;
             }

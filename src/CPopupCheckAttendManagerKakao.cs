@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using GarleVex;
 
 /// <summary>
 /// Daily login reward popup: slides the main board in from the left, shows the reward text and

@@ -1,5 +1,4 @@
 using UnityEngine;
-using PublicDefine;
 using System.Collections;
 
 /// <summary>

@@ -5,8 +5,6 @@ using System.IO;
 using UnityEngine;
 using EnhancedUI;
 using UnityEngine.UI;
-using Smart;
-using BestHTTP;
 
 //kakao
 public class CPopupKakaoRanking : CBasePopup

@@ -1,5 +1,4 @@
 using UnityEngine;
-using CommonEnum;
 
 public class CPopupMailManagerKakao : CBasePopup
 {

@@ -2,6 +2,7 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
+using static CTextManager;
 
 /// <summary>
 /// Order matters: the values after Title count up from 0 and are used as indexes into mUI.
@@ -38,7 +39,7 @@ public enum emCPopupMessageManagerTextData
 /// <summary>
 /// Fills the generic message popup's button, title and body texts from the table.
 /// </summary>
-public class CPopupMessageManager : CTextManager
+public partial class CPopupMessageManager
 {
 	#region Fields
 	public List<GameObject> mUI = new List<GameObject>();

@@ -6,7 +6,7 @@ using System;
 /// text for the type; a button press closes the board and Destroy_Popup acts on the button name and
 /// the type together.
 /// </summary>
-public class CPopupMessageManager : Singleton<CPopupMessageManager> 
+public partial class CPopupMessageManager : Singleton<CPopupMessageManager> 
 {
 	/// <summary>
 	/// The int result is 0 for close, no and plain ok, and 1 for retry, yes and ok on InviteFriend.

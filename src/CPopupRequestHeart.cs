@@ -2,11 +2,8 @@ using UnityEngine;
 using UnityEngine.UI;
 using System.Collections.Generic;
 
-using EnhancedUI.EnhancedScroller;
-using Map_Define;
-using DataTable_Define;
-using Protocol_Define;
-using Local_Language;
+using EnhancedUI;
+using static Map_Define;
 
 /// <summary>
 /// Popup that lists played friends who can still be asked for hearts, tracks which are checked, and

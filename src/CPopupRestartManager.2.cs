@@ -2,6 +2,7 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
+using static CTextManager;
 
 public enum emCPopupRestartManagerLabel
 {
@@ -19,7 +20,7 @@ public enum emCPopupRestartManagerTextData
 /// <summary>
 /// Sets the confirm and cancel texts of the restart popup.
 /// </summary>
-public class CPopupRestartManager : CTextManager
+public partial class CPopupRestartManager
 {
 
 	#region Methods

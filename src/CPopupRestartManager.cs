@@ -4,7 +4,7 @@ using UnityEngine;
 /// Restart confirmation; opens by scaling the board from 0.6 to 1 and closes by scaling back to
 /// 0.6.
 /// </summary>
-public class CPopupRestartManager : MonoBehaviour {
+public partial class CPopupRestartManager : MonoBehaviour {
 
 	public GameObject 			m_MainBoard;			// 메인 보드
 
@@ -31,9 +31,6 @@ public class CPopupRestartManager : MonoBehaviour {
 		Resources.UnloadUnusedAssets();
 	}
 
-	// Use this for initialization
-	void Start () {
-	}
 
 	// Button List
 	void Click_Button( GameObject mObj ) {

@@ -5,7 +5,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using EnhancedUI;
 using SimpleJSON;
-using Features;
 
 public class CPopupResultClear : CBasePopup
 {

@@ -2,6 +2,7 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
+using static CTextManager;
 
 /// <summary>
 /// NButton is 185, then Title 186 and NMsg 187; Title and NButton are indexes into mUI.
@@ -22,7 +23,7 @@ public enum emCPopupRouletteItemTextData
 /// <summary>
 /// Fills the roulette item popup's OK button and title.
 /// </summary>
-public class CPopupRouletteItem : CTextManager
+public partial class CPopupRouletteItem
 {
     #region Fields
     public List<GameObject> mUI = new List<GameObject>();

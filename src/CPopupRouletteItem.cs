@@ -3,7 +3,7 @@ using UnityEngine;
 /// <summary>
 /// Reward notice showing a collected item; closes with the same shrink tween as the other popups.
 /// </summary>
-public class CPopupRouletteItem : MonoBehaviour {
+public partial class CPopupRouletteItem : MonoBehaviour {
 
 	public GameObject 			m_objMainBoard;			// 메인 보드
 	public GameObject 			m_objScaleBoard;		// 레터 박스 대응 보드
@@ -23,9 +23,6 @@ public class CPopupRouletteItem : MonoBehaviour {
 		PreOrientation			= Screen.orientation;
 	}
 
-	// Use this for initialization
-	void Start () {
-	}
 	
 	// Update is called once per frame
 	void Update () {

@@ -2,6 +2,7 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
+using static CTextManager;
 
 /// <summary>
 /// Numbered labels from 336 to 346 found by name under this object.
@@ -32,7 +33,7 @@ public enum emCPopupUserInfoManagerTextData
 /// <summary>
 /// Fills the three column headings of the user info popup.
 /// </summary>
-public class CPopupUserInfoManager : CTextManager
+public partial class CPopupUserInfoManager
 {
     #region Methods
 

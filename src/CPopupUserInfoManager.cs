@@ -1,4 +1,3 @@
-using ManagedUnity;
 using System;
 using System.Collections;
 using System.IO;
@@ -8,7 +7,7 @@ using UnityEngine;
 /// Profile popup for one player, opened from the friend list or from the all-rank board; which
 /// source it came from decides the heart-send path and whether the heart button shows.
 /// </summary>
-public class CPopupUserInfoManager : CBasePopup
+public partial class CPopupUserInfoManager : CBasePopup
 {
     public UnityEngine.UI.RawImage m_RawUserImage;
 
@@ -75,10 +74,6 @@ public class CPopupUserInfoManager : CBasePopup
     }
 
     public override void OnScreenChange(emOrientation type)
-    {
-    }
-
-    private void Start()
     {
     }
 

@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using TweenerUtil;
 
 public class CPrologCharacterManager : MonoBehaviour
 {

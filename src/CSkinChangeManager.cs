@@ -64,6 +64,22 @@ public class CSkinChangeManager : SingletonNotCreate<CSkinChangeManager>
 
     };
 
+    // 배경 오브젝트: sprBG는 emBgType 순서, Release와 Line_Bg_Fillar는 ui2dsprBG의 emUIBgType 순서
+    public enum emBG
+    {
+        emBG_Out = emBgType.emBgType_Main,
+        emBG_Line_Bg_Left = emBgType.emBgType_LimitLine_Left,
+        emBG_Line_Bg_Right = emBgType.emBgType_LimitLine_Right,
+        emBG_Left_cover_Up = emBgType.emBgType_LimitCoverLine_Left_Up,
+        emBG_Right_Cover_Up = emBgType.emBgType_LimitCoverLine_Right_Up,
+        emBG_Left_Cover_down = emBgType.emBgType_LimitCoverLine_Left_Down,
+        emBG_Right_Cover_Down = emBgType.emBgType_LimitCoverLine_Right_Down,
+        emBG_Left_Line = emBgType.emBgType_DeadLine_Left,
+        emBG_Right_Line = emBgType.emBgType_DeadLine_Right,
+        emBG_Release = emUIBgType.emUIBgType_Fillar_Left,
+        emBG_Line_Bg_Fillar = emUIBgType.emUIBgType_Fillar_Right,
+    }
+
     public enum emFontObjectType
     {
         emFontObjectType_MoveCount  = 0,

@@ -1,4 +1,3 @@
-using Message;
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
@@ -24,6 +23,7 @@ public class CSnapShotSceneManager : SingletonNotCreate<CSnapShotSceneManager> {
     /// </summary>
     public enum INPUT_STATE : byte {
         INITIAL_STATE,
+        NONE = INITIAL_STATE,   // same state; SetState uses INITIAL_STATE's name
         CHARACTER_SELECT,
         CHOSING_STICKER,
         EDITING_STICKER,

@@ -2,7 +2,6 @@ using UnityEngine;
 using System;
 using System.Collections;
 using System.IO;
-using ForUnityUI;
 
 public class CSocialListItem : EnhancedUI.ListItemBase {
     public UGUI_CustomText m_UITextButton;

@@ -73,7 +73,7 @@ public class CSpineMiddlebossManager : MonoBehaviour {
     }
 
     // 스파인 이벤트리셋 핸들러 
-    public void Event(AnimationState state, int trackIndex, Spine.Event e)
+    public void Event(Spine.AnimationState state, int trackIndex, Spine.Event e)
     {
     }
 

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using Framework;
 using Spine.Unity;
 using System.Collections.Generic;
 

@@ -599,11 +599,11 @@ public class CStageManger : SingletonNotCreate<CStageManger> {
 		
 		// "0" or empty means no tutorial, and "1" selects BONUS. Any other text selects KKOMI.
 		if(string.IsNullOrEmpty(Singleton<CTutorialManager>.Instance.strTutorialIndex) || Singleton<CTutorialManager>.Instance.strTutorialIndex.Equals("0")) {
-			Singleton<CTutorialManager>.Instance.index = (int)CTutorialManager.TutorialIndex.NONE;
+			Singleton<CTutorialManager>.Instance.index = (int)CTutorialManager.emTutorialIndex.NONE;
 		} else if(!string.IsNullOrEmpty(Singleton<CTutorialManager>.Instance.strTutorialIndex) && Singleton<CTutorialManager>.Instance.strTutorialIndex.Equals("1")) {
-			Singleton<CTutorialManager>.Instance.index = (int)CTutorialManager.TutorialIndex.BONUS;
+			Singleton<CTutorialManager>.Instance.index = (int)CTutorialManager.emTutorialIndex.BONUS;
 		} else {
-			Singleton<CTutorialManager>.Instance.index = (int)CTutorialManager.TutorialIndex.KKOMI;
+			Singleton<CTutorialManager>.Instance.index = (int)CTutorialManager.emTutorialIndex.KKOMI;
 		}
 		
 		// A positive per-colour target switches ball counting from "count placed balls" to these

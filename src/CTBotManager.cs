@@ -1478,6 +1478,7 @@ public class CTBotManager : SingletonNotCreate<CTBotManager>
     public enum emRotateType : int
     {
         emNone = 0,
+        emNull = emNone,
         emOne,
         emTwo,
         emThree,

@@ -153,7 +153,7 @@ public class CTicketTimeManager : Singleton<CTicketTimeManager>
     /// <summary>
     /// nCount is a number of days taken off the saved wait.
     /// </summary>
-    public void Start_CheckTime(int nCount)
+    public void Start_CheckTime(int nCount = 0)
     {
         if(SingletonNotCreate<CFileManger>.Instance.listStageMapInfo[CFileManger.mcd_userInfo.iStage_max - 1].iBoss_Type == 0)
         {

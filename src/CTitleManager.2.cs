@@ -26,18 +26,13 @@ public enum emCTitleManagerTextData
 /// <summary>
 /// Shows the title screen's finished download state.
 /// </summary>
-public class CTitleManager : CTextManager {
+public partial class CTitleManager {
 	#region Methods
-	public override void ManagerAwake()
-	{
-		base.ManagerAwake();
-
-	}
 	#region Callbacks
     #endregion
 
     // Use this for initialization
-    IEnumerator Start()
+    IEnumerator Start_TextData()
     {
         yield return null;
 

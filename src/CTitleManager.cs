@@ -2,7 +2,7 @@ using System;
 using System.Collections;
 using UnityEngine;
 using UnityEngine.UI;
-public class CTitleManager : SingletonNotCreate<CTitleManager>
+public partial class CTitleManager : SingletonNotCreate<CTitleManager>
 {
 	public bool m_bCreated;
 
@@ -235,6 +235,7 @@ public class CTitleManager : SingletonNotCreate<CTitleManager>
 		CEncPlayerPreData.SetEncInt(Singleton<MyGameInfo>.Instance.mcd_playerPreKeys.strKey_ShowMovie, 1);
 		SingletonNotCreate<CMainSceneManager>.Instance.m_bTitleFinish = true;
 		SingletonNotCreate<CMainSceneManager>.Instance.Init_GoMapToTitle();
+		base.StartCoroutine(this.Start_TextData());
 	}
 
 	public void Finish_Prologue()

@@ -186,6 +186,13 @@ public class CTutorialManager : Singleton<CTutorialManager>
 
 	[HideInInspector]
 	public int TutorialIndex;
+	// 튜토리얼 종류 (index 값)
+	public enum emTutorialIndex
+	{
+		NONE = 0,
+		BONUS = 1,
+		KKOMI = 2,
+	}
 
 	private int TutorialCountLeft;
 

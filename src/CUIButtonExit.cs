@@ -13,6 +13,7 @@ public enum emUseItem
     emUseItemClear = 2,
     emUseItemColor = 3,
     emUseItemButterFly = 4,
+    emUseItemColor2 = 4,    // the butterfly's older name (CItemTarget replay)
 }
 /// <summary>
 /// Drives the in-game bottom menu and the item bar: it opens and closes the menu, handles the

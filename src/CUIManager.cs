@@ -2,8 +2,7 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 using System;
-using Map_Define;
-using Ndl.GUI.Control;
+using static Map_Define;
 using Spine.Unity;
 
 /// <summary>
@@ -442,7 +441,7 @@ public class CUIManager : SingletonNotCreate<CUIManager>
         return int.Parse(labelblockCount_P.text);
     }
 
-    public void UpdateLabelMissionInfo(int missonIndex, string text, Vector3 fromVec, emBlockColors emBlockColor = emBlockColors.emBlockColors_Blue, emBearType bearType = emBearType.emBearType_Right, emBearAniType bearAniType = emBearAniType.emBearAniType_None)
+    public void UpdateLabelMissionInfo(int missonIndex, string text, Vector3 fromVec, emBlockColors emBlockColor = emBlockColors.emBlockColors_BLUE, emBearType bearType = emBearType.emBearType1x1, emBearAniType bearAniType = emBearAniType.emBearTypeIdle1)
     {
         StartCoroutine(CorUpdateLabelMissionInfo(missonIndex, text, fromVec, emBlockColor, bearType, bearAniType));
     }
@@ -484,7 +483,7 @@ public class CUIManager : SingletonNotCreate<CUIManager>
     /// Plays the flying star from fromVec to the mission slot, then refreshes the counter; a
     /// fromVec equal to m_vecNothing skips the star and uses the text as given.
     /// </summary>
-    private IEnumerator CorUpdateLabelMissionInfo(int missonIndex, string text, Vector3 fromVec, emBlockColors emBlockColor, emBearType bearType, emBearAniType bearAniType = emBearAniType.emBearAniType_None)
+    private IEnumerator CorUpdateLabelMissionInfo(int missonIndex, string text, Vector3 fromVec, emBlockColors emBlockColor, emBearType bearType, emBearAniType bearAniType = emBearAniType.emBearTypeIdle1)
     {
         // No stars are launched once the last effect has started.
         if (!SingletonNotCreate<CStageManger>.Instance.isLastFXStart && fromVec != Singleton<MyGameInfo>.Instance.m_vecNothing)

@@ -658,7 +658,7 @@ public class CUtil
     }
 
     /// 스케일 조정      
-    public static void TweenScaleEX(GameObject go, Vector3 startScale, Vector3 endScale, UITweener.Method method, UITweener.Style style,
+    public static void TweenScaleEX(GameObject go, Vector3 startScale, Vector3 endScale, UITweener.Method method, UITweener.Style style = UITweener.Style.Once,
         float duration = 0.5f, float deley = 0.0f, EventDelegate.Callback onfinished = null)
     {
         go.transform.localScale = startScale;

@@ -2,6 +2,7 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
+using static CTextManager;
 
 /// <summary>
 /// Numbered labels 226 to 240 and 335 to 367 for the welcome-back popup.
@@ -42,7 +43,7 @@ public enum emCWelcomeManagerTextData
 /// Fills the welcome-back popup with headings, the offline heart percent and level, gold and ruby
 /// values.
 /// </summary>
-public class CWelcomeManager : CTextManager
+public partial class CWelcomeManager
 {
 	#region Methods
 

@@ -1,11 +1,10 @@
-using ManagedUnity;
 using UnityEngine;
 
 /// <summary>
 /// Welcome-back popup that lists device progress next to server progress and lets the player choose
 /// which to keep; each choice opens a confirmation alert.
 /// </summary>
-public class CWelcomeManager : CBasePopup
+public partial class CWelcomeManager : CBasePopup
 {
     public GameObject m_ObjCloseButton;
 

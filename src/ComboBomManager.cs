@@ -187,7 +187,7 @@ public class ComboBomManager : Singleton<ComboBomManager> {
 			// A block that already carries an effect or is still moving is not targeted, and the
 			// stored bomb is kept.
 			if(scripteBlock.typeFxBoom !=  emFxBoom.emFxBoom_None ||
-			   scripteBlock.State != CBlock.emState.emState_Stop){
+			   scripteBlock.State != emBlockState.emBlockState_stayWait){
 				SingletonNotCreate<CGameManager>.Instance.isFlyComboBoom = false;
 				yield break;
 			}

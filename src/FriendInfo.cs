@@ -3,7 +3,6 @@ using UnityEngine.UI;
 using System.Collections;
 using System.Collections.Generic;
 using EnhancedUI;
-using EnhancedUI.EnhancedScroller;
 using System.IO;
 
 //------------------------------------------------------------------------------------

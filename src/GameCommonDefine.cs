@@ -127,7 +127,8 @@ public enum SNAP_TUTO_EXPRESSION : byte
 {
     NO_TARGET = 0,
     TARGET_ONLY = 1,
-    CLICK_SOME_BUTTON = 2
+    CLICK_SOME_BUTTON = 2,
+    ONLY_TALK = 3
 };
 
 /// <summary>
@@ -186,15 +187,18 @@ public enum emBearType
 };
 
 /// <summary>
-/// emBgLayerSIZE equals the number of layers (5, counting Empty), so new layers must go before it.
+/// emBgLayerSIZE equals the number of layers (6, counting Empty), so new layers must go before it.
 /// </summary>
 public enum emBgLayer
 {
     emBgLayerEmpty,
     emBgLayerDimensionOil,
+    UNION_DIL = emBgLayerDimensionOil,
     emBgLayerGom,
+    BEAR = emBgLayerGom,
     emBgLayerSpiderWeb,
     emBgLayerIce,
+    ENERGY,
     emBgLayerSIZE
 };
 
@@ -236,9 +240,10 @@ public enum emBlockAttribute
 };
 
 /// <summary>
-/// Values are explicit because they can be stored or read as numbers. 21 to 23 are unused, and
+/// Values are explicit because they can be stored or read as numbers. 23 is unused, and
 /// emBlockColors_SIZE is 25, one past MatchingBlock (24). An array sized by SIZE covers every value
-/// including the gap.
+/// including the gap. The names after a value are older names of it, kept for the code that uses
+/// them: 6 is the last plain colour (colours 1 to 6 match), 7 is the first that is not.
 /// </summary>
 public enum emBlockColors
 {
@@ -249,22 +254,42 @@ public enum emBlockColors
     emBlockColors_RED = 4,
     emBlockColors_GREEN = 5,
     emBlockColors_PINK = 6,
+    emBlockColors_Pink3 = 6,
+    emBlockColors_6 = 6,
+    emBlockColors_Gom = 6,
+    emBlockColors_Green = 6,
+    green = 6,
+    emBlockColors_GOLD = 6,
     emBlockColors_BLACK = 7,
+    emBlockColors_Back = 7,
+    emBlockObstacle = 7,
+    emBlockColors_IceNormal = 7,
+    emBlockColors_Cage_Red = 7,
     emBlockColors_Brick = 8,
     emBlockColors_Iron = 9,
     emBlockColors_FixIron = 10,
     emBlockColors_Star = 11,
     emBlockColors_BubbleFactory = 12,
     emBlockColors_RainBow = 13,
+    emBlockColors_Rainbow = 13,
+    emBlockColors_Ghost = 13,   // 유령 미션 카운트 인덱스 (emMissonType_Ghost_Destory - 1)
     emBlockColors_RainBowFactory = 14,
+    emBlockColors_RainbowFactory = 14,
     emBlockColors_RandomBlock = 15,
+    emBlockColors_Rondom = 15,
+    emBlockColors_AiRandom = 15,
     emBlockColors_GhostFactory = 16,
     emBlockColors_CountBoom = 17,
     emBlockColors_OilBlockFactory = 18,
+    emBlockColors_OilFactory = 18,
     emBlockColors_BrickBlockFactory = 19,
+    emBlockColors_BrickFactory = 19,
     emBlockColors_CountBoomInSecret = 20,
+    emBlockColors_CountTimeShutFish = 20,
+    emBlockColors_GabJsc = 21,
+    emBlockColors_IceTyeBall = 22,
     /// <summary>
-    /// Jumps past 21 to 23, so code that walks colours up to SIZE meets three values with no name.
+    /// Jumps past 23, so code that walks colours up to SIZE meets one value with no name.
     /// </summary>
     emBlockColors_MatchingBlock = 24,
     emBlockColors_SIZE = 25,
@@ -277,6 +302,7 @@ public enum emBlockColors
 public enum emBlockDestoryType
 {
     emBlockDestoryType_Macthed,
+    EmNormalTypeMatch = emBlockDestoryType_Macthed,
     emBlockDestoryType_ComboBoom,
     emBlockDestoryType_toLastBoom,
     emBlockDestoryType_meLastBoom,
@@ -286,7 +312,8 @@ public enum emBlockDestoryType
     emBlockDestoryType_CrateFx6BoomFlyMini,
     emBlockDestoryType_RailHammer,
     emBlockDestoryType_Fish,
-    emBlockDestoryType_SIZE
+    emBlockDestoryType_SIZE,
+    emNone = -1,    // 종류 없음 (CFly: a plain call)
 };
 
 /// <summary>
@@ -323,18 +350,21 @@ public enum emBlockLayer2Kind
 };
 
 /// <summary>
-/// emBlockState_SIZE is 8, although the highest state is 6, so tables sized by it have two spare
-/// slots.
+/// emBlockState_SIZE is 8, although the highest state is 7 (Empty), so tables sized by it have one
+/// spare slot.
 /// </summary>
 public enum emBlockState
 {
     emBlockState_newIdle = 0,
+    emBlockState_stayWait = 0,  // 새 블록 대기 중
     emBlockState_DownStart = 1,
     emBlockState_Downing = 2,
     emBlockState_macthing = 3,
     emBlockState_stayIdle = 4,
     emBlockState_Destroying = 5,
+    emBlockState_Release = 5,
     emBlockState_DestroyEnd = 6,
+    emBlockState_Empty = 7,     // 아직 상태 없음
     emBlockState_SIZE = 8,
 };
 
@@ -356,6 +386,7 @@ public enum emBossDamageSkillID
     BossActtackBlock = 2,
     BossActtackGhost = 3,
     SIZE = 2,
+    BossActtackHP = 4,
 };
 
 /// <summary>
@@ -416,9 +447,11 @@ public enum NMCipherType
 public enum NMChannelConnectOptionType
 {
     Cancel = 0,
+    NONE = 0,
     UpdateChannelConnection = 1,
     LoadChannelConnection = 2,
-    CreateChannelConnection = 3
+    CreateChannelConnection = 3,
+    ChangeChannelConnection = 4
 }
 
 public enum NMGender
@@ -453,7 +486,8 @@ public enum NMUiViewState
     OPENED = 0,
     CLOSED = 1,
     FAILED = 2,
-    REWARDED = 3
+    REWARDED = 3,
+    PREPARED = 4
 };
 
 /// <summary>

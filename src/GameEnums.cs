@@ -113,6 +113,7 @@ public enum emDressDealType
 	Sell = 2,
 	Slot = 3,
 	Equip = 4,
+	Init = 5,   // 첫 코스튬 동기화
 }
 
 /// <summary>
@@ -169,6 +170,8 @@ public enum emFaceBook
 public enum emFailedConnectPopup
 {
 	CDN = 0,
+	TYPE1 = 0,
+	connectDataCDN = 0,
 	InitDraveLio = 1,
 	SignIn = 2,
 	GetFacebookUser = 3,
@@ -200,6 +203,7 @@ public enum emFlyItemState
 public enum emFlyType
 {
 	emFlyTypeNone = 0,
+	emFlyType_none = 0,
 	emFlyTypeBubble = 1,
 	emFlyTypeRainBowBall = 2,
 	emFlyTypeGhost = 3,
@@ -238,6 +242,8 @@ public enum emFriendState
 public enum emFxBoom
 {
 	emFxBoom_none = 0,
+	emFxBoom_None = 0,
+	emFxBoomTypeNone = 0,
 	emFxBoom_leftRight = 1,
 	emFxBoom_upDown = 2,
 	emFxBoom_cross = 3,
@@ -249,6 +255,9 @@ public enum emFxBoom
 public enum emGameType
 {
 	emGameType_Move = 0,
+	emGameType_Count = 0,  //블록의 갯수
+	emGameType_Block = 0,
+	stage = 0,
 	emGameType_Time = 1,
 	emGameType_SIZE = 2,
 }
@@ -446,6 +455,7 @@ public enum emLayerIndex
 	emLayerIndexLayer1 = 1,
 	emLayerIndexLayer2 = 2,
 	emLayerIndexBgLayer3 = 3,
+	emParticleLayer = 4,
 }
 
 public enum emLayerState
@@ -459,6 +469,7 @@ public enum emLayerState
 public enum emListItemType
 {
 	FRIENDLIST = 0,
+	FRIENDINFO = 0,
 	FRIENDINVITE = 1,
 	FRIENDREQUESTKEY = 2,
 	FRIENDREQUESTHEART = 3,
@@ -528,6 +539,21 @@ public enum emLocationInfo
 	TW = 12,
 	TR = 13,
 	SIZE = 14,
+	/// <summary>
+	/// Text tables are sized by Max and filled up to Max - 2, so Max is one past TR. The region
+	/// names below are the asset-bundle regions CFileManger seeds. They take numbers of their own
+	/// rather than sharing a language's number, because the language names are read back with
+	/// ToString (bundle and locale codes) and a shared number could print the region name.
+	/// </summary>
+	emLocationInfo_Max = 15,
+	KOREA = 16,
+	VIETNAMESE = 17,
+	INDIA = 18,
+	GUINEAS = 19,
+	EUROPE = 20,
+	PORTUGAL = 21,
+	JAPAN = 22,
+	SOUTHAMERICA = 23,
 }
 
 /// <summary>

@@ -1,7 +1,6 @@
 using UnityEngine;
-using Map_Define;
+using static Map_Define;
 using System;
-using TweenExtensions;
 
 /// <summary>
 /// Popup for connection, update, download, security, logout, unlink and guest-mode messages.

@@ -1,6 +1,6 @@
 using UnityEngine;
 using System;
-using Map_Define;
+using static Map_Define;
 
 /// <summary>
 /// 간단한 팝업.

@@ -335,6 +335,7 @@ public class Map_Define
     public enum emAlertPopupType
     {
         emAlertPopupType_DataSync = 0,
+        emAlertPopupType_DataSyncSucess = emAlertPopupType_DataSync,
         emAlertPopupType_DataSyncFailed,
         emAlertPopupType_ServerConnectFailed,
         emAlertPopupType_ServerPossible,
@@ -345,6 +346,7 @@ public class Map_Define
         emAlertPopupType_DeletePrevServer,
         emAlertPopupType_DeletePrevDevice,
         emAlertPopupType_MultiDevice,
+        emAlertPopupType_MultiGoogle = emAlertPopupType_MultiDevice,
         emAlertPopupType_DeleteMultiDeviceServer,
         emAlertPopupType_DeleteMultiDeviceDevice,
         emAlertPopupType_DataError,
@@ -419,6 +421,7 @@ public class Map_Define
     public enum emExitMode
     {
         emExitMode_GameExit = 0,
+        emExitMode_GameMode = emExitMode_GameExit,
         emExitMode_AppExit,
         emExitMode_SIZE,
     }
@@ -426,8 +429,11 @@ public class Map_Define
     public enum emItemCoolTimeType
     {
         emItemCoolTimeType_Spray = 0,
+        ESprayTool = emItemCoolTimeType_Spray,
         emItemCoolTimeType_Hammer,
+        EHammerTool = emItemCoolTimeType_Hammer,
         emItemCoolTimeType_Hold,
+        EFreezTool = emItemCoolTimeType_Hold,
         emItemCoolTimeType_Disjoint,
         emItemCoolTimeType_SIZE,
     }
@@ -466,7 +472,11 @@ public class Map_Define
     public enum emMessageTab
     {
         emMessageTab_Request = 0,
+        emMessageTab_IronMan3 = emMessageTab_Request,
+        emAskTab = emMessageTab_Request,
+        emMessageTab_Message = emMessageTab_Request,
         emMessageTab_Gift,
+        emMessageTab_Present = emMessageTab_Gift,
         emMessageTab_SIZE,
     }
 
@@ -489,6 +499,7 @@ public class Map_Define
     {
         // 차례대로 나열
         emPopupFriendType_InviteFriend = 0,
+        emPopupFriendType_Friend = emPopupFriendType_InviteFriend,
         emPopupFriendType_AskFriend,
         emPopupFriendType_MessageBox,
         emPopupFriendType_SendLives,
@@ -503,6 +514,7 @@ public class Map_Define
     public enum emPopupNewEpisodeType
     {
         emPopupNewEpisodeType_Open = 0,
+        emPopupNewEpisodeType_New = emPopupNewEpisodeType_Open,
         emPopupNewEpisodeType_Complete,
         emPopupNewEpisodeType_SIZE,
     }
@@ -526,6 +538,7 @@ public class Map_Define
     public enum emSettingInMenu
     {
         emSettingInMenu_Language = 0,
+        emSettingInMenu_Default = emSettingInMenu_Language,
         emSettingInMenu_CustomerCenter,
         emSettingInMenu_SIZE,
     }
@@ -683,5 +696,33 @@ public class Map_Define
         emTextPopupType_ServerCheck,
         emTextPopupType_PaymentError,
         emTextPopupType_SIZE = 25,
+    }
+
+    // 쿨타임 도구: emItemCoolTimeType와 같은 값 (CItemCoolTimeManager가 서로 캐스팅한다)
+    public enum emHoldToolType
+    {
+        ESprayTool = emItemCoolTimeType.emItemCoolTimeType_Spray,
+        EHammerTool = emItemCoolTimeType.emItemCoolTimeType_Hammer,
+        EFreezTool = emItemCoolTimeType.emItemCoolTimeType_Hold,
+    }
+
+    // mcd_PlayInfo.m_nNewStageType 값 (1, 3: 도르래, 2: 레일)
+    public enum emStageType
+    {
+        emStageTypeChangeMode_Sheave = 1,
+        emStageTypeChangeMode_Gravity = 2,
+        emStageTypeChangeMode_ChangeStaeBoard = 3,
+    }
+
+    // mcd_PlayInfo.numBossStageType 값
+    public enum emAttatckBossCat
+    {
+        emNone = 0,
+    }
+
+    // 카카오 친구 상태: 하트를 주고받을 수 있는 친구
+    public enum emFriendState
+    {
+        emFriendState_Mutual = global::emFriendState.HEARTPOSSIBLE,
     }
 }

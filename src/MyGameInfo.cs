@@ -1,7 +1,6 @@
 using UnityEngine;
 using System;
 using System.Collections.Generic;
-using DataTable;
 
 public class MyGameInfo : Singleton<MyGameInfo>
 {       
@@ -110,6 +109,12 @@ public class MyGameInfo : Singleton<MyGameInfo>
         //---------------------------
         aniState = "State";
         aniBlockColor = "BlockColor";
+        aiIdle = 0;
+        aiDown = 1;
+        aiCreate = 2;
+        aiIdle2 = 3;
+        aiCreate2 = 4;
+        aiboon = 5;
         //-----------------------------------
 
         stageIndex = -1;
@@ -516,6 +521,13 @@ public class MyGameInfo : Singleton<MyGameInfo>
     //------------------------
     public string aniState;
     public string aniBlockColor;
+    // 블록 애니메이터 State 값
+    public int aiIdle;
+    public int aiDown;
+    public int aiCreate;
+    public int aiIdle2;
+    public int aiCreate2;
+    public int aiboon;
     //-------------------------
 
     public bool isBeforGameScene = false;

@@ -1,7 +1,7 @@
 using UnityEngine;
 using System;
 using UnityEngine.UI;
-using Map_Define;
+using static Map_Define;
 
 public class Popup_KakaoSetting : CBasePopup
 {
@@ -66,7 +66,7 @@ public class Popup_KakaoSetting : CBasePopup
     public override void Callback_ClosePopup()
     { }
 
-    public override void OnScreenChange(PopupUtility.emOrientation type)
+    public override void OnScreenChange(emOrientation type)
     { }
 
     void OnDestroy()

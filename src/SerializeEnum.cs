@@ -88,6 +88,7 @@ public enum emTCPResult : int
     Fail = 0,
     Success = 1,
     SuccessBuyFinish = 2,
+    emTCPResult_None = -1,  // 아직 결과 없음
 }
 
 /// <summary>
@@ -158,23 +159,6 @@ public enum emSBlockType : int
 
 
 /// <summary>
-/// Boss
-/// </summary>
-
-public enum emUseItem : int
-{
-    /// <summary>
-    /// None is last, at 5, so a zero-initialised field reads as emUseItemButterFly, not None.
-    /// </summary>
-    emUseItemButterFly = 0,
-    emUseItemColor,
-    emUseItemHammer,
-    emUseItemClear,
-    emUseItemCombo,
-    emUseItemNone,
-}
-
-/// <summary>
 /// SIZE is 5, the count of skills before it.
 /// </summary>
 public enum emSkillID : int
@@ -182,8 +166,11 @@ public enum emSkillID : int
     BossActtack = 0,
     ChageColor,
     BubbleMake,
+    BalloonWithDisable = BubbleMake,
     BrickMake,
+    BalloonAndDelBlock = BrickMake,
     OilMake,
+    OilPad = OilMake,
     SIZE,
 }
 
@@ -282,6 +269,8 @@ public enum emServeyType
 public enum emOrientation : int
 {
     PortraitView = 0,
+    Portrait = 0,
+    PorTraitView = 0,
     LandscapView,
     Size,
 }
@@ -297,6 +286,7 @@ public enum emToastStatus
 public enum emWWWResult : int
 {
     emWWWResult_NONE = 0,
+    emWWWResult_None = 0,
     emWWWResult_OK,
     emWWWResult_Error,
     emWWWResult_timeOut,
@@ -461,6 +451,7 @@ public enum emScreen : int
     Screen1920x1128,
     Screen74x45,
     Screen782x480,
+    ScreenOther,
 }
 
 
@@ -611,6 +602,7 @@ public enum emPopupAnimationType : int
 public enum emTalkType : int
 {
     emTalkType_None = 0,
+    Map = 0,
     emTalkType_FirstTalk = 30000,
     emTalkType_ZeroBossTalk = 40000,
     emTalkType_CostumeTutorialTalk = 70000,
@@ -658,6 +650,7 @@ public enum emTalkBossType : int
 public enum emTalkObjectType : int
 {
     My = 0,
+    Me = 0,
     Boss = 1,
     Not = 2,
     Passerby = 5,

@@ -42,12 +42,12 @@ public class UISelectController : MonoBehaviour {
 		{
 			return;
 		}
-		if (listSelect.Exists(data => data.Index == index))
+		if (listSelect.Exists(d => d.Index == index))
 		{
 			return;
 		}
 		
-		if (listSelect.Exists(data => data.gameObject == go))
+		if (listSelect.Exists(d => d.gameObject == go))
 		{
 			return;
 		}
@@ -75,7 +75,7 @@ public class UISelectController : MonoBehaviour {
 		}
 
 
-		if (listSelect.Exists(data => data.gameObject == go))
+		if (listSelect.Exists(d => d.gameObject == go))
 		{
 			return;
 		}

@@ -61,6 +61,19 @@ namespace NMSSSV
 
 		[DllImport("nmsssv", CallingConvention = CallingConvention.Cdecl)]
 		static public extern void rlsvarall();
+
+		/// <summary>
+		/// Type codes for ctsvar, as ints (NM_SECUREVAR_TYPE values).
+		/// </summary>
+		public static class VAR
+		{
+			public const int LNG = (int)NM_SECUREVAR_TYPE.S_LONG;
+		}
+
+		public static class tsvar
+		{
+			public const int emTSVAR_INT = (int)NM_SECUREVAR_TYPE.S_INT;
+		}
 	}
 
 	/// <summary>

@@ -1,0 +1,34 @@
+using UnityEngine;
+
+/// <summary>
+/// 무한모드 일시 정지 팝업. 열리면 게임을 멈추고, 계속하기를 누르면 팝업을 닫고 게임을 이어 간다.
+/// </summary>
+public class CInfinityPause : MonoBehaviour
+{
+	public UGUI_CustomText m_UITextTitle = null;
+	public UGUI_CustomText m_UITextContinue = null;
+	public UGUI_CustomText m_UITextExit = null;
+
+	public void Init_Popup()
+	{
+		this.transform.localPosition = Vector3.zero;
+
+		CLocalizeManager.LocalizeLabel(m_UITextTitle, "ID_PopupPause_Title");
+		CLocalizeManager.LocalizeLabel(m_UITextContinue, "ID_PopupPause_Continue");
+		CLocalizeManager.LocalizeLabel(m_UITextExit, "ID_PopupPause_Exit");
+
+		if (CInBlockGame.Instance != null)
+		{
+			CInBlockGame.Instance.m_IsGamePause = true;
+		}
+	}
+
+	/// <summary>
+	/// 계속하기: 팝업을 지우면 CMainSceneManager 가 일시 정지를 푼다.
+	/// </summary>
+	public void Click_ContinueButton()
+	{
+		CCommonSoundManager.instance.PlayOneShot(CCommonSoundManager.EFFECT_SOUND.Button_Close);
+		SingletonNotCreate<CMainSceneManager>.Instance.Destroy_PopupInfinityPause(false);
+	}
+}

@@ -1,0 +1,33 @@
+// Stand-in for the DraveLio IAP store plug-in: PurchaseData, the request of one purchase, called members only.
+using System;
+
+namespace DraveLio.IAP
+{
+	/// <summary>
+	/// The account, the platform and the game server's purchase request, plus the access token.
+	/// </summary>
+	public class PurchaseData
+	{
+		string m_strAccountSeq;
+		string m_strPlatformCode;
+		string m_strResponse;
+		string m_strAccessToken = string.Empty;
+
+		public PurchaseData(string strAccountSeq, string strPlatformCode, string strResponse)
+		{
+			m_strAccountSeq = strAccountSeq;
+			m_strPlatformCode = strPlatformCode;
+			m_strResponse = strResponse;
+		}
+
+		public void setAccessToken(string strAccessToken)
+		{
+			m_strAccessToken = strAccessToken;
+		}
+
+		internal string Response
+		{
+			get { return m_strResponse; }
+		}
+	}
+}

@@ -1,0 +1,37 @@
+// Stand-in for the publisher SDK (NM*): NMQQProfile, a QQ account as the SDK reports it, called members only.
+using System;
+
+/// <summary>
+/// The local account: a player id, a QQ id and a nickname; no picture, no location given, not a
+/// friend of itself. Counrty is the SDK's own spelling.
+/// </summary>
+public class NMQQProfile
+{
+	string m_strPlayerID;
+	string m_strQQID;
+	string m_strNickname;
+	string m_strCountry;
+
+	internal NMQQProfile(string strPlayerID, string strQQID, string strNickname, string strCountry)
+	{
+		m_strPlayerID = strPlayerID;
+		m_strQQID = strQQID;
+		m_strNickname = strNickname;
+		m_strCountry = strCountry;
+	}
+
+	public string PlayerID { get { return m_strPlayerID; } }
+	public string QQID { get { return m_strQQID; } }
+	public string Nickname { get { return m_strNickname; } }
+	public string ProfileImageURL { get { return string.Empty; } }
+	public string ProfileThumbnailImageURL { get { return string.Empty; } }
+	public NMGender Gender { get { return NMGender.OTHER; } }
+	public string Province { get { return string.Empty; } }
+	public string City { get { return string.Empty; } }
+	public string GpsCity { get { return string.Empty; } }
+	public double Distance { get { return 0.0; } }
+	public bool IsFriend { get { return false; } }
+	public long Timestamp { get { return 0L; } }
+	public string Lang { get { return string.Empty; } }
+	public string Counrty { get { return m_strCountry; } }
+}

@@ -1,0 +1,1058 @@
+// Stand-in for Unity 5 (engine): the host loop that plays the engine's part. Not a Unity type;
+// the console Player and the tests drive it. One Step() is one frame:
+//   Time advances by 1/30 s (scaled by timeScale); Start for new behaviours; FixedUpdate (with the
+//   WaitForFixedUpdate coroutines); Update; Invokes; coroutines waiting for a frame, for seconds or
+//   for a yield instruction; LateUpdate; WaitForEndOfFrame coroutines; the destroys that are due;
+//   the quit request; the scene load asked for during the frame.
+// Life-cycle methods are found by name through reflection (private ones too), like Unity. An
+// exception in a callback is logged with Debug.LogException and the loop goes on.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Reflection;
+
+namespace UnityEngine
+{
+	public static class EngineHost
+	{
+		internal enum WaitKind
+		{
+			None,
+			Frame,
+			Seconds,
+			EndOfFrame,
+			FixedUpdate,
+			Instruction
+		}
+
+		private enum Phase
+		{
+			Idle,
+			Start,
+			Fixed,
+			Update,
+			AfterUpdate,
+			LateUpdate,
+			EndOfFrame,
+			Cleanup
+		}
+
+		private class InvokeEntry
+		{
+			public MonoBehaviour m_owner;
+			public string m_strMethod;
+			public float m_fTime;
+			public float m_fRepeat;
+			public bool m_bCancelled;
+		}
+
+		private class DestroyEntry
+		{
+			public Object m_obj;
+			public float m_fTime;
+		}
+
+		private const BindingFlags kAllInstance = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
+
+		private static List<GameObject> s_listGameObjects = new List<GameObject>();
+		private static List<Component> s_listComponents = new List<Component>();
+		private static List<MonoBehaviour> s_listBehaviours = new List<MonoBehaviour>();
+		private static List<Coroutine> s_listCoroutines = new List<Coroutine>();
+		private static List<InvokeEntry> s_listInvokes = new List<InvokeEntry>();
+		private static List<DestroyEntry> s_listDestroys = new List<DestroyEntry>();
+		private static Dictionary<ValueTuple<Type, string, int>, MethodInfo> s_dicMethods = new Dictionary<ValueTuple<Type, string, int>, MethodInfo>();
+
+		private static Phase s_ePhase = Phase.Idle;
+		private static string s_strPendingScene = null;
+		private static bool s_bPendingAdditive = false;
+		private static bool s_bQuitRequested = false;
+		private static bool s_bQuitSent = false;
+		private static float s_fFixedAccumulator = 0f;
+		private static int s_nFixedStepCount = 0;
+		// While above zero, AddComponent does not call Awake / OnEnable (a scene object being built).
+		internal static int s_nSuppressAwake = 0;
+		// The scene objects made by a SceneLoading handler, woken once the handler returns.
+		private static List<GameObject> s_listSceneBatch = null;
+
+		// Raised after a scene load has dropped the old scene's objects, with the new scene's name,
+		// so that the Player can create the objects the scene holds.
+		public static event Action<string> SceneLoading;
+
+		// True once Application.Quit() was called.
+		public static bool QuitRequested
+		{
+			get { return s_bQuitRequested; }
+		}
+
+		// ---- Frame loop --------------------------------------------------------------------------
+
+		public static void Step()
+		{
+			Time.Advance();
+
+			s_ePhase = Phase.Start;
+			StartPending();
+
+			s_ePhase = Phase.Fixed;
+			s_fFixedAccumulator += Time.s_fDeltaTime;
+			int nFixedSteps = 0;
+			while (s_fFixedAccumulator >= Time.s_fFixedDeltaTime && nFixedSteps < 10)
+			{
+				s_fFixedAccumulator -= Time.s_fFixedDeltaTime;
+				nFixedSteps++;
+				s_nFixedStepCount++;
+				Time.s_bInFixedUpdate = true;
+				try
+				{
+					CallOnAll("FixedUpdate");
+					RunCoroutines(Phase.Fixed);
+				}
+				finally
+				{
+					Time.s_bInFixedUpdate = false;
+				}
+			}
+			if (nFixedSteps == 10)
+				s_fFixedAccumulator = 0f;
+
+			s_ePhase = Phase.Update;
+			StartPending();
+			CallOnAll("Update");
+
+			s_ePhase = Phase.AfterUpdate;
+			RunInvokes();
+			RunCoroutines(Phase.AfterUpdate);
+
+			s_ePhase = Phase.LateUpdate;
+			StartPending();
+			CallOnAll("LateUpdate");
+
+			s_ePhase = Phase.EndOfFrame;
+			RunCoroutines(Phase.EndOfFrame);
+
+			s_ePhase = Phase.Cleanup;
+			RunDestroys();
+			if (s_bQuitRequested && !s_bQuitSent)
+			{
+				s_bQuitSent = true;
+				CallOnAll("OnApplicationQuit", false, false, null);
+			}
+			if (s_strPendingScene != null)
+				PerformSceneLoad();
+			Compact();
+			s_ePhase = Phase.Idle;
+		}
+
+		// Runs the given number of frames (fewer if the application quits).
+		public static void Run(int frames)
+		{
+			for (int i = 0; i < frames && !s_bQuitRequested; i++)
+				Step();
+		}
+
+		// Runs frames until done() is true (checked before each frame); false if maxFrames passed
+		// or the application quit first.
+		public static bool RunUntil(Func<bool> done, int maxFrames)
+		{
+			for (int i = 0; i < maxFrames; i++)
+			{
+				if (done())
+					return true;
+				if (s_bQuitRequested)
+					return false;
+				Step();
+			}
+			return done();
+		}
+
+		// Tells every active behaviour that the application went to the background or came back.
+		public static void SendApplicationPause(bool paused)
+		{
+			CallOnAll("OnApplicationPause", false, true, paused);
+		}
+
+		// Drops every object (also those kept with DontDestroyOnLoad) and resets time, the scene name
+		// and the PlayerPrefs held in memory. For tests.
+		public static void Reset()
+		{
+			foreach (GameObject go in s_listGameObjects.ToArray())
+			{
+				if (!go.m_bDestroyed && ReferenceEquals(go.transform.m_parent, null))
+					DestroyNow(go);
+			}
+			foreach (Component comp in s_listComponents.ToArray())
+				comp.m_bDestroyed = true;
+			s_listGameObjects.Clear();
+			s_listComponents.Clear();
+			s_listBehaviours.Clear();
+			s_listCoroutines.Clear();
+			s_listInvokes.Clear();
+			s_listDestroys.Clear();
+			s_strPendingScene = null;
+			s_bPendingAdditive = false;
+			s_nSuppressAwake = 0;
+			s_listSceneBatch = null;
+			s_bQuitRequested = false;
+			s_bQuitSent = false;
+			s_fFixedAccumulator = 0f;
+			s_nFixedStepCount = 0;
+			s_ePhase = Phase.Idle;
+			Time.Reset();
+			Application.s_strLoadedLevelName = "";
+			PlayerPrefs.ClearCache();
+			Resources.ClearCache();
+		}
+
+		// ---- Scene objects and prefabs -----------------------------------------------------------
+
+		// Makes an active root GameObject with the components, the way a scene holds it: each
+		// component's serialized references (public or [SerializeField] fields of an engine-object
+		// type that are still null) get a blank object of their type first, one level deep; then
+		// Awake and OnEnable run. Called from a SceneLoading handler, the Awake / OnEnable calls wait
+		// until the handler has made all of the scene's objects, so that (as in Unity) every object
+		// of the scene can be found from any Awake.
+		public static GameObject CreateSceneObject(string name, params Type[] components)
+		{
+			GameObject go = new GameObject(name);
+			s_nSuppressAwake++;
+			try
+			{
+				List<Component> listAdded = new List<Component>();
+				if (components != null)
+				{
+					foreach (Type type in components)
+					{
+						Component comp = go.AddComponent(type);
+						if (!ReferenceEquals(comp, null))
+							listAdded.Add(comp);
+					}
+				}
+				foreach (Component comp in listAdded)
+					FillSerializedReferences(comp);
+			}
+			finally
+			{
+				s_nSuppressAwake--;
+			}
+			if (s_listSceneBatch != null)
+				s_listSceneBatch.Add(go);
+			else if (go.activeInHierarchy)
+				ActivateTree(go);
+			return go;
+		}
+
+		// A prefab asset for Resources.Load: not in the scene (no life cycle, not found by Find),
+		// references filled like a scene object's.
+		internal static GameObject CreatePrefab(string name, Type[] components)
+		{
+			GameObject go = new GameObject(name);
+			go.m_bIsAsset = true;
+			List<Component> listAdded = new List<Component>();
+			foreach (Type type in components)
+			{
+				Component comp = go.AddComponent(type);
+				if (!ReferenceEquals(comp, null))
+					listAdded.Add(comp);
+			}
+			foreach (Component comp in listAdded)
+				FillSerializedReferences(comp);
+			return go;
+		}
+
+		internal static Type FindComponentType(string strName)
+		{
+			Type found = null;
+			foreach (Assembly asm in AppDomain.CurrentDomain.GetAssemblies())
+			{
+				Type[] types;
+				try
+				{
+					types = asm.GetTypes();
+				}
+				catch (ReflectionTypeLoadException e)
+				{
+					types = e.Types;
+				}
+				foreach (Type type in types)
+				{
+					if (type == null || !typeof(Component).IsAssignableFrom(type))
+						continue;
+					if (type.FullName == strName)
+						return type;
+					if (type.Name == strName && found == null)
+						found = type;
+				}
+			}
+			return found;
+		}
+
+		internal static bool IsSerializedField(FieldInfo field)
+		{
+			if (field.IsStatic || field.IsInitOnly || field.IsLiteral || field.IsNotSerialized)
+				return false;
+			return field.IsPublic || field.IsDefined(typeof(SerializeField), true);
+		}
+
+		internal static bool IsEngineType(Type type)
+		{
+			string strNamespace = type.Namespace;
+			return strNamespace != null && (strNamespace == "UnityEngine" || strNamespace.StartsWith("UnityEngine."));
+		}
+
+		private static void FillSerializedReferences(Component comp)
+		{
+			for (Type type = comp.GetType(); type != null && !IsEngineType(type); type = type.BaseType)
+			{
+				foreach (FieldInfo field in type.GetFields(kAllInstance))
+				{
+					if (!IsSerializedField(field) || field.IsDefined(typeof(HideInInspector), true))
+						continue;
+					if (!typeof(Object).IsAssignableFrom(field.FieldType) || field.FieldType == typeof(Object))
+						continue;
+					if (!Object.IsNull((Object)field.GetValue(comp)))
+						continue;
+					Object blank = CreateBlank(field.FieldType, field.Name, comp.gameObject);
+					if (!ReferenceEquals(blank, null))
+						field.SetValue(comp, blank);
+				}
+			}
+		}
+
+		private static Object CreateBlank(Type type, string strName, GameObject parent)
+		{
+			if (type.IsAbstract || type.ContainsGenericParameters)
+				return null;
+			try
+			{
+				if (type == typeof(GameObject) || typeof(Component).IsAssignableFrom(type))
+				{
+					GameObject child = new GameObject(strName);
+					child.transform.SetParent(parent.transform, false);
+					if (type == typeof(GameObject))
+						return child;
+					if (type == typeof(Transform))
+						return child.transform;
+					return child.AddComponent(type);
+				}
+				if (typeof(ScriptableObject).IsAssignableFrom(type))
+				{
+					ScriptableObject so = ScriptableObject.CreateInstance(type);
+					so.m_strName = strName;
+					return so;
+				}
+				if (type.GetConstructor(Type.EmptyTypes) != null)
+				{
+					Object obj = (Object)Activator.CreateInstance(type);
+					obj.m_strName = strName;
+					return obj;
+				}
+			}
+			catch (Exception e)
+			{
+				Debug.LogException(e);
+			}
+			return null;
+		}
+
+		// ---- Registry and Find -------------------------------------------------------------------
+
+		internal static void RegisterGameObject(GameObject go)
+		{
+			s_listGameObjects.Add(go);
+			s_listComponents.Add(go.transform);
+		}
+
+		// [RequireComponent] on a type being added: the required components come first.
+		internal static void AddRequiredComponents(GameObject go, Type componentType)
+		{
+			foreach (object attr in componentType.GetCustomAttributes(typeof(RequireComponent), true))
+			{
+				RequireComponent req = (RequireComponent)attr;
+				foreach (Type reqType in new Type[] { req.m_Type0, req.m_Type1, req.m_Type2 })
+				{
+					if (reqType == null || reqType == typeof(Transform) || reqType == componentType)
+						continue;
+					if (reqType == typeof(RectTransform))
+						go.EnsureRectTransform();
+					else if (!reqType.IsAbstract && ReferenceEquals(go.GetComponent(reqType), null))
+						go.AddComponent(reqType);
+				}
+			}
+		}
+
+		internal static void RegisterComponent(Component comp)
+		{
+			s_listComponents.Add(comp);
+			MonoBehaviour mb = comp as MonoBehaviour;
+			if (!ReferenceEquals(mb, null))
+				s_listBehaviours.Add(mb);
+		}
+
+		// The first object of the type on an active GameObject.
+		internal static Object FindObjectOfType(Type type)
+		{
+			if (type == typeof(GameObject))
+			{
+				foreach (GameObject go in s_listGameObjects)
+				{
+					if (go.activeInHierarchy)
+						return go;
+				}
+				return null;
+			}
+			for (int i = 0; i < s_listComponents.Count; i++)
+			{
+				Component comp = s_listComponents[i];
+				if (!comp.m_bDestroyed && type.IsInstanceOfType(comp) && comp.m_gameObject.activeInHierarchy)
+					return comp;
+			}
+			return null;
+		}
+
+		internal static List<Object> FindObjectsOfType(Type type)
+		{
+			List<Object> list = new List<Object>();
+			if (type == typeof(GameObject))
+			{
+				foreach (GameObject go in s_listGameObjects)
+				{
+					if (go.activeInHierarchy)
+						list.Add(go);
+				}
+				return list;
+			}
+			for (int i = 0; i < s_listComponents.Count; i++)
+			{
+				Component comp = s_listComponents[i];
+				if (!comp.m_bDestroyed && type.IsInstanceOfType(comp) && comp.m_gameObject.activeInHierarchy)
+					list.Add(comp);
+			}
+			return list;
+		}
+
+		// GameObject.Find: an active object by name, or by a path of names separated by '/'.
+		internal static GameObject FindGameObject(string strName)
+		{
+			if (strName == null)
+				return null;
+			if (strName.IndexOf('/') < 0)
+			{
+				foreach (GameObject go in s_listGameObjects)
+				{
+					if (go.m_strName == strName && go.activeInHierarchy)
+						return go;
+				}
+				return null;
+			}
+			string strPath = strName.TrimStart('/');
+			int nSlash = strPath.IndexOf('/');
+			string strRoot = nSlash < 0 ? strPath : strPath.Substring(0, nSlash);
+			string strRest = nSlash < 0 ? "" : strPath.Substring(nSlash + 1);
+			foreach (GameObject go in s_listGameObjects)
+			{
+				if (go.m_strName != strRoot || !ReferenceEquals(go.transform.m_parent, null) || !go.activeInHierarchy)
+					continue;
+				Transform found = strRest.Length == 0 ? go.transform : go.transform.Find(strRest);
+				if (!ReferenceEquals(found, null) && found.m_gameObject.activeInHierarchy)
+					return found.m_gameObject;
+			}
+			return null;
+		}
+
+		internal static List<GameObject> FindGameObjectsWithTag(string strTag)
+		{
+			List<GameObject> list = new List<GameObject>();
+			foreach (GameObject go in s_listGameObjects)
+			{
+				if (go.m_strTag == strTag && go.activeInHierarchy)
+					list.Add(go);
+			}
+			return list;
+		}
+
+		// ---- Reflection --------------------------------------------------------------------------
+
+		// The instance method of that name, from the most derived class up (private ones too).
+		// nArgs 0: a method without parameters (life cycle, Invoke); 1: one parameter preferred,
+		// none accepted (SendMessage with a value); -1: none preferred, one accepted.
+		internal static MethodInfo FindMethod(Type type, string strName, int nArgs)
+		{
+			ValueTuple<Type, string, int> key = new ValueTuple<Type, string, int>(type, strName, nArgs);
+			MethodInfo found;
+			if (s_dicMethods.TryGetValue(key, out found))
+				return found;
+			found = null;
+			for (Type t = type; t != null && t != typeof(object) && found == null; t = t.BaseType)
+			{
+				MethodInfo fallback = null;
+				foreach (MethodInfo method in t.GetMethods(kAllInstance))
+				{
+					if (method.Name != strName || method.IsGenericMethodDefinition)
+						continue;
+					int nParams = method.GetParameters().Length;
+					if (nParams > 1)
+						continue;
+					if (nParams == Math.Max(nArgs, 0))
+					{
+						found = method;
+						break;
+					}
+					if (nArgs != 0)
+						fallback = method;
+				}
+				if (found == null)
+					found = fallback;
+			}
+			s_dicMethods[key] = found;
+			return found;
+		}
+
+		// Calls a method on target; an exception in it is logged. Returns the method's result.
+		private static object CallMethod(object target, MethodInfo method, object[] args)
+		{
+			try
+			{
+				return method.Invoke(target, args);
+			}
+			catch (TargetInvocationException e)
+			{
+				Debug.LogException(e.InnerException ?? e);
+			}
+			catch (ArgumentException e)
+			{
+				Debug.LogError("Failed to call function " + method.Name + " of class " + target.GetType().Name + ": " + e.Message);
+			}
+			catch (TargetParameterCountException e)
+			{
+				Debug.LogError("Failed to call function " + method.Name + " of class " + target.GetType().Name + ": " + e.Message);
+			}
+			return null;
+		}
+
+		private static object[] MakeArgs(MethodInfo method, object value)
+		{
+			ParameterInfo[] pars = method.GetParameters();
+			if (pars.Length == 0)
+				return null;
+			if (value == null && pars[0].ParameterType.IsValueType)
+				value = Activator.CreateInstance(pars[0].ParameterType);
+			return new object[] { value };
+		}
+
+		internal static bool CallIfPresent(object target, string strName)
+		{
+			MethodInfo method = FindMethod(target.GetType(), strName, 0);
+			if (method == null)
+				return false;
+			CallMethod(target, method, MakeArgs(method, null));
+			return true;
+		}
+
+		// SendMessage / Invoke: calls the named method if the behaviour has it.
+		internal static bool InvokeMessage(MonoBehaviour mb, string strName, object value, bool bHasValue)
+		{
+			MethodInfo method = FindMethod(mb.GetType(), strName, value != null ? 1 : -1);
+			if (method == null)
+				return false;
+			CallMethod(mb, method, MakeArgs(method, value));
+			return true;
+		}
+
+		// ---- Life cycle --------------------------------------------------------------------------
+
+		// Awake (once) and OnEnable for a behaviour whose object is active.
+		internal static void AwakeAndEnable(MonoBehaviour mb)
+		{
+			if (mb.m_bDestroyed)
+				return;
+			if (!mb.m_bAwakeCalled)
+			{
+				mb.m_bAwakeCalled = true;
+				CallIfPresent(mb, "Awake");
+			}
+			if (mb.m_bDestroyed || !mb.m_bEnabled || mb.m_bOnEnableCalled || !mb.m_gameObject.activeInHierarchy)
+				return;
+			mb.m_bOnEnableCalled = true;
+			CallIfPresent(mb, "OnEnable");
+		}
+
+		internal static void DisableBehaviour(MonoBehaviour mb)
+		{
+			if (!mb.m_bOnEnableCalled)
+				return;
+			mb.m_bOnEnableCalled = false;
+			CallIfPresent(mb, "OnDisable");
+		}
+
+		private static void CollectTree(GameObject go, List<GameObject> list, bool bActiveSelfOnly)
+		{
+			list.Add(go);
+			foreach (Transform child in go.transform.m_listChildren.ToArray())
+			{
+				if (!bActiveSelfOnly || child.m_gameObject.m_bActiveSelf)
+					CollectTree(child.m_gameObject, list, bActiveSelfOnly);
+			}
+		}
+
+		// The object has just become active in the hierarchy: Awake and OnEnable below it.
+		internal static void ActivateTree(GameObject root)
+		{
+			List<GameObject> list = new List<GameObject>();
+			CollectTree(root, list, true);
+			foreach (GameObject go in list)
+			{
+				if (go.m_bDestroyed || !go.activeInHierarchy)
+					continue;
+				foreach (Component comp in go.m_listComponents.ToArray())
+				{
+					MonoBehaviour mb = comp as MonoBehaviour;
+					if (!ReferenceEquals(mb, null) && !mb.m_bDestroyed && go.activeInHierarchy)
+						AwakeAndEnable(mb);
+				}
+			}
+		}
+
+		// The object has just become inactive: OnDisable below it, and its coroutines stop.
+		internal static void DeactivateTree(GameObject root)
+		{
+			List<GameObject> list = new List<GameObject>();
+			CollectTree(root, list, true);
+			foreach (GameObject go in list)
+			{
+				foreach (Component comp in go.m_listComponents.ToArray())
+				{
+					MonoBehaviour mb = comp as MonoBehaviour;
+					if (ReferenceEquals(mb, null) || mb.m_bDestroyed)
+						continue;
+					StopAllCoroutines(mb);
+					DisableBehaviour(mb);
+				}
+			}
+		}
+
+		private static void StartPending()
+		{
+			for (int i = 0; i < s_listBehaviours.Count; i++)
+			{
+				MonoBehaviour mb = s_listBehaviours[i];
+				if (mb.m_bStartCalled || mb.m_bDestroyed || !mb.m_bOnEnableCalled)
+					continue;
+				mb.m_bStartCalled = true;
+				MethodInfo method = FindMethod(mb.GetType(), "Start", 0);
+				if (method == null)
+					continue;
+				IEnumerator routine = CallMethod(mb, method, MakeArgs(method, null)) as IEnumerator;
+				if (routine != null && !mb.m_bDestroyed && mb.m_gameObject.activeInHierarchy)
+					StartCoroutine(mb, routine, null);
+			}
+		}
+
+		private static void CallOnAll(string strName)
+		{
+			CallOnAll(strName, true, false, null);
+		}
+
+		// Calls the method on every enabled behaviour of an active object that has it.
+		private static void CallOnAll(string strName, bool bStartedOnly, bool bHasArg, object arg)
+		{
+			int nCount = s_listBehaviours.Count;
+			for (int i = 0; i < nCount; i++)
+			{
+				MonoBehaviour mb = s_listBehaviours[i];
+				if (mb.m_bDestroyed || !mb.m_bOnEnableCalled || (bStartedOnly && !mb.m_bStartCalled))
+					continue;
+				MethodInfo method = FindMethod(mb.GetType(), strName, bHasArg ? 1 : 0);
+				if (method == null)
+					continue;
+				CallMethod(mb, method, MakeArgs(method, arg));
+			}
+		}
+
+		// ---- Coroutines --------------------------------------------------------------------------
+
+		internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine, string strMethodName)
+		{
+			Coroutine co = new Coroutine();
+			co.m_owner = owner;
+			co.m_routine = routine;
+			co.m_strMethodName = strMethodName;
+			co.m_stack.Push(routine);
+			s_listCoroutines.Add(co);
+			Advance(co);
+			return co;
+		}
+
+		internal static void StopCoroutines(MonoBehaviour owner, IEnumerator routine, Coroutine coroutine, string strMethodName)
+		{
+			foreach (Coroutine co in s_listCoroutines)
+			{
+				if (co.m_bDone || !ReferenceEquals(co.m_owner, owner))
+					continue;
+				if ((routine != null && ReferenceEquals(co.m_routine, routine))
+					|| (coroutine != null && ReferenceEquals(co, coroutine))
+					|| (strMethodName != null && co.m_strMethodName == strMethodName))
+					co.m_bDone = true;
+			}
+		}
+
+		internal static void StopAllCoroutines(MonoBehaviour owner)
+		{
+			foreach (Coroutine co in s_listCoroutines)
+			{
+				if (ReferenceEquals(co.m_owner, owner))
+					co.m_bDone = true;
+			}
+		}
+
+		private static bool IsReady(Coroutine co, Phase ePhase)
+		{
+			int nFrame = Time.s_nFrameCount;
+			switch (co.m_eWait)
+			{
+				case WaitKind.Frame:
+					return ePhase == Phase.AfterUpdate && nFrame >= co.m_nWaitFrame;
+				case WaitKind.Seconds:
+					return ePhase == Phase.AfterUpdate && nFrame >= co.m_nWaitFrame && Time.s_fTime >= co.m_fWaitUntilTime;
+				case WaitKind.EndOfFrame:
+					return ePhase == Phase.EndOfFrame && nFrame >= co.m_nWaitFrame;
+				case WaitKind.FixedUpdate:
+					return ePhase == Phase.Fixed && s_nFixedStepCount >= co.m_nWaitFrame;
+				case WaitKind.Instruction:
+					{
+						if (ePhase != Phase.AfterUpdate || nFrame < co.m_nWaitFrame)
+							return false;
+						YieldInstruction yi = co.m_waitObject as YieldInstruction;
+						return yi == null || !yi.KeepWaiting;
+					}
+			}
+			return false;
+		}
+
+		private static void RunCoroutines(Phase ePhase)
+		{
+			int nCount = s_listCoroutines.Count;
+			for (int i = 0; i < nCount; i++)
+			{
+				Coroutine co = s_listCoroutines[i];
+				if (co.m_bDone)
+					continue;
+				MonoBehaviour owner = co.m_owner;
+				if (owner.m_bDestroyed || !owner.m_gameObject.activeInHierarchy)
+				{
+					co.m_bDone = true;
+					continue;
+				}
+				if (IsReady(co, ePhase))
+					Advance(co);
+			}
+		}
+
+		// Runs the coroutine to its next yield and records what it waits for.
+		private static void Advance(Coroutine co)
+		{
+			int nFrame = Time.s_nFrameCount;
+			while (!co.m_bDone)
+			{
+				IEnumerator top = co.m_stack.Peek();
+				bool bMoved;
+				try
+				{
+					bMoved = top.MoveNext();
+				}
+				catch (Exception e)
+				{
+					Debug.LogException(e);
+					co.m_bDone = true;
+					return;
+				}
+				if (co.m_bDone)
+					return;
+				if (!bMoved)
+				{
+					co.m_stack.Pop();
+					if (co.m_stack.Count == 0)
+					{
+						co.m_bDone = true;
+						return;
+					}
+					continue;
+				}
+
+				object yielded = top.Current;
+				co.m_waitObject = null;
+				if (yielded == null)
+				{
+					co.m_eWait = WaitKind.Frame;
+					co.m_nWaitFrame = nFrame + 1;
+					return;
+				}
+				WaitForSeconds wfs = yielded as WaitForSeconds;
+				if (wfs != null)
+				{
+					co.m_eWait = WaitKind.Seconds;
+					co.m_nWaitFrame = nFrame + 1;
+					co.m_fWaitUntilTime = Time.s_fTime + wfs.m_fSeconds;
+					return;
+				}
+				if (yielded is WaitForEndOfFrame)
+				{
+					co.m_eWait = WaitKind.EndOfFrame;
+					co.m_nWaitFrame = s_ePhase >= Phase.EndOfFrame ? nFrame + 1 : nFrame;
+					return;
+				}
+				if (yielded is WaitForFixedUpdate)
+				{
+					// m_nWaitFrame counts fixed steps here: the next one.
+					co.m_eWait = WaitKind.FixedUpdate;
+					co.m_nWaitFrame = s_nFixedStepCount + 1;
+					return;
+				}
+				IEnumerator nested = yielded as IEnumerator;
+				if (nested != null)
+				{
+					co.m_stack.Push(nested);
+					continue;
+				}
+				YieldInstruction yi = yielded as YieldInstruction;
+				if (yi != null)
+				{
+					co.m_eWait = WaitKind.Instruction;
+					co.m_waitObject = yi;
+					co.m_nWaitFrame = nFrame + 1;
+					return;
+				}
+				// Anything else (a number, a string ...) waits one frame, as in Unity.
+				co.m_eWait = WaitKind.Frame;
+				co.m_nWaitFrame = nFrame + 1;
+				return;
+			}
+		}
+
+		// ---- Invoke ------------------------------------------------------------------------------
+
+		internal static void AddInvoke(MonoBehaviour owner, string strMethod, float fTime, float fRepeat)
+		{
+			InvokeEntry entry = new InvokeEntry();
+			entry.m_owner = owner;
+			entry.m_strMethod = strMethod;
+			entry.m_fTime = Time.s_fTime + Math.Max(fTime, 0f);
+			entry.m_fRepeat = fRepeat;
+			s_listInvokes.Add(entry);
+		}
+
+		internal static void CancelInvoke(MonoBehaviour owner, string strMethod)
+		{
+			foreach (InvokeEntry entry in s_listInvokes)
+			{
+				if (ReferenceEquals(entry.m_owner, owner) && (strMethod == null || entry.m_strMethod == strMethod))
+					entry.m_bCancelled = true;
+			}
+		}
+
+		private static void RunInvokes()
+		{
+			int nCount = s_listInvokes.Count;
+			for (int i = 0; i < nCount; i++)
+			{
+				InvokeEntry entry = s_listInvokes[i];
+				if (entry.m_bCancelled || entry.m_fTime > Time.s_fTime)
+					continue;
+				if (entry.m_owner.m_bDestroyed)
+				{
+					entry.m_bCancelled = true;
+					continue;
+				}
+				if (entry.m_fRepeat > 0f)
+					entry.m_fTime += entry.m_fRepeat;
+				else
+					entry.m_bCancelled = true;
+				MethodInfo method = FindMethod(entry.m_owner.GetType(), entry.m_strMethod, 0);
+				if (method == null)
+				{
+					Debug.LogError("Trying to Invoke method: " + entry.m_owner.GetType().Name + "." + entry.m_strMethod + " couldn't be called.");
+					continue;
+				}
+				CallMethod(entry.m_owner, method, MakeArgs(method, null));
+			}
+		}
+
+		// ---- Destroy -----------------------------------------------------------------------------
+
+		internal static void ScheduleDestroy(Object obj, float fDelay)
+		{
+			DestroyEntry entry = new DestroyEntry();
+			entry.m_obj = obj;
+			entry.m_fTime = Time.s_fTime + Math.Max(fDelay, 0f);
+			s_listDestroys.Add(entry);
+		}
+
+		private static void RunDestroys()
+		{
+			if (s_listDestroys.Count == 0)
+				return;
+			List<DestroyEntry> listDue = new List<DestroyEntry>();
+			for (int i = s_listDestroys.Count - 1; i >= 0; i--)
+			{
+				if (s_listDestroys[i].m_fTime <= Time.s_fTime)
+				{
+					listDue.Add(s_listDestroys[i]);
+					s_listDestroys.RemoveAt(i);
+				}
+			}
+			for (int i = listDue.Count - 1; i >= 0; i--)
+			{
+				if (!listDue[i].m_obj.m_bDestroyed)
+					DestroyNow(listDue[i].m_obj);
+			}
+		}
+
+		internal static void DestroyNow(Object obj)
+		{
+			if (obj.m_bDestroyed)
+				return;
+			GameObject go = obj as GameObject;
+			if (!ReferenceEquals(go, null))
+			{
+				DestroyGameObject(go);
+				return;
+			}
+			Component comp = obj as Component;
+			if (!ReferenceEquals(comp, null))
+			{
+				if (comp is Transform)
+				{
+					Debug.LogError("Destroying the transform component is not allowed; destroy the GameObject instead.");
+					return;
+				}
+				MonoBehaviour mb = comp as MonoBehaviour;
+				if (!ReferenceEquals(mb, null))
+				{
+					StopAllCoroutines(mb);
+					CancelInvoke(mb, null);
+					DisableBehaviour(mb);
+					if (mb.m_bAwakeCalled)
+						CallIfPresent(mb, "OnDestroy");
+				}
+				comp.m_bDestroyed = true;
+				if (!ReferenceEquals(comp.m_gameObject, null))
+					comp.m_gameObject.m_listComponents.Remove(comp);
+				comp.OnEngineDestroyed();
+				return;
+			}
+			obj.m_bDestroyed = true;
+			obj.OnEngineDestroyed();
+		}
+
+		private static void DestroyGameObject(GameObject root)
+		{
+			List<GameObject> list = new List<GameObject>();
+			CollectTree(root, list, false);
+			// OnDisable for everything that was enabled, then OnDestroy for everything that awoke.
+			foreach (GameObject go in list)
+			{
+				foreach (Component comp in go.m_listComponents.ToArray())
+				{
+					MonoBehaviour mb = comp as MonoBehaviour;
+					if (ReferenceEquals(mb, null) || mb.m_bDestroyed)
+						continue;
+					StopAllCoroutines(mb);
+					CancelInvoke(mb, null);
+					DisableBehaviour(mb);
+				}
+			}
+			foreach (GameObject go in list)
+			{
+				foreach (Component comp in go.m_listComponents.ToArray())
+				{
+					MonoBehaviour mb = comp as MonoBehaviour;
+					if (!ReferenceEquals(mb, null) && !mb.m_bDestroyed && mb.m_bAwakeCalled)
+						CallIfPresent(mb, "OnDestroy");
+				}
+			}
+			foreach (GameObject go in list)
+			{
+				foreach (Component comp in go.m_listComponents.ToArray())
+				{
+					if (comp.m_bDestroyed)
+						continue;
+					comp.m_bDestroyed = true;
+					comp.OnEngineDestroyed();
+				}
+				go.m_bDestroyed = true;
+				go.OnEngineDestroyed();
+			}
+			root.transform.DetachFromParent();
+		}
+
+		// ---- Scene loading and quit --------------------------------------------------------------
+
+		internal static void RequestSceneLoad(string strName, bool bAdditive)
+		{
+			s_strPendingScene = strName ?? "";
+			s_bPendingAdditive = bAdditive;
+		}
+
+		// Loads a scene now (the Player's first scene); otherwise a load happens at the end of a frame.
+		public static void LoadScene(string name)
+		{
+			RequestSceneLoad(name, false);
+			PerformSceneLoad();
+		}
+
+		private static void PerformSceneLoad()
+		{
+			string strName = s_strPendingScene;
+			bool bAdditive = s_bPendingAdditive;
+			s_strPendingScene = null;
+			s_bPendingAdditive = false;
+			if (!bAdditive)
+			{
+				foreach (GameObject go in s_listGameObjects.ToArray())
+				{
+					if (go.m_bDestroyed || go.m_bDontDestroyOnLoad || go.m_bIsAsset || !ReferenceEquals(go.transform.m_parent, null))
+						continue;
+					DestroyNow(go);
+				}
+				Application.s_strLoadedLevelName = strName;
+			}
+			Debug.Log("[EngineHost] Loaded scene " + strName + (bAdditive ? " (additive)" : ""));
+			Action<string> handler = SceneLoading;
+			if (handler != null)
+			{
+				List<GameObject> listBatch = new List<GameObject>();
+				s_listSceneBatch = listBatch;
+				try
+				{
+					handler(strName);
+				}
+				catch (Exception e)
+				{
+					Debug.LogException(e);
+				}
+				finally
+				{
+					s_listSceneBatch = null;
+				}
+				foreach (GameObject go in listBatch)
+				{
+					if (!go.m_bDestroyed && go.activeInHierarchy)
+						ActivateTree(go);
+				}
+			}
+		}
+
+		internal static void RequestQuit()
+		{
+			s_bQuitRequested = true;
+		}
+
+		private static void Compact()
+		{
+			s_listGameObjects.RemoveAll(go => go.m_bDestroyed);
+			s_listComponents.RemoveAll(comp => comp.m_bDestroyed);
+			s_listBehaviours.RemoveAll(mb => mb.m_bDestroyed);
+			s_listCoroutines.RemoveAll(co => co.m_bDone);
+			s_listInvokes.RemoveAll(entry => entry.m_bCancelled);
+		}
+	}
+}

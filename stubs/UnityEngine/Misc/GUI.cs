@@ -1,0 +1,146 @@
+// Stand-in for Unity 5 (engine): immediate-mode GUI (GUI, GUILayout, GUILayoutOption, GUIStyle, GUISkin),
+// Gizmos and TextAnchor, called members only. Nothing is drawn and no button is ever pressed.
+using System;
+
+namespace UnityEngine
+{
+	public enum TextAnchor
+	{
+		UpperLeft = 0,
+		UpperCenter = 1,
+		UpperRight = 2,
+		MiddleLeft = 3,
+		MiddleCenter = 4,
+		MiddleRight = 5,
+		LowerLeft = 6,
+		LowerCenter = 7,
+		LowerRight = 8
+	}
+
+	public sealed class GUIStyle
+	{
+		public TextAnchor alignment = TextAnchor.UpperLeft;
+	}
+
+	public sealed class GUISkin : ScriptableObject
+	{
+		private GUIStyle m_Box = new GUIStyle();
+
+		public GUIStyle box
+		{
+			get { return m_Box; }
+			set { m_Box = value ?? new GUIStyle(); }
+		}
+	}
+
+	public sealed class GUILayoutOption
+	{
+		internal readonly string m_strKind;
+		internal readonly float m_fValue;
+
+		internal GUILayoutOption(string strKind, float fValue)
+		{
+			m_strKind = strKind;
+			m_fValue = fValue;
+		}
+	}
+
+	public class GUI
+	{
+		private static GUISkin s_Skin;
+		private static Color s_Color = Color.white;
+
+		public static GUISkin skin
+		{
+			get
+			{
+				if (s_Skin == null)
+					s_Skin = ScriptableObject.CreateInstance<GUISkin>();
+				return s_Skin;
+			}
+			set { s_Skin = value; }
+		}
+
+		public static Color color
+		{
+			get { return s_Color; }
+			set { s_Color = value; }
+		}
+
+		public static bool Button(Rect position, string text)
+		{
+			return false;
+		}
+	}
+
+	public class GUILayout
+	{
+		public static void BeginHorizontal(params GUILayoutOption[] options)
+		{
+		}
+
+		public static void EndHorizontal()
+		{
+		}
+
+		public static void BeginVertical(params GUILayoutOption[] options)
+		{
+		}
+
+		public static void EndVertical()
+		{
+		}
+
+		public static Vector2 BeginScrollView(Vector2 scrollPosition, params GUILayoutOption[] options)
+		{
+			return scrollPosition;
+		}
+
+		public static void EndScrollView()
+		{
+		}
+
+		public static void Box(string text, params GUILayoutOption[] options)
+		{
+		}
+
+		public static void Space(float pixels)
+		{
+		}
+
+		public static void Label(string text, params GUILayoutOption[] options)
+		{
+		}
+
+		// Never pressed: there is no pointer on an immediate-mode GUI here.
+		public static bool Button(string text, params GUILayoutOption[] options)
+		{
+			return false;
+		}
+
+		public static GUILayoutOption Width(float width)
+		{
+			return new GUILayoutOption("Width", width);
+		}
+
+		public static GUILayoutOption Height(float height)
+		{
+			return new GUILayoutOption("Height", height);
+		}
+	}
+
+	public sealed class Gizmos
+	{
+		private static Color s_Color = Color.white;
+
+		public static Color color
+		{
+			get { return s_Color; }
+			set { s_Color = value; }
+		}
+
+		public static void DrawLine(Vector3 from, Vector3 to)
+		{
+		}
+	}
+}

@@ -1,0 +1,150 @@
+// Stand-in for Unity 5 UI (UnityEngine.UI): Selectable, Button, Slider, Scrollbar, ScrollRect, CanvasScaler,
+// VerticalLayoutGroup, called members only. No input reaches them by itself; values read back as set.
+using System;
+using UnityEngine.Events;
+
+namespace UnityEngine.UI
+{
+	public class Selectable : MonoBehaviour
+	{
+		public enum Transition
+		{
+			None,
+			ColorTint,
+			SpriteSwap,
+			Animation
+		}
+
+		[SerializeField]
+		private Transition m_Transition = Transition.ColorTint;
+
+		public Transition transition
+		{
+			get { return m_Transition; }
+			set { m_Transition = value; }
+		}
+	}
+
+	public class Button : Selectable
+	{
+		[Serializable]
+		public class ButtonClickedEvent : UnityEvent
+		{
+		}
+
+		[SerializeField]
+		private ButtonClickedEvent m_OnClick = new ButtonClickedEvent();
+
+		public ButtonClickedEvent onClick
+		{
+			get { return m_OnClick; }
+			set { m_OnClick = value; }
+		}
+	}
+
+	public class Slider : Selectable
+	{
+		[Serializable]
+		public class SliderEvent : UnityEvent<float>
+		{
+		}
+
+		[SerializeField]
+		private RectTransform m_FillRect;
+		[SerializeField]
+		private float m_fMinValue = 0f;
+		[SerializeField]
+		private float m_fMaxValue = 1f;
+		[SerializeField]
+		private float m_fValue = 0f;
+		[SerializeField]
+		private SliderEvent m_OnValueChanged = new SliderEvent();
+
+		public RectTransform fillRect
+		{
+			get { return m_FillRect; }
+			set { m_FillRect = value; }
+		}
+
+		public float minValue
+		{
+			get { return m_fMinValue; }
+			set { m_fMinValue = value; this.value = m_fValue; }
+		}
+
+		public float maxValue
+		{
+			get { return m_fMaxValue; }
+			set { m_fMaxValue = value; this.value = m_fValue; }
+		}
+
+		// Clamped to [minValue, maxValue]; a change calls onValueChanged, as in Unity.
+		public float value
+		{
+			get { return m_fValue; }
+			set
+			{
+				float fNew = Mathf.Clamp(value, m_fMinValue, m_fMaxValue);
+				if (fNew == m_fValue)
+					return;
+				m_fValue = fNew;
+				m_OnValueChanged.Invoke(fNew);
+			}
+		}
+
+		public SliderEvent onValueChanged
+		{
+			get { return m_OnValueChanged; }
+			set { m_OnValueChanged = value; }
+		}
+	}
+
+	public class Scrollbar : Selectable
+	{
+		[SerializeField]
+		private float m_fValue = 0f;
+
+		public float value
+		{
+			get { return m_fValue; }
+			set { m_fValue = Mathf.Clamp01(value); }
+		}
+	}
+
+	public class ScrollRect : MonoBehaviour
+	{
+	}
+
+	public class CanvasScaler : MonoBehaviour
+	{
+		[SerializeField]
+		private float m_fMatchWidthOrHeight = 0f;
+
+		public float matchWidthOrHeight
+		{
+			get { return m_fMatchWidthOrHeight; }
+			set { m_fMatchWidthOrHeight = value; }
+		}
+	}
+
+	public abstract class LayoutGroup : MonoBehaviour
+	{
+		[SerializeField]
+		protected TextAnchor m_ChildAlignment = TextAnchor.UpperLeft;
+
+		public TextAnchor childAlignment
+		{
+			get { return m_ChildAlignment; }
+			set { m_ChildAlignment = value; }
+		}
+	}
+
+	public abstract class HorizontalOrVerticalLayoutGroup : LayoutGroup
+	{
+		public float spacing;
+	}
+
+	public class VerticalLayoutGroup : HorizontalOrVerticalLayoutGroup
+	{
+	}
+}

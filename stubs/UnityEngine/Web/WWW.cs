@@ -1,0 +1,370 @@
+// Stand-in for Unity 5 (engine): WWW and WWWForm, called members only.
+// Requests are real HTTP, but only to this machine: the environment variable GAME_WEB_BASE (for example
+// http://127.0.0.1:8080) takes the place of the URL's scheme, host and port, and the path and query are kept.
+// Without it a request ends at once with "Cannot resolve destination host", as on a phone with no connection.
+// A file:// URL reads the local file. The request runs on a background task; a coroutine that yields the WWW
+// waits until isDone.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.IO;
+using System.Net.Http;
+using System.Text;
+using System.Threading;
+using System.Threading.Tasks;
+
+namespace UnityEngine
+{
+	public class WWW : YieldInstruction, IDisposable
+	{
+		public const string WEB_BASE_VARIABLE = "GAME_WEB_BASE";
+		private const string NO_HOST_ERROR = "Cannot resolve destination host";
+
+		private static HttpClient s_Client;
+
+		private readonly string m_strUrl;
+		private readonly object m_lock = new object();
+		private volatile bool m_bDone = false;
+		private string m_strError;
+		private byte[] m_arrBytes = new byte[0];
+		private Dictionary<string, string> m_dicResponseHeaders = new Dictionary<string, string>();
+		private CancellationTokenSource m_Cancel = new CancellationTokenSource();
+		private Texture2D m_Texture;
+
+		public WWW(string url) : this(url, null, null)
+		{
+		}
+
+		public WWW(string url, WWWForm form) : this(url, form == null ? null : form.data, form == null ? null : form.headers)
+		{
+		}
+
+		public WWW(string url, byte[] postData) : this(url, postData, null)
+		{
+		}
+
+		public WWW(string url, byte[] postData, Dictionary<string, string> headers)
+		{
+			m_strUrl = url ?? "";
+			Start(postData, headers);
+		}
+
+		public string url
+		{
+			get { return m_strUrl; }
+		}
+
+		public bool isDone
+		{
+			get { return m_bDone; }
+		}
+
+		public float progress
+		{
+			get { return m_bDone ? 1f : 0f; }
+		}
+
+		// Null when the request went well.
+		public string error
+		{
+			get
+			{
+				lock (m_lock)
+					return m_strError;
+			}
+		}
+
+		public byte[] bytes
+		{
+			get
+			{
+				lock (m_lock)
+					return m_arrBytes;
+			}
+		}
+
+		public string text
+		{
+			get
+			{
+				byte[] arr = bytes;
+				if (arr == null || arr.Length == 0)
+					return "";
+				return Encoding.UTF8.GetString(arr);
+			}
+		}
+
+		public Dictionary<string, string> responseHeaders
+		{
+			get
+			{
+				lock (m_lock)
+					return new Dictionary<string, string>(m_dicResponseHeaders);
+			}
+		}
+
+		// A new texture from the downloaded image each time (8x8 when the data is not an image).
+		public Texture2D texture
+		{
+			get
+			{
+				Texture2D tex = new Texture2D(2, 2);
+				tex.LoadImage(bytes);
+				m_Texture = tex;
+				return tex;
+			}
+		}
+
+		public void LoadImageIntoTexture(Texture2D tex)
+		{
+			if (tex == null)
+				return;
+			tex.LoadImage(bytes);
+		}
+
+		internal override bool KeepWaiting
+		{
+			get { return !m_bDone; }
+		}
+
+		public void Dispose()
+		{
+			if (!m_bDone)
+			{
+				try
+				{
+					m_Cancel.Cancel();
+				}
+				catch (ObjectDisposedException)
+				{
+				}
+			}
+		}
+
+		public static string EscapeURL(string s)
+		{
+			if (s == null)
+				return null;
+			return Uri.EscapeDataString(s).Replace("%20", "+");
+		}
+
+		public static string UnEscapeURL(string s)
+		{
+			if (s == null)
+				return null;
+			return Uri.UnescapeDataString(s.Replace('+', ' '));
+		}
+
+		private void Finish(string strError, byte[] arrBytes, Dictionary<string, string> dicHeaders)
+		{
+			lock (m_lock)
+			{
+				m_strError = strError;
+				m_arrBytes = arrBytes ?? new byte[0];
+				if (dicHeaders != null)
+					m_dicResponseHeaders = dicHeaders;
+			}
+			m_bDone = true;
+		}
+
+		// The address the request really goes to: the local base with the URL's path and query, or null.
+		internal static string MapToLocal(string strUrl)
+		{
+			string strBase = Environment.GetEnvironmentVariable(WEB_BASE_VARIABLE);
+			if (string.IsNullOrEmpty(strBase))
+				return null;
+			Uri uri;
+			if (!Uri.TryCreate(strUrl, UriKind.Absolute, out uri))
+				return null;
+			return strBase.TrimEnd('/') + uri.PathAndQuery;
+		}
+
+		private void Start(byte[] postData, Dictionary<string, string> headers)
+		{
+			if (m_strUrl.StartsWith("file://", StringComparison.OrdinalIgnoreCase))
+			{
+				ReadFile();
+				return;
+			}
+			string strTarget = MapToLocal(m_strUrl);
+			if (strTarget == null)
+			{
+				Finish(NO_HOST_ERROR, null, null);
+				return;
+			}
+
+			HttpRequestMessage request = new HttpRequestMessage(postData == null ? HttpMethod.Get : HttpMethod.Post, strTarget);
+			if (postData != null)
+			{
+				ByteArrayContent content = new ByteArrayContent(postData);
+				content.Headers.TryAddWithoutValidation("Content-Type", "application/x-www-form-urlencoded");
+				request.Content = content;
+			}
+			if (headers != null)
+			{
+				foreach (KeyValuePair<string, string> pair in headers)
+				{
+					if (request.Content != null && pair.Key.StartsWith("Content-", StringComparison.OrdinalIgnoreCase))
+					{
+						request.Content.Headers.Remove(pair.Key);
+						request.Content.Headers.TryAddWithoutValidation(pair.Key, pair.Value);
+					}
+					else
+						request.Headers.TryAddWithoutValidation(pair.Key, pair.Value);
+				}
+			}
+
+			if (s_Client == null)
+				s_Client = new HttpClient();
+			HttpClient client = s_Client;
+			CancellationToken token = m_Cancel.Token;
+			Task.Run(async () =>
+			{
+				try
+				{
+					using (HttpResponseMessage response = await client.SendAsync(request, token).ConfigureAwait(false))
+					{
+						byte[] arrBody = await response.Content.ReadAsByteArrayAsync().ConfigureAwait(false);
+						Dictionary<string, string> dicHeaders = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
+						dicHeaders["STATUS"] = "HTTP/" + response.Version + " " + (int)response.StatusCode + " " + response.ReasonPhrase;
+						foreach (KeyValuePair<string, IEnumerable<string>> h in response.Headers)
+							dicHeaders[h.Key.ToUpperInvariant()] = string.Join(", ", h.Value);
+						foreach (KeyValuePair<string, IEnumerable<string>> h in response.Content.Headers)
+							dicHeaders[h.Key.ToUpperInvariant()] = string.Join(", ", h.Value);
+						string strError = response.IsSuccessStatusCode ? null : (int)response.StatusCode + " " + response.ReasonPhrase;
+						Finish(strError, arrBody, dicHeaders);
+					}
+				}
+				catch (OperationCanceledException)
+				{
+					Finish("Request aborted", null, null);
+				}
+				catch (HttpRequestException e)
+				{
+					Finish(e.Message, null, null);
+				}
+				catch (Exception e)
+				{
+					Finish(e.Message, null, null);
+				}
+			});
+		}
+
+		private void ReadFile()
+		{
+			string strPath;
+			try
+			{
+				strPath = new Uri(m_strUrl).LocalPath;
+			}
+			catch (UriFormatException)
+			{
+				strPath = m_strUrl.Substring("file://".Length);
+			}
+			try
+			{
+				Finish(null, File.ReadAllBytes(strPath), null);
+			}
+			catch (Exception e)
+			{
+				if (e is IOException || e is UnauthorizedAccessException || e is ArgumentException || e is NotSupportedException)
+					Finish("Couldn't open file " + strPath, null, null);
+				else
+					throw;
+			}
+		}
+	}
+
+	public sealed class WWWForm
+	{
+		private readonly List<KeyValuePair<string, string>> m_listFields = new List<KeyValuePair<string, string>>();
+		private readonly List<string> m_listBinaryNames = new List<string>();
+		private readonly List<byte[]> m_listBinaryData = new List<byte[]>();
+		private readonly List<string> m_listFileNames = new List<string>();
+		private readonly List<string> m_listMimeTypes = new List<string>();
+		private readonly string m_strBoundary = "----UnityBoundary" + Guid.NewGuid().ToString("N");
+
+		public void AddField(string fieldName, string value)
+		{
+			m_listFields.Add(new KeyValuePair<string, string>(fieldName ?? "", value ?? ""));
+		}
+
+		public void AddField(string fieldName, int i)
+		{
+			AddField(fieldName, i.ToString());
+		}
+
+		public void AddBinaryData(string fieldName, byte[] contents)
+		{
+			AddBinaryData(fieldName, contents, null, null);
+		}
+
+		public void AddBinaryData(string fieldName, byte[] contents, string fileName)
+		{
+			AddBinaryData(fieldName, contents, fileName, null);
+		}
+
+		public void AddBinaryData(string fieldName, byte[] contents, string fileName, string mimeType)
+		{
+			m_listBinaryNames.Add(fieldName ?? "");
+			m_listBinaryData.Add(contents ?? new byte[0]);
+			m_listFileNames.Add(fileName ?? "file.dat");
+			m_listMimeTypes.Add(mimeType ?? "application/octet-stream");
+		}
+
+		private bool IsMultipart
+		{
+			get { return m_listBinaryData.Count > 0; }
+		}
+
+		public Dictionary<string, string> headers
+		{
+			get
+			{
+				Dictionary<string, string> dic = new Dictionary<string, string>();
+				dic["Content-Type"] = IsMultipart ? "multipart/form-data; boundary=\"" + m_strBoundary + "\"" : "application/x-www-form-urlencoded";
+				return dic;
+			}
+		}
+
+		// Url-encoded fields, or a multipart body when binary data was added.
+		public byte[] data
+		{
+			get
+			{
+				if (!IsMultipart)
+				{
+					StringBuilder sb = new StringBuilder();
+					for (int i = 0; i < m_listFields.Count; i++)
+					{
+						if (i > 0)
+							sb.Append('&');
+						sb.Append(WWW.EscapeURL(m_listFields[i].Key)).Append('=').Append(WWW.EscapeURL(m_listFields[i].Value));
+					}
+					return Encoding.UTF8.GetBytes(sb.ToString());
+				}
+				MemoryStream ms = new MemoryStream();
+				for (int i = 0; i < m_listFields.Count; i++)
+				{
+					WriteText(ms, "--" + m_strBoundary + "\r\nContent-Type: text/plain; charset=\"utf-8\"\r\nContent-disposition: form-data; name=\""
+						+ m_listFields[i].Key + "\"\r\n\r\n" + m_listFields[i].Value + "\r\n");
+				}
+				for (int i = 0; i < m_listBinaryData.Count; i++)
+				{
+					WriteText(ms, "--" + m_strBoundary + "\r\nContent-Type: " + m_listMimeTypes[i] + "\r\nContent-disposition: form-data; name=\""
+						+ m_listBinaryNames[i] + "\"; filename=\"" + m_listFileNames[i] + "\"\r\n\r\n");
+					ms.Write(m_listBinaryData[i], 0, m_listBinaryData[i].Length);
+					WriteText(ms, "\r\n");
+				}
+				WriteText(ms, "--" + m_strBoundary + "--\r\n");
+				return ms.ToArray();
+			}
+		}
+
+		private static void WriteText(MemoryStream ms, string str)
+		{
+			byte[] arr = Encoding.UTF8.GetBytes(str);
+			ms.Write(arr, 0, arr.Length);
+		}
+	}
+}

@@ -1,0 +1,28 @@
+using System;
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+// The engine stand-in keeps its state in statics: the tests run one at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace Game.Tests
+{
+	// Puts the save folder in a temporary folder of its own and starts each test from an empty engine.
+	static class TestHost
+	{
+		static TestHost()
+		{
+			string strPath = Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid().ToString("N"));
+			Environment.SetEnvironmentVariable("GAME_DATA_PATH", strPath);
+			Environment.SetEnvironmentVariable("GAME_WEB_BASE", null);
+		}
+
+		public static void Fresh()
+		{
+			EngineHost.Reset();
+			PlayerPrefs.DeleteAll();
+			PlayerPrefs.Save();
+		}
+	}
+}
