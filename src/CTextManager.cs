@@ -31,7 +31,7 @@ public class CTextManager : MonoBehaviour
 		return m_listLabel[nIndex];
 	}
 
-	public void GetText(int nRow, Text label)
+	public static void GetText(int nRow, Text label)
 	{
 		if (label == null)
 			return;

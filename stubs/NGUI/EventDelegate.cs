@@ -136,13 +136,6 @@ public class EventDelegate
 
 	public override int GetHashCode() { return 0; }
 
-	public override string ToString()
-	{
-		if (mCallback != null) return mCallback.Method.Name;
-		if (mTarget != null) return mTarget.GetType() + "/" + mMethodName;
-		return "[delegate]";
-	}
-
 	/// <summary>Runs every delegate of the list; an exception in one is logged and the rest still run.</summary>
 	public static void Execute(List<EventDelegate> list)
 	{
@@ -185,20 +178,6 @@ public class EventDelegate
 		if (list == null) return;
 		list.Clear();
 		if (del != null) list.Add(del);
-	}
-
-	/// <summary>Appends the callback unless an equal one is already in the list.</summary>
-	public static EventDelegate Add(List<EventDelegate> list, Callback callback)
-	{
-		if (list == null || callback == null) return null;
-		for (int i = 0; i < list.Count; ++i)
-		{
-			EventDelegate d = list[i];
-			if (d != null && d.Equals(callback)) return d;
-		}
-		EventDelegate del = new EventDelegate(callback);
-		list.Add(del);
-		return del;
 	}
 
 	/// <summary>Appends the delegate unless an equal one is already in the list.</summary>

@@ -2,24 +2,17 @@
 using UnityEngine;
 
 /// <summary>
-/// Tweens the object's local position (or world position with worldSpace) from from to to.
+/// Tweens the object's local position from from to to.
 /// </summary>
 public class TweenPosition : UITweener
 {
 	public Vector3 from;
 	public Vector3 to;
 
-	/// <summary>Tween transform.position instead of localPosition.</summary>
-	public bool worldSpace = false;
-
 	public Vector3 value
 	{
-		get { return worldSpace ? transform.position : transform.localPosition; }
-		set
-		{
-			if (worldSpace) transform.position = value;
-			else transform.localPosition = value;
-		}
+		get { return transform.localPosition; }
+		set { transform.localPosition = value; }
 	}
 
 	protected override void OnUpdate(float factor, bool isFinished)

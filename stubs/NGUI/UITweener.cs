@@ -184,18 +184,6 @@ public abstract class UITweener : MonoBehaviour
 		EventDelegate.Set(onFinished, del);
 	}
 
-	/// <summary>Adds a finished callback.</summary>
-	public void AddOnFinished(EventDelegate.Callback del)
-	{
-		EventDelegate.Add(onFinished, del);
-	}
-
-	/// <summary>Adds a finished callback.</summary>
-	public void AddOnFinished(EventDelegate del)
-	{
-		EventDelegate.Add(onFinished, del);
-	}
-
 	/// <summary>Removes a finished callback.</summary>
 	public void RemoveOnFinished(EventDelegate del)
 	{
