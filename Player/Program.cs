@@ -1,27 +1,60 @@
 // The start: a console host that plays the engine's part. It boots the engine stand-in, gives each
 // scene that the game loads the objects that the scene holds (the code finds them there and never
-// creates them), runs the frame loop and prints the log. Scenes themselves are not written.
+// creates them), runs the frame loop and prints the log. Scenes themselves are not written. It also
+// stands in for the player's finger, tapping what a new user would tap: the button that the screen
+// offers.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
 
 static class Program
 {
-	// Scene name -> the entry objects of the scene: one GameObject each, with its real component.
+	// Scene name -> the entry objects of the scene: one GameObject each, with its real component
+	// ("A+B": one object with both; CMainSceneManager, used in every scene, keeps no object of its
+	// own across scene loads and lives on CScreenManager's, which does).
 	static readonly Dictionary<string, string[]> s_dicScenes = new Dictionary<string, string[]>
 	{
-		{ "Main", new[] { "CMainSceneManager", "CLoginGlobal", "CFileManger" } },
+		{ "Main", new[] { "CMainSceneManager+CScreenManager", "CSceneChageManager", "CLoginWrapper", "CLoginGlobal", "CLoginManager",
+			"CFileManger", "CLogFileManager", "CNewLogDataManager", "CLocaleManager", "CAccelerometerManager", "CAssetBundleManager",
+			"BundleData", "CHeartManager", "CLodingNotAniManager", "uGUISpritePackerManager", "InappManager", "StaticCoroutine" } },
+		{ "TitleScene", new[] { "CTitleManager", "CTitleSceneInitManager", "CreateSingleton", "CItroSoundManager+AudioSource" } },
 	};
 
 	static int Main(string[] args)
 	{
 		int nFrames = args.Length > 0 ? int.Parse(args[0]) : 3000;
+		EngineHost.Trace = true;
 		EngineHost.SceneLoading += CreateSceneObjects;
 		EngineHost.LoadScene("Main");
 		for (int i = 0; i < nFrames && !EngineHost.QuitRequested; i++)
+		{
 			EngineHost.Step();
+			if (i % 30 == 29 && Application.loadedLevelName != "Main")
+				Tap();
+		}
 		Console.WriteLine("[Player] stopped after " + Time.frameCount + " frames in scene " + Application.loadedLevelName);
 		return 0;
+	}
+
+	// The new user's finger: the alert's lower button (to go on offline), else the start button.
+	static void Tap()
+	{
+		KaKaoAlertMessage alert = UnityEngine.Object.FindObjectOfType<KaKaoAlertMessage>();
+		if (alert != null && alert.gameObject.activeInHierarchy)
+		{
+			Console.WriteLine("[Player] tap: alert, lower button");
+			alert.SendMessage("Click_DownButton");
+			return;
+		}
+		foreach (CPlayButton button in UnityEngine.Object.FindObjectsOfType<CPlayButton>())
+		{
+			if (button.gameObject.activeInHierarchy)
+			{
+				Console.WriteLine("[Player] tap: start button");
+				button.SendMessage("OnClick");
+				return;
+			}
+		}
 	}
 
 	static void CreateSceneObjects(string strScene)
@@ -29,13 +62,22 @@ static class Program
 		string[] arrNames;
 		if (s_dicScenes.TryGetValue(strScene, out arrNames))
 		{
-			foreach (string strType in arrNames)
+			foreach (string strObject in arrNames)
 			{
-				Type type = typeof(SingletonNotCreate<>).Assembly.GetType(strType);
-				if (type == null)
-					Console.WriteLine("[Player] not in the build: " + strType);
-				else
-					EngineHost.CreateSceneObject(strType, type);
+				List<Type> listTypes = new List<Type>();
+				foreach (string strType in strObject.Split('+'))
+				{
+					Type type = typeof(SingletonNotCreate<>).Assembly.GetType(strType) ?? typeof(SingletonNotCreate<>).Assembly.GetType("UnityEngine." + strType);
+					if (type == null)
+						Console.WriteLine("[Player] not in the build: " + strType);
+					else
+						listTypes.Add(type);
+				}
+				GameObject go = EngineHost.CreateSceneObject(strObject.Split('+')[0], listTypes.ToArray());
+				// The title's start button carries the play button's script.
+				CTitleManager title = go.GetComponent<CTitleManager>();
+				if (title != null)
+					title.Offset_StartButton.gameObject.AddComponent<CPlayButton>();
 			}
 		}
 		Console.WriteLine("[Player] scene loaded: " + strScene);

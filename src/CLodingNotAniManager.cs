@@ -2,8 +2,9 @@ using System.Collections;
 using UnityEngine;
 
 /// <summary>
-/// 애니메이션 없는 로딩 화면. CorShowLoading shows the cover and starts the scene change of the
-/// given kind; CorHiddenLoading hides it once the new scene is up.
+/// 애니메이션 없는 로딩 화면. CorShowLoading shows the cover and records the kind of scene change
+/// that follows (the caller then switches scene, or rebuilds the stage in place); CorHiddenLoading
+/// hides it once the new scene is up.
 /// </summary>
 public class CLodingNotAniManager : SingletonNotCreate<CLodingNotAniManager>
 {
@@ -20,10 +21,9 @@ public class CLodingNotAniManager : SingletonNotCreate<CLodingNotAniManager>
 		if (m_objLoading != null)
 			m_objLoading.SetActive(true);
 
-		// 로딩 화면이 한 프레임 그려진 뒤 씬을 바꾼다.
-		yield return null;
+		SingletonNotCreate<CSceneChageManager>.Instance.emType = type;
 
-		SingletonNotCreate<CSceneChageManager>.Instance.ChageInitScene(type);
+		// 로딩 화면이 한 프레임 그려진 뒤 돌아간다.
 		yield return null;
 	}
 

@@ -5,9 +5,9 @@ using UnityEngine;
 /// <summary>
 /// 로그인 래퍼.
 /// One place for the login state the whole game shares (the flags below) and one entry for the
-/// login actions. An action goes to the login of the build the game runs on: CLoginManager, the
-/// Android login that talks to the Java side, when the game runs on Android and that object is in
-/// the scene, and otherwise CLoginGlobal, the SDK login. Kakao messages go to CLoginKaKao.
+/// login actions. An action goes to the login of the build: CLoginManager, the Android login that
+/// talks to the Java side, in the Android build (UNITY_ANDROID), and otherwise CLoginGlobal, the SDK
+/// login. Kakao messages go to CLoginKaKao.
 /// </summary>
 public class CLoginWrapper : SingletonNotCreate<CLoginWrapper>
 {
@@ -51,15 +51,14 @@ public class CLoginWrapper : SingletonNotCreate<CLoginWrapper>
 
 	#region 로그인 선택
 
-	private static bool IsAndroid
-	{
-		get { return Application.platform == RuntimePlatform.Android; }
-	}
-
-	// 안드로이드 로그인 (없으면 null)
+	// 안드로이드 로그인: the Android build's (UNITY_ANDROID) login, null in the other builds
 	private CLoginManager AndroidLogin
 	{
-		get { return IsAndroid ? SingletonNotCreate<CLoginManager>.Instance : null; }
+#if UNITY_ANDROID
+		get { return SingletonNotCreate<CLoginManager>.Instance; }
+#else
+		get { return null; }
+#endif
 	}
 
 	private CLoginManager LoginManager

@@ -14,5 +14,8 @@ public class CreateSingleton : SingletonNotCreate<CreateSingleton>
 		Singleton<CWWWManager>.Instance.ToString();
 		Singleton<MyUtil>.Instance.ToString();
 		Singleton<CEventItemManager>.Instance.ToString();
+
+		// 싱글톤이 준비되면 로그인을 시작한다 (CDN 결과는 CorStartLogin 이 CheckBreak 로 기다린다).
+		SingletonNotCreate<CLoginGlobal>.Instance.StartLogin();
 	}
 }

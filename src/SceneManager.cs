@@ -8,7 +8,7 @@ using UnityEngine;
 public static class SceneManager
 {
 	// 런처(시작) 씬
-	public const string strSceneNameMainScene = "MainScene";
+	public const string strSceneNameMainScene = "Main";
 	// 타이틀 씬, and the second title scene used to reload the title from itself
 	public const string strSceneNameTitleScene = "TitleScene";
 	public const string strSceneNameTitleScene2 = "TitleScene2";

@@ -78,6 +78,10 @@ namespace UnityEngine
 		// so that the Player can create the objects the scene holds.
 		public static event Action<string> SceneLoading;
 
+		// When set, each Start call and each coroutine started is written to the console (the
+		// Player's log of the steps it went through).
+		public static bool Trace = false;
+
 		// True once Application.Quit() was called.
 		public static bool QuitRequested
 		{
@@ -641,6 +645,8 @@ namespace UnityEngine
 				MethodInfo method = FindMethod(mb.GetType(), "Start", 0);
 				if (method == null)
 					continue;
+				if (Trace)
+					Console.WriteLine("[trace] " + mb.GetType().Name + ".Start");
 				IEnumerator routine = CallMethod(mb, method, MakeArgs(method, null)) as IEnumerator;
 				if (routine != null && !mb.m_bDestroyed && mb.m_gameObject.activeInHierarchy)
 					StartCoroutine(mb, routine, null);
@@ -672,6 +678,13 @@ namespace UnityEngine
 
 		internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine, string strMethodName)
 		{
+			if (Trace && routine != null)
+			{
+				string strName = routine.GetType().Name;
+				int nEnd = strName.IndexOf('>');
+				if (strName.StartsWith("<") && nEnd > 0 && routine.GetType().DeclaringType != null)
+					Console.WriteLine("[trace] coroutine " + routine.GetType().DeclaringType.Name + "." + strName.Substring(1, nEnd - 1));
+			}
 			Coroutine co = new Coroutine();
 			co.m_owner = owner;
 			co.m_routine = routine;

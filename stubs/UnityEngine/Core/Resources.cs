@@ -2,7 +2,8 @@
 // the repository loads as null, as Unity does for a missing asset. Under the Resources folder
 // (env var GAME_RESOURCES_PATH, else "Resources" in the repository root) a job's prefab may be
 // "<path>.prefab.txt" naming the components of its root, one type name a line, and a text asset
-// "<path>.txt", ".json" or ".bytes".
+// "<path>.txt", ".json" or ".bytes"; a data asset (ScriptableObject) "<path>.asset.txt" naming its
+// type on its first line (its fields keep their defaults: an empty table).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -74,7 +75,13 @@ namespace UnityEngine
 				}
 			}
 			if (type.IsAssignableFrom(typeof(TextAsset)))
-				return LoadTextAsset(path);
+			{
+				TextAsset text = LoadTextAsset(path);
+				if (!ReferenceEquals(text, null))
+					return text;
+			}
+			if (type == typeof(Object) || typeof(ScriptableObject).IsAssignableFrom(type))
+				return LoadDataAsset(path, type);
 			return null;
 		}
 
@@ -123,6 +130,34 @@ namespace UnityEngine
 				}
 			}
 			return null;
+		}
+
+		private static Object LoadDataAsset(string path, Type type)
+		{
+			string strKey = "asset:" + path;
+			Object cached;
+			if (s_dicLoaded.TryGetValue(strKey, out cached) && !Object.IsNull(cached))
+				return type.IsInstanceOfType(cached) ? cached : null;
+			string strFile = Path.Combine(RootPath, path + ".asset.txt");
+			if (!File.Exists(strFile))
+				return null;
+			string strType = File.ReadAllLines(strFile)[0].Trim();
+			Type assetType = null;
+			foreach (System.Reflection.Assembly asm in AppDomain.CurrentDomain.GetAssemblies())
+			{
+				assetType = asm.GetType(strType);
+				if (assetType != null)
+					break;
+			}
+			if (assetType == null || !typeof(ScriptableObject).IsAssignableFrom(assetType))
+			{
+				Debug.LogError("Resources.Load: unknown asset type '" + strType + "' in " + strFile);
+				return null;
+			}
+			ScriptableObject asset = ScriptableObject.CreateInstance(assetType);
+			asset.name = Path.GetFileName(path);
+			s_dicLoaded[strKey] = asset;
+			return type.IsInstanceOfType(asset) ? asset : null;
 		}
 
 		public static T[] LoadAll<T>(string path) where T : Object
