@@ -8,12 +8,12 @@ using System.Collections.Generic;
 /// </summary>
 public enum emUseItem
 {
-    emUseItemNone = 0,
-    emUseItemHammer = 1,
-    emUseItemClear = 2,
-    emUseItemColor = 3,
-    emUseItemButterFly = 4,
-    emUseItemColor2 = 4,    // the butterfly's older name (CItemTarget replay)
+    emUseItemNone = 5,
+    emUseItemHammer = 2,
+    emUseItemClear = 3,
+    emUseItemColor = 1,
+    emUseItemButterFly = 0,
+    emUseItemColor2 = 0,    // the butterfly's older name (CItemTarget replay)
 }
 /// <summary>
 /// Drives the in-game bottom menu and the item bar: it opens and closes the menu, handles the

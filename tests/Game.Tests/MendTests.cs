@@ -1,0 +1,86 @@
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+namespace Game.Tests
+{
+	// Issue 8: the merged .2 pieces, the enum values the code relies on, the defaults the calls imply.
+	public class MendTests
+	{
+		static Text AddCaption(Transform parent, string strLabel)
+		{
+			GameObject label = new GameObject(strLabel);
+			label.transform.parent = parent;
+			GameObject caption = new GameObject(QDefine.strButtonText);
+			caption.transform.parent = label.transform;
+			return caption.AddComponent<Text>();
+		}
+
+		[Fact]
+		public void MergedPopupFillsItsCaptionsFromTheTextTable()
+		{
+			TestHost.Fresh();
+			CTextMgr.TextTable oldTable = CTextMgr.Instance.mTextTableLoad;
+			int nOldLng = CTextMgr.Instance.mLngType;
+			try
+			{
+				CTextMgr.TextTable table = new CTextMgr.TextTable();
+				for (int i = 0; i <= 172; i++)
+					table.itemlist.Add(new CTextMgr.TextItem { mData = new string[] { "row" + i } });
+				table.itemlist[156].mData = new string[] { "Confirm", "확인" };
+				table.itemlist[172].mData = new string[] { "Cancel", "" };
+				CTextMgr.Instance.mTextTableLoad = table;
+				CTextMgr.Instance.mLngType = 1;
+
+				GameObject popup = new GameObject("PopupRestart");
+				popup.SetActive(false);
+				Text yes = AddCaption(popup.transform, QDefine.strLabel + (int)emCPopupRestartManagerLabel.Yes);
+				Text no = AddCaption(popup.transform, QDefine.strLabel + (int)emCPopupRestartManagerLabel.No);
+				popup.AddComponent<CPopupRestartManager>();
+				popup.SetActive(true);
+				EngineHost.Run(3);
+
+				// The current language's column, or the first column where that one is empty.
+				Assert.Equal("확인", yes.text);
+				Assert.Equal("Cancel", no.text);
+			}
+			finally
+			{
+				CTextMgr.Instance.mTextTableLoad = oldTable;
+				CTextMgr.Instance.mLngType = nOldLng;
+			}
+		}
+
+		// CUIButtonExit shows UIitem_P[(int)currentItem] in the OK box; each item's own action
+		// flies from its button: butterfly UIitem_P[0], colour spray [1], hammer [2]; the menu
+		// slides UIitem_P[0..3], the fourth being the clear item.
+		[Fact]
+		public void UseItemValuesIndexTheItemButtons()
+		{
+			Assert.Equal(0, (int)emUseItem.emUseItemButterFly);
+			Assert.Equal(1, (int)emUseItem.emUseItemColor);
+			Assert.Equal(2, (int)emUseItem.emUseItemHammer);
+			Assert.Equal(3, (int)emUseItem.emUseItemClear);
+			Assert.Equal(emUseItem.emUseItemButterFly, emUseItem.emUseItemColor2);
+		}
+
+		[Fact]
+		public void ShowIndicatorWithoutArgumentsShowsAndFalseHides()
+		{
+			TestHost.Fresh();
+			CMainSceneManager main = EngineHost.CreateSceneObject("CMainSceneManager", typeof(CMainSceneManager)).GetComponent<CMainSceneManager>();
+			main.enabled = false;
+			int nBefore = Object.FindObjectsOfType<Transform>().Length;
+
+			main.Show_Indicator();
+			Transform[] arrShown = main.m_RootLoadingOffset.GetComponentsInChildren<Transform>();
+			Assert.Equal(2, arrShown.Length);
+			Assert.True(arrShown[1].gameObject.activeInHierarchy);
+
+			main.Show_Indicator(false);
+			EngineHost.Step();
+			Assert.Single(main.m_RootLoadingOffset.GetComponentsInChildren<Transform>());
+			Assert.Equal(nBefore, Object.FindObjectsOfType<Transform>().Length);
+		}
+	}
+}

@@ -1,0 +1,156 @@
+using System.Collections.Generic;
+using DraveLio.IAP;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+	// Issue 5: the SDK and store stand-ins as the game's own classes call them, and the native
+	// secure-value library behind CNmssSvWrapper.
+	public class SdkTests
+	{
+		// The title scene's managers, with CMainSceneManager kept from starting the title flow.
+		static CMainSceneManager MakeMainScene()
+		{
+			CMainSceneManager main = EngineHost.CreateSceneObject("CMainSceneManager", typeof(CMainSceneManager)).GetComponent<CMainSceneManager>();
+			main.enabled = false;
+			main.m_bSendLog = false;
+			EngineHost.CreateSceneObject("CLoginWrapper", typeof(CLoginWrapper));
+			return main;
+		}
+
+		[Fact]
+		public void StoreAnswersUnpaidAndOnlyTheTestMakesItPaid()
+		{
+			TestHost.Fresh();
+			MakeMainScene();
+			InappManager inapp = EngineHost.CreateSceneObject("InappManager", typeof(InappManager)).GetComponent<InappManager>();
+			CLoginWrapper wrapper = SingletonNotCreate<CLoginWrapper>.Instance;
+			List<Purchase> remain = null;
+			try
+			{
+				bool? bInit = null;
+				inapp.Create_IAP(delegate(bool b) { bInit = b; });
+				Assert.True(EngineHost.RunUntil(() => bInit != null, 10));
+				Assert.True(bInit.Value);
+				Assert.True(wrapper.isComplatedInitIAP);
+
+				// Unpaid: OnPurchase takes its failure branch and nothing waits to be consumed.
+				IAP.purchase(new PurchaseData("1", "kakao", "mcs_001"), inapp.OnPurchase);
+				inapp.GetRemainTransactions();
+				Assert.True(EngineHost.RunUntil(() => wrapper.isGetRemainTransactions, 10));
+				IAP.getRemainTransactions(delegate(IAPResult r, List<Purchase> list) { remain = list; });
+				Assert.True(EngineHost.RunUntil(() => remain != null, 10));
+				Assert.Empty(remain);
+
+				// Paid only by the test's own switch: the purchase then waits to be consumed.
+				IAP.TestAnswerPaid = true;
+				IAP.purchase(new PurchaseData("1", "kakao", "mcs_002"), inapp.OnPurchase);
+				remain = null;
+				IAP.getRemainTransactions(delegate(IAPResult r, List<Purchase> list) { remain = list; });
+				Assert.True(EngineHost.RunUntil(() => remain != null, 10));
+				Assert.Single(remain);
+			}
+			finally
+			{
+				IAP.TestAnswerPaid = false;
+				bool bConsumed = false;
+				IAP.consumeItems(new ConsumeData(true, ""), delegate(IAPResult r) { bConsumed = true; });
+				EngineHost.RunUntil(() => bConsumed, 10);
+			}
+		}
+
+		[Fact]
+		public void SignInThroughTheLoginCodeStoresThePlayer()
+		{
+			TestHost.Fresh();
+			MakeMainScene();
+			CLoginGlobal login = EngineHost.CreateSceneObject("CLoginGlobal", typeof(CLoginGlobal)).GetComponent<CLoginGlobal>();
+			CLoginWrapper wrapper = SingletonNotCreate<CLoginWrapper>.Instance;
+			EngineHost.Step();
+
+			login.StartCoroutine(login.corSignIn_DraveLio());
+			Assert.True(wrapper.IsBreak);
+			Assert.True(EngineHost.RunUntil(() => !wrapper.IsBreak, 10));
+
+			Assert.True(wrapper.m_bDraveLioInitOk);
+			Assert.True(wrapper.isFenretoLogin);
+			Assert.False(string.IsNullOrEmpty(StatusManager.Instance.PlayerID));
+			Assert.Equal(StatusManager.Instance.PlayerID, CEncPlayerPreData.GetEncString(Singleton<MyGameInfo>.Instance.keyPlayerId, ""));
+			Assert.Equal(StatusManager.Instance.GameToken, CEncPlayerPreData.GetEncString(Singleton<MyGameInfo>.Instance.keyUserToken, ""));
+		}
+
+		// In game, a cancelled Facebook connection ends the wait without a Facebook account;
+		// a connection that goes through stores the channel account.
+		[Fact]
+		public void FacebookConnectCancelledOrConnectedInGame()
+		{
+			TestHost.Fresh();
+			MakeMainScene();
+			CLoginGlobal login = EngineHost.CreateSceneObject("CLoginGlobal", typeof(CLoginGlobal)).GetComponent<CLoginGlobal>();
+			CLoginWrapper wrapper = SingletonNotCreate<CLoginWrapper>.Instance;
+			EngineHost.Step();
+			wrapper.isInGameLogin = true;
+			wrapper.IsFbButtonClick = true;
+			try
+			{
+				wrapper.IsBreak = true;
+				NMSession.NextResultCode = NMResult.NMRESULT_CODE_USER_CANCEL;
+				login.Login_Facebook();
+				Assert.True(EngineHost.RunUntil(() => !wrapper.IsBreak, 10));
+				Assert.Equal(NMResult.NMRESULT_CODE_USER_CANCEL, StatusManager.Instance.LastResult.Code);
+				Assert.False(wrapper.isFBLogin);
+				Assert.Equal("", StatusManager.Instance.FacebookID);
+				Assert.Equal("", CEncPlayerPreData.GetEncString(Singleton<MyGameInfo>.Instance.keyFacebookId, ""));
+
+				wrapper.IsBreak = true;
+				login.Login_Facebook();
+				Assert.True(EngineHost.RunUntil(() => !wrapper.IsBreak, 10));
+				Assert.True(wrapper.isFBLogin);
+				Assert.False(string.IsNullOrEmpty(StatusManager.Instance.FacebookID));
+				Assert.Equal(StatusManager.Instance.FacebookID, CEncPlayerPreData.GetEncString(Singleton<MyGameInfo>.Instance.keyFacebookId, ""));
+			}
+			finally
+			{
+				NMSession.NextResultCode = 0;
+				NMSession.GetInstance().DisconnectFromChannel(NMChannel.Facebook, null);
+			}
+		}
+
+		// The combo mana lives in the native library behind a handle of ComboBomManager's own.
+		[Fact]
+		public void ComboManaIsKeptByHandleInTheNativeLibrary()
+		{
+			TestHost.Fresh();
+			EngineHost.CreateSceneObject("CGameManager", typeof(CGameManager));
+			CStageManger stage = EngineHost.CreateSceneObject("CStageManger", typeof(CStageManger)).GetComponent<CStageManger>();
+			ComboBomManager combo = EngineHost.CreateSceneObject("ComboBomManager", typeof(ComboBomManager)).GetComponent<ComboBomManager>();
+			ComboBomManager other = EngineHost.CreateSceneObject("ComboBomManager2", typeof(ComboBomManager)).GetComponent<ComboBomManager>();
+
+			// Episode 1 is at nNotFxEp: no costume mana at start.
+			stage.m_NowEpNum = 1;
+			Drain(combo.CorStart());
+			Drain(other.CorStart());
+			Assert.Equal(0f, combo.S_fCurrectComboBomEnager);
+
+			stage.m_NowEpNum = 5;
+			combo.setComboBomCount(emBlockColors.emBlockColors_RED);
+			combo.setComboBomCount(emBlockColors.emBlockColors_RED);
+			combo.setComboBomCount((emBlockColors)((int)emBlockColors.emBlockColors_Back + 1));
+			Assert.Equal(5f, combo.S_fCurrectComboBomEnager);
+			Assert.Equal(0.1f, combo.m_sprNMana_P.fillAmount, 3);
+			Assert.Equal(0f, other.S_fCurrectComboBomEnager);
+
+			// A released handle holds nothing any more.
+			Drain(combo.CorDestroy());
+			Assert.Equal(0f, combo.S_fCurrectComboBomEnager);
+		}
+
+		static void Drain(System.Collections.IEnumerator routine)
+		{
+			while (routine.MoveNext())
+			{
+			}
+		}
+	}
+}
