@@ -11,13 +11,16 @@ static class Program
 {
 	// Scene name -> the entry objects of the scene: one GameObject each, with its real component
 	// ("A+B": one object with both; CMainSceneManager, used in every scene, keeps no object of its
-	// own across scene loads and lives on CScreenManager's, which does).
+	// own across scene loads and lives on CScreenManager's, which does; "A/Child:C": a child object
+	// of A's, found by name, with its component).
 	static readonly Dictionary<string, string[]> s_dicScenes = new Dictionary<string, string[]>
 	{
 		{ "Main", new[] { "CMainSceneManager+CScreenManager", "CSceneChageManager", "CLoginWrapper", "CLoginGlobal", "CLoginManager",
 			"CFileManger", "CLogFileManager", "CNewLogDataManager", "CLocaleManager", "CAccelerometerManager", "CAssetBundleManager",
 			"BundleData", "CHeartManager", "CLodingNotAniManager", "uGUISpritePackerManager", "InappManager", "StaticCoroutine" } },
-		{ "TitleScene", new[] { "CTitleManager", "CTitleSceneInitManager", "CreateSingleton", "CItroSoundManager+AudioSource" } },
+		{ "TitleScene", new[] { "CTitleManager", "CTitleSceneInitManager", "CreateSingleton", "CItroSoundManager+AudioSource",
+			"CTitleManager/Label327:UI.Text", "CTitleManager/Label328:UI.Text", "CTitleManager/Label329:UI.Text" } },
+		{ "MapScene", new[] { "CMapManager", "CMapUIManager" } },
 	};
 
 	static int Main(string[] args)
@@ -57,23 +60,37 @@ static class Program
 		}
 	}
 
+	static Type FindType(string strType)
+	{
+		return typeof(SingletonNotCreate<>).Assembly.GetType(strType) ?? typeof(SingletonNotCreate<>).Assembly.GetType("UnityEngine." + strType);
+	}
+
 	static void CreateSceneObjects(string strScene)
 	{
 		string[] arrNames;
 		if (s_dicScenes.TryGetValue(strScene, out arrNames))
 		{
+			Dictionary<string, GameObject> dicMade = new Dictionary<string, GameObject>();
 			foreach (string strObject in arrNames)
 			{
+				if (strObject.Contains("/"))
+				{
+					string[] arrPath = strObject.Split('/', ':');
+					GameObject child = EngineHost.CreateSceneObject(arrPath[1], FindType(arrPath[2]));
+					child.transform.SetParent(dicMade[arrPath[0]].transform, false);
+					continue;
+				}
 				List<Type> listTypes = new List<Type>();
 				foreach (string strType in strObject.Split('+'))
 				{
-					Type type = typeof(SingletonNotCreate<>).Assembly.GetType(strType) ?? typeof(SingletonNotCreate<>).Assembly.GetType("UnityEngine." + strType);
+					Type type = FindType(strType);
 					if (type == null)
 						Console.WriteLine("[Player] not in the build: " + strType);
 					else
 						listTypes.Add(type);
 				}
 				GameObject go = EngineHost.CreateSceneObject(strObject.Split('+')[0], listTypes.ToArray());
+				dicMade[strObject.Split('+')[0]] = go;
 				// The title's start button carries the play button's script.
 				CTitleManager title = go.GetComponent<CTitleManager>();
 				if (title != null)

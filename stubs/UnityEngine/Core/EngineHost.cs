@@ -305,13 +305,30 @@ namespace UnityEngine
 
 		private static void FillSerializedReferences(Component comp)
 		{
+			FillSerializedReferences(comp, true);
+		}
+
+		// bRefs false: only the empty arrays, lists and strings (a blank component of a placeholder).
+		private static void FillSerializedReferences(Component comp, bool bRefs)
+		{
 			for (Type type = comp.GetType(); type != null && !IsEngineType(type); type = type.BaseType)
 			{
 				foreach (FieldInfo field in type.GetFields(kAllInstance))
 				{
 					if (!IsSerializedField(field) || field.IsDefined(typeof(HideInInspector), true))
 						continue;
-					if (!typeof(Object).IsAssignableFrom(field.FieldType) || field.FieldType == typeof(Object))
+					// Unity's serializer never leaves a serialized array, list or string null: it
+					// is empty until the editor sized it.
+					if (field.GetValue(comp) == null)
+					{
+						if (field.FieldType.IsArray && field.FieldType.GetArrayRank() == 1)
+							field.SetValue(comp, Array.CreateInstance(field.FieldType.GetElementType(), 0));
+						else if (field.FieldType.IsGenericType && field.FieldType.GetGenericTypeDefinition() == typeof(List<>))
+							field.SetValue(comp, Activator.CreateInstance(field.FieldType));
+						else if (field.FieldType == typeof(string))
+							field.SetValue(comp, "");
+					}
+					if (!bRefs || !typeof(Object).IsAssignableFrom(field.FieldType) || field.FieldType == typeof(Object))
 						continue;
 					if (!Object.IsNull((Object)field.GetValue(comp)))
 						continue;
@@ -336,7 +353,10 @@ namespace UnityEngine
 						return child;
 					if (type == typeof(Transform))
 						return child.transform;
-					return child.AddComponent(type);
+					Component blank = child.AddComponent(type);
+					if (!ReferenceEquals(blank, null))
+						FillSerializedReferences(blank, false);
+					return blank;
 				}
 				if (typeof(ScriptableObject).IsAssignableFrom(type))
 				{
