@@ -6,11 +6,11 @@ using UnityEngine;
 
 /// <summary>
 /// 저장 파일 필드 암호화.
-/// Every save-file field is kept as the Base64 text of an AES-128-CBC cipher whose key and IV are
-/// derived from the field name, so the same value stored under two names gives two texts and a
-/// text only opens under its own name. The overloads without a field name use an empty name.
-/// The bool argument is kept by every caller and does not change the cipher, so a field written
-/// with one setting reads back with the other.
+/// Every save-file field is kept as the Base64 text of an AES-128-CBC cipher under one fixed key:
+/// the save classes write a field under its name and read many back without it (iVerCode,
+/// iSlotIndex ...), so the field name does not change the cipher. The bool argument is kept by
+/// every caller and does not change it either, so a field written with one setting reads back with
+/// the other.
 /// </summary>
 public static class CEnc
 {
@@ -133,14 +133,11 @@ public static class CEnc
 		return sb.ToString();
 	}
 
-	private static void MakeKey(string strKey, out byte[] key, out byte[] iv)
+	private static void MakeKey(out byte[] key, out byte[] iv)
 	{
-		if (strKey == null)
-			strKey = string.Empty;
-
 		using (SHA256 sha = SHA256.Create())
 		{
-			byte[] hash = sha.ComputeHash(Encoding.UTF8.GetBytes(SALT + ":" + strKey));
+			byte[] hash = sha.ComputeHash(Encoding.UTF8.GetBytes(SALT));
 			key = new byte[16];
 			iv = new byte[16];
 			Array.Copy(hash, 0, key, 0, 16);
@@ -155,7 +152,7 @@ public static class CEnc
 			return null;
 
 		byte[] key, iv;
-		MakeKey(strKey, out key, out iv);
+		MakeKey(out key, out iv);
 		using (Aes aes = Aes.Create())
 		{
 			aes.Key = key;
@@ -179,7 +176,7 @@ public static class CEnc
 			return string.Empty;
 
 		byte[] key, iv;
-		MakeKey(strKey, out key, out iv);
+		MakeKey(out key, out iv);
 		try
 		{
 			byte[] cipher = Convert.FromBase64String(strText);
