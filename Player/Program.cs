@@ -11,16 +11,18 @@ static class Program
 {
 	// Scene name -> the entry objects of the scene: one GameObject each, with its real component
 	// ("A+B": one object with both; CMainSceneManager, used in every scene, keeps no object of its
-	// own across scene loads and lives on CScreenManager's, which does; "A/Child:C": a child object
-	// of A's, found by name, with its component).
+	// own across scene loads and lives on CScreenManager's, which does; "A/Child:C": A's child of
+	// that name (a serialized reference's blank object is named after its field) with component C).
 	static readonly Dictionary<string, string[]> s_dicScenes = new Dictionary<string, string[]>
 	{
 		{ "Main", new[] { "CMainSceneManager+CScreenManager", "CSceneChageManager", "CLoginWrapper", "CLoginGlobal", "CLoginManager",
 			"CFileManger", "CLogFileManager", "CNewLogDataManager", "CLocaleManager", "CAccelerometerManager", "CAssetBundleManager",
-			"BundleData", "CHeartManager", "CLodingNotAniManager", "uGUISpritePackerManager", "InappManager", "StaticCoroutine" } },
-		{ "TitleScene", new[] { "CTitleManager", "CTitleSceneInitManager", "CreateSingleton", "CItroSoundManager+AudioSource",
+			"BundleData", "CHeartManager", "CLodingNotAniManager", "uGUISpritePackerManager", "InappManager", "StaticCoroutine", "CInfinityTimer",
+			"CMainSceneManager/m_objVideo:MeshRenderer", "CMainSceneManager/m_objVideo:MediaPlayerCtrl" } },
+		{ "TitleScene", new[] { "CItroSoundManager+AudioSource", "CTitleManager", "CTitleSceneInitManager", "CreateSingleton",
 			"CTitleManager/Label327:UI.Text", "CTitleManager/Label328:UI.Text", "CTitleManager/Label329:UI.Text" } },
-		{ "MapScene", new[] { "CMapManager", "CMapUIManager" } },
+		{ "MapScene", new[] { "CMapManager", "CMapUIManager", "CGameUITopManager", "CMapManager/m_MapCamera:Camera",
+			"CMapSoundManager+AudioSource", "CMapSoundManager/ObjBGM:AudioSource" } },
 	};
 
 	static int Main(string[] args)
@@ -76,8 +78,12 @@ static class Program
 				if (strObject.Contains("/"))
 				{
 					string[] arrPath = strObject.Split('/', ':');
-					GameObject child = EngineHost.CreateSceneObject(arrPath[1], FindType(arrPath[2]));
-					child.transform.SetParent(dicMade[arrPath[0]].transform, false);
+					Transform parent = dicMade[arrPath[0]].transform;
+					Transform found = parent.Find(arrPath[1]);
+					if (found != null)
+						found.gameObject.AddComponent(FindType(arrPath[2]));
+					else
+						EngineHost.CreateSceneObject(arrPath[1], FindType(arrPath[2])).transform.SetParent(parent, false);
 					continue;
 				}
 				List<Type> listTypes = new List<Type>();

@@ -13,8 +13,9 @@ namespace Game.Tests
 	{
 		static TestHost()
 		{
-			string strPath = Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid().ToString("N"));
-			Environment.SetEnvironmentVariable("GAME_DATA_PATH", strPath);
+			// The game keeps its save files in /data/data/<the part after "data/"> (CPathManger).
+			string strName = "game-tests-" + Guid.NewGuid().ToString("N");
+			Environment.SetEnvironmentVariable("GAME_DATA_PATH", Path.Combine(Path.GetTempPath(), strName, "data", strName));
 			Environment.SetEnvironmentVariable("GAME_WEB_BASE", null);
 		}
 
@@ -23,6 +24,7 @@ namespace Game.Tests
 			EngineHost.Reset();
 			PlayerPrefs.DeleteAll();
 			PlayerPrefs.Save();
+			Directory.Delete(CPathManger.getBasePath(), true);
 		}
 	}
 }

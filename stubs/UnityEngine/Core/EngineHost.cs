@@ -339,6 +339,39 @@ namespace UnityEngine
 			}
 		}
 
+		// A prefab file's "field[N]:Type": the root component's array field gets N blank objects, each
+		// with the component.
+		internal static bool SizeArrayField(GameObject root, string strField, int nCount, Type compType)
+		{
+			foreach (Component comp in root.GetComponents<Component>())
+			{
+				FieldInfo field = null;
+				for (Type type = comp.GetType(); type != null && field == null; type = type.BaseType)
+					field = type.GetField(strField, kAllInstance);
+				if (field == null || !field.FieldType.IsArray)
+					continue;
+				Type elemType = field.FieldType.GetElementType();
+				Array arr = Array.CreateInstance(elemType, nCount);
+				for (int i = 0; i < nCount; i++)
+				{
+					GameObject child = new GameObject(strField + i);
+					child.transform.SetParent(root.transform, false);
+					Component added = child.AddComponent(compType);
+					if (elemType == typeof(GameObject))
+						arr.SetValue(child, i);
+					else if (elemType == typeof(Transform))
+						arr.SetValue(child.transform, i);
+					else
+						arr.SetValue(child.GetComponent(elemType), i);
+					if (!ReferenceEquals(added, null))
+						FillSerializedReferences(added, false);
+				}
+				field.SetValue(comp, arr);
+				return true;
+			}
+			return false;
+		}
+
 		private static Object CreateBlank(Type type, string strName, GameObject parent)
 		{
 			if (type.IsAbstract || type.ContainsGenericParameters)
