@@ -20,6 +20,8 @@ namespace Game.Tests
 		{
 			readonly HttpListener m_listener = new HttpListener();
 			public readonly string m_strBase;
+			// When set, every GET answers this text.
+			public string m_strGetAnswer;
 
 			public LocalWeb()
 			{
@@ -56,6 +58,8 @@ namespace Game.Tests
 					string strAnswer;
 					if (strPath == "/text")
 						strAnswer = "{\"use\":";
+					else if (m_strGetAnswer != null && ctx.Request.HttpMethod == "GET")
+						strAnswer = m_strGetAnswer;
 					else if (ctx.Request.HttpMethod == "POST")
 						strAnswer = "{\"method\":\"POST\",\"body\":\"" + strBody + "\"}";
 					else
@@ -82,6 +86,50 @@ namespace Game.Tests
 				Thread.Sleep(2);
 			}
 			Assert.True(done());
+		}
+
+		// The launch settings from the CDN, through the game's own CDataManager.GetCDNDataforGame: the
+		// request goes to this machine, the settings are applied and login may go on.
+		[Fact]
+		public void CdnSettingsAreFetchedAndApplied()
+		{
+			TestHost.Fresh();
+			float fOldTimeOut = CWWWManager.fMaxTimeOut;
+			EngineHost.CreateSceneObject("CMainSceneManager", typeof(CMainSceneManager), typeof(CScreenManager));
+			EngineHost.CreateSceneObject("CFileManger", typeof(CFileManger));
+			EngineHost.CreateSceneObject("CLoginWrapper", typeof(CLoginWrapper));
+			EngineHost.CreateSceneObject("CLocaleManager", typeof(CLocaleManager));
+			Pump(() => SingletonNotCreate<CFileManger>.Instance.m_bFinishStart);
+			SingletonNotCreate<CLocaleManager>.Instance.m_strCountryCode = "JP";
+			StringBuilder sb = new StringBuilder("{\"use\":\"1\",\"gameServer\":[\"http://game.example/s\"],\"android_url\":\"http://patch.example\",");
+			sb.Append("\"timeoutGlobal\":[[\"KR\",10],[\"JP\",20]],\"assetsUrl\":\"http://assets.example/\",\"itemUrl\":\"http://items.example/\",");
+			sb.Append("\"eventUrl\":\"e\",\"applicationId\":\"app\",\"webviewStatus\":\"1\",\"friendReward\":\"N\",\"itemMove\":3,\"continueMove\":5,");
+			sb.Append("\"guestEnable\":\"N\",\"couponEnable\":\"N\"");
+			for (int i = 0; i < 14; i++)
+				sb.Append(",\"" + SingletonNotCreate<CMainSceneManager>.Instance.Change_LangCode(i) + "\":[\"err\",\"update\",\"check\",\"http://fan.example/" + i + "\"]");
+			sb.Append("}");
+			try
+			{
+				using (LocalWeb web = new LocalWeb())
+				{
+					web.m_strGetAnswer = sb.ToString();
+					SingletonNotCreate<CLoginWrapper>.Instance.IsBreak = true;
+					CDataManager data = Singleton<CDataManager>.Instance;
+					data.StartCoroutine(data.GetCDNDataforGame());
+					Pump(() => !SingletonNotCreate<CLoginWrapper>.Instance.IsBreak);
+				}
+				// The timeout of the player's country, not the first entry's.
+				Assert.Equal(20f, CWWWManager.fMaxTimeOut);
+				Assert.Equal("http://assets.example/", BundleDefine.MCS_ASSETBUNDLE_URL);
+				Assert.Equal("http://assets.example/", CEncPlayerPreData.GetEncString("assetsUrl", ""));
+				Assert.False(SingletonNotCreate<CMainSceneManager>.Instance.m_bUseGuset);
+				Assert.Equal(14, SingletonNotCreate<CMainSceneManager>.Instance.m_ListFanPage.Count);
+				Assert.Equal(3, SingletonNotCreate<CFileManger>.Instance.mcd_itemmoveInfo.iItemMove_Count);
+			}
+			finally
+			{
+				CWWWManager.fMaxTimeOut = fOldTimeOut;
+			}
 		}
 
 		[Fact]

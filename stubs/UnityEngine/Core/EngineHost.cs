@@ -205,6 +205,8 @@ namespace UnityEngine
 			Application.s_strLoadedLevelName = "";
 			PlayerPrefs.ClearCache();
 			Resources.ClearCache();
+			SceneLoading = null;
+			Trace = false;
 		}
 
 		// ---- Scene objects and prefabs -----------------------------------------------------------
