@@ -20,7 +20,7 @@ static class Program
 			"BundleData", "CHeartManager", "CLodingNotAniManager", "uGUISpritePackerManager", "InappManager", "StaticCoroutine", "CInfinityTimer",
 			"CMainSceneManager/m_objVideo:MeshRenderer", "CMainSceneManager/m_objVideo:MediaPlayerCtrl" } },
 		{ "TitleScene", new[] { "CItroSoundManager+AudioSource", "CTitleManager", "CTitleSceneInitManager", "CreateSingleton",
-			"CTitleManager/Label327:UI.Text", "CTitleManager/Label328:UI.Text", "CTitleManager/Label329:UI.Text" } },
+			"CTitleManager/Label327:UnityEngine.UI.Text", "CTitleManager/Label328:UnityEngine.UI.Text", "CTitleManager/Label329:UnityEngine.UI.Text" } },
 		{ "MapScene", new[] { "CMapManager", "CMapUIManager", "CGameUITopManager", "CMapManager/m_MapCamera:Camera",
 			"CMapSoundManager+AudioSource", "CMapSoundManager/ObjBGM:AudioSource" } },
 	};
@@ -62,11 +62,6 @@ static class Program
 		}
 	}
 
-	static Type FindType(string strType)
-	{
-		return typeof(SingletonNotCreate<>).Assembly.GetType(strType) ?? typeof(SingletonNotCreate<>).Assembly.GetType("UnityEngine." + strType);
-	}
-
 	static void CreateSceneObjects(string strScene)
 	{
 		string[] arrNames;
@@ -81,22 +76,23 @@ static class Program
 					Transform parent = dicMade[arrPath[0]].transform;
 					Transform found = parent.Find(arrPath[1]);
 					if (found != null)
-						found.gameObject.AddComponent(FindType(arrPath[2]));
+						found.gameObject.AddComponent(EngineHost.FindType(arrPath[2], typeof(Component)));
 					else
-						EngineHost.CreateSceneObject(arrPath[1], FindType(arrPath[2])).transform.SetParent(parent, false);
+						EngineHost.CreateSceneObject(arrPath[1], EngineHost.FindType(arrPath[2], typeof(Component))).transform.SetParent(parent, false);
 					continue;
 				}
 				List<Type> listTypes = new List<Type>();
 				foreach (string strType in strObject.Split('+'))
 				{
-					Type type = FindType(strType);
+					Type type = EngineHost.FindType(strType, typeof(Component));
 					if (type == null)
 						Console.WriteLine("[Player] not in the build: " + strType);
 					else
 						listTypes.Add(type);
 				}
-				GameObject go = EngineHost.CreateSceneObject(strObject.Split('+')[0], listTypes.ToArray());
-				dicMade[strObject.Split('+')[0]] = go;
+				string strName = strObject.Split('+')[0];
+				GameObject go = EngineHost.CreateSceneObject(strName, listTypes.ToArray());
+				dicMade[strName] = go;
 				// The title's start button carries the play button's script.
 				CTitleManager title = go.GetComponent<CTitleManager>();
 				if (title != null)

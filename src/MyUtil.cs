@@ -32,15 +32,7 @@ public class MyUtil : Singleton<MyUtil>
 	/// </summary>
 	public Vector3 GetPosMainCamToUICam(Vector3 pos)
 	{
-		Camera main = MainCam;
-		Camera ui = UICam;
-		if (main == null || ui == null)
-			return pos;
-
-		Vector3 screen = main.WorldToScreenPoint(pos);
-		Vector3 result = ui.ScreenToWorldPoint(screen);
-		result.z = pos.z;
-		return result;
+		return GetPosSameScreenPoint(pos, MainCam, UICam);
 	}
 
 	/// <summary>
@@ -48,13 +40,16 @@ public class MyUtil : Singleton<MyUtil>
 	/// </summary>
 	public Vector3 GetPosUICamToMainCam(Vector3 pos)
 	{
-		Camera main = MainCam;
-		Camera ui = UICam;
-		if (main == null || ui == null)
+		return GetPosSameScreenPoint(pos, UICam, MainCam);
+	}
+
+	// from 카메라의 월드 좌표가 화면에서 놓인 자리의 to 카메라 월드 좌표 (z 는 그대로).
+	private Vector3 GetPosSameScreenPoint(Vector3 pos, Camera from, Camera to)
+	{
+		if (from == null || to == null)
 			return pos;
 
-		Vector3 screen = ui.WorldToScreenPoint(pos);
-		Vector3 result = main.ScreenToWorldPoint(screen);
+		Vector3 result = to.ScreenToWorldPoint(from.WorldToScreenPoint(pos));
 		result.z = pos.z;
 		return result;
 	}

@@ -265,7 +265,9 @@ namespace UnityEngine
 			return go;
 		}
 
-		internal static Type FindComponentType(string strName)
+		// The type of that full or short name deriving from baseType (a component named in a prefab
+		// file or in the Player's scene table, a data asset's type).
+		public static Type FindType(string strName, Type baseType)
 		{
 			Type found = null;
 			foreach (Assembly asm in AppDomain.CurrentDomain.GetAssemblies())
@@ -281,7 +283,7 @@ namespace UnityEngine
 				}
 				foreach (Type type in types)
 				{
-					if (type == null || !typeof(Component).IsAssignableFrom(type))
+					if (type == null || !baseType.IsAssignableFrom(type))
 						continue;
 					if (type.FullName == strName)
 						return type;

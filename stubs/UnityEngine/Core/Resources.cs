@@ -109,7 +109,7 @@ namespace UnityEngine
 					listChildLines.Add(strLine);
 					continue;
 				}
-				Type compType = EngineHost.FindComponentType(strLine);
+				Type compType = EngineHost.FindType(strLine, typeof(Component));
 				if (compType == null)
 				{
 					Debug.LogError("Resources.Load: unknown component '" + strLine + "' in " + strFile);
@@ -121,7 +121,7 @@ namespace UnityEngine
 			foreach (string strLine in listChildLines)
 			{
 				string[] arrParts = strLine.Split(':');
-				Type compType = EngineHost.FindComponentType(arrParts[1].Trim());
+				Type compType = EngineHost.FindType(arrParts[1].Trim(), typeof(Component));
 				int nOpen = arrParts[0].IndexOf('[');
 				if (nOpen > 0 && compType != null)
 				{
@@ -170,14 +170,8 @@ namespace UnityEngine
 			if (!File.Exists(strFile))
 				return null;
 			string strType = File.ReadAllLines(strFile)[0].Trim();
-			Type assetType = null;
-			foreach (System.Reflection.Assembly asm in AppDomain.CurrentDomain.GetAssemblies())
-			{
-				assetType = asm.GetType(strType);
-				if (assetType != null)
-					break;
-			}
-			if (assetType == null || !typeof(ScriptableObject).IsAssignableFrom(assetType))
+			Type assetType = EngineHost.FindType(strType, typeof(ScriptableObject));
+			if (assetType == null)
 			{
 				Debug.LogError("Resources.Load: unknown asset type '" + strType + "' in " + strFile);
 				return null;
