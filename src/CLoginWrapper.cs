@@ -282,22 +282,34 @@ public class CLoginWrapper : SingletonNotCreate<CLoginWrapper>
 		}
 	}
 
+	// 로컬 푸시 번호 -> SDK 가 준 알림 번호 (SDK 로 예약한 것만)
+	private Dictionary<int, int> m_dicLocalPush = new Dictionary<int, int>();
+
 	/// <summary>
-	/// 로컬 푸시 예약. Local notifications are scheduled by the Android side only; elsewhere the
-	/// request is logged.
+	/// 로컬 푸시 예약 (lTime 은 밀리초). The Android build schedules it on the Java side; the other
+	/// builds through the SDK's local notification (NMPush), replacing the one of the same id.
 	/// </summary>
 	public void Set_LocalPush(int nPushID, long lTime, string strMSG)
 	{
 		if (AndroidLogin != null)
+		{
 			AndroidLogin.Set_LocalPush(nPushID, lTime, strMSG);
-		else
-			Debug.Log("Set_LocalPush " + nPushID + " after " + lTime + " : " + strMSG);
+			return;
+		}
+		UnSet_LocalPush(nPushID, strMSG);
+		m_dicLocalPush[nPushID] = NMPush.SetLocalNotification((int)(lTime / 1000), strMSG, 1, string.Empty, null);
 	}
 
 	public void UnSet_LocalPush(int nPushID, string strMSG)
 	{
+		int nLocalID;
 		if (AndroidLogin != null)
 			AndroidLogin.UnSet_LocalPush(nPushID, strMSG);
+		else if (m_dicLocalPush.TryGetValue(nPushID, out nLocalID))
+		{
+			NMPush.CancelLocalNotification(nLocalID);
+			m_dicLocalPush.Remove(nPushID);
+		}
 	}
 
 	public IEnumerator corSend_FirstFacebookLoginPush(bool bWait)

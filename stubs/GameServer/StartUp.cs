@@ -1,0 +1,96 @@
+// Stand-in for the game's server (see Server.cs): what the login reply carries for the start-up popups.
+// Attendance (data/attendance.json: the reward of each day of a 7-day round): the first login of a day
+// gives that day's reward to the player and puts the daily popup (0) in popupRotation. Events
+// (data/events.json): the event goods list, the main event shown (1), the version-up reward given once to
+// a player who signed up before it. The friend ranking (3) follows. The server's day can be moved on
+// with GAME_SERVER_DAYS (days added to its clock), to play the next day's login.
+// Keys kept: `attendDay`, `attendCount`, `updateRewardVersion`, `logins`.
+using System;
+using System.Collections.Generic;
+using System.Text.Json.Nodes;
+
+namespace GameServer
+{
+	public static partial class Handlers
+	{
+		public static long ServerDay()
+		{
+			long nDays;
+			long.TryParse(Environment.GetEnvironmentVariable("GAME_SERVER_DAYS"), out nDays);
+			return PlayerStore.Now() / 86400 + nDays;
+		}
+
+		// Gives an item code's count to the player (rubies 501, gold 502, hearts 503, items).
+		public static void GiveItem(JsonObject player, int nItem, long nCount)
+		{
+			AddMail(player, "gift", "0", string.Empty, nItem, (int)nCount);
+			JsonArray arrMail = MailOf(player);
+			JsonObject mail = arrMail[arrMail.Count - 1].AsObject();
+			arrMail.RemoveAt(arrMail.Count - 1);
+			TakeMail(player, mail);
+		}
+
+		// Fills the login reply's start-up keys (call after the player's own keys are in the reply).
+		public static JsonObject StartUpReply(JsonObject player, JsonObject reply)
+		{
+			bool bFirstLogin = Num(player, "logins") == 0;
+			player["logins"] = Num(player, "logins") + 1;
+			JsonArray arrRotation = new JsonArray();
+
+			JsonArray arrAttend = ServerData.Read("attendance").AsArray();
+			long nToday = ServerDay();
+			long nCount = Num(player, "attendCount") % arrAttend.Count;
+			if (Num(player, "attendDay", -1) != nToday)
+			{
+				player["attendDay"] = nToday;
+				player["attendCount"] = nCount + 1;
+				GiveItem(player, (int)arrAttend[(int)nCount][0], (long)arrAttend[(int)nCount][1]);
+				Server.Log("attendance day " + (nCount + 1) + " for " + (string)player["uid"] + ": item " + arrAttend[(int)nCount][0] + " x" + arrAttend[(int)nCount][1]);
+				reply["dailyBonus"] = 0;
+				reply["dailyBonusCount"] = nCount;
+				arrRotation.Add((int)POPUP_DAILY);
+			}
+			else
+			{
+				reply["dailyBonus"] = 1;
+				reply["dailyBonusCount"] = 0;
+			}
+			reply["dailyItem"] = arrAttend;
+			reply["dailyBonusMonth"] = 0;
+
+			JsonNode events = ServerData.Read("events");
+			reply["eventPrtList"] = events["eventPrtList"].DeepClone();
+			reply["eventPrtView"] = events["eventPrtView"].DeepClone();
+			arrRotation.Add(1);
+			arrRotation.Add(3);
+			reply["popupRotation"] = arrRotation;
+
+			long nUpdate = Num(events["updateReward"].AsObject(), "version");
+			JsonArray arrUpdate = new JsonArray();
+			if (bFirstLogin)
+				player["updateRewardVersion"] = nUpdate;
+			else if (Num(player, "updateRewardVersion") < nUpdate)
+			{
+				player["updateRewardVersion"] = nUpdate;
+				foreach (JsonNode item in events["updateReward"]["items"].AsArray())
+				{
+					if ((long)item[1] > 0)
+						GiveItem(player, (int)item[0], (long)item[1]);
+					arrUpdate.Add(item.DeepClone());
+				}
+				Server.Log("version-up reward for " + (string)player["uid"]);
+			}
+			reply["migrationReward"] = arrUpdate;
+
+			int nBadge = 0;
+			AchieveRows(player, "daily", ref nBadge);
+			AchieveRows(player, "main", ref nBadge);
+			reply["achieveBadge"] = nBadge;
+			reply["gradeId"] = GradeId(player);
+			reply["mailCount"] = MailCount(player);
+			return SyncReply(player, reply);
+		}
+
+		private const int POPUP_DAILY = 0;
+	}
+}
