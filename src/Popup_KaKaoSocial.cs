@@ -151,6 +151,25 @@ public class Popup_KaKaoSocial : CBasePopup
 	/// <summary>
 	/// 초대를 보낸 줄의 버튼을 더 초대할 수 없는 모양으로 바꾼다.
 	/// </summary>
+	// 버튼 (인스펙터에 연결된다): 친구 목록 탭, 초대 탭, 닫기
+	public void Click_TabList()
+	{
+		CCommonSoundManager.instance.PlayOneShot(CCommonSoundManager.EFFECT_SOUND.CommonButton_Click);
+		Change_Tab("List");
+	}
+
+	public void Click_TabInvite()
+	{
+		CCommonSoundManager.instance.PlayOneShot(CCommonSoundManager.EFFECT_SOUND.CommonButton_Click);
+		Change_Tab("Invite");
+	}
+
+	public void Click_CloseButton()
+	{
+		CCommonSoundManager.instance.PlayOneShot(CCommonSoundManager.EFFECT_SOUND.Button_Close);
+		Move_LargeBoard(true);
+	}
+
 	public void Set_DontInivteFriend()
 	{
 		if (m_InviteObject == null)

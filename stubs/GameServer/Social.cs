@@ -1,7 +1,8 @@
 // Stand-in for the game's server (see Server.cs): friends, invitations and messages. A player's friends
 // are the other players this server keeps (a second player from another save folder makes one). Keys
 // kept: `cid` (the social channel id, from the login's cid), `invited` (channel ids invited, with the
-// time), `friendState` (uid -> {state, time}: 1 = a heart or a message sent, not again for a day).
+// time), `friendState` (uid -> {state, time}: 1 = a heart or a message sent, not again for a day; a
+// friend is else 2, a heart can be sent).
 // 10004 lists the friends, 10006 sends an invitation, 10042 sends a message or a gift to friends as mail.
 using System;
 using System.Collections.Generic;
@@ -44,15 +45,16 @@ namespace GameServer
 			return nSum;
 		}
 
-		// [state, seconds left] of what player did to friend lately (1 while the day is not over).
+		// [state, seconds left]: 1 (sent) while the day after player's last heart or message to friend is
+		// not over, else 2 (a heart can be sent).
 		public static long[] FriendState(JsonObject player, JsonObject friend)
 		{
 			JsonObject states = player["friendState"] as JsonObject;
 			JsonObject state = states != null ? states[(string)friend["uid"]] as JsonObject : null;
 			if (state == null)
-				return new long[] { 0, 0 };
+				return new long[] { 2, 0 };
 			long nLeft = Num(state, "time") + FRIEND_PAUSE_SECONDS - PlayerStore.Now();
-			return nLeft > 0 ? new long[] { Num(state, "state"), nLeft } : new long[] { 0, 0 };
+			return nLeft > 0 ? new long[] { Num(state, "state"), nLeft } : new long[] { 2, 0 };
 		}
 
 		public static void SetFriendState(JsonObject player, JsonObject friend, int nState)
