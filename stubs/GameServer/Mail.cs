@@ -22,6 +22,8 @@ namespace GameServer
 		{
 			JsonArray arrMail = MailOf(player);
 			long nId = Num(player, "mailNext", 1);
+			foreach (JsonNode mail in arrMail)
+				nId = Math.Max(nId, Num(mail.AsObject(), "id") + 1);
 			player["mailNext"] = nId + 1;
 			arrMail.Add(new JsonObject
 			{
@@ -128,7 +130,7 @@ namespace GameServer
 				JsonObject sender = (string)mail["from"] == "0" ? null : PlayerStore.Find((string)mail["from"]);
 				// [number, item, count, item time, sender uid, sender name, sender channel id, message, age in hours]
 				JsonArray row = new JsonArray(Num(mail, "id"), Num(mail, "item"), Num(mail, "count"), "0",
-					Num(mail, "from"), (string)mail["name"], sender != null ? ChannelId(sender) : "0", string.Empty,
+					Num(mail, "from"), (string)mail["name"] ?? (sender != null ? (string)sender["nick"] : string.Empty), sender != null ? ChannelId(sender) : "0", string.Empty,
 					((nNow - Num(mail, "time")) / 3600).ToString());
 				if ((string)mail["type"] == "message")
 					arrMessage.Add(row);

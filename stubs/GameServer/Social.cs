@@ -1,9 +1,8 @@
-// Stand-in for the game's server (see Server.cs): friends, invitations and messages. A player's friends
-// are the other players this server keeps (a second player from another save folder makes one). Keys
-// kept: `cid` (the social channel id, from the login's cid), `invited` (channel ids invited, with the
-// time), `friendState` (uid -> {state, time}: 1 = a heart or a message sent, not again for a day; a
-// friend is else 2, a heart can be sent).
-// 10004 lists the friends, 10006 sends an invitation, 10042 sends a message or a gift to friends as mail.
+// Stand-in for the game's server (see Server.cs): friends and invitations. A player's friends are the
+// other players this server keeps (a second player from another save folder makes one). Keys read:
+// `cid` (the social channel id), `heartSent` (channel id -> when a heart was given, Hearts.cs) and
+// `heartStatus` (0: refuses hearts); kept: `invited` (channel ids invited, with the time).
+// 10004 lists the friends, 10006 sends an invitation (messages and hearts, 10042, are in Hearts.cs).
 using System;
 using System.Collections.Generic;
 using System.Text.Json.Nodes;
@@ -17,7 +16,7 @@ namespace GameServer
 		public static string ChannelId(JsonObject player)
 		{
 			string strCid = (string)player["cid"];
-			return string.IsNullOrEmpty(strCid) || strCid == "-1" ? "u" + (string)player["uid"] : strCid;
+			return string.IsNullOrEmpty(strCid) || strCid == "-1" ? (string)player["uid"] : strCid;
 		}
 
 		// The other players, best stage first.
@@ -45,23 +44,15 @@ namespace GameServer
 			return nSum;
 		}
 
-		// [state, seconds left]: 1 (sent) while the day after player's last heart or message to friend is
-		// not over, else 2 (a heart can be sent).
+		// [state, seconds left]: 3 when the friend refuses hearts, 1 (sent) for a day after a heart given
+		// to that friend, else 2 (a heart can be sent); as Hearts.cs keeps them.
 		public static long[] FriendState(JsonObject player, JsonObject friend)
 		{
-			JsonObject states = player["friendState"] as JsonObject;
-			JsonObject state = states != null ? states[(string)friend["uid"]] as JsonObject : null;
-			if (state == null)
-				return new long[] { 2, 0 };
-			long nLeft = Num(state, "time") + FRIEND_PAUSE_SECONDS - PlayerStore.Now();
-			return nLeft > 0 ? new long[] { Num(state, "state"), nLeft } : new long[] { 2, 0 };
-		}
-
-		public static void SetFriendState(JsonObject player, JsonObject friend, int nState)
-		{
-			if (!(player["friendState"] is JsonObject))
-				player["friendState"] = new JsonObject();
-			player["friendState"][(string)friend["uid"]] = new JsonObject { ["state"] = nState, ["time"] = PlayerStore.Now() };
+			if (friend["heartStatus"] != null && Num(friend, "heartStatus") == 0)
+				return new long[] { 3, 0 };
+			JsonObject sent = player["heartSent"] as JsonObject;
+			long nLeft = sent != null && sent[ChannelId(friend)] != null ? Num(sent, ChannelId(friend)) + FRIEND_PAUSE_SECONDS - PlayerStore.Now() : 0;
+			return nLeft > 0 ? new long[] { 1, nLeft } : new long[] { 2, 0 };
 		}
 
 		// A friend row as 10004 and 10042 send it: [uid, pid, channel id, nickname, photo url, message
@@ -102,8 +93,8 @@ namespace GameServer
 			return new JsonObject { ["friend"] = FriendRows(player), ["invitedList"] = arrInvited };
 		}
 
-		// 10006: an invitation to inviteCid (channel ids, comma separated); a player who is one gets a
-		// message mail. Each tenth invitation earns rubies, as a gift mail.
+		// 10006: an invitation to inviteCid (channel ids, comma separated), kept; each tenth invitation
+		// earns rubies, as a gift mail.
 		public static JsonObject T10006(Dictionary<string, string> form, JsonObject player)
 		{
 			if (player == null)
@@ -122,35 +113,6 @@ namespace GameServer
 				AddMail(player, "gift", "0", "Invite", 501, 5);
 			}
 			return new JsonObject { ["mailCount"] = MailCount(player), ["friendInviteCount"] = nCount };
-		}
-
-		// 10042: to each friend of targetCid, a message (513 asking a heart, 515 asking a key) or a
-		// gift (503 a heart ...) as mail; the sender's state for that friend is then "sent" for a day.
-		public static JsonObject T10042(Dictionary<string, string> form, JsonObject player)
-		{
-			if (player == null)
-				return new JsonObject();
-			int nItem = FieldInt(form, "itemNo");
-			HashSet<string> setTarget = new HashSet<string>(Field(form, "targetCid").Split(','));
-			int nSent = 0;
-			foreach (JsonObject friend in FriendsOf(player))
-			{
-				if (!setTarget.Contains(ChannelId(friend)))
-					continue;
-				bool bAsk = nItem == 513 || nItem == 515;
-				AddMail(friend, bAsk ? "message" : "gift", (string)player["uid"], (string)player["nick"], nItem, 1);
-				PlayerStore.Save(friend);
-				SetFriendState(player, friend, 1);
-				nSent++;
-				Server.Log("message " + nItem + " from " + (string)player["uid"] + " to " + (string)friend["uid"]);
-			}
-			if (nItem == 503)
-				player["heartSendPeople"] = Num(player, "heartSendPeople") + nSent;
-			return new JsonObject
-			{
-				["friend"] = FriendRows(player), ["mailCount"] = MailCount(player),
-				["heartSendPeople"] = Num(player, "heartSendPeople"), ["heartTotalPeople"] = Num(player, "heartTotalPeople", 30),
-			};
 		}
 	}
 }
