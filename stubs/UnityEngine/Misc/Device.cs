@@ -120,9 +120,11 @@ namespace UnityEngine
 			m_strClassName = className;
 		}
 
-		// The Java side is absent: a call does nothing and a value read is the type's default.
+		// The Java side is absent: a call does nothing (unless a stand-in of stubs/Sdk plays that Java
+		// side, AndroidJavaSide) and a value read is the type's default.
 		public void Call(string methodName, params object[] args)
 		{
+			AndroidJavaSide.Call(m_strClassName, methodName, args);
 		}
 
 		public T Call<T>(string methodName, params object[] args)
@@ -141,6 +143,17 @@ namespace UnityEngine
 
 		public void Dispose()
 		{
+		}
+	}
+
+	// The Java side of the app's plug-ins, where a stand-in under stubs/Sdk plays it (OnCall); else none.
+	public static partial class AndroidJavaSide
+	{
+		static partial void OnCall(string strClass, string strMethod, object[] args);
+
+		internal static void Call(string strClass, string strMethod, object[] args)
+		{
+			OnCall(strClass, strMethod, args);
 		}
 	}
 
