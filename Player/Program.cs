@@ -1,13 +1,14 @@
 // The start: a console host that plays the engine's part. It boots the engine stand-in, gives each
 // scene that the game loads the objects that the scene holds (the code finds them there and never
 // creates them), runs the frame loop and prints the log. Scenes themselves are not written. It also
-// stands in for the player's finger, tapping what a new user would tap: the button that the screen
-// offers.
+// stands in for the player's finger: the commands on standard input (Commands.cs), or with none the
+// taps a new user makes, the button that the screen offers.
 using System;
 using System.Collections.Generic;
+using System.Reflection;
 using UnityEngine;
 
-static class Program
+public static class Program
 {
 	// Scene name -> the entry objects of the scene: one GameObject each, with its real component
 	// ("A+B": one object with both; CMainSceneManager, used in every scene, keeps no object of its
@@ -28,38 +29,49 @@ static class Program
 	static int Main(string[] args)
 	{
 		int nFrames = args.Length > 0 ? int.Parse(args[0]) : 3000;
+		// The commands come on standard input (not when a test calls Main: it has none to give).
+		List<string> listCommands = new List<string>();
+		if (Console.IsInputRedirected && Assembly.GetEntryAssembly() == typeof(Program).Assembly)
+		{
+			string strLine;
+			while ((strLine = Console.In.ReadLine()) != null)
+			{
+				if (strLine.Trim().Length > 0 && !strLine.Trim().StartsWith("#"))
+					listCommands.Add(strLine);
+			}
+		}
+		return Run(nFrames, listCommands);
+	}
+
+	// Runs the commands, then frames until nothing is left to do or nFrames frames; with no commands
+	// the new user's taps for nFrames frames.
+	public static int Run(int nFrames, List<string> listCommands)
+	{
 		EngineHost.Trace = true;
 		EngineHost.SceneLoading += CreateSceneObjects;
 		EngineHost.LoadScene("Main");
-		for (int i = 0; i < nFrames && !EngineHost.QuitRequested; i++)
+		if (listCommands.Count == 0)
 		{
-			EngineHost.Step();
-			if (i % 30 == 29 && Application.loadedLevelName != "Main")
-				Tap();
+			for (int i = 0; i < nFrames && !EngineHost.QuitRequested; i++)
+			{
+				EngineHost.Step();
+				if (i % 30 == 29 && Application.loadedLevelName != "Main")
+					Commands.NewUserTap();
+			}
+		}
+		else
+		{
+			foreach (string strCommand in listCommands)
+			{
+				if (EngineHost.QuitRequested)
+					break;
+				Commands.Run(strCommand);
+			}
+			for (int i = 0; i < nFrames && !EngineHost.QuitRequested && !EngineHost.Idle; i++)
+				EngineHost.Step();
 		}
 		Console.WriteLine("[Player] stopped after " + Time.frameCount + " frames in scene " + Application.loadedLevelName);
 		return 0;
-	}
-
-	// The new user's finger: the alert's lower button (to go on offline), else the start button.
-	static void Tap()
-	{
-		KaKaoAlertMessage alert = UnityEngine.Object.FindObjectOfType<KaKaoAlertMessage>();
-		if (alert != null && alert.gameObject.activeInHierarchy)
-		{
-			Console.WriteLine("[Player] tap: alert, lower button");
-			alert.SendMessage("Click_DownButton");
-			return;
-		}
-		foreach (CPlayButton button in UnityEngine.Object.FindObjectsOfType<CPlayButton>())
-		{
-			if (button.gameObject.activeInHierarchy)
-			{
-				Console.WriteLine("[Player] tap: start button");
-				button.SendMessage("OnClick");
-				return;
-			}
-		}
 	}
 
 	static void CreateSceneObjects(string strScene)

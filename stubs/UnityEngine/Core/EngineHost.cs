@@ -131,6 +131,9 @@ namespace UnityEngine
 			StartPending();
 			CallOnAll("LateUpdate");
 
+			GUI.s_listDrawn.Clear();
+			CallOnAll("OnGUI");
+
 			s_ePhase = Phase.EndOfFrame;
 			RunCoroutines(Phase.EndOfFrame);
 
@@ -145,6 +148,44 @@ namespace UnityEngine
 				PerformSceneLoad();
 			Compact();
 			s_ePhase = Phase.Idle;
+		}
+
+		// Presses the immediate-mode (OnGUI) button with that label in the next frame; false if no
+		// OnGUI pass drew it.
+		public static bool PressGuiButton(string strLabel)
+		{
+			GUI.s_strPressed = strLabel;
+			Step();
+			bool bPressed = GUI.s_strPressed == null;
+			GUI.s_strPressed = null;
+			return bPressed;
+		}
+
+		// The labels of the buttons the last OnGUI pass drew.
+		public static string[] GuiButtons
+		{
+			get { return GUI.s_listDrawn.ToArray(); }
+		}
+
+		// Nothing is left to do: no coroutine, Invoke, destroy or scene load is waiting.
+		public static bool Idle
+		{
+			get
+			{
+				if (s_strPendingScene != null || s_listDestroys.Count > 0)
+					return false;
+				foreach (Coroutine co in s_listCoroutines)
+				{
+					if (!co.m_bDone && !co.m_owner.m_bDestroyed && co.m_owner.m_gameObject.activeInHierarchy)
+						return false;
+				}
+				foreach (InvokeEntry entry in s_listInvokes)
+				{
+					if (!entry.m_bCancelled && !entry.m_owner.m_bDestroyed)
+						return false;
+				}
+				return true;
+			}
 		}
 
 		// Runs the given number of frames (fewer if the application quits).
@@ -301,7 +342,7 @@ namespace UnityEngine
 			return field.IsPublic || field.IsDefined(typeof(SerializeField), true);
 		}
 
-		internal static bool IsEngineType(Type type)
+		public static bool IsEngineType(Type type)
 		{
 			string strNamespace = type.Namespace;
 			return strNamespace != null && (strNamespace == "UnityEngine" || strNamespace.StartsWith("UnityEngine."));

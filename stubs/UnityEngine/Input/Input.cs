@@ -89,6 +89,8 @@ namespace UnityEngine
 		private static Vector3 s_vPrevMousePos = Vector3.zero;
 		private static int s_nMoveFrame = -1;
 		private static bool s_bMultiTouch = true;
+		// A touch the host holds for the length of one call (a tapped handler that reads the finger).
+		private static Touch? s_HeldTouch = null;
 
 		private static int NextFrame
 		{
@@ -108,6 +110,19 @@ namespace UnityEngine
 			{
 				s_Mouse.bDown = down;
 				s_Mouse.nFrame = NextFrame;
+			}
+		}
+
+		// The host's tap: while a handler it calls runs, touch 0 is at pos in that phase (null: none).
+		public static void HoldTouch(Vector3? pos, TouchPhase phase)
+		{
+			s_HeldTouch = null;
+			if (pos.HasValue)
+			{
+				Touch touch = new Touch();
+				touch.m_vPosition = new Vector2(pos.Value.x, pos.Value.y);
+				touch.m_Phase = phase;
+				s_HeldTouch = touch;
 			}
 		}
 
@@ -139,7 +154,12 @@ namespace UnityEngine
 
 		public static Vector3 mousePosition
 		{
-			get { return Time.frameCount >= s_nMoveFrame ? s_vMousePos : s_vPrevMousePos; }
+			get
+			{
+				if (s_HeldTouch.HasValue)
+					return new Vector3(s_HeldTouch.Value.m_vPosition.x, s_HeldTouch.Value.m_vPosition.y, 0f);
+				return Time.frameCount >= s_nMoveFrame ? s_vMousePos : s_vPrevMousePos;
+			}
 		}
 
 		public static bool GetMouseButton(int button)
@@ -189,13 +209,15 @@ namespace UnityEngine
 		// Touch 0 while the button is held, and on the frame it is released (Ended).
 		public static int touchCount
 		{
-			get { return IsHeld(s_Mouse) || WentUp(s_Mouse) ? 1 : 0; }
+			get { return s_HeldTouch.HasValue || IsHeld(s_Mouse) || WentUp(s_Mouse) ? 1 : 0; }
 		}
 
 		public static Touch GetTouch(int index)
 		{
 			if (index < 0 || index >= touchCount)
 				throw new ArgumentException("Index out of bounds.");
+			if (s_HeldTouch.HasValue)
+				return s_HeldTouch.Value;
 			Touch touch = new Touch();
 			touch.m_nFingerId = 0;
 			Vector3 vPos = mousePosition;

@@ -1,6 +1,8 @@
 // Stand-in for Unity 5 (engine): immediate-mode GUI (GUI, GUILayout, GUILayoutOption, GUIStyle, GUISkin),
-// Gizmos and TextAnchor, called members only. Nothing is drawn and no button is ever pressed.
+// Gizmos and TextAnchor, called members only. Nothing is drawn; the host presses a button by its label
+// (EngineHost.PressGuiButton: the button with that text returns true once in the next OnGUI pass).
 using System;
+using System.Collections.Generic;
 
 namespace UnityEngine
 {
@@ -67,9 +69,23 @@ namespace UnityEngine
 			set { s_Color = value; }
 		}
 
+		// The label the host presses in the next OnGUI pass (null once pressed), and the buttons the last
+		// pass drew.
+		internal static string s_strPressed;
+		internal static List<string> s_listDrawn = new List<string>();
+
+		internal static bool Pressed(string text)
+		{
+			s_listDrawn.Add(text);
+			if (s_strPressed == null || text != s_strPressed)
+				return false;
+			s_strPressed = null;
+			return true;
+		}
+
 		public static bool Button(Rect position, string text)
 		{
-			return false;
+			return Pressed(text);
 		}
 	}
 
@@ -112,10 +128,9 @@ namespace UnityEngine
 		{
 		}
 
-		// Never pressed: there is no pointer on an immediate-mode GUI here.
 		public static bool Button(string text, params GUILayoutOption[] options)
 		{
-			return false;
+			return GUI.Pressed(text);
 		}
 
 		public static GUILayoutOption Width(float width)
