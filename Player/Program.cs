@@ -1,31 +1,16 @@
 // The start: a console host that plays the engine's part. It boots the engine stand-in, gives each
 // scene that the game loads the objects that the scene holds (the code finds them there and never
-// creates them), runs the frame loop and prints the log. Scenes themselves are not written. It also
-// stands in for the player's finger: the commands on standard input (Commands.cs), or with none the
+// creates them; one file a scene, Player/Scenes/<Scene>.txt), runs the frame loop and prints the log.
+// Scenes themselves are not written. It also stands in for the player's finger: the commands on standard input (Commands.cs), or with none the
 // taps a new user makes, the button that the screen offers.
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Reflection;
 using UnityEngine;
 
 public static class Program
 {
-	// Scene name -> the entry objects of the scene: one GameObject each, with its real component
-	// ("A+B": one object with both; CMainSceneManager, used in every scene, keeps no object of its
-	// own across scene loads and lives on CScreenManager's, which does; "A/Child:C": A's child of
-	// that name (a serialized reference's blank object is named after its field) with component C).
-	static readonly Dictionary<string, string[]> s_dicScenes = new Dictionary<string, string[]>
-	{
-		{ "Main", new[] { "CMainSceneManager+CScreenManager", "CSceneChageManager", "CLoginWrapper", "CLoginGlobal", "CLoginManager",
-			"CFileManger", "CLogFileManager", "CNewLogDataManager", "CLocaleManager", "CAccelerometerManager", "CAssetBundleManager",
-			"BundleData", "CHeartManager", "CLodingNotAniManager", "uGUISpritePackerManager", "InappManager", "StaticCoroutine", "CInfinityTimer",
-			"CMainSceneManager/m_objVideo:MeshRenderer", "CMainSceneManager/m_objVideo:MediaPlayerCtrl" } },
-		{ "TitleScene", new[] { "CItroSoundManager+AudioSource", "CTitleManager", "CTitleSceneInitManager", "CreateSingleton",
-			"CTitleManager/Label327:UnityEngine.UI.Text", "CTitleManager/Label328:UnityEngine.UI.Text", "CTitleManager/Label329:UnityEngine.UI.Text" } },
-		{ "MapScene", new[] { "CMapManager", "CMapUIManager", "CGameUITopManager", "CMapManager/m_MapCamera:Camera",
-			"CMapSoundManager+AudioSource", "CMapSoundManager/ObjBGM:AudioSource" } },
-	};
-
 	static int Main(string[] args)
 	{
 		int nFrames = args.Length > 0 ? int.Parse(args[0]) : 3000;
@@ -74,43 +59,21 @@ public static class Program
 		return 0;
 	}
 
+	// The scene's objects: Player/Scenes/<scene>.txt, in the object text format (ObjectText.cs).
 	static void CreateSceneObjects(string strScene)
 	{
-		string[] arrNames;
-		if (s_dicScenes.TryGetValue(strScene, out arrNames))
-		{
-			Dictionary<string, GameObject> dicMade = new Dictionary<string, GameObject>();
-			foreach (string strObject in arrNames)
-			{
-				if (strObject.Contains("/"))
-				{
-					string[] arrPath = strObject.Split('/', ':');
-					Transform parent = dicMade[arrPath[0]].transform;
-					Transform found = parent.Find(arrPath[1]);
-					if (found != null)
-						found.gameObject.AddComponent(EngineHost.FindType(arrPath[2], typeof(Component)));
-					else
-						EngineHost.CreateSceneObject(arrPath[1], EngineHost.FindType(arrPath[2], typeof(Component))).transform.SetParent(parent, false);
-					continue;
-				}
-				List<Type> listTypes = new List<Type>();
-				foreach (string strType in strObject.Split('+'))
-				{
-					Type type = EngineHost.FindType(strType, typeof(Component));
-					if (type == null)
-						Console.WriteLine("[Player] not in the build: " + strType);
-					else
-						listTypes.Add(type);
-				}
-				string strName = strObject.Split('+')[0];
-				GameObject go = EngineHost.CreateSceneObject(strName, listTypes.ToArray());
-				dicMade[strName] = go;
-				// The title's start button carries the play button's script.
-				CTitleManager title = go.GetComponent<CTitleManager>();
-				if (title != null)
-					title.Offset_StartButton.gameObject.AddComponent<CPlayButton>();
-			}
-		}
+		string strFile = Path.Combine(ScenesPath(), strScene + ".txt");
+		if (File.Exists(strFile))
+			ObjectText.BuildScene(strFile);
 		Console.WriteLine("[Player] scene loaded: " + strScene);
+	}
+
+	// Player/Scenes in the source tree: the folder holding Game.csproj, found from the program's folder.
+	static string ScenesPath()
+	{
+		string strDir = AppContext.BaseDirectory;
+		while (!string.IsNullOrEmpty(strDir) && !File.Exists(Path.Combine(strDir, "Game.csproj")))
+			strDir = Path.GetDirectoryName(strDir.TrimEnd('/', '\\'));
+		return Path.Combine(string.IsNullOrEmpty(strDir) ? Directory.GetCurrentDirectory() : strDir, "Player", "Scenes");
 	}
 }

@@ -288,6 +288,16 @@ namespace UnityEngine
 			return go;
 		}
 
+		// A scene object made from a scene file: woken with the scene's other objects (in a SceneLoading
+		// handler) or at once.
+		internal static void WakeSceneObject(GameObject go)
+		{
+			if (s_listSceneBatch != null)
+				s_listSceneBatch.Add(go);
+			else if (go.activeInHierarchy)
+				ActivateTree(go);
+		}
+
 		// A prefab asset for Resources.Load: not in the scene (no life cycle, not found by Find),
 		// references filled like a scene object's.
 		internal static GameObject CreatePrefab(string name, Type[] components)
@@ -354,13 +364,13 @@ namespace UnityEngine
 		}
 
 		// bRefs false: only the empty arrays, lists and strings (a blank component of a placeholder).
-		private static void FillSerializedReferences(Component comp, bool bRefs)
+		internal static void FillSerializedReferences(Component comp, bool bRefs)
 		{
 			for (Type type = comp.GetType(); type != null && !IsEngineType(type); type = type.BaseType)
 			{
 				foreach (FieldInfo field in type.GetFields(kAllInstance))
 				{
-					if (!IsSerializedField(field) || field.IsDefined(typeof(HideInInspector), true))
+					if (!IsSerializedField(field) || field.IsDefined(typeof(HideInInspector), true) || !IsSerializableShape(field.FieldType))
 						continue;
 					// Unity's serializer never leaves a serialized array, list or string null: it
 					// is empty until the editor sized it.
@@ -384,8 +394,16 @@ namespace UnityEngine
 			}
 		}
 
-		// A prefab file's "field[N]:Type": the root component's array field gets N blank objects, each
-		// with the component.
+		// Unity's serializer keeps no array or list of arrays or lists (List<T[]> stays None).
+		private static bool IsSerializableShape(Type type)
+		{
+			Type elemType = type.IsArray ? type.GetElementType()
+				: type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>) ? type.GetGenericArguments()[0] : null;
+			return elemType == null || !(elemType.IsArray || (elemType.IsGenericType && elemType.GetGenericTypeDefinition() == typeof(List<>)));
+		}
+
+		// An object file's "field[N]:Type" (or "field[N]"): the array field of a component of the object gets
+		// N blank elements: children field0.. with the component, or blanks of the element type.
 		internal static bool SizeArrayField(GameObject root, string strField, int nCount, Type compType)
 		{
 			foreach (Component comp in root.GetComponents<Component>())
@@ -399,6 +417,15 @@ namespace UnityEngine
 				Array arr = Array.CreateInstance(elemType, nCount);
 				for (int i = 0; i < nCount; i++)
 				{
+					if (elemType == typeof(string))
+						arr.SetValue("", i);
+					if (!typeof(Object).IsAssignableFrom(elemType))
+						continue;
+					if (compType == null)
+					{
+						arr.SetValue(CreateBlank(elemType, strField + i, root), i);
+						continue;
+					}
 					GameObject child = new GameObject(strField + i);
 					child.transform.SetParent(root.transform, false);
 					Component added = child.AddComponent(compType);

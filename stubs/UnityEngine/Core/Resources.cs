@@ -1,10 +1,8 @@
 // Stand-in for Unity 5 (engine): UnityEngine.Resources, called members only. Art that is not in
 // the repository loads as null, as Unity does for a missing asset. Under the Resources folder
 // (env var GAME_RESOURCES_PATH, else "Resources" in the repository root) a job's prefab may be
-// "<path>.prefab.txt" naming the components of its root, one type name a line ("Child:Type" for a
-// component of the root's child of that name: a serialized reference's blank object is named after
-// its field; "field[N]:Type" for an array field of the root's sized to N blank objects, each with
-// that component), and a text asset
+// "<path>.prefab.txt" in the object text format (ObjectText.cs: the root's components, children by
+// path with their components, fields, array sizes), and a text asset
 // "<path>.txt", ".json" or ".bytes"; a data asset (ScriptableObject) "<path>.asset.txt" naming its
 // type on its first line (its fields keep their defaults: an empty table).
 using System;
@@ -97,46 +95,7 @@ namespace UnityEngine
 			string strFile = Path.Combine(RootPath, path + ".prefab.txt");
 			if (!File.Exists(strFile))
 				return null;
-			List<Type> listTypes = new List<Type>();
-			List<string> listChildLines = new List<string>();
-			foreach (string strRawLine in File.ReadAllLines(strFile))
-			{
-				string strLine = strRawLine.Trim();
-				if (strLine.Length == 0 || strLine.StartsWith("#"))
-					continue;
-				if (strLine.Contains(":"))
-				{
-					listChildLines.Add(strLine);
-					continue;
-				}
-				Type compType = EngineHost.FindType(strLine, typeof(Component));
-				if (compType == null)
-				{
-					Debug.LogError("Resources.Load: unknown component '" + strLine + "' in " + strFile);
-					continue;
-				}
-				listTypes.Add(compType);
-			}
-			GameObject prefab = EngineHost.CreatePrefab(Path.GetFileName(path), listTypes.ToArray());
-			foreach (string strLine in listChildLines)
-			{
-				string[] arrParts = strLine.Split(':');
-				Type compType = EngineHost.FindType(arrParts[1].Trim(), typeof(Component));
-				int nOpen = arrParts[0].IndexOf('[');
-				if (nOpen > 0 && compType != null)
-				{
-					string strField = arrParts[0].Substring(0, nOpen).Trim();
-					int nCount = int.Parse(arrParts[0].Substring(nOpen + 1, arrParts[0].IndexOf(']') - nOpen - 1));
-					if (!EngineHost.SizeArrayField(prefab, strField, nCount, compType))
-						Debug.LogError("Resources.Load: no array field for '" + strLine + "' in " + strFile);
-					continue;
-				}
-				Transform child = prefab.transform.Find(arrParts[0].Trim());
-				if (compType == null || child == null)
-					Debug.LogError("Resources.Load: no child or component for '" + strLine + "' in " + strFile);
-				else
-					child.gameObject.AddComponent(compType);
-			}
+			GameObject prefab = ObjectText.BuildPrefab(Path.GetFileName(path), strFile);
 			s_dicLoaded[strKey] = prefab;
 			return prefab;
 		}
