@@ -5,7 +5,7 @@ using System.Collections.Generic;
 
 public class CBlock : CSlotBase 
 {
-    // 블록 애니메이터 State 값 (보스 데미지 별)
+    // 블록 애니메이터 State 값 (보스 데미지 별); the numbers are a guess
     public enum EMAniFrame
     {
         Normal = 0,

@@ -190,7 +190,7 @@ public class CCountBoom : MonoBehaviour
             if (tmp == null) continue;
             scripteBlock = tmp.GetComponent<CBlock>();
 
-            // Only blocks whose typeFxBoom is Normal are affected by the blast. Other types are
+            // Only blocks whose typeFxBoom is none are affected by the blast. Other types are
             // left untouched.
             if (scripteBlock.typeFxBoom != emFxBoom.emFxBoom_none) continue;
 

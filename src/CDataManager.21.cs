@@ -6,8 +6,6 @@ using static Map_Define;
 using SimpleJSON;
 using System.Security.Cryptography;
 using Random = UnityEngine.Random;
-#if UNITY_ANDROID
-#endif
 public partial class CDataManager : Singleton<CDataManager>
 {
     private IEnumerator CorKakaoSetUserInfoResult(JSONNode jsonData, emWWWResult result)

@@ -51,11 +51,6 @@ public static class CEnc
 		return EncryptText(string.Empty, ToText(value));
 	}
 
-	public static string Encrypt(string strValue)
-	{
-		return EncryptText(string.Empty, strValue);
-	}
-
 	#endregion
 
 	#region Decrypt
@@ -71,11 +66,6 @@ public static class CEnc
 	}
 
 	public static string Decrypt(string strText, bool bFlag)
-	{
-		return DecryptText(string.Empty, strText);
-	}
-
-	public static string Decrypt(string strText)
 	{
 		return DecryptText(string.Empty, strText);
 	}

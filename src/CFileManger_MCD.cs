@@ -848,7 +848,10 @@ public partial class CFileManger : SingletonNotCreate<CFileManger>
             CFileManger.Instance.LoadCostumeDataFile();
         }
 
-        // 저장된 값 (예: 도구 쿨타임 저장 시각), 없으면 0
+        // 저장된 값 (예: 도구 쿨타임 저장 시각), 없으면 0.
+        // Nothing in src/ writes the keys its callers read (HammerTool_Save_Time, Freeze_Save_Time,
+        // SprayTool_Save_Time): the code that saved a tool's start time is not in the first commit, so
+        // these read 0.
         public static int f_COSO_GetValue(string strKey)
         {
             return CEncPlayerPreData.GetEncInt(strKey, 0);

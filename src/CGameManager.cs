@@ -17,7 +17,7 @@ public partial class CGameManager : SingletonNotCreate<CGameManager>
 
 	public bool isUsingItem;
 	public int yonghwaFake;	// 튜토리얼 하이라이트 테스트용 (1이면 숨김)
-	// 보스 스테이지 종류 (mcd_playInfo.numBossStageType)
+	// 보스 스테이지 종류 (mcd_playInfo.numBossStageType); the numbers are a guess
 	public enum bossType
 	{
 		Demon = 1,

@@ -9,7 +9,7 @@ public class CLogFileManager : SingletonNotCreate<CLogFileManager>
 {
 	public mcd_LogFileNameInfo mcd_LogfileNameInfo;
 
-	// 스냅샷 공유 종류 (CLoginManager의 m_nOpenGraphType 번호와 같다)
+	// 스냅샷 공유 종류 (CLoginManager의 m_nOpenGraphType 번호와 같다); the order is a guess
 	public enum emSnapshotOpengraphSendType
 	{
 		FirstCrownScore = 0,
@@ -20,7 +20,7 @@ public class CLogFileManager : SingletonNotCreate<CLogFileManager>
 		AllResultSnapshot = 5,
 	}
 
-	// 자랑하기 공유 종류 (emBoastType 번호와 같다)
+	// 자랑하기 공유 종류 (emBoastType 번호와 같다); the numbers are a guess
 	public enum emOpengraphSendType
 	{
 		UpdateScoreOpengraph = 1,
@@ -28,7 +28,7 @@ public class CLogFileManager : SingletonNotCreate<CLogFileManager>
 		UpdateNewEpisodeOpengraph = 3,
 	}
 
-	// 뽑기 종류 (피드 보상은 서버의 feedType을 쓴다)
+	// 뽑기 종류 (피드 보상은 서버의 feedType을 쓴다); the number is a guess
 	public enum emLotteryType
 	{
 		LotteryGirl = 0,

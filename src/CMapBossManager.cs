@@ -14,7 +14,8 @@ public class CMapBossManager : MonoBehaviour
 	private CSpineMiddlebossManager SpineBossManager;
 	private int _nCurrentBossSpine = -1;									//현재 보스 스파인 인덱스
 
-	// 보스 인덱스 0..4 의 맵 위치 (CMapManager.m_bossPosition 의 홀수 보스 자리)
+	// 보스 인덱스 0..4 의 맵 위치 (CMapManager.m_bossPosition 의 홀수 보스 자리). A guess: the pairing of
+	// these places and of the episodes 2..10 (GetEpisode) with the boss index is not in the first commit.
 	private static readonly Vector3[] s_vecBossPos = new Vector3[]
 	{
 		new Vector3(-248f, 1880f, 0f),

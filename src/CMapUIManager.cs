@@ -33,7 +33,7 @@ public class CMapUIManager : SingletonNotCreate<CMapUIManager>
 	public Camera		m_MapCamera;
 	public float		m_fMapCameraSize = 1f;			// 보통 줌 상태의 카메라 크기
 
-	// 구글 버튼이 열렸을 때와 닫혔을 때의 위치
+	// 구글 버튼이 열렸을 때와 닫혔을 때의 위치 (the -150 offset is a guess; the layout is not in the repository)
 	public Vector3		m_vecGoogleOpen = new Vector3(0f, 0f, 0f);
 	public Vector3		m_vecGoogleClose = new Vector3(-150f, 0f, 0f);
 
@@ -196,6 +196,7 @@ public class CMapUIManager : SingletonNotCreate<CMapUIManager>
 			m_ObjGoogleButton.SetActive(SingletonNotCreate<CMainSceneManager>.Instance.m_bGameCenter);
 		if (Text_GoogleButton == null)
 			return;
+		// The texts are a guess: the text table's row for this button is not known.
 		if (SingletonNotCreate<CMainSceneManager>.Instance.m_bGameCenterLogin)
 			CLocalizeManager.LocalizeLabel("Sign out", Text_GoogleButton);
 		else

@@ -11,6 +11,6 @@ public class CNetData_Postaction
 	{
 		public string id = string.Empty;
 		public string name = string.Empty;
-		public long itemFacebook = 5;
+		public long itemFacebook = 5;	// a guess, as QDefine.itemFacebook
 	}
 }

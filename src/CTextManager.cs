@@ -5,15 +5,12 @@ using UnityEngine.UI;
 /// <summary>
 /// 텍스트 표를 쓰는 팝업의 기반.
 /// GetText writes row nRow of CTextMgr's table (in the current language) into a label; SetText does
-/// the same and keeps the label so a language change can fill it again. GetLabel returns the
+/// the same for a label that may be null. GetLabel returns the
 /// popup's numbered labels (m_listLabel).
 /// </summary>
 public class CTextManager : MonoBehaviour
 {
 	public List<Text> m_listLabel = new List<Text>();
-
-	// SetText 로 채운 라벨과 행
-	private List<KeyValuePair<int, Text>> m_listSetText = new List<KeyValuePair<int, Text>>();
 
 	void Awake()
 	{
@@ -44,16 +41,6 @@ public class CTextManager : MonoBehaviour
 	{
 		if (label == null)
 			return;
-		m_listSetText.Add(new KeyValuePair<int, Text>(nRow, label));
 		GetText(nRow, label);
-	}
-
-	/// <summary>
-	/// SetText 로 채운 라벨을 현재 언어로 다시 채운다.
-	/// </summary>
-	public void RefreshText()
-	{
-		for (int i = 0; i < m_listSetText.Count; i++)
-			GetText(m_listSetText[i].Key, m_listSetText[i].Value);
 	}
 }

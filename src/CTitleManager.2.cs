@@ -31,7 +31,7 @@ public partial class CTitleManager {
 	#region Callbacks
     #endregion
 
-    // Use this for initialization
+    // 텍스트 표를 채운다 (CTitleManager.Start 가 부른다)
     IEnumerator Start_TextData()
     {
         yield return null;

@@ -186,7 +186,7 @@ public class CTutorialManager : Singleton<CTutorialManager>
 
 	[HideInInspector]
 	public int TutorialIndex;
-	// 튜토리얼 종류 (index 값)
+	// 튜토리얼 종류 (index 값); the numbers are a guess
 	public enum emTutorialIndex
 	{
 		NONE = 0,

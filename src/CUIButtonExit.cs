@@ -5,6 +5,7 @@ using System.Collections.Generic;
 /// <summary>
 /// The numeric values also index the UIitem_P and UIitem_L arrays in ShowUIOKCancelBox, so
 /// reordering or renumbering this enum changes which sprite the OK/Cancel box shows.
+/// None is last, at 5, so a zero-initialised field reads as emUseItemButterFly, not None.
 /// </summary>
 public enum emUseItem
 {

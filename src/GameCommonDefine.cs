@@ -187,7 +187,7 @@ public enum emBearType
 };
 
 /// <summary>
-/// emBgLayerSIZE equals the number of layers (6, counting Empty), so new layers must go before it.
+/// emBgLayerSIZE equals the number of layers (5, counting Empty), so new layers must go before it.
 /// </summary>
 public enum emBgLayer
 {
@@ -198,7 +198,7 @@ public enum emBgLayer
     BEAR = emBgLayerGom,
     emBgLayerSpiderWeb,
     emBgLayerIce,
-    ENERGY,
+    ENERGY,    // a guess: CStageManger reads this bgLayer3 value; its number (and so emBgLayerSIZE 6) is not in the first commit
     emBgLayerSIZE
 };
 
@@ -240,10 +240,12 @@ public enum emBlockAttribute
 };
 
 /// <summary>
-/// Values are explicit because they can be stored or read as numbers. 23 is unused, and
+/// Values are explicit because they can be stored or read as numbers. 21 to 23 are unused, and
 /// emBlockColors_SIZE is 25, one past MatchingBlock (24). An array sized by SIZE covers every value
-/// including the gap. The names after a value are older names of it, kept for the code that uses
-/// them: 6 is the last plain colour (colours 1 to 6 match), 7 is the first that is not.
+/// including the gap.
+/// The names after a value are other names the code uses for it; the numbers given to them are a
+/// guess unless a comment gives the evidence: 6 as the last plain colour (MyGameInfo and
+/// CCustomSkillManager read "<= Green" as a plain colour), 7 as the first that is not.
 /// </summary>
 public enum emBlockColors
 {
@@ -286,10 +288,10 @@ public enum emBlockColors
     emBlockColors_BrickFactory = 19,
     emBlockColors_CountBoomInSecret = 20,
     emBlockColors_CountTimeShutFish = 20,
-    emBlockColors_GabJsc = 21,
-    emBlockColors_IceTyeBall = 22,
+    emBlockColors_GabJsc = 21,        // a guess: CStageManger creates it, the first commit leaves 21 unused
+    emBlockColors_IceTyeBall = 22,    // a guess, as GabJsc
     /// <summary>
-    /// Jumps past 23, so code that walks colours up to SIZE meets one value with no name.
+    /// Jumps past 21 to 23, so code that walks colours up to SIZE meets three values with no name.
     /// </summary>
     emBlockColors_MatchingBlock = 24,
     emBlockColors_SIZE = 25,
@@ -350,8 +352,8 @@ public enum emBlockLayer2Kind
 };
 
 /// <summary>
-/// emBlockState_SIZE is 8, although the highest state is 7 (Empty), so tables sized by it have one
-/// spare slot.
+/// emBlockState_SIZE is 8, although the highest state is 6, so tables sized by it have two spare
+/// slots.
 /// </summary>
 public enum emBlockState
 {
@@ -364,7 +366,7 @@ public enum emBlockState
     emBlockState_Destroying = 5,
     emBlockState_Release = 5,
     emBlockState_DestroyEnd = 6,
-    emBlockState_Empty = 7,     // 아직 상태 없음
+    emBlockState_Empty = 7,     // 아직 상태 없음 (a guess: CBlock's start state; 7 is one of the spare slots)
     emBlockState_SIZE = 8,
 };
 

@@ -543,7 +543,8 @@ public enum emLocationInfo
 	/// Text tables are sized by Max and filled up to Max - 2, so Max is one past TR. The region
 	/// names below are the asset-bundle regions CFileManger seeds. They take numbers of their own
 	/// rather than sharing a language's number, because the language names are read back with
-	/// ToString (bundle and locale codes) and a shared number could print the region name.
+	/// ToString (bundle and locale codes) and a shared number could print the region name. The
+	/// numbers 16 to 23 themselves are a guess.
 	/// </summary>
 	emLocationInfo_Max = 15,
 	KOREA = 16,

@@ -1,5 +1,6 @@
 /// <summary>
 /// 웰컴백 보상과 페이스북 하트 선물 수치.
+/// Every value here is a guess: neither the first commit nor a caller gives them.
 /// </summary>
 public static class GameGlobal
 {

@@ -2,8 +2,8 @@ using System.Collections;
 using UnityEngine;
 
 /// <summary>
-/// 언어 리소스 패치. Loads the language bundles (text, font) of a language into BundleData and,
-/// once they are in, has the localize manager read its tables again.
+/// 언어 리소스 패치. Loads the language bundles (text, font) of a language into BundleData and logs
+/// the result; the localize manager reads its tables from them itself.
 /// </summary>
 public class LoadBundlesScene : MonoBehaviour
 {

@@ -472,6 +472,7 @@ public class Map_Define
     public enum emMessageTab
     {
         emMessageTab_Request = 0,
+        // The three names below are other names the code uses for the first tab; that they share its value is a guess.
         emMessageTab_IronMan3 = emMessageTab_Request,
         emAskTab = emMessageTab_Request,
         emMessageTab_Message = emMessageTab_Request,

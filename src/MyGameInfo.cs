@@ -109,6 +109,7 @@ public class MyGameInfo : Singleton<MyGameInfo>
         //---------------------------
         aniState = "State";
         aniBlockColor = "BlockColor";
+        // The animator state numbers below are a guess (the animator controllers are not in the repository).
         aiIdle = 0;
         aiDown = 1;
         aiCreate = 2;

@@ -1,8 +1,9 @@
 using System;
 
 /// <summary>
-/// WELL512 의사 난수 (Panneton, L'Ecuyer, Matsumoto): 16 words of state, seeded once from the
-/// clock through a SplitMix32 mix. Next(max) gives 0 .. max-1.
+/// WELL512 의사 난수 (Panneton, L'Ecuyer, Matsumoto): 16 words of state, seeded once through a
+/// SplitMix32 mix from GAME_RANDOM_SEED when set (as UnityEngine.Random here), else from the clock.
+/// Next(max) gives 0 .. max-1.
 /// </summary>
 public static class Well512
 {
@@ -13,6 +14,9 @@ public static class Well512
 	static Well512()
 	{
 		uint seed = (uint)Environment.TickCount ^ (uint)DateTime.UtcNow.Ticks;
+		int nSeed;
+		if (int.TryParse(Environment.GetEnvironmentVariable("GAME_RANDOM_SEED"), out nSeed))
+			seed = (uint)nSeed;
 		for (int i = 0; i < 16; i++)
 		{
 			// SplitMix32 로 상태를 채운다 (모두 0 이 되지 않게).

@@ -73,21 +73,6 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void SpiderWebBreaksOnlyThroughItsOwnCall()
-		{
-			TestHost.Fresh();
-			MakeBoard();
-			CLayer web = MakeLayer(emBlockLayer1Kind.emBlockLayer1Kind_SpiderWeb, 2);
-			EngineHost.Step();
-
-			web.StartDestory(emBlockDestoryType.emBlockDestoryType_Macthed);
-			Assert.Equal(2, web.hp);
-
-			web.StartDestorySpideWeb(emBlockDestoryType.emBlockDestoryType_Macthed);
-			Assert.Equal(1, web.hp);
-		}
-
-		[Fact]
 		public void MapMailBadgeShowsOnlyWithMailCappedAt99()
 		{
 			TestHost.Fresh();

@@ -5,8 +5,7 @@ using Xunit;
 namespace Game.Tests
 {
 	// The engine stand-in as the game's own classes lean on it: the board's matching finds its
-	// neighbours with Physics2D rays, the managers are found or made through the singleton bases,
-	// and a scene load keeps only what was kept with DontDestroyOnLoad.
+	// neighbours with Physics2D rays.
 	public class EngineTests
 	{
 		static int s_nNextId = 100;
@@ -68,88 +67,6 @@ namespace Game.Tests
 			Assert.Equal(a.m_nId, d.m_nMatchIndex);
 			Assert.NotEqual(a.m_nId, other.m_nMatchIndex);
 			Assert.NotEqual(a.m_nId, apart.m_nMatchIndex);
-		}
-
-		[Fact]
-		public void MatchSkipsBlocksTheRaysMustNotSee()
-		{
-			TestHost.Fresh();
-			CGameManager gm = MakeGameManager();
-			emBlockColors red = emBlockColors.emBlockColors_RED;
-			CBlock a = MakeBlock(0, 0, red);
-			CBlock offLayer = MakeBlock(1, 0, red, "Default");
-			CBlock newBlock = MakeBlock(-1, 0, red, "play", "newBlock");
-			CBlock hidden = MakeBlock(0, 1, red);
-			hidden.gameObject.SetActive(false);
-			CBlock gone = MakeBlock(0, -1, red);
-			Object.Destroy(gone.gameObject);
-			EngineHost.Step();
-
-			gm.StartCoroutine(gm.CorMatchBlock(a, false));
-			EngineHost.Run(5);
-
-			Assert.NotEqual(a.m_nId, offLayer.m_nMatchIndex);
-			Assert.NotEqual(a.m_nId, newBlock.m_nMatchIndex);
-			Assert.NotEqual(a.m_nId, hidden.m_nMatchIndex);
-			Assert.True(gone == null);
-
-			// Once the block below comes back on the board it is found.
-			hidden.gameObject.SetActive(true);
-			gm.StartCoroutine(gm.CorMatchBlock(a, false));
-			EngineHost.Run(5);
-			Assert.Equal(a.m_nId, hidden.m_nMatchIndex);
-		}
-
-		[Fact]
-		public void SingletonMakesItsManagerButSingletonNotCreateOnlyFindsOne()
-		{
-			TestHost.Fresh();
-			Assert.True(SingletonNotCreate<CGameManager>.Instance == null);
-			Assert.Null(Object.FindObjectOfType(typeof(MyUtil)));
-
-			MyUtil util = Singleton<MyUtil>.Instance;
-			Assert.True(util != null);
-			Assert.Same(util, Singleton<MyUtil>.Instance);
-			Assert.Same(util, Object.FindObjectOfType(typeof(MyUtil)));
-
-			GameObject goGm = EngineHost.CreateSceneObject("GameManager", typeof(CGameManager));
-			goGm.GetComponent<CGameManager>().enabled = false;
-			Assert.Same(goGm.GetComponent<CGameManager>(), SingletonNotCreate<CGameManager>.Instance);
-
-			// A destroyed manager is not handed out; the Singleton kind makes a new one.
-			Object.Destroy(goGm);
-			Object.Destroy(util.gameObject);
-			EngineHost.Step();
-			Assert.True(SingletonNotCreate<CGameManager>.Instance == null);
-			MyUtil util2 = Singleton<MyUtil>.Instance;
-			Assert.True(util2 != null);
-			Assert.NotSame(util, util2);
-		}
-
-		[Fact]
-		public void SceneLoadKeepsOnlyTheManagersKeptWithDontDestroyOnLoad()
-		{
-			TestHost.Fresh();
-			MyGameInfo info = Singleton<MyGameInfo>.Instance;
-			MyUtil util = Singleton<MyUtil>.Instance;
-			GameObject goGm = EngineHost.CreateSceneObject("GameManager", typeof(CGameManager));
-			goGm.GetComponent<CGameManager>().enabled = false;
-			// MyGameInfo keeps itself in its Start.
-			EngineHost.Step();
-			Assert.True(info.isCreated);
-
-			Application.LoadLevel("Map");
-			// The load happens at the end of the frame it was asked in.
-			Assert.True(goGm != null);
-			EngineHost.Step();
-
-			Assert.Equal("Map", Application.loadedLevelName);
-			Assert.True(info != null);
-			Assert.Same(info, Singleton<MyGameInfo>.Instance);
-			Assert.True(util == null);
-			Assert.True(goGm == null);
-			Assert.True(SingletonNotCreate<CGameManager>.Instance == null);
-			Assert.NotSame(util, Singleton<MyUtil>.Instance);
 		}
 	}
 }

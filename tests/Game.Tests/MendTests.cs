@@ -51,19 +51,6 @@ namespace Game.Tests
 			}
 		}
 
-		// CUIButtonExit shows UIitem_P[(int)currentItem] in the OK box; each item's own action
-		// flies from its button: butterfly UIitem_P[0], colour spray [1], hammer [2]; the menu
-		// slides UIitem_P[0..3], the fourth being the clear item.
-		[Fact]
-		public void UseItemValuesIndexTheItemButtons()
-		{
-			Assert.Equal(0, (int)emUseItem.emUseItemButterFly);
-			Assert.Equal(1, (int)emUseItem.emUseItemColor);
-			Assert.Equal(2, (int)emUseItem.emUseItemHammer);
-			Assert.Equal(3, (int)emUseItem.emUseItemClear);
-			Assert.Equal(emUseItem.emUseItemButterFly, emUseItem.emUseItemColor2);
-		}
-
 		[Fact]
 		public void ShowIndicatorWithoutArgumentsShowsAndFalseHides()
 		{

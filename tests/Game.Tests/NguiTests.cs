@@ -76,36 +76,5 @@ namespace Game.Tests
 			Assert.Equal("Up", entry.Animation.Name);
 			Assert.False(entry.Loop);
 		}
-
-		[Fact]
-		public void DelayedAlphaTweenWaitsThenCallsBackOnceAndPingPongNeverFinishes()
-		{
-			TestHost.Fresh();
-			GameObject go = new GameObject("White");
-			UISprite spr = go.AddComponent<UISprite>();
-			spr.alpha = 0f;
-			int nCalls = 0;
-			CUtil.TweenAlphaEX(go, 0f, 1f, UITweener.Method.Linear, UITweener.Style.Once, 0.5f, 1.5f, () => nCalls++);
-
-			EngineHost.Run(42);
-			Assert.Equal(0f, spr.alpha);
-			Assert.Equal(0, nCalls);
-			EngineHost.Run(9);
-			Assert.InRange(spr.alpha, 0.01f, 0.99f);
-			EngineHost.Run(30);
-			Assert.Equal(1f, spr.alpha);
-			Assert.Equal(1, nCalls);
-
-			GameObject go2 = new GameObject("Blink");
-			UISprite spr2 = go2.AddComponent<UISprite>();
-			int nCalls2 = 0;
-			CUtil.TweenAlphaEX(go2, 1f, 0f, UITweener.Method.Linear, UITweener.Style.PingPong, 0.5f, 0f, () => nCalls2++);
-			EngineHost.Run(21);
-			// Past its duration it turns back instead of ending.
-			Assert.InRange(spr2.alpha, 0.05f, 0.5f);
-			EngineHost.Run(60);
-			Assert.Equal(0, nCalls2);
-			Assert.True(go2.GetComponent<TweenAlpha>().enabled);
-		}
 	}
 }

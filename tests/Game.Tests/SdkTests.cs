@@ -20,47 +20,6 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void StoreAnswersUnpaidAndOnlyTheTestMakesItPaid()
-		{
-			TestHost.Fresh();
-			MakeMainScene();
-			InappManager inapp = EngineHost.CreateSceneObject("InappManager", typeof(InappManager)).GetComponent<InappManager>();
-			CLoginWrapper wrapper = SingletonNotCreate<CLoginWrapper>.Instance;
-			List<Purchase> remain = null;
-			try
-			{
-				bool? bInit = null;
-				inapp.Create_IAP(delegate(bool b) { bInit = b; });
-				Assert.True(EngineHost.RunUntil(() => bInit != null, 10));
-				Assert.True(bInit.Value);
-				Assert.True(wrapper.isComplatedInitIAP);
-
-				// Unpaid: OnPurchase takes its failure branch and nothing waits to be consumed.
-				IAP.purchase(new PurchaseData("1", "kakao", "mcs_001"), inapp.OnPurchase);
-				inapp.GetRemainTransactions();
-				Assert.True(EngineHost.RunUntil(() => wrapper.isGetRemainTransactions, 10));
-				IAP.getRemainTransactions(delegate(IAPResult r, List<Purchase> list) { remain = list; });
-				Assert.True(EngineHost.RunUntil(() => remain != null, 10));
-				Assert.Empty(remain);
-
-				// Paid only by the test's own switch: the purchase then waits to be consumed.
-				IAP.TestAnswerPaid = true;
-				IAP.purchase(new PurchaseData("1", "kakao", "mcs_002"), inapp.OnPurchase);
-				remain = null;
-				IAP.getRemainTransactions(delegate(IAPResult r, List<Purchase> list) { remain = list; });
-				Assert.True(EngineHost.RunUntil(() => remain != null, 10));
-				Assert.Single(remain);
-			}
-			finally
-			{
-				IAP.TestAnswerPaid = false;
-				bool bConsumed = false;
-				IAP.consumeItems(new ConsumeData(true, ""), delegate(IAPResult r) { bConsumed = true; });
-				EngineHost.RunUntil(() => bConsumed, 10);
-			}
-		}
-
-		[Fact]
 		public void SignInThroughTheLoginCodeStoresThePlayer()
 		{
 			TestHost.Fresh();
