@@ -4,7 +4,7 @@
 // (data/events.json): the event goods list, the main event shown (1), the version-up reward given once to
 // a player who signed up before it. The friend ranking (3) follows. The server's day can be moved on
 // with GAME_SERVER_DAYS (days added to its clock), to play the next day's login.
-// Keys kept: `attendDay`, `attendCount`, `updateRewardVersion`, `logins`.
+// Keys kept: `attendDay`, `attendCount`, `updateRewardVersion`, `cid` (the login's social channel id).
 using System;
 using System.Collections.Generic;
 using System.Text.Json.Nodes;
@@ -30,11 +30,12 @@ namespace GameServer
 			TakeMail(player, mail);
 		}
 
-		// Fills the login reply's start-up keys (call after the player's own keys are in the reply).
-		public static JsonObject StartUpReply(JsonObject player, JsonObject reply)
+		// Fills the login reply's start-up keys (call last, with the login's form) and saves the player.
+		public static JsonObject StartUpReply(Dictionary<string, string> form, JsonObject player, JsonObject reply)
 		{
-			bool bFirstLogin = Num(player, "logins") == 0;
-			player["logins"] = Num(player, "logins") + 1;
+			bool bFirstLogin = player["updateRewardVersion"] == null;
+			if (Field(form, "cid", "-1") != "-1")
+				player["cid"] = Field(form, "cid");
 			JsonArray arrRotation = new JsonArray();
 
 			JsonArray arrAttend = ServerData.Read("attendance").AsArray();
@@ -87,7 +88,9 @@ namespace GameServer
 			AchieveRows(player, "main", ref nBadge);
 			reply["achieveBadge"] = nBadge;
 			reply["gradeId"] = GradeId(player);
+			AddWelcomeMail(player);
 			reply["mailCount"] = MailCount(player);
+			PlayerStore.Save(player);
 			return SyncReply(player, reply);
 		}
 
