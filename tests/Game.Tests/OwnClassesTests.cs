@@ -15,7 +15,7 @@ namespace Game.Tests
 	public class OwnClassesTests
 	{
 		// A local web server for the test: GET answers JSON, POST echoes its body as JSON,
-		// /text answers a cut-off JSON text, /hang never answers.
+		// /text answers a cut-off JSON text (an unclosed string), /hang never answers.
 		sealed class LocalWeb : IDisposable
 		{
 			readonly HttpListener m_listener = new HttpListener();
@@ -57,7 +57,7 @@ namespace Game.Tests
 						strBody = reader.ReadToEnd();
 					string strAnswer;
 					if (strPath == "/text")
-						strAnswer = "{\"use\":";
+						strAnswer = "{\"use\":\"1";
 					else if (m_strGetAnswer != null && ctx.Request.HttpMethod == "GET")
 						strAnswer = m_strGetAnswer;
 					else if (ctx.Request.HttpMethod == "POST")
