@@ -12,15 +12,16 @@ static class Program
 	// Scene name -> the entry objects of the scene: one GameObject each, with its real component
 	// ("A+B": one object with both; CMainSceneManager, used in every scene, keeps no object of its
 	// own across scene loads and lives on CScreenManager's, which does; "A/Child:C": A's child of
-	// that name (a serialized reference's blank object is named after its field) with component C).
+	// that name (a serialized reference's blank object is named after its field) with component C;
+	// a first name that is no type only names the object, as the title's root "Title").
 	static readonly Dictionary<string, string[]> s_dicScenes = new Dictionary<string, string[]>
 	{
-		{ "Main", new[] { "CMainSceneManager+CScreenManager", "CSceneChageManager", "CLoginWrapper", "CLoginGlobal", "CLoginManager",
+		{ "Main", new[] { "CMainSceneManager+CScreenManager+uGUISpritePackerManager", "CSceneChageManager", "CLoginWrapper", "CLoginGlobal", "CLoginManager",
 			"CFileManger", "CLogFileManager", "CNewLogDataManager", "CLocaleManager", "CAccelerometerManager", "CAssetBundleManager",
-			"BundleData", "CHeartManager", "CLodingNotAniManager", "uGUISpritePackerManager", "InappManager", "StaticCoroutine", "CInfinityTimer",
+			"BundleData", "CHeartManager", "CLodingNotAniManager", "InappManager", "StaticCoroutine", "CInfinityTimer",
 			"CMainSceneManager/m_objVideo:MeshRenderer", "CMainSceneManager/m_objVideo:MediaPlayerCtrl" } },
-		{ "TitleScene", new[] { "CItroSoundManager+AudioSource", "CTitleManager", "CTitleSceneInitManager", "CreateSingleton",
-			"CTitleManager/Label327:UnityEngine.UI.Text", "CTitleManager/Label328:UnityEngine.UI.Text", "CTitleManager/Label329:UnityEngine.UI.Text" } },
+		{ "TitleScene", new[] { "CItroSoundManager+AudioSource", "Title+CTitleManager", "CTitleSceneInitManager", "CreateSingleton",
+			"Title/Label327:UnityEngine.UI.Text", "Title/Label328:UnityEngine.UI.Text", "Title/Label329:UnityEngine.UI.Text" } },
 		{ "MapScene", new[] { "CMapManager", "CMapUIManager", "CGameUITopManager", "CMapManager/m_MapCamera:Camera",
 			"CMapSoundManager+AudioSource", "CMapSoundManager/ObjBGM:AudioSource" } },
 	};
@@ -85,9 +86,9 @@ static class Program
 				foreach (string strType in strObject.Split('+'))
 				{
 					Type type = EngineHost.FindType(strType, typeof(Component));
-					if (type == null)
+					if (type == null && strType != strObject.Split('+')[0])
 						Console.WriteLine("[Player] not in the build: " + strType);
-					else
+					else if (type != null)
 						listTypes.Add(type);
 				}
 				string strName = strObject.Split('+')[0];

@@ -128,25 +128,50 @@ public class BundleData : SingletonNotCreate<BundleData>
 
 	#region 번들 확인
 
-	// 번들이 준비되면 1, 없으면 0.
-	private IEnumerator CorCheck(string strBundleName, CMethod.FunctionInt callback)
+	// 번들이 준비되면 1, 없으면 0. A bundle not yet in the local folder is first downloaded from
+	// the asset host (MCS_ASSETBUNDLE_URL + file name); with no connection it stays missing.
+	// Several names: the bundle the step checks and the ones its loads read, all needed.
+	private IEnumerator CorCheck(CMethod.FunctionInt callback, params string[] arrBundleNames)
 	{
 		yield return null;
-		int nResult = GetAssetBundle(strBundleName) != null ? 1 : 0;
-		if (nResult == 0)
-			Debug.Log("BundleData : bundle not on this device : " + strBundleName);
+		int nResult = 1;
+		foreach (string strBundleName in arrBundleNames)
+		{
+			string strPath = Path.Combine(BundleFolder, strBundleName);
+			if (!File.Exists(strPath))
+			{
+				WWW www = new WWW(BundleDefine.MCS_ASSETBUNDLE_URL + strBundleName);
+				yield return www;
+				if (string.IsNullOrEmpty(www.error))
+				{
+					Directory.CreateDirectory(BundleFolder);
+					File.WriteAllBytes(strPath, www.bytes);
+				}
+			}
+			if (GetAssetBundle(strBundleName) == null)
+			{
+				Debug.Log("BundleData : bundle not on this device : " + strBundleName);
+				nResult = 0;
+			}
+		}
 		if (callback != null)
 			callback(nResult);
 	}
 
+	private IEnumerator CorCheck(string strBundleName, CMethod.FunctionInt callback) { return CorCheck(callback, strBundleName); }
+
 	public IEnumerator CheckXLSBundle(CMethod.FunctionInt callback) { return CorCheck("android_bundle_xls.unity3d", callback); }
-	public IEnumerator CheckTextsBundle(CMethod.FunctionInt callback) { return CorCheck(BundleDefine.FindLocalizeBundleName(BundleDefine.Bundle.BUNDLE_TEXT), callback); }
-	public IEnumerator CheckFontsBundle(CMethod.FunctionInt callback) { return CorCheck(BundleDefine.FindLocalizeBundleName(BundleDefine.Bundle.BUNDLE_FONT), callback); }
+	// 텍스트: 언어별 번들과 Cor_ChangeLocalize2가 읽는 번들
+	public IEnumerator CheckTextsBundle(CMethod.FunctionInt callback) { return CorCheck(callback, BundleDefine.FindLocalizeBundleName(BundleDefine.Bundle.BUNDLE_TEXT), "android_bundle_text.unity3d"); }
+	// 폰트: 언어별 폰트/폰트에셋/이미지 번들과 kakaofont
+	public IEnumerator CheckFontsBundle(CMethod.FunctionInt callback) { return CorCheck(callback, BundleDefine.FindLocalizeBundleName(BundleDefine.Bundle.BUNDLE_FONT), BundleDefine.FindLocalizeBundleName(BundleDefine.Bundle.BUNDLE_FONTASSET), BundleDefine.FindLocalizeBundleName(BundleDefine.Bundle.BUNDLE_IMAGE), "android_bundle_kakaofont.unity3d"); }
 	public IEnumerator CheckSoundsBundle(CMethod.FunctionInt callback) { return CorCheck("android_bundle_sounds.unity3d", callback); }
 	public IEnumerator CheckTemplateBundle(CMethod.FunctionInt callback) { return CorCheck("android_bundle_template.unity3d", callback); }
-	public IEnumerator CheckSpineBundle(CMethod.FunctionInt callback) { return CorCheck("android_bundle_spine.unity3d", callback); }
+	// 스파인: 로드하는 이름 (android_bundle_spines)
+	public IEnumerator CheckSpineBundle(CMethod.FunctionInt callback) { return CorCheck("android_bundle_spines.unity3d", callback); }
 	public IEnumerator CheckPrologBundle(CMethod.FunctionInt callback) { return CorCheck("android_bundle_prolog.unity3d", callback); }
-	public IEnumerator CheckStageAssetBundle(CMethod.FunctionInt callback) { return CorCheck("android_bundle_stageasset.unity3d", callback); }
+	// 스테이지 에셋: 읽는 이름 (GetStageBundleName)
+	public IEnumerator CheckStageAssetBundle(CMethod.FunctionInt callback) { return CorCheck(BundleDefine.GetStageBundleName(), callback); }
 	public IEnumerator CheckStageBundle(CMethod.FunctionInt callback) { return CorCheck(BundleDefine.GetStageBundleName(), callback); }
 	public IEnumerator CheckThemeBundle(int nThemeIndex, CMethod.FunctionInt callback) { return CorCheck(BundleDefine.GetThemeBundleName(nThemeIndex), callback); }
 	public IEnumerator CheckStoryBundle(int nIndex, CMethod.FunctionInt callback) { return CorCheck(BundleDefine.GetStoryBundleName(nIndex), callback); }

@@ -212,10 +212,10 @@ public class CLoginWrapper : SingletonNotCreate<CLoginWrapper>
 			yield return StartCoroutine(GlobalLogin.SignOut(strIndex));
 	}
 
-	// 게임 서버 유저 초기화
+	// 게임 서버 유저 초기화: 10002 로그인 (its reply sets the &uid&pid base and removes the login wait entry)
 	public IEnumerator setUserInitToGameSever()
 	{
-		yield return StartCoroutine(Singleton<CDataManager>.Instance.setUserInitToGameSever());
+		yield return StartCoroutine(Singleton<CDataManager>.Instance.setKakaoUserInfoToGameServer(false));
 	}
 
 	public void GetRegistrationID()

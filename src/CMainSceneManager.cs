@@ -712,7 +712,7 @@ public partial class CMainSceneManager : SingletonNotCreate<CMainSceneManager> {
     public int m_nAchieveBadge = 0;
 
     [HideInInspector]
-    public bool m_bUseGuset = true;
+    public bool m_bUseGuset = false;
 
     /// <summary>
     /// "-1" means there is no pending notice popup. Other values are read as an identifier.

@@ -26,6 +26,10 @@ public static class SceneManager
 	public static void SwitchScene(string strSceneName)
 	{
 		Debug.Log("SceneManager.SwitchScene : " + strSceneName);
+		// 타이틀 루트는 맵으로 넘어가도 남는다 (로딩 바, 터치 화면); RemoveTitleSceneAndGoTitleScene 이 지운다.
+		GameObject title = strSceneName == strSceneNameMapScene ? GameObject.Find(m_strFindTitleObj) : null;
+		if (title != null)
+			Object.DontDestroyOnLoad(title);
 		Application.LoadLevel(strSceneName);
 	}
 

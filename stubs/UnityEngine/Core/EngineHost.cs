@@ -92,6 +92,7 @@ namespace UnityEngine
 
 		public static void Step()
 		{
+			WWW.PaceFrame(Time.kFrameStep);
 			Time.Advance();
 
 			s_ePhase = Phase.Start;
@@ -331,6 +332,8 @@ namespace UnityEngine
 							field.SetValue(comp, Activator.CreateInstance(field.FieldType));
 						else if (field.FieldType == typeof(string))
 							field.SetValue(comp, "");
+						else
+							field.SetValue(comp, CreateSerializable(field.FieldType, 0));
 					}
 					if (!bRefs || !typeof(Object).IsAssignableFrom(field.FieldType) || field.FieldType == typeof(Object))
 						continue;
@@ -341,6 +344,30 @@ namespace UnityEngine
 						field.SetValue(comp, blank);
 				}
 			}
+		}
+
+		// A [Serializable] class of the project's own, as Unity's serializer creates it for a serialized
+		// field: never null, its own serialized fields filled the same way (to Unity's depth limit of 7).
+		private static object CreateSerializable(Type type, int nDepth)
+		{
+			if (nDepth >= 7 || !type.IsClass || type.IsAbstract || type.IsGenericType || typeof(Object).IsAssignableFrom(type)
+				|| !type.IsDefined(typeof(SerializableAttribute), false) || type.GetConstructor(Type.EmptyTypes) == null)
+				return null;
+			object obj = Activator.CreateInstance(type);
+			foreach (FieldInfo field in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
+			{
+				if (!IsSerializedField(field) || field.GetValue(obj) != null)
+					continue;
+				if (field.FieldType == typeof(string))
+					field.SetValue(obj, "");
+				else if (field.FieldType.IsArray && field.FieldType.GetArrayRank() == 1)
+					field.SetValue(obj, Array.CreateInstance(field.FieldType.GetElementType(), 0));
+				else if (field.FieldType.IsGenericType && field.FieldType.GetGenericTypeDefinition() == typeof(List<>))
+					field.SetValue(obj, Activator.CreateInstance(field.FieldType));
+				else
+					field.SetValue(obj, CreateSerializable(field.FieldType, nDepth + 1));
+			}
+			return obj;
 		}
 
 		// A prefab file's "field[N]:Type": the root component's array field gets N blank objects, each

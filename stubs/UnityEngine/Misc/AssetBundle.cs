@@ -1,7 +1,8 @@
 // Stand-in for Unity 5 (engine): AssetBundle and AssetBundleRequest, called members only.
 // No bundle data can be read here: a bundle opens only from a file that exists, and its assets are looked up by
-// name among the project's resources (Resources.Load), where the stand-ins for missing art live; any other asset
-// is missing (null), as for a name the bundle does not hold.
+// name among the project's resources (Resources.Load), where the stand-ins for missing art live: first in the
+// bundle's own folder, AssetBundles/<bundle file name without extension>/, then by the bare name; any other
+// asset is missing (null), as for a name the bundle does not hold.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -42,7 +43,8 @@ namespace UnityEngine
 		{
 			if (m_bUnloaded || string.IsNullOrEmpty(name))
 				return null;
-			return Resources.Load(AssetName(name), type ?? typeof(Object));
+			Object asset = Resources.Load("AssetBundles/" + AssetName(this.name) + "/" + AssetName(name), type ?? typeof(Object));
+			return asset != null ? asset : Resources.Load(AssetName(name), type ?? typeof(Object));
 		}
 
 		public T LoadAsset<T>(string name) where T : Object

@@ -21,6 +21,11 @@ namespace UnityEngine
 		private const string NO_HOST_ERROR = "Cannot resolve destination host";
 
 		private static HttpClient s_Client;
+		// Requests on the wire: while there are any, a frame takes at least its simulated step of
+		// real time (PaceFrame), so a wait measured in game time is a true wait on the network.
+		private static int s_nInFlight;
+		private static readonly System.Diagnostics.Stopwatch s_FrameClock = System.Diagnostics.Stopwatch.StartNew();
+		private int m_nInFlight;
 
 		private readonly string m_strUrl;
 		private readonly object m_lock = new object();
@@ -155,8 +160,18 @@ namespace UnityEngine
 			return Uri.UnescapeDataString(s.Replace('+', ' '));
 		}
 
+		internal static void PaceFrame(float fStep)
+		{
+			int nWait = (int)(fStep * 1000f - s_FrameClock.Elapsed.TotalMilliseconds);
+			if (Volatile.Read(ref s_nInFlight) > 0 && nWait > 0)
+				Thread.Sleep(nWait);
+			s_FrameClock.Restart();
+		}
+
 		private void Finish(string strError, byte[] arrBytes, Dictionary<string, string> dicHeaders)
 		{
+			if (Interlocked.Exchange(ref m_nInFlight, 0) == 1)
+				Interlocked.Decrement(ref s_nInFlight);
 			lock (m_lock)
 			{
 				m_strError = strError;
@@ -216,6 +231,8 @@ namespace UnityEngine
 
 			if (s_Client == null)
 				s_Client = new HttpClient();
+			Interlocked.Exchange(ref m_nInFlight, 1);
+			Interlocked.Increment(ref s_nInFlight);
 			HttpClient client = s_Client;
 			CancellationToken token = m_Cancel.Token;
 			Task.Run(async () =>

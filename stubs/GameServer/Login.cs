@@ -1,0 +1,144 @@
+// Stand-in for the game's server (see Server.cs): the start-up calls. 10001 asset versions and stage
+// data, 10002 login (sign-up of a new player), 10010 the stage map.
+using System.Collections.Generic;
+using System.Text.Json.Nodes;
+
+namespace GameServer
+{
+	public static partial class Handlers
+	{
+		// Bundle versions: each list row [index, version] is a bundle the client downloads once.
+		public static JsonObject T10001(Dictionary<string, string> form, JsonObject player)
+		{
+			JsonObject stages = ServerData.Read("stages").AsObject();
+			JsonObject reply = new JsonObject();
+			reply["xlsx"] = 0;
+			reply["themeAsset"] = new JsonArray(Row(1, 1), Row(2, 1), Row(3, 1), Row(4, 1), Row(5, 1), Row(6, 1));
+			reply["storytelling"] = new JsonArray(Row(1, 1));
+			reply["chatBossFace"] = new JsonArray(Row(1, 1));
+			reply["characterAsset"] = new JsonArray(Row(1001, 1));
+			reply["textAssetVer"] = 1;
+			reply["soundAssetVer"] = 1;
+			reply["kakaoAssetVer"] = 1;
+			reply["spineAssetVer"] = 1;
+			reply["fontAssetVer"] = 1;
+			reply["stageOffVersion"] = 0;
+			reply["prologueAsset"] = 1;
+			reply["rewardItem"] = new JsonArray();
+			reply["fbImageUrl"] = "";
+			reply["fbImageScoreFile"] = "";
+			reply["fbImageLevelFile"] = "";
+			reply["fbImageEpisodeFile"] = "";
+			reply["fbPageUrl"] = "";
+			reply["showoffStage"] = 0;
+			reply["achieveStage"] = 0;
+			reply["lang"] = new JsonArray();
+			// Stage data goes to a client whose stored stage version is older than the server's.
+			int nVersion = (int)Num(stages, "stageVersion");
+			reply["stageVersion"] = nVersion;
+			JsonArray listInfo = new JsonArray();
+			if (FieldInt(form, "stageVersion", 0) < nVersion)
+			{
+				foreach (JsonNode stage in stages["stages"].AsArray())
+					listInfo.Add(stage.DeepClone());
+			}
+			reply["stageCount"] = listInfo.Count;
+			reply["stageInfo"] = listInfo;
+			return reply;
+		}
+
+		// Login: the player the pid names, a new one at the first login. userType 1 = ok.
+		public static JsonObject T10002(Dictionary<string, string> form, JsonObject player)
+		{
+			string strPid = Field(form, "pid");
+			if (player == null)
+				player = PlayerStore.Create(strPid);
+			JsonObject shop = ServerData.Read("shop").AsObject();
+			JsonObject reply = new JsonObject();
+			reply["uid"] = (string)player["uid"];
+			reply["connectAuth"] = (string)player["connectAuth"];
+			reply["userType"] = 1;
+			reply["sign"] = Num(player, "logins") == 0 ? 0 : 1;
+			player["logins"] = Num(player, "logins") + 1;
+			PlayerStore.Save(player);
+			AddUserData(reply, player);
+			reply["refreshTime"] = "0";
+			reply["mapCurrent"] = Num(player, "mapCurrent", 1).ToString();
+			reply["mapMax"] = Num(player, "mapMax", 1).ToString();
+			reply["episodeBoss"] = 0;
+			reply["serverTime"] = PlayerStore.Now().ToString();
+			reply["serverVersion"] = "1";
+			reply["episodeList"] = new JsonArray();
+			reply["openTime"] = "0";
+			reply["episodeNew"] = 0;
+			reply["episodeTicket1"] = "";
+			reply["episodeTicket2"] = "";
+			reply["episodeTicket3"] = "";
+			reply["mailCount"] = new JsonArray(0, 0);
+			reply["indunPlayCount"] = 0;
+			reply["indunOpenStage"] = (int)Num(ServerData.Read("stages").AsObject(), "indunOpenStage", 5);
+			reply["indunSecond"] = "0";
+			reply["indunUnlimited"] = 0;
+			reply["theHallOfFame"] = new JsonArray(0, 0, 0);
+			reply["joinReward"] = new JsonArray(0, 0);
+			reply["stageRewardGold"] = "";
+			reply["bossBonusScore"] = new JsonArray();
+			foreach (string strKey in new[] { "itemList", "shopRuby", "shopHeart", "shopEvent", "itemContinue", "dailyItem" })
+				reply[strKey] = shop[strKey].DeepClone();
+			return reply;
+		}
+
+		// The stage map: one row per stage of stages.json, with the player's results and what is open.
+		public static JsonObject T10010(Dictionary<string, string> form, JsonObject player)
+		{
+			JsonObject reply = new JsonObject();
+			reply["stageMap"] = StageMap(player);
+			reply["openTime"] = "0";
+			return reply;
+		}
+
+		// Row: [stageNo, lineNo, episodeNo, episodeEnd, bossType, stageType, btnX, btnY, clearCount,
+		// score, star, stageOpen, episodeOpen, helperStart, itemDiscount, turnAdd, star1, star2, star3]
+		public static JsonArray StageMap(JsonObject player)
+		{
+			long nMax = player == null ? 1 : Num(player, "mapMax", 1);
+			JsonObject results = player == null ? null : player["stages"] as JsonObject;
+			JsonArray map = new JsonArray();
+			foreach (JsonNode node in ServerData.Read("stages")["map"].AsArray())
+			{
+				JsonArray row = node.DeepClone().AsArray();
+				int nStage = (int)row[0];
+				JsonObject result = results == null ? null : results[nStage.ToString()] as JsonObject;
+				if (result != null)
+				{
+					row[8] = (int)Num(result, "clearCount");
+					row[9] = (int)Num(result, "score");
+					row[10] = (int)Num(result, "star");
+				}
+				row[11] = nStage <= nMax ? 1 : 0;
+				row[12] = (int)row[2] <= ((nMax - 1) / 15) + 1 ? 1 : 0;
+				map.Add(row);
+			}
+			return map;
+		}
+
+		// The player's purse and items, as the client's SetUserDataSyc and login read them.
+		public static void AddUserData(JsonObject reply, JsonObject player)
+		{
+			reply["heart"] = Num(player, "heart").ToString();
+			reply["heartTime"] = Num(player, "heartTime").ToString();
+			reply["gold"] = Num(player, "gold").ToString();
+			reply["ruby"] = Num(player, "ruby").ToString();
+			reply["unlimited"] = "0";
+			JsonArray items = new JsonArray();
+			foreach (KeyValuePair<string, JsonNode> item in player["items"].AsObject())
+				items.Add(new JsonArray(int.Parse(item.Key), item.Value.ToString()));
+			reply["myItem"] = items;
+		}
+
+		private static JsonArray Row(int nIndex, int nVersion)
+		{
+			return new JsonArray(nIndex, nVersion);
+		}
+	}
+}
