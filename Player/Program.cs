@@ -21,9 +21,11 @@ static class Program
 			"BundleData", "CHeartManager", "CLodingNotAniManager", "InappManager", "StaticCoroutine", "CInfinityTimer",
 			"CMainSceneManager/m_objVideo:MeshRenderer", "CMainSceneManager/m_objVideo:MediaPlayerCtrl" } },
 		{ "TitleScene", new[] { "CItroSoundManager+AudioSource", "Title+CTitleManager", "CTitleSceneInitManager", "CreateSingleton",
-			"Title/Label327:UnityEngine.UI.Text", "Title/Label328:UnityEngine.UI.Text", "Title/Label329:UnityEngine.UI.Text" } },
+			"Title/Label327:UnityEngine.UI.Text", "Title/Label328:UnityEngine.UI.Text", "Title/Label329:UnityEngine.UI.Text",
+			"Title/m_PSCTouch1:UnityEngine.UI.Image", "Title/m_PSCTouch2:UnityEngine.UI.Image" } },
 		{ "MapScene", new[] { "CMapManager", "CMapUIManager", "CGameUITopManager", "CMapManager/m_MapCamera:Camera",
-			"CMapSoundManager+AudioSource", "CMapSoundManager/ObjBGM:AudioSource" } },
+			"CMapSoundManager+AudioSource", "CMapSoundManager/ObjBGM:AudioSource", "CTalkManager",
+			"CMapManager/m_MapTouchManager:BoxCollider", "CMapManager/m_cMapBossManagerFinal:CSpineMiddlebossManager" } },
 	};
 
 	static int Main(string[] args)

@@ -1376,9 +1376,9 @@ public partial class CFileManger : SingletonNotCreate<CFileManger>
 
 	#region FailRewardInfo
 	/// <summary>
-	/// This type is not marked Serializable, unlike its neighbours; every numeric field defaults to
-	/// 0 when unset.
+	/// Every numeric field defaults to 0 when unset.
 	/// </summary>
+	[System.Serializable]
 	public class mcd_FailRewardInfo
 	{
 		private string deviceKey;
