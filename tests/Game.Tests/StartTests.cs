@@ -1,38 +1,59 @@
+using System;
 using System.IO;
+using System.Net;
+using System.Net.Sockets;
 using System.Reflection;
 using UnityEngine;
 using Xunit;
 
 namespace Game.Tests
 {
-	// Issue 9: the start, as a new user with no server, plays through the title to the map; a second
-	// run starts from the save that the first wrote.
+	// Issue 13: the start as a new user against the server stand-in (started in-process): CDN, 10001,
+	// bundles, sign-in, guest start, 10002 login, 10010, map; a second run continues as the same player.
 	public class StartTests
 	{
-		static void RunStart()
+		static void RunStart(int nFrames)
 		{
 			MethodInfo main = Assembly.Load("Player").GetType("Program").GetMethod("Main", BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public);
-			main.Invoke(null, new object[] { new[] { "1500" } });
+			main.Invoke(null, new object[] { new[] { nFrames.ToString() } });
 		}
 
 		[Fact]
-		public void NewUserReachesTheMapOfflineAndTheSecondRunStartsFromTheSave()
+		public void NewUserReachesTheMapOnlineAndTheSecondRunIsTheSamePlayer()
 		{
 			TestHost.Fresh();
-			RunStart();
-			Assert.Equal("MapScene", Application.loadedLevelName);
-			Assert.True(SingletonNotCreate<CSceneChageManager>.Instance.m_bMapSceneFirstStartOk);
-			Assert.False(Singleton<MyInfo>.Instance.isOnline);
-			Assert.True(File.Exists(Path.Combine(CPathManger.getBasePath(), CFileManger.mcd_fileNameInfo.fileUserInfo + ".dat")));
-			Assert.Equal(1, CEncPlayerPreData.GetEncInt(Singleton<MyGameInfo>.Instance.mcd_playerPreKeys.strKey_ShowMovie, 0));
+			TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
+			probe.Start();
+			int nPort = ((IPEndPoint)probe.LocalEndpoint).Port;
+			probe.Stop();
+			string strServerData = Path.Combine(Path.GetTempPath(), "game-tests-server-" + Guid.NewGuid().ToString("N"));
+			GameServer.Server server = GameServer.Server.Start(nPort, strServerData);
+			Environment.SetEnvironmentVariable("GAME_WEB_BASE", "http://127.0.0.1:" + nPort);
+			try
+			{
+				// The new user's first stage opens by itself once the map is up, so the run may end in the game.
+				RunStart(2000);
+				Assert.True(SingletonNotCreate<CSceneChageManager>.Instance.m_bMapSceneFirstStartOk);
+				Assert.True(Singleton<MyInfo>.Instance.isOnline);
+				Assert.Single(GameServer.PlayerStore.All());
+				string strUid = (string)GameServer.PlayerStore.All()[0]["uid"];
+				Assert.Equal(strUid, CFileManger.mcd_userInfo.strUser_no);
+				Assert.Equal(30, CFileManger.Instance.listStageMapInfo.Count);
+				Assert.True(File.Exists(Path.Combine(CPathManger.getBasePath(), "fStagePlay1K15.dat")));
 
-			// The second run: the title skips the prologue movie the first run showed.
-			EngineHost.Reset();
-			RunStart();
-			Assert.Equal("MapScene", Application.loadedLevelName);
-			Assert.True(SingletonNotCreate<CMainSceneManager>.Instance.m_bTitleFinish);
-			Assert.Equal(1, CFileManger.mcd_userInfo.iStage_max);
-			EngineHost.Reset();
+				EngineHost.Reset();
+				RunStart(1500);
+				Assert.Equal("MapScene", Application.loadedLevelName);
+				Assert.Single(GameServer.PlayerStore.All());
+				Assert.Equal(strUid, CFileManger.mcd_userInfo.strUser_no);
+			}
+			finally
+			{
+				Environment.SetEnvironmentVariable("GAME_WEB_BASE", null);
+				EngineHost.Reset();
+				server.Stop();
+				Directory.Delete(strServerData, true);
+			}
 		}
 	}
 }

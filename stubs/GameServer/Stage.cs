@@ -1,0 +1,191 @@
+// Stand-in for the game's server (see Server.cs): stage calls. 10011 stage info (the stage's data and
+// the other players' best scores on it), 10013 results (best score, stars, clears, the map advancing).
+using System;
+using System.Collections.Generic;
+using System.Text.Json.Nodes;
+
+namespace GameServer
+{
+	public static partial class Handlers
+	{
+		public static JsonObject T10011(Dictionary<string, string> form, JsonObject player)
+		{
+			int nStage = FieldInt(form, "idx", 1);
+			JsonObject reply = new JsonObject();
+			JsonObject result = StageResult(player, nStage, false);
+			reply["episodeNo"] = (nStage - 1) / 15 + 1;
+			reply["episodeOpen"] = 1;
+			reply["stage"] = nStage;
+			reply["startTime"] = 0;
+			reply["star"] = result == null ? 0 : Num(result, "star");
+			reply["score"] = result == null ? 0 : Num(result, "score");
+			// [db, score, nick, photoUrl, channelId], best first
+			List<JsonObject> listRank = new List<JsonObject>();
+			foreach (JsonObject other in PlayerStore.All())
+			{
+				JsonObject otherResult = StageResult(other, nStage, false);
+				if (otherResult != null && Num(otherResult, "score") > 0)
+					listRank.Add(other);
+			}
+			listRank.Sort((a, b) => Num(StageResult(b, nStage, false), "score").CompareTo(Num(StageResult(a, nStage, false), "score")));
+			JsonArray rank = new JsonArray();
+			foreach (JsonObject other in listRank)
+				rank.Add(new JsonArray((string)other["uid"], Num(StageResult(other, nStage, false), "score"), (string)other["nick"] ?? "", "", "uid" + (string)other["uid"]));
+			reply["rank"] = rank;
+			JsonObject stage = FindStage(nStage);
+			reply["clientStageStatus"] = stage == null ? 0 : 1;
+			if (stage != null)
+			{
+				foreach (KeyValuePair<string, JsonNode> pair in stage)
+					reply[pair.Key] = pair.Value.DeepClone();
+			}
+			reply["fenretoEventCount"] = 0;
+			return reply;
+		}
+
+		// Results: body {"play":[[stage, subNo, playKey, endStatus, start, end, score, playTime, star,
+		// gold, ...]], "itemBuy":[...], "episode":[...]}; the logs are "/"-separated, the last entry
+		// counts (end status 1 = cleared).
+		public static JsonObject T10013(Dictionary<string, string> form, JsonObject player)
+		{
+			JsonObject reply = new JsonObject();
+			if (player == null)
+				return reply;
+			ApplyClientSync(form, player);
+			JsonObject body = null;
+			try
+			{
+				body = JsonNode.Parse(Field(form, "body", "{}")) as JsonObject;
+			}
+			catch (Exception)
+			{
+			}
+			JsonArray plays = body != null && body["play"] is JsonArray ? (JsonArray)body["play"] : new JsonArray();
+			int nStageCount = ServerData.Read("stages")["map"].AsArray().Count;
+			long nGetGold = 0, nGetStar = 0, nGetScore = 0;
+			JsonArray mapRow = null;
+			foreach (JsonNode node in plays)
+			{
+				JsonArray play = node as JsonArray;
+				if (play == null || play.Count < 10)
+					continue;
+				int nStage = (int)LastLog(play[0]);
+				if (nStage < 1 || nStage > nStageCount)
+					continue;
+				long nScore = LastLog(play[6]), nStar = LastLog(play[8]), nGold = LastLog(play[9]);
+				nGetGold += nGold;
+				player["gold"] = Num(player, "gold") + nGold;
+				if (LastLog(play[3]) != 1)
+					continue;
+				JsonObject result = StageResult(player, nStage, true);
+				result["clearCount"] = Num(result, "clearCount") + 1;
+				result["score"] = Math.Max(Num(result, "score"), nScore);
+				result["star"] = Math.Max(Num(result, "star"), nStar);
+				nGetStar = nStar;
+				nGetScore = nScore;
+				if (nStage >= Num(player, "mapMax", 1) && nStage < nStageCount)
+				{
+					player["mapMax"] = nStage + 1;
+					player["mapCurrent"] = nStage + 1;
+				}
+				mapRow = ServerData.Read("stages")["map"].AsArray()[nStage - 1].AsArray();
+			}
+			long nTotalScore = 0, nTotalStar = 0;
+			foreach (KeyValuePair<string, JsonNode> pair in player["stages"].AsObject())
+			{
+				nTotalScore += Num(pair.Value.AsObject(), "score");
+				nTotalStar += Num(pair.Value.AsObject(), "star");
+			}
+			reply["success"] = 1;
+			reply["storeSuccess"] = 1;
+			reply["episodeSuccess"] = 1;
+			reply["stageMax"] = Num(player, "mapMax", 1);
+			reply["totalScore"] = nTotalScore;
+			reply["totalStar"] = nTotalStar;
+			reply["mailCount"] = MailCount(player);
+			reply["friend"] = new JsonArray();
+			reply["getGold"] = nGetGold.ToString();
+			reply["getStar"] = nGetStar;
+			reply["getPlayScore"] = nGetScore;
+			reply["getBonusScore"] = 0;
+			reply["episodeTicket1"] = "";
+			reply["episodeTicket2"] = "";
+			reply["episodeTicket3"] = "";
+			reply["openTime"] = "0";
+			reply["achieveName"] = "";
+			reply["achieveBadge"] = 0;
+			if (mapRow != null)
+			{
+				reply["star1Base"] = (int)mapRow[16];
+				reply["star2Base"] = (int)mapRow[17];
+				reply["star3Base"] = (int)mapRow[18];
+			}
+			AddUserData(reply, player);
+			return reply;
+		}
+
+		// What the client reports of its purse (clientHeart, clientItem*...; -1 = nothing to report):
+		// hearts and their clock run on the client, items it can only have spent.
+		public static void ApplyClientSync(Dictionary<string, string> form, JsonObject player)
+		{
+			long nValue;
+			if (long.TryParse(Field(form, "clientHeart"), out nValue) && nValue >= 0)
+				player["heart"] = nValue;
+			if (long.TryParse(Field(form, "clientHeartTime"), out nValue) && nValue >= 0)
+				player["heartTime"] = nValue;
+			string[,] arrItems = { { "clientItemBrush", "2" }, { "clientItemWand", "3" }, { "clientItemHammer", "1" }, { "clientItemMove3", "0" } };
+			JsonObject items = player["items"].AsObject();
+			for (int i = 0; i < arrItems.GetLength(0); i++)
+			{
+				if (long.TryParse(Field(form, arrItems[i, 0]), out nValue) && nValue >= 0)
+					items[arrItems[i, 1]] = Math.Min(Num(items, arrItems[i, 1]), nValue);
+			}
+		}
+
+		// [messages, gifts] not yet opened (mail entries with "read" true are opened).
+		public static JsonArray MailCount(JsonObject player)
+		{
+			int nCount = 0;
+			if (player["mail"] is JsonArray)
+			{
+				foreach (JsonNode mail in player["mail"].AsArray())
+				{
+					if (!(mail is JsonObject) || mail["read"] == null || !(bool)mail["read"])
+						nCount++;
+				}
+			}
+			return new JsonArray(0, nCount);
+		}
+
+		public static JsonObject StageResult(JsonObject player, int nStage, bool bCreate)
+		{
+			if (player == null || !(player["stages"] is JsonObject))
+				return null;
+			JsonObject stages = player["stages"].AsObject();
+			if (stages[nStage.ToString()] == null && bCreate)
+				stages[nStage.ToString()] = new JsonObject { ["score"] = 0, ["star"] = 0, ["clearCount"] = 0 };
+			return stages[nStage.ToString()] as JsonObject;
+		}
+
+		public static JsonObject FindStage(int nStage)
+		{
+			foreach (JsonNode stage in ServerData.Read("stages")["stages"].AsArray())
+			{
+				if ((int)stage["stageInfo"][0] == nStage)
+					return stage.AsObject();
+			}
+			return null;
+		}
+
+		// The last entry of a "/"-separated log ("/0/1" -> 1), or the number itself.
+		private static long LastLog(JsonNode node)
+		{
+			if (node == null)
+				return 0;
+			string strLog = node.ToString();
+			int nSlash = strLog.LastIndexOf('/');
+			long nValue;
+			return long.TryParse(nSlash >= 0 ? strLog.Substring(nSlash + 1) : strLog, out nValue) ? nValue : 0;
+		}
+	}
+}
