@@ -1,0 +1,209 @@
+// Stand-in for the game's server (not the real product): the endless mode's types. 10111 serves the run's
+// tables (data/infinity.json) with the player's best score and time left; 10112 starts a run (a heart, the
+// items bought with gold); 10024 uses an item; 10027 buys items with rubies inside a run; 10113 keeps the
+// result (best score, total score, play count). Player keys of its own: indunScore, indunTotalScore,
+// indunPlayCount, indunEnd (unix seconds the mode closes), indunPlay {playKey, bought {itemNo: count}}.
+using System;
+using System.Collections.Generic;
+using System.Text.Json.Nodes;
+
+namespace GameServer
+{
+	public static partial class Handlers
+	{
+		// Item numbers of the run's two items and the player's item types that keep them (src/Item_Define.cs).
+		const string strIndunOneTon = "161";
+		const string strIndunButterfly = "162";
+
+		// The endless-mode keys of the login reply (10002).
+		public static void AddIndunLoginKeys(JsonObject reply, JsonObject player)
+		{
+			JsonNode data = ServerData.Read("infinity");
+			reply["indunPlayCount"] = IndunLong(player, "indunPlayCount");
+			reply["indunOpenStage"] = (int)data["indunOpenStage"];
+			reply["indunSecond"] = IndunSecondsLeft(player).ToString();
+			reply["indunUnlimited"] = (int)data["indunUnlimited"];
+		}
+
+		// Endless-mode info: the tables, the best score, the time left.
+		static JsonObject T10111(Dictionary<string, string> form, JsonObject player)
+		{
+			JsonNode data = ServerData.Read("infinity");
+			JsonObject reply = new JsonObject();
+			reply["indunScore"] = IndunLong(player, "indunScore").ToString();
+			reply["indunSecond"] = IndunSecondsLeft(player).ToString();
+			reply["indunUnlimited"] = (int)data["indunUnlimited"];
+			reply["indunComboTime"] = (double)data["indunComboTime"];
+			foreach (string strKey in new[] { "indunDrop", "indunAdd", "itemList", "bossList" })
+				reply[strKey] = data[strKey].DeepClone();
+			IndunSync(reply, player);
+			return reply;
+		}
+
+		// A run starts: one heart (none when the hearts are unlimited), and gold for each item bought
+		// (itemBuy "161,162,"), kept for the run under its play key.
+		static JsonObject T10112(Dictionary<string, string> form, JsonObject player)
+		{
+			JsonObject play = new JsonObject();
+			play["playKey"] = IndunForm(form, "PlayKey");
+			JsonObject bought = new JsonObject();
+			play["bought"] = bought;
+			long lGold = IndunLong(player, "gold");
+			foreach (string strItem in IndunForm(form, "itemBuy").Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries))
+			{
+				JsonNode row = IndunItemRow(strItem);
+				if (row == null)
+					continue;
+				long lPrice = (int)row[5] > 0 ? (int)row[5] : (int)row[4];
+				if (lGold < lPrice)
+					return IndunError(player, "not enough gold");
+				lGold -= lPrice;
+				bought[strItem] = IndunLong(bought, strItem) + 1;
+			}
+			long lHeart = IndunLong(player, "heart");
+			if (lHeart <= 0 && IndunLong(player, "heartUnlimited") == 0)
+				return IndunError(player, "no heart");
+			player["gold"] = lGold;
+			if (IndunLong(player, "heartUnlimited") == 0)
+				player["heart"] = lHeart - 1;
+			player["indunPlay"] = play;
+			JsonObject reply = new JsonObject();
+			IndunSync(reply, player);
+			return reply;
+		}
+
+		// An item is used in a run (itemNo 161/162): one bought for the run, else one of the player's own.
+		static JsonObject T10024(Dictionary<string, string> form, JsonObject player)
+		{
+			string strItem = IndunForm(form, "itemNo");
+			JsonObject bought = player["indunPlay"] != null ? player["indunPlay"]["bought"] as JsonObject : null;
+			if (bought != null && IndunLong(bought, strItem) > 0)
+				bought[strItem] = IndunLong(bought, strItem) - 1;
+			else if (strItem == strIndunOneTon || strItem == strIndunButterfly)
+			{
+				JsonObject items = player["items"] as JsonObject;
+				string strType = IndunItemType(strItem);
+				if (items != null && IndunLong(items, strType) > 0)
+					items[strType] = IndunLong(items, strType) - 1;
+			}
+			return new JsonObject();
+		}
+
+		// Items bought with rubies inside a run (itemNo "162,0": the two slots, 0 = empty).
+		static JsonObject T10027(Dictionary<string, string> form, JsonObject player)
+		{
+			long lRuby = IndunLong(player, "ruby");
+			List<string> listItems = new List<string>();
+			foreach (string strItem in IndunForm(form, "itemNo").Split(','))
+			{
+				JsonNode row = IndunItemRow(strItem.Trim());
+				if (row == null)
+					continue;
+				long lPrice = (int)row[2] > 0 ? (int)row[2] : (int)row[1];
+				if (lRuby < lPrice)
+					return IndunError(player, "not enough rubies");
+				lRuby -= lPrice;
+				listItems.Add(strItem.Trim());
+			}
+			player["ruby"] = lRuby;
+			if (player["indunPlay"] == null)
+				player["indunPlay"] = new JsonObject { ["playKey"] = IndunForm(form, "PlayKey"), ["bought"] = new JsonObject() };
+			JsonObject bought = (JsonObject)player["indunPlay"]["bought"];
+			foreach (string strItem in listItems)
+				bought[strItem] = IndunLong(bought, strItem) + 1;
+			JsonObject reply = new JsonObject();
+			IndunSync(reply, player);
+			return reply;
+		}
+
+		// A run's result: body {"play":[[arrivalLev, playKey, endStatus, point, playSecond, pangBlockSum,
+		// levelSeconds, bestCombo, useItem]]}. The best score is kept; the reply carries it.
+		static JsonObject T10113(Dictionary<string, string> form, JsonObject player)
+		{
+			JsonNode body = JsonNode.Parse(IndunForm(form, "body"));
+			JsonArray row = body["play"][0].AsArray();
+			long lPoint = long.Parse(row[3].ToString());
+			long lBest = Math.Max(IndunLong(player, "indunScore"), lPoint);
+			player["indunScore"] = lBest;
+			player["indunTotalScore"] = IndunLong(player, "indunTotalScore") + lPoint;
+			player["indunPlayCount"] = IndunLong(player, "indunPlayCount") + 1;
+			player["indunPlay"] = null;
+			Console.WriteLine("[server] endless result: level " + row[0] + ", score " + lPoint + ", best " + lBest);
+
+			JsonNode data = ServerData.Read("infinity");
+			JsonObject reply = new JsonObject();
+			reply["play"] = row.DeepClone();
+			reply["indunScore"] = lBest.ToString();
+			reply["indunSecond"] = IndunSecondsLeft(player).ToString();
+			reply["indunUnlimited"] = (int)data["indunUnlimited"];
+			reply["rankScore"] = IndunLong(player, "indunTotalScore").ToString();
+			reply["episodeTicket1"] = "";
+			reply["episodeTicket2"] = "";
+			reply["episodeTicket3"] = "";
+			reply["achieveBadge"] = 0;
+			reply["itemList"] = data["itemList"].DeepClone();
+			IndunSync(reply, player);
+			return reply;
+		}
+
+		// The mode is open for data's indunSeconds from the player's first look at it.
+		static long IndunSecondsLeft(JsonObject player)
+		{
+			long lNow = DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+			if (player["indunEnd"] == null)
+				player["indunEnd"] = lNow + (long)ServerData.Read("infinity")["indunSeconds"];
+			return Math.Max(0, IndunLong(player, "indunEnd") - lNow);
+		}
+
+		static JsonNode IndunItemRow(string strItem)
+		{
+			foreach (JsonNode row in ServerData.Read("infinity")["itemList"].AsArray())
+				if (row[0].ToString() == strItem)
+					return row;
+			return null;
+		}
+
+		static string IndunItemType(string strItem)
+		{
+			return strItem == strIndunOneTon ? "5" : "4";
+		}
+
+		// The player's money, hearts and items, as SetUserDataSyc reads them.
+		static void IndunSync(JsonObject reply, JsonObject player)
+		{
+			reply["ruby"] = IndunLong(player, "ruby").ToString();
+			reply["gold"] = IndunLong(player, "gold").ToString();
+			reply["heart"] = IndunLong(player, "heart").ToString();
+			JsonArray myItem = new JsonArray();
+			JsonObject items = player["items"] as JsonObject;
+			if (items != null)
+				foreach (KeyValuePair<string, JsonNode> pair in items)
+					myItem.Add(new JsonArray(int.Parse(pair.Key), IndunLong(items, pair.Key)));
+			reply["myItem"] = myItem;
+		}
+
+		static JsonObject IndunError(JsonObject player, string strWhy)
+		{
+			Console.WriteLine("[server] endless: " + strWhy);
+			return new JsonObject { ["result"] = 1 };
+		}
+
+		static string IndunForm(Dictionary<string, string> form, string strKey)
+		{
+			string strValue;
+			return form.TryGetValue(strKey, out strValue) && strValue != null ? strValue : string.Empty;
+		}
+
+		// A number kept as a JSON number or a numeric string; 0 when missing.
+		static long IndunLong(JsonObject obj, string strKey)
+		{
+			JsonNode node = obj != null ? obj[strKey] : null;
+			long lValue;
+			if (node == null)
+				return 0;
+			if (node is JsonValue && long.TryParse(node.ToString(), out lValue))
+				return lValue;
+			return 0;
+		}
+	}
+}
