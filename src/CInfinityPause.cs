@@ -31,4 +31,13 @@ public class CInfinityPause : MonoBehaviour
 		CCommonSoundManager.instance.PlayOneShot(CCommonSoundManager.EFFECT_SOUND.Button_Close);
 		SingletonNotCreate<CMainSceneManager>.Instance.Destroy_PopupInfinityPause(false);
 	}
+
+	/// <summary>
+	/// 나가기: 팝업을 지우면 CMainSceneManager 가 보스와 블럭을 치우고 게임 오버로 보낸다.
+	/// </summary>
+	public void Click_ExitButton()
+	{
+		CCommonSoundManager.instance.PlayOneShot(CCommonSoundManager.EFFECT_SOUND.Button_Close);
+		SingletonNotCreate<CMainSceneManager>.Instance.Destroy_PopupInfinityPause(true);
+	}
 }
