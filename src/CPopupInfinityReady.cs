@@ -660,6 +660,16 @@ public class CPopupInfinityReady : CBasePopup
 		}
 	}
 
+	//루비로 구매 (구매 팝업): 끝나면 Finish_BuyItem 이 _EmBuyType 의 보유 개수를 올린다.
+	public void Click_BuyRubyItem(int nIndex)
+	{
+		if (_bGameStart)
+			return;
+
+		_EmBuyType = nIndex == 161 ? Map_Define.emBuyItemType.emBuyItemType_Infinity1Ton : Map_Define.emBuyItemType.emBuyItemType_InfinityButterFly;
+		SingletonNotCreate<CMainSceneManager>.Instance.Show_BuyInfinityItemPopup(Map_Define.emBuyItemPopupType.emBuyItemPopupType_StageReady, _EmBuyType);
+	}
+
 	//나비 구매
 	public void Click_BuySlot1()
 	{
