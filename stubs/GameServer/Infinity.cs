@@ -20,7 +20,7 @@ namespace GameServer
 		{
 			JsonNode data = ServerData.Read("infinity");
 			reply["indunPlayCount"] = IndunLong(player, "indunPlayCount");
-			reply["indunOpenStage"] = (int)data["indunOpenStage"];
+			reply["indunOpenStage"] = (int)Num(ServerData.Read("stages").AsObject(), "indunOpenStage", 5);
 			reply["indunSecond"] = IndunSecondsLeft(player).ToString();
 			reply["indunUnlimited"] = (int)data["indunUnlimited"];
 		}
