@@ -16,6 +16,7 @@ public static class SceneManager
 	public const string strSceneNameInfinityScene = "InfinityScene";
 	public const string strSceneNameInfinityScene2 = "InfinityScene2";
 	public const string strSceneNameSnapShotScene = "SnapShotScene";
+	public const string strSceneNamePrologScene = "PrologScene";
 
 	// 타이틀 씬의 루트 오브젝트 이름 (GameObject.Find)
 	public static string m_strFindTitleObj = "Title";
@@ -25,16 +26,22 @@ public static class SceneManager
 	/// </summary>
 	public static void SwitchScene(string strSceneName)
 	{
+		// 프롤로그는 맵으로 간다. 원래는 타이틀이 맵 위에 떠 있었지만 이 빌드의 타이틀은 제 씬이라, 로그인 전의 맵은 타이틀이다.
+		if (strSceneName == strSceneNameMapScene && Application.loadedLevelName == strSceneNamePrologScene)
+			strSceneName = strSceneNameTitleScene;
 		Debug.Log("SceneManager.SwitchScene : " + strSceneName);
 		Application.LoadLevel(strSceneName);
 	}
 
 	/// <summary>
-	/// 런처가 끝나면 첫 씬(타이틀)으로 간다.
+	/// 런처가 끝나면 첫 씬으로 간다: 프롤로그를 볼 차례면(m_nPrologShow, 타이틀 터치 MyInfo.MoveMapScene이 지운다) 프롤로그, 아니면 타이틀.
 	/// </summary>
 	public static void Start_Scene()
 	{
-		SwitchScene(strSceneNameTitleScene);
+		if (SingletonNotCreate<CMainSceneManager>.Instance.m_nPrologShow == 1)
+			SwitchScene(strSceneNamePrologScene);
+		else
+			SwitchScene(strSceneNameTitleScene);
 	}
 
 	public static string GetCurrentSceneName()

@@ -6,7 +6,8 @@
 // its field; "field[N]:Type" for an array field of the root's sized to N blank objects, each with
 // that component), and a text asset
 // "<path>.txt", ".json" or ".bytes"; a data asset (ScriptableObject) "<path>.asset.txt" naming its
-// type on its first line (its fields keep their defaults: an empty table).
+// type on its first line (its fields keep their defaults: an empty table); a placeholder picture
+// "<path>.png" loads as a Texture2D (other art loads as null).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -85,6 +86,13 @@ namespace UnityEngine
 			}
 			if (type == typeof(Object) || typeof(ScriptableObject).IsAssignableFrom(type))
 				return LoadDataAsset(path, type);
+			if (type.IsAssignableFrom(typeof(Texture2D)) && File.Exists(Path.Combine(RootPath, path + ".png")))
+			{
+				Texture2D tex = new Texture2D(2, 2);
+				tex.LoadImage(File.ReadAllBytes(Path.Combine(RootPath, path + ".png")));
+				tex.name = Path.GetFileName(path);
+				return tex;
+			}
 			return null;
 		}
 
