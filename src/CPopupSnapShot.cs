@@ -6,11 +6,6 @@ using UnityEngine;
 /// </summary>
 public class CPopupSnapShot : MonoBehaviour
 {
-	void Start()
-	{
-		Singleton<MyInfo>.Instance.SnapShotRewardReceiveEvent = SingletonNotCreate<CSnapShotSceneManager>.Instance.CallRewardPopup;
-	}
-
 	void OnDestroy()
 	{
 		Singleton<MyInfo>.Instance.SnapShotRewardReceiveEvent = null;
@@ -57,6 +52,7 @@ public class CPopupSnapShot : MonoBehaviour
 				Singleton<CSnapShotNotice>.Instance.OpenNoticeSave();
 			else
 				Singleton<CSnapShotNotice>.Instance.OpenNoticeShare();
+			Singleton<MyInfo>.Instance.SnapShotRewardReceiveEvent = SingletonNotCreate<CSnapShotSceneManager>.Instance.CallRewardPopup;
 			SingletonNotCreate<CFileManger>.Instance.AddListSNS(emType);
 			StartCoroutine(Singleton<CDataManager>.Instance.SendSNSInfoToSever(false));
 		});
