@@ -85,6 +85,7 @@ namespace GameServer
 			reply["bossBonusScore"] = new JsonArray();
 			foreach (string strKey in new[] { "itemList", "shopRuby", "shopHeart", "shopEvent", "itemContinue", "dailyItem" })
 				reply[strKey] = shop[strKey].DeepClone();
+			AddSettings(reply, player);
 			return reply;
 		}
 
