@@ -188,6 +188,13 @@ namespace UnityEngine
 			string strBase = Environment.GetEnvironmentVariable(WEB_BASE_VARIABLE);
 			if (string.IsNullOrEmpty(strBase))
 				return null;
+			// Only this machine: any other base is refused, as no address.
+			Uri baseUri;
+			if (!Uri.TryCreate(strBase, UriKind.Absolute, out baseUri) || !baseUri.IsLoopback)
+			{
+				Debug.LogError(WEB_BASE_VARIABLE + " is not this machine: " + strBase);
+				return null;
+			}
 			Uri uri;
 			if (!Uri.TryCreate(strUrl, UriKind.Absolute, out uri))
 				return null;
