@@ -29,10 +29,12 @@ namespace Game.Tests
 		public void SwipeOnTheMapScrollsIt()
 		{
 			TestHost.Fresh();
-			Program.Run(60, new List<string> { "wait MapScene", "tap CPopupReadyStage.OnCloseClick", "wait MapScene", "swipe 300 800 300 300" });
-			Assert.Equal("MapScene", Application.loadedLevelName);
-			Assert.True(SingletonNotCreate<CMapManager>.Instance.m_MapCamera.transform.localPosition.y > 100f);
-			EngineHost.Reset();
+			TestHost.WithServer(() =>
+			{
+				Program.Run(60, new List<string> { "wait MapScene", "tap CPopupReadyStage.OnCloseClick", "wait MapScene", "swipe 300 800 300 300" });
+				Assert.Equal("MapScene", Application.loadedLevelName);
+				Assert.True(SingletonNotCreate<CMapManager>.Instance.m_MapCamera.transform.localPosition.y > 100f);
+			});
 		}
 
 		[Fact]

@@ -1,7 +1,5 @@
 using System;
 using System.IO;
-using System.Net;
-using System.Net.Sockets;
 using System.Reflection;
 using UnityEngine;
 using Xunit;
@@ -22,14 +20,7 @@ namespace Game.Tests
 		public void NewUserReachesTheMapOnlineAndTheSecondRunIsTheSamePlayer()
 		{
 			TestHost.Fresh();
-			TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
-			probe.Start();
-			int nPort = ((IPEndPoint)probe.LocalEndpoint).Port;
-			probe.Stop();
-			string strServerData = Path.Combine(Path.GetTempPath(), "game-tests-server-" + Guid.NewGuid().ToString("N"));
-			GameServer.Server server = GameServer.Server.Start(nPort, strServerData);
-			Environment.SetEnvironmentVariable("GAME_WEB_BASE", "http://127.0.0.1:" + nPort);
-			try
+			TestHost.WithServer(() =>
 			{
 				// The new user's first stage opens by itself once the map is up, so the run may end in the game.
 				RunStart(2000);
@@ -46,14 +37,7 @@ namespace Game.Tests
 				Assert.Equal("MapScene", Application.loadedLevelName);
 				Assert.Single(GameServer.PlayerStore.All());
 				Assert.Equal(strUid, CFileManger.mcd_userInfo.strUser_no);
-			}
-			finally
-			{
-				Environment.SetEnvironmentVariable("GAME_WEB_BASE", null);
-				EngineHost.Reset();
-				server.Stop();
-				Directory.Delete(strServerData, true);
-			}
+			});
 		}
 	}
 }

@@ -19,6 +19,30 @@ namespace Game.Tests
 			Environment.SetEnvironmentVariable("GAME_WEB_BASE", null);
 		}
 
+		// Runs the body against the server stand-in, started in-process on a free port with a data folder
+		// of its own (a fresh server), the web layer pointed at it.
+		public static void WithServer(Action body)
+		{
+			System.Net.Sockets.TcpListener probe = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+			probe.Start();
+			int nPort = ((System.Net.IPEndPoint)probe.LocalEndpoint).Port;
+			probe.Stop();
+			string strServerData = Path.Combine(Path.GetTempPath(), "game-tests-server-" + Guid.NewGuid().ToString("N"));
+			GameServer.Server server = GameServer.Server.Start(nPort, strServerData);
+			Environment.SetEnvironmentVariable("GAME_WEB_BASE", "http://127.0.0.1:" + nPort);
+			try
+			{
+				body();
+			}
+			finally
+			{
+				Environment.SetEnvironmentVariable("GAME_WEB_BASE", null);
+				EngineHost.Reset();
+				server.Stop();
+				Directory.Delete(strServerData, true);
+			}
+		}
+
 		public static void Fresh()
 		{
 			EngineHost.Reset();
