@@ -42,20 +42,6 @@ namespace GameServer
 			AddMail(player, "gift", "0", "Welcome", 152, 1);
 		}
 
-		// [messages, gifts], as the login and other replies carry it.
-		public static JsonArray MailCount(JsonObject player)
-		{
-			int nMessage = 0, nGift = 0;
-			foreach (JsonNode mail in MailOf(player))
-			{
-				if ((string)mail["type"] == "message")
-					nMessage++;
-				else
-					nGift++;
-			}
-			return new JsonArray(nMessage, nGift);
-		}
-
 		// 10040: the mailbox.
 		public static JsonObject T10040(Dictionary<string, string> form, JsonObject player)
 		{
