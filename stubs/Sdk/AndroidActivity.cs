@@ -1,8 +1,9 @@
-// Stand-in for Google Play game services as the app's Java activity offers them to CGameCenterManager
-// (the JNICall_U_* calls on UnityPlayer.currentActivity): a plain local account that signs in at once,
-// keeps the achievements unlocked and the leaderboard scores sent in this run, and logs what the
-// achievements and leaderboard screens would show. Nothing is sent anywhere. Answers reach the game on
-// a later frame (the activity's UnitySendMessage to the CGameCenterManager object).
+// Stand-in for the app's Java activity (UnityPlayer.currentActivity) where the game's scripts call it
+// (JNICall_U_*): Google Play game services for CGameCenterManager, a plain local account that signs in
+// at once, keeps the achievements unlocked and the leaderboard scores sent in this run and logs what the
+// achievements and leaderboard screens would show; and the Facebook friends who do not play yet for
+// CLoginManager (the local account has none). Nothing is sent anywhere. Answers reach the game on a
+// later frame (the activity's UnitySendMessage to the object that carries the receiver).
 using System;
 using System.Collections.Generic;
 
@@ -21,7 +22,11 @@ namespace UnityEngine
 			{
 				case "JNICall_U_GameCenterLogin":
 					Debug.Log("[GooglePlay] sign-in : Success");
-					SendToGame("Call_J_O_GameCenterLogin", "Success");
+					SendToGame<CGameCenterManager>("Call_J_O_GameCenterLogin", "Success");
+					break;
+				case "JNICall_U_GetBuddyForFacebook":
+					Debug.Log("[Facebook] friends not playing : none");
+					SendToGame<CLoginManager>("OnGetBuddyForFacebookNotGame", "{\"data\":[]}");
 					break;
 				case "JNICall_U_GameCenterLogout":
 					Debug.Log("[GooglePlay] sign-out");
@@ -47,12 +52,12 @@ namespace UnityEngine
 			}
 		}
 
-		// UnityPlayer.UnitySendMessage: to the object that carries CGameCenterManager.
-		static void SendToGame(string strMethod, string strValue)
+		// UnityPlayer.UnitySendMessage: to the object that carries T.
+		static void SendToGame<T>(string strMethod, string strValue) where T : MonoBehaviour
 		{
 			SdkCallbackRunner.Post(delegate
 			{
-				CGameCenterManager target = Object.FindObjectOfType<CGameCenterManager>();
+				T target = Object.FindObjectOfType<T>();
 				if (target != null)
 					target.SendMessage(strMethod, strValue);
 			});
