@@ -1,8 +1,8 @@
 // Stand-in for the app's Java activity (UnityPlayer.currentActivity) where the game's scripts call it
 // (JNICall_U_*): Google Play game services for CGameCenterManager, a plain local account that signs in
 // at once, keeps the achievements unlocked and the leaderboard scores sent in this run and logs what the
-// achievements and leaderboard screens would show; and the Facebook friends who do not play yet for
-// CLoginManager (the local account has none). Nothing is sent anywhere. Answers reach the game on a
+// achievements and leaderboard screens would show; and for CLoginManager the Facebook friends who do
+// not play yet (the local account has none) and the app requests to friends (sent at once, logged). Nothing is sent anywhere. Answers reach the game on a
 // later frame (the activity's UnitySendMessage to the object that carries the receiver).
 using System;
 using System.Collections.Generic;
@@ -27,6 +27,10 @@ namespace UnityEngine
 				case "JNICall_U_GetBuddyForFacebook":
 					Debug.Log("[Facebook] friends not playing : none");
 					SendToGame<CLoginManager>("OnGetBuddyForFacebookNotGame", "{\"data\":[]}");
+					break;
+				case "JNICall_U_SendMessageForFacebook":
+					Debug.Log("[Facebook] request to " + args[0] + " : \"" + args[1] + "\" sent");
+					SendToGame<CLoginManager>("Call_J_O_ComplatedSendMessageForFacebook", "1/" + args[0]);
 					break;
 				case "JNICall_U_GameCenterLogout":
 					Debug.Log("[GooglePlay] sign-out");

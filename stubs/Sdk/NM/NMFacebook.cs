@@ -1,11 +1,15 @@
 // Stand-in for the publisher SDK (NM*): NMFacebook, the Facebook channel calls, called members only.
 using System;
 using System.Collections.Generic;
+using System.IO;
 using UnityEngine;
 
 /// <summary>
 /// Answers for the local account once its Facebook channel is connected (NMSession): its own
-/// profile, no friends, and posts and invitations accepted (logged, sent nowhere). Without a
+/// profile, and posts and invitations accepted (logged, sent nowhere). Its friends who play are the
+/// other local accounts connected to Facebook beside it: the save folders next to this one
+/// (Application.persistentDataPath's parent) share a list of them (facebook-accounts.txt, one
+/// "player id, Facebook id" a line), which stands in for Facebook's friend graph. Without a
 /// connected Facebook channel the calls fail as the SDK does with no access token.
 /// </summary>
 public static class NMFacebook
@@ -24,6 +28,9 @@ public static class NMFacebook
 		{
 			NMSession session = NMSession.GetInstance();
 			profile = new NMFacebookProfile(session.GetPlayerID(), session.GetChannelID(NMChannel.Facebook), NMSession.ACCOUNT_NAME);
+			Dictionary<string, string> dicAccount = ReadAccounts();
+			if (!dicAccount.ContainsKey(profile.PlayerID))
+				File.AppendAllText(AccountsFile(), profile.PlayerID + "," + profile.FacebookID + "\n");
 		}
 
 		if (onRequestMyProfile != null)
@@ -34,6 +41,15 @@ public static class NMFacebook
 	{
 		NMResult result = Answer("RequestFriends");
 		List<NMFacebookProfile> listFriend = result.IsSuccess() ? new List<NMFacebookProfile>() : null;
+		if (listFriend != null)
+		{
+			foreach (KeyValuePair<string, string> pair in ReadAccounts())
+			{
+				if (pair.Key != NMSession.GetInstance().GetPlayerID())
+					listFriend.Add(new NMFacebookProfile(pair.Key, pair.Value, NMSession.ACCOUNT_NAME));
+			}
+			Debug.Log("[NMFacebook] friends who play : " + listFriend.Count);
+		}
 
 		if (onRequestFriends != null)
 			SdkCallbackRunner.Post(delegate { onRequestFriends(result, listFriend); });
@@ -65,6 +81,27 @@ public static class NMFacebook
 
 		if (onPostPhoto != null)
 			SdkCallbackRunner.Post(delegate { onPostPhoto(result); });
+	}
+
+	static string AccountsFile()
+	{
+		return Path.Combine(Path.GetDirectoryName(Path.GetFullPath(Application.persistentDataPath).TrimEnd('/', '\\')), "facebook-accounts.txt");
+	}
+
+	// Player id -> Facebook id of the local accounts connected to Facebook.
+	static Dictionary<string, string> ReadAccounts()
+	{
+		Dictionary<string, string> dic = new Dictionary<string, string>();
+		if (File.Exists(AccountsFile()))
+		{
+			foreach (string strLine in File.ReadAllLines(AccountsFile()))
+			{
+				string[] arr = strLine.Split(',');
+				if (arr.Length == 2)
+					dic[arr[0]] = arr[1];
+			}
+		}
+		return dic;
 	}
 
 	static NMResult Answer(string strWhat)
