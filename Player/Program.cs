@@ -55,7 +55,7 @@ public static class Program
 			for (int i = 0; i < nFrames && !EngineHost.QuitRequested && !EngineHost.Idle; i++)
 				EngineHost.Step();
 		}
-		Console.WriteLine("[Player] stopped after " + Time.frameCount + " frames in scene " + Application.loadedLevelName);
+		Console.WriteLine("[Player] stopped after " + Time.frameCount + " frames in scene " + Application.loadedLevelName + (EngineHost.QuitRequested ? " (Application.Quit)" : ""));
 		return 0;
 	}
 
