@@ -1,0 +1,41 @@
+using System.Collections.Generic;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+	// Issue 21: the back key's exit popup, and an SDK sample screen, through the Player's commands.
+	public class BackKeyTests
+	{
+		// The title's back key opens the exit popup (app exit), a second press closes it, and Yes quits.
+		[Fact]
+		public void BackKeyOpensAndClosesTheExitPopupAndYesQuits()
+		{
+			TestHost.Fresh();
+			Program.Run(0, new List<string> { "wait TitleScene", "key Escape", "wait 40" });
+			Assert.NotNull(Object.FindObjectOfType<CExitManager>());
+			Commands.Run("key Escape");
+			Commands.Run("wait 40");
+			Assert.Null(Object.FindObjectOfType<CExitManager>());
+			Commands.Run("key Escape");
+			Commands.Run("wait 40");
+			Commands.Run("tap CExitManager.OnYesClick");
+			Assert.True(EngineHost.QuitRequested);
+			EngineHost.Reset();
+		}
+
+		// The push sample: its button reaches the SDK stand-in, the answer comes back on a later frame,
+		// and Escape loads Main.
+		[Fact]
+		public void SdkSampleButtonGetsTheSdkAnswerAndEscapeLoadsMain()
+		{
+			TestHost.Fresh();
+			Program.Run(0, new List<string> { "wait TitleScene", "load Push", "gui \"Get Use Push Notification\"", "wait 3" });
+			Assert.Equal("Push", Application.loadedLevelName);
+			Assert.True(StatusManager.Instance.LastResult.IsSuccess());
+			Commands.Run("key Escape");
+			Assert.Equal("Main", Application.loadedLevelName);
+			EngineHost.Reset();
+		}
+	}
+}
