@@ -17,6 +17,15 @@ namespace Game.Tests
 			string strName = "game-tests-" + Guid.NewGuid().ToString("N");
 			Environment.SetEnvironmentVariable("GAME_DATA_PATH", Path.Combine(Path.GetTempPath(), strName, "data", strName));
 			Environment.SetEnvironmentVariable("GAME_WEB_BASE", null);
+			// Both folders go when the test run ends.
+			AppDomain.CurrentDomain.ProcessExit += delegate
+			{
+				foreach (string strDir in new[] { Path.Combine(Path.GetTempPath(), strName), CPathManger.getBasePath() })
+				{
+					if (Directory.Exists(strDir))
+						Directory.Delete(strDir, true);
+				}
+			};
 		}
 
 		// Runs the body against the server stand-in, started in-process on a free port with a data folder
