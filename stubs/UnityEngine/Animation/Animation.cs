@@ -134,31 +134,14 @@ namespace UnityEngine
 			m_setTriggers.Add(name);
 		}
 
-		public void ResetTrigger(string name)
-		{
-			m_setTriggers.Remove(name);
-		}
-
 		public void SetBool(string name, bool value)
 		{
 			m_dicBools[name] = value;
 		}
 
-		public bool GetBool(string name)
-		{
-			bool b;
-			return m_dicBools.TryGetValue(name, out b) && b;
-		}
-
 		public void SetInteger(string name, int value)
 		{
 			m_dicInts[name] = value;
-		}
-
-		public int GetInteger(string name)
-		{
-			int n;
-			return m_dicInts.TryGetValue(name, out n) ? n : 0;
 		}
 
 		public void SetFloat(string name, float value)
@@ -213,10 +196,6 @@ namespace UnityEngine
 			}
 		}
 
-		public bool IsPlaying(string name)
-		{
-			return isPlaying && m_strPlaying == name;
-		}
 	}
 
 	public struct Keyframe

@@ -48,11 +48,6 @@ namespace UnityEngine
 			Write("", message, LogType.Log);
 		}
 
-		public static void LogFormat(string format, params object[] args)
-		{
-			Write("", string.Format(format, args), LogType.Log);
-		}
-
 		public static void LogWarning(object message)
 		{
 			Write("Warning: ", message, LogType.Warning);
@@ -71,11 +66,6 @@ namespace UnityEngine
 		public static void LogError(object message, Object context)
 		{
 			Write("Error: ", message, LogType.Error);
-		}
-
-		public static void LogErrorFormat(string format, params object[] args)
-		{
-			Write("Error: ", string.Format(format, args), LogType.Error);
 		}
 
 		// The project's own "show this error" log (CFileManger.3.cs); on this console it is an error line.

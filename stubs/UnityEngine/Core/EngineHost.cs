@@ -211,12 +211,6 @@ namespace UnityEngine
 			return done();
 		}
 
-		// Tells every active behaviour that the application went to the background or came back.
-		public static void SendApplicationPause(bool paused)
-		{
-			CallOnAll("OnApplicationPause", false, true, paused);
-		}
-
 		// Drops every object (also those kept with DontDestroyOnLoad) and resets time, the scene name
 		// and the PlayerPrefs held in memory. For tests.
 		public static void Reset()

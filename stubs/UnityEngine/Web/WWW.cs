@@ -302,11 +302,6 @@ namespace UnityEngine
 	public sealed class WWWForm
 	{
 		private readonly List<KeyValuePair<string, string>> m_listFields = new List<KeyValuePair<string, string>>();
-		private readonly List<string> m_listBinaryNames = new List<string>();
-		private readonly List<byte[]> m_listBinaryData = new List<byte[]>();
-		private readonly List<string> m_listFileNames = new List<string>();
-		private readonly List<string> m_listMimeTypes = new List<string>();
-		private readonly string m_strBoundary = "----UnityBoundary" + Guid.NewGuid().ToString("N");
 
 		public void AddField(string fieldName, string value)
 		{
@@ -318,77 +313,30 @@ namespace UnityEngine
 			AddField(fieldName, i.ToString());
 		}
 
-		public void AddBinaryData(string fieldName, byte[] contents)
-		{
-			AddBinaryData(fieldName, contents, null, null);
-		}
-
-		public void AddBinaryData(string fieldName, byte[] contents, string fileName)
-		{
-			AddBinaryData(fieldName, contents, fileName, null);
-		}
-
-		public void AddBinaryData(string fieldName, byte[] contents, string fileName, string mimeType)
-		{
-			m_listBinaryNames.Add(fieldName ?? "");
-			m_listBinaryData.Add(contents ?? new byte[0]);
-			m_listFileNames.Add(fileName ?? "file.dat");
-			m_listMimeTypes.Add(mimeType ?? "application/octet-stream");
-		}
-
-		private bool IsMultipart
-		{
-			get { return m_listBinaryData.Count > 0; }
-		}
-
 		public Dictionary<string, string> headers
 		{
 			get
 			{
 				Dictionary<string, string> dic = new Dictionary<string, string>();
-				dic["Content-Type"] = IsMultipart ? "multipart/form-data; boundary=\"" + m_strBoundary + "\"" : "application/x-www-form-urlencoded";
+				dic["Content-Type"] = "application/x-www-form-urlencoded";
 				return dic;
 			}
 		}
 
-		// Url-encoded fields, or a multipart body when binary data was added.
+		// Url-encoded fields.
 		public byte[] data
 		{
 			get
 			{
-				if (!IsMultipart)
-				{
-					StringBuilder sb = new StringBuilder();
-					for (int i = 0; i < m_listFields.Count; i++)
-					{
-						if (i > 0)
-							sb.Append('&');
-						sb.Append(WWW.EscapeURL(m_listFields[i].Key)).Append('=').Append(WWW.EscapeURL(m_listFields[i].Value));
-					}
-					return Encoding.UTF8.GetBytes(sb.ToString());
-				}
-				MemoryStream ms = new MemoryStream();
+				StringBuilder sb = new StringBuilder();
 				for (int i = 0; i < m_listFields.Count; i++)
 				{
-					WriteText(ms, "--" + m_strBoundary + "\r\nContent-Type: text/plain; charset=\"utf-8\"\r\nContent-disposition: form-data; name=\""
-						+ m_listFields[i].Key + "\"\r\n\r\n" + m_listFields[i].Value + "\r\n");
+					if (i > 0)
+						sb.Append('&');
+					sb.Append(WWW.EscapeURL(m_listFields[i].Key)).Append('=').Append(WWW.EscapeURL(m_listFields[i].Value));
 				}
-				for (int i = 0; i < m_listBinaryData.Count; i++)
-				{
-					WriteText(ms, "--" + m_strBoundary + "\r\nContent-Type: " + m_listMimeTypes[i] + "\r\nContent-disposition: form-data; name=\""
-						+ m_listBinaryNames[i] + "\"; filename=\"" + m_listFileNames[i] + "\"\r\n\r\n");
-					ms.Write(m_listBinaryData[i], 0, m_listBinaryData[i].Length);
-					WriteText(ms, "\r\n");
-				}
-				WriteText(ms, "--" + m_strBoundary + "--\r\n");
-				return ms.ToArray();
+				return Encoding.UTF8.GetBytes(sb.ToString());
 			}
-		}
-
-		private static void WriteText(MemoryStream ms, string str)
-		{
-			byte[] arr = Encoding.UTF8.GetBytes(str);
-			ms.Write(arr, 0, arr.Length);
 		}
 	}
 }
