@@ -5,9 +5,12 @@ using UnityEngine;
 /// <summary>
 /// 로그인 래퍼.
 /// One place for the login state the whole game shares (the flags below) and one entry for the
-/// login actions. An action goes to the login of the build: CLoginManager, the Android login that
-/// talks to the Java side, in the Android build (UNITY_ANDROID), and otherwise CLoginGlobal, the SDK
-/// login. Kakao messages go to CLoginKaKao.
+/// login actions. The sign-in steps (guest and Facebook start, offline login, retry, sign-out, IAP
+/// start, local pushes: AndroidLogin) go to CLoginManager, the Android login that talks to the Java
+/// side, only in the Android build (UNITY_ANDROID), and otherwise to CLoginGlobal, the SDK login. The
+/// others (login ok, CDN offline, the connection box, remaining purchases, push on/off, customer
+/// support, review, network message: LoginManager) go to CLoginManager whenever a scene holds one
+/// (the Main scene does), and are handled here otherwise. Kakao messages go to CLoginKaKao.
 /// </summary>
 public class CLoginWrapper : SingletonNotCreate<CLoginWrapper>
 {
