@@ -22,7 +22,12 @@ static class Program
 		{ "TitleScene", new[] { "CItroSoundManager+AudioSource", "CTitleManager", "CTitleSceneInitManager", "CreateSingleton",
 			"CTitleManager/Label327:UnityEngine.UI.Text", "CTitleManager/Label328:UnityEngine.UI.Text", "CTitleManager/Label329:UnityEngine.UI.Text" } },
 		{ "MapScene", new[] { "CMapManager", "CMapUIManager", "CGameUITopManager", "CMapManager/m_MapCamera:Camera",
-			"CMapSoundManager+AudioSource", "CMapSoundManager/ObjBGM:AudioSource" } },
+			"CMapSoundManager+AudioSource", "CMapSoundManager/ObjBGM:AudioSource",
+			"CMapManager/m_MapTouchManager:BoxCollider", "CMapManager/m_MapUICamera:Camera", "CMapManager/m_cMapBossManagerFinal:CSpineMiddlebossManager",
+			"CTalkManager", "CTalkManager/m_UITextMyTalk:CTextMaker", "CTalkManager/m_UITextBossTalk:CTextMaker", "CTalkManager/m_UITextPasserbyTalk:CTextMaker",
+			"CTalkManager/m_ObjBlackGround:UnityEngine.UI.Image", "CTalkManager/m_ObjHoleGround:UnityEngine.UI.Image",
+			"CTalkManager/m_ObjMYTalkBoard:UnityEngine.UI.Button", "CTalkManager/m_ObjBossTalkBOard:UnityEngine.UI.Button", "CTalkManager/m_ObjPasserbyBoard:UnityEngine.UI.Button",
+			"CSnapShotButton" } },
 	};
 
 	static int Main(string[] args)

@@ -280,4 +280,55 @@ public class CMapUIManager : SingletonNotCreate<CMapUIManager>
 		}
 		tra.localScale = vecBase;
 	}
+
+	#region 맵 HUD 버튼 (인스펙터에 연결된다)
+
+	public void Click_SettingButton()
+	{
+		CCommonSoundManager.instance.PlayOneShot(CCommonSoundManager.EFFECT_SOUND.CommonButton_Click);
+		SingletonNotCreate<CMainSceneManager>.Instance.Create_PopupSetting();
+	}
+
+	// 우편함은 서버 목록(10040)을 받은 뒤에 열린다.
+	public void Click_MailButton()
+	{
+		CCommonSoundManager.instance.PlayOneShot(CCommonSoundManager.EFFECT_SOUND.CommonButton_Click);
+		StartCoroutine(Singleton<CDataManager>.Instance.SendKakaoMailBoxToServer());
+	}
+
+	public void Click_AchievementButton()
+	{
+		CCommonSoundManager.instance.PlayOneShot(CCommonSoundManager.EFFECT_SOUND.CommonButton_Click);
+		SingletonNotCreate<CMainSceneManager>.Instance.Create_PopupAchievement(false);
+	}
+
+	public void Click_RankingButton()
+	{
+		CCommonSoundManager.instance.PlayOneShot(CCommonSoundManager.EFFECT_SOUND.CommonButton_Click);
+		SingletonNotCreate<CMainSceneManager>.Instance.Create_PopupRanking(emListRankingType.GAME);
+	}
+
+	// 무한모드는 서버 정보(10111)를 받은 뒤에 준비 창이나 닫힘 창이 열린다.
+	public void Click_InfinityButton()
+	{
+		CCommonSoundManager.instance.PlayOneShot(CCommonSoundManager.EFFECT_SOUND.CommonButton_Click);
+		StartCoroutine(Singleton<CDataManager>.Instance.setKakaoIndunInfoToGameServer());
+	}
+
+	// 구글 플레이 로그인 / 로그아웃. 수동 로그인이 끝나면 버튼 판이 열린다.
+	public void Click_GooglePlayButton()
+	{
+		CCommonSoundManager.instance.PlayOneShot(CCommonSoundManager.EFFECT_SOUND.CommonButton_Click);
+		if (SingletonNotCreate<CMainSceneManager>.Instance.m_bGameCenterLogin)
+		{
+			Singleton<CGameCenterManager>.Instance.SignOut();
+		}
+		else
+		{
+			SingletonNotCreate<CMainSceneManager>.Instance.m_nPushGoogleLogin = true;
+			Singleton<CGameCenterManager>.Instance.ConnectToGameCenter();
+		}
+	}
+
+	#endregion
 }
