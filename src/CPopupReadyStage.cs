@@ -1357,6 +1357,35 @@ public class CPopupReadyStage : CBasePopup
         }
     }
 
+    /// <summary>
+    /// 보스 스테이지의 난이도 버튼 (0 보통, 1 과 2 는 골드 iBossItem1 / iBossItem2). 하트와 골드가
+    /// 있으면 Go_BossGame 이 하트와 골드를 쓰고 게임으로 간다.
+    /// </summary>
+    public void Click_BossDifficult(int nDifficult)
+    {
+        if (!SingletonNotCreate<CMainSceneManager>.Instance.m_bBossStage || m_bPushButton || Singleton<CTalkManager>.Instance.m_bTalking)
+            return;
+        int nPrice = 0;
+        if (nDifficult == 1)
+            nPrice = SingletonNotCreate<CFileManger>.Instance.mcd_stageInfo.iBossItem1;
+        else if (nDifficult == 2)
+            nPrice = SingletonNotCreate<CFileManger>.Instance.mcd_stageInfo.iBossItem2;
+        if (CFileManger.mcd_userInfo.iHeart <= 0 && CFileManger.mcd_userInfo.iHeart_unlimited <= 0 && CFileManger.mcd_userInfo.iHeart_unlimited != -999)
+        {
+            SingletonNotCreate<CMainSceneManager>.Instance.Create_PopupNoMoreLives();
+            return;
+        }
+        if (CFileManger.mcd_userInfo.lUser_gold < nPrice)
+        {
+            SingletonNotCreate<CMainSceneManager>.Instance.Create_PopupTextMessage(Map_Define.emTextPopupType.emTextPopupType_NoGold);
+            return;
+        }
+        m_bPushButton = true;
+        CCommonSoundManager.instance.PlayOneShot(CCommonSoundManager.EFFECT_SOUND.StartButton_Click);
+        SingletonNotCreate<CFileManger>.Instance.mcd_stageInfo.iBossDifficult = nDifficult;
+        SingletonNotCreate<CMainSceneManager>.Instance.GoBossGame(m_nStageIndex);
+    }
+
     public void Click_Request()
     {
         CCommonSoundManager.instance.PlayOneShot(CCommonSoundManager.EFFECT_SOUND.CommonButton_Click);
