@@ -196,7 +196,7 @@ namespace UnityEngine
 			for (int i = 1; i < arrParts.Length; i++)
 			{
 				int nEq = arrParts[i].IndexOf('=');
-				System.Reflection.FieldInfo rowField = nEq > 0 ? rowType.GetField(arrParts[i].Substring(0, nEq)) : null;
+				System.Reflection.FieldInfo rowField = nEq > 0 ? rowType.GetField(arrParts[i].Substring(0, nEq), System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic) : null;
 				if (rowField != null)
 					rowField.SetValue(row, Convert.ChangeType(arrParts[i].Substring(nEq + 1), rowField.FieldType, System.Globalization.CultureInfo.InvariantCulture));
 			}

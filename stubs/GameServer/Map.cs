@@ -1,0 +1,39 @@
+// Stand-in for the game's server (see Server.cs): what the world map's episodes need. An episode that
+// the client opens (with rubies, friends' keys or its timer) arrives as a row of 10013's body
+// "episode": [no, status, method, ruby, openTime, ticket1, ticket2, ticket3]. The player's state keeps
+// each row under "episodes" (episode no -> row), takes the rubies, and keeps the client's mapMax
+// (raised by the opening), so later replies show the opened episode.
+using System;
+using System.Collections.Generic;
+using System.Text.Json.Nodes;
+
+namespace GameServer
+{
+	public static partial class Handlers
+	{
+		// Called by 10013 with its parsed body; answers how many episode rows were kept.
+		public static int KeepEpisodeRows(Dictionary<string, string> form, JsonNode body, JsonObject player)
+		{
+			JsonArray rows = body == null ? null : body["episode"] as JsonArray;
+			if (rows == null || player == null)
+				return 0;
+			JsonObject episodes = player["episodes"] as JsonObject;
+			if (episodes == null)
+				player["episodes"] = episodes = new JsonObject();
+			foreach (JsonNode row in rows)
+			{
+				JsonArray arr = row as JsonArray;
+				if (arr == null || arr.Count < 5)
+					continue;
+				string strNo = arr[0].ToString();
+				if (episodes[strNo] != null)
+					continue;
+				long nRuby = long.Parse(arr[3].ToString());
+				episodes[strNo] = new JsonObject { ["status"] = arr[1].ToString(), ["method"] = arr[2].ToString(), ["ruby"] = nRuby, ["openTime"] = arr[4].ToString() };
+				player["ruby"] = Num(player, "ruby") - nRuby;
+			}
+			player["mapMax"] = Math.Max(Num(player, "mapMax"), FieldInt(form, "clientMapMax"));
+			return rows.Count;
+		}
+	}
+}
