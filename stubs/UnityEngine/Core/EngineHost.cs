@@ -92,6 +92,7 @@ namespace UnityEngine
 
 		public static void Step()
 		{
+			WWW.PaceFrame(Time.kFrameStep);
 			Time.Advance();
 
 			s_ePhase = Phase.Start;
@@ -131,6 +132,9 @@ namespace UnityEngine
 			StartPending();
 			CallOnAll("LateUpdate");
 
+			GUI.s_listDrawn.Clear();
+			CallOnAll("OnGUI");
+
 			s_ePhase = Phase.EndOfFrame;
 			RunCoroutines(Phase.EndOfFrame);
 
@@ -145,6 +149,44 @@ namespace UnityEngine
 				PerformSceneLoad();
 			Compact();
 			s_ePhase = Phase.Idle;
+		}
+
+		// Presses the immediate-mode (OnGUI) button with that label in the next frame; false if no
+		// OnGUI pass drew it.
+		public static bool PressGuiButton(string strLabel)
+		{
+			GUI.s_strPressed = strLabel;
+			Step();
+			bool bPressed = GUI.s_strPressed == null;
+			GUI.s_strPressed = null;
+			return bPressed;
+		}
+
+		// The labels of the buttons the last OnGUI pass drew.
+		public static string[] GuiButtons
+		{
+			get { return GUI.s_listDrawn.ToArray(); }
+		}
+
+		// Nothing is left to do: no coroutine, Invoke, destroy or scene load is waiting.
+		public static bool Idle
+		{
+			get
+			{
+				if (s_strPendingScene != null || s_listDestroys.Count > 0)
+					return false;
+				foreach (Coroutine co in s_listCoroutines)
+				{
+					if (!co.m_bDone && !co.m_owner.m_bDestroyed && co.m_owner.m_gameObject.activeInHierarchy)
+						return false;
+				}
+				foreach (InvokeEntry entry in s_listInvokes)
+				{
+					if (!entry.m_bCancelled && !entry.m_owner.m_bDestroyed)
+						return false;
+				}
+				return true;
+			}
 		}
 
 		// Runs the given number of frames (fewer if the application quits).
@@ -247,6 +289,16 @@ namespace UnityEngine
 			return go;
 		}
 
+		// A scene object made from a scene file: woken with the scene's other objects (in a SceneLoading
+		// handler) or at once.
+		internal static void WakeSceneObject(GameObject go)
+		{
+			if (s_listSceneBatch != null)
+				s_listSceneBatch.Add(go);
+			else if (go.activeInHierarchy)
+				ActivateTree(go);
+		}
+
 		// A prefab asset for Resources.Load: not in the scene (no life cycle, not found by Find),
 		// references filled like a scene object's.
 		internal static GameObject CreatePrefab(string name, Type[] components)
@@ -301,7 +353,7 @@ namespace UnityEngine
 			return field.IsPublic || field.IsDefined(typeof(SerializeField), true);
 		}
 
-		internal static bool IsEngineType(Type type)
+		public static bool IsEngineType(Type type)
 		{
 			string strNamespace = type.Namespace;
 			return strNamespace != null && (strNamespace == "UnityEngine" || strNamespace.StartsWith("UnityEngine."));
@@ -313,13 +365,13 @@ namespace UnityEngine
 		}
 
 		// bRefs false: only the empty arrays, lists and strings (a blank component of a placeholder).
-		private static void FillSerializedReferences(Component comp, bool bRefs)
+		internal static void FillSerializedReferences(Component comp, bool bRefs)
 		{
 			for (Type type = comp.GetType(); type != null && !IsEngineType(type); type = type.BaseType)
 			{
 				foreach (FieldInfo field in type.GetFields(kAllInstance))
 				{
-					if (!IsSerializedField(field) || field.IsDefined(typeof(HideInInspector), true))
+					if (!IsSerializedField(field) || field.IsDefined(typeof(HideInInspector), true) || !IsSerializableShape(field.FieldType))
 						continue;
 					// Unity's serializer never leaves a serialized array, list or string null: it
 					// is empty until the editor sized it.
@@ -331,6 +383,8 @@ namespace UnityEngine
 							field.SetValue(comp, Activator.CreateInstance(field.FieldType));
 						else if (field.FieldType == typeof(string))
 							field.SetValue(comp, "");
+						else
+							field.SetValue(comp, CreateSerializable(field.FieldType, 0));
 					}
 					if (!bRefs || !typeof(Object).IsAssignableFrom(field.FieldType) || field.FieldType == typeof(Object))
 						continue;
@@ -343,8 +397,41 @@ namespace UnityEngine
 			}
 		}
 
-		// A prefab file's "field[N]:Type": the root component's array field gets N blank objects, each
-		// with the component.
+		// A [Serializable] class of the project's own, as Unity's serializer creates it for a serialized
+		// field: never null, its own serialized fields filled the same way (to Unity's depth limit of 7).
+		private static object CreateSerializable(Type type, int nDepth)
+		{
+			if (nDepth >= 7 || !type.IsClass || type.IsAbstract || type.IsGenericType || typeof(Object).IsAssignableFrom(type)
+				|| !type.IsDefined(typeof(SerializableAttribute), false) || type.GetConstructor(Type.EmptyTypes) == null)
+				return null;
+			object obj = Activator.CreateInstance(type);
+			foreach (FieldInfo field in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
+			{
+				if (!IsSerializedField(field) || field.GetValue(obj) != null)
+					continue;
+				if (field.FieldType == typeof(string))
+					field.SetValue(obj, "");
+				else if (field.FieldType.IsArray && field.FieldType.GetArrayRank() == 1)
+					field.SetValue(obj, Array.CreateInstance(field.FieldType.GetElementType(), 0));
+				else if (field.FieldType.IsGenericType && field.FieldType.GetGenericTypeDefinition() == typeof(List<>))
+					field.SetValue(obj, Activator.CreateInstance(field.FieldType));
+				else
+					field.SetValue(obj, CreateSerializable(field.FieldType, nDepth + 1));
+			}
+			return obj;
+		}
+
+
+		// Unity's serializer keeps no array or list of arrays or lists (List<T[]> stays None).
+		private static bool IsSerializableShape(Type type)
+		{
+			Type elemType = type.IsArray ? type.GetElementType()
+				: type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>) ? type.GetGenericArguments()[0] : null;
+			return elemType == null || !(elemType.IsArray || (elemType.IsGenericType && elemType.GetGenericTypeDefinition() == typeof(List<>)));
+		}
+
+		// An object file's "field[N]:Type" (or "field[N]"): the array field of a component of the object gets
+		// N blank elements: children field0.. with the component, or blanks of the element type.
 		internal static bool SizeArrayField(GameObject root, string strField, int nCount, Type compType)
 		{
 			foreach (Component comp in root.GetComponents<Component>())
@@ -358,6 +445,15 @@ namespace UnityEngine
 				Array arr = Array.CreateInstance(elemType, nCount);
 				for (int i = 0; i < nCount; i++)
 				{
+					if (elemType == typeof(string))
+						arr.SetValue("", i);
+					if (!typeof(Object).IsAssignableFrom(elemType))
+						continue;
+					if (compType == null)
+					{
+						arr.SetValue(CreateBlank(elemType, strField + i, root), i);
+						continue;
+					}
 					GameObject child = new GameObject(strField + i);
 					child.transform.SetParent(root.transform, false);
 					Component added = child.AddComponent(compType);
