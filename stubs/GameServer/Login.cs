@@ -62,7 +62,7 @@ namespace GameServer
 			player["logins"] = Num(player, "logins") + 1;
 			PlayerStore.Save(player);
 			AddUserData(reply, player);
-			reply["refreshTime"] = "0";
+			reply["refreshTime"] = "1800";
 			reply["mapCurrent"] = Num(player, "mapCurrent", 1).ToString();
 			reply["mapMax"] = Num(player, "mapMax", 1).ToString();
 			reply["episodeBoss"] = 0;
