@@ -2,7 +2,8 @@
 // the client opens (with rubies, friends' keys or its timer) arrives as a row of 10013's body
 // "episode": [no, status, method, ruby, openTime, ticket1, ticket2, ticket3]. The player's state keeps
 // each row under "episodes" (episode no -> row), takes the rubies, and keeps the client's mapMax
-// (raised by the opening), so later replies show the opened episode.
+// (raised by the opening), so later replies show the opened episode. The stage-ready booster bought
+// with rubies arrives as an "itemBuy" row of the same body.
 using System;
 using System.Collections.Generic;
 using System.Text.Json.Nodes;
@@ -34,6 +35,29 @@ namespace GameServer
 			}
 			player["mapMax"] = Math.Max(Num(player, "mapMax"), FieldInt(form, "clientMapMax"));
 			return rows.Count;
+		}
+
+		// "itemBuy" rows [time, stage, price, no, count, ruby, gold, heart] of the stage-ready booster
+		// (no 1, no hearts): the item list's ruby price (its discount price when set), one move booster
+		// (item 0). Answers how many rows were kept.
+		public static int KeepBoosterRows(JsonNode body, JsonObject player)
+		{
+			JsonArray rows = body == null ? null : body["itemBuy"] as JsonArray;
+			if (rows == null || player == null)
+				return 0;
+			JsonArray item = ServerData.Read("shop")["itemList"][0].AsArray();
+			long nPrice = (long)item[2] > 0 ? (long)item[2] : (long)item[1];
+			int nKept = 0;
+			foreach (JsonNode row in rows)
+			{
+				if (!(row is JsonArray) || row.AsArray().Count < 5 || row[3].ToString() != "1" || row[4].ToString() != "0" || Num(player, "ruby") < nPrice)
+					continue;
+				player["ruby"] = Num(player, "ruby") - nPrice;
+				player["items"]["0"] = Num(player["items"].AsObject(), "0") + 1;
+				nKept++;
+				Server.Log("stage ready: move booster, -" + nPrice + " ruby");
+			}
+			return nKept;
 		}
 	}
 }

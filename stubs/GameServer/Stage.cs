@@ -61,6 +61,7 @@ namespace GameServer
 			{
 			}
 			KeepEpisodeRows(form, body, player);
+			KeepBoosterRows(body, player);
 			JsonArray plays = body != null && body["play"] is JsonArray ? (JsonArray)body["play"] : new JsonArray();
 			int nStageCount = ServerData.Read("stages")["map"].AsArray().Count;
 			long nGetGold = 0, nGetStar = 0, nGetScore = 0;
