@@ -453,6 +453,9 @@ public partial class CDataManager : Singleton<CDataManager>
 					mcd_stageInfo.strFriendRankinfo = jsonData[MyGameInfo.Instance.mcd_jsonKeys.strKey_StageInfo_friendrank].ToString();
 					// -1 is set before any server value so that iBossDifficult starts out unset.
 					mcd_stageInfo.iBossDifficult = -1;
+					// 보스 난이도 골드 (type 111 과 같은 키)
+					mcd_stageInfo.iBossItem1 = jsonData[MyGameInfo.Instance.mcd_jsonKeys.strKey_StageInfo_bossitem][0].AsInt;
+					mcd_stageInfo.iBossItem2 = jsonData[MyGameInfo.Instance.mcd_jsonKeys.strKey_StageInfo_bossitem][1].AsInt;
                     string strFriendRankInfo = jsonData[MyGameInfo.Instance.mcd_jsonKeys.strKey_StageInfo_friendrank].ToString();
 					// A friend-rank value of 10 characters or fewer is treated as holding no
 					// entries, and the friend list is simply cleared. Only longer text is parsed

@@ -53,8 +53,6 @@ namespace GameServer
 			string strPid = Field(form, "pid");
 			if (player == null)
 				player = PlayerStore.Create(strPid);
-			else
-				ApplyClientSync(form, player);
 			JsonObject shop = ServerData.Read("shop").AsObject();
 			JsonObject reply = new JsonObject();
 			reply["uid"] = (string)player["uid"];
