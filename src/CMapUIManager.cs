@@ -331,5 +331,18 @@ public class CMapUIManager : SingletonNotCreate<CMapUIManager>
 		}
 	}
 
+	// 구글 버튼 판의 업적, 리더보드 버튼
+	public void Click_GoogleAchievementsButton()
+	{
+		CCommonSoundManager.instance.PlayOneShot(CCommonSoundManager.EFFECT_SOUND.CommonButton_Click);
+		Singleton<CGameCenterManager>.Instance.ShowAchievementsToGameCenter();
+	}
+
+	public void Click_GoogleLeaderboardButton()
+	{
+		CCommonSoundManager.instance.PlayOneShot(CCommonSoundManager.EFFECT_SOUND.CommonButton_Click);
+		Singleton<CGameCenterManager>.Instance.ShowLeaderboardToGameCenter(string.Empty);
+	}
+
 	#endregion
 }
