@@ -1,0 +1,87 @@
+using System.Reflection;
+using System.Text.Json.Nodes;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+	// Issue 19: the mailbox, achievements, rankings and friends, online against the server stand-in.
+	public class SocialTests
+	{
+		static void RunStart(int nFrames)
+		{
+			MethodInfo main = Assembly.Load("Player").GetType("Program").GetMethod("Main", BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public);
+			main.Invoke(null, new object[] { new[] { nFrames.ToString() } });
+		}
+
+		static void Steps(int n)
+		{
+			for (int i = 0; i < n; i++)
+				EngineHost.Step();
+		}
+
+		// A returning player on the map (the new user's first run goes on to stage 1 by itself).
+		static JsonObject ReturningPlayer()
+		{
+			RunStart(2000);
+			EngineHost.Reset();
+			RunStart(1500);
+			Assert.Equal("MapScene", Application.loadedLevelName);
+			return GameServer.PlayerStore.All()[0];
+		}
+
+		[Fact]
+		public void MailboxListsTheWelcomeGiftsAndATakenGiftGoesToThePlayer()
+		{
+			TestHost.Fresh();
+			TestHost.WithServer(() =>
+			{
+				string strUid = (string)ReturningPlayer()["uid"];
+				SingletonNotCreate<CMapUIManager>.Instance.SendMessage("Click_MailButton");
+				Steps(60);
+				CMessageListItemManagerKakao[] arrRow = Object.FindObjectsOfType<CMessageListItemManagerKakao>();
+				Assert.Equal(2, arrRow.Length);
+				Assert.Equal(2, SingletonNotCreate<CFileManger>.Instance.listGiftMail.Count);
+				long nRuby = CFileManger.mcd_userInfo.lUser_ruby;
+
+				// The rubies' row (rows in the list's order): taken (10041), the server and the client both
+				// count them, one row is left.
+				int nRubyRow = SingletonNotCreate<CFileManger>.Instance.listGiftMail.FindIndex(m => m.iItem_Type == 501);
+				arrRow[nRubyRow].SendMessage("Click_Button");
+				Steps(60);
+				Assert.Equal(nRuby + 10, CFileManger.mcd_userInfo.lUser_ruby);
+				Assert.Equal(nRuby + 10, GameServer.Handlers.Num(GameServer.PlayerStore.Find(strUid), "ruby"));
+				Assert.Single(SingletonNotCreate<CFileManger>.Instance.listGiftMail);
+				Assert.Single(Object.FindObjectsOfType<CMessageListItemManagerKakao>());
+			});
+		}
+
+		[Fact]
+		public void AnAchievementDoneGivesItsRewardOnceAsMail()
+		{
+			TestHost.Fresh();
+			TestHost.WithServer(() =>
+			{
+				string strUid = (string)ReturningPlayer()["uid"];
+				SingletonNotCreate<CMapUIManager>.Instance.SendMessage("Click_AchievementButton");
+				Steps(60);
+				CListAchievementItem[] arrRow = Object.FindObjectsOfType<CListAchievementItem>();
+				Assert.Equal(3, arrRow.Length);
+				int nMail = GameServer.PlayerStore.Find(strUid)["mail"].AsArray().Count;
+
+				// The daily visit is done: its reward goes to the mailbox, and the row is rewarded.
+				CFileManger.mcd_KakaoAchievement visit = SingletonNotCreate<CFileManger>.Instance.m_ListKakaoAchievementDaily[0];
+				Assert.Equal((int)emKakaoAchiRewardState.Done, visit.nAchi_Status);
+				arrRow[0].SendMessage("OnClickReceive");
+				Steps(60);
+				Assert.Equal((int)emKakaoAchiRewardState.Rewarded, visit.nAchi_Status);
+				Assert.Equal(nMail + 1, GameServer.PlayerStore.Find(strUid)["mail"].AsArray().Count);
+
+				// Taken again (a second tap the server refuses): nothing more.
+				arrRow[0].SendMessage("OnClickReceive");
+				Steps(60);
+				Assert.Equal(nMail + 1, GameServer.PlayerStore.Find(strUid)["mail"].AsArray().Count);
+			});
+		}
+	}
+}
