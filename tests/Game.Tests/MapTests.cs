@@ -1,16 +1,34 @@
-using System.Reflection;
+using System.Collections.Generic;
+using System.Text.Json.Nodes;
 using UnityEngine;
 using Xunit;
 
 namespace Game.Tests
 {
-	// Issue 15: the world map with its stage states, and stage ready up to the start.
+	// Issue 15: the world map with its stage states, and stage ready up to the start, against the server.
 	public class MapTests
 	{
-		static void RunStart()
+		// A first start signs the player up (a new user's first stage starts by itself); the server then
+		// records stage 1 cleared with 2 stars, stage 2 open, 30 rubies, and a friend with a better score.
+		static void SignUpWithStageOneCleared()
 		{
-			MethodInfo main = Assembly.Load("Player").GetType("Program").GetMethod("Main", BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public);
-			main.Invoke(null, new object[] { new[] { "1500" } });
+			Program.Run(1500, new List<string>());
+			JsonObject player = GameServer.PlayerStore.All()[0];
+			player["stages"] = new JsonObject { ["1"] = new JsonObject { ["score"] = 1200, ["star"] = 2, ["clearCount"] = 1 } };
+			player["mapMax"] = 2;
+			player["mapCurrent"] = 2;
+			player["ruby"] = 30;
+			GameServer.PlayerStore.Save(player);
+			JsonObject friend = (JsonObject)player.DeepClone();
+			friend["uid"] = "9001";
+			friend["pid"] = "friend";
+			friend["nick"] = "Friend";
+			friend["stages"] = new JsonObject { ["1"] = new JsonObject { ["score"] = 3400, ["star"] = 3, ["clearCount"] = 1 } };
+			GameServer.PlayerStore.Save(friend);
+			// The map is built from the saved stage map before 10010 answers: one start takes the new one.
+			EngineHost.Reset();
+			Program.Run(60, new List<string> { "wait MapScene" });
+			EngineHost.Reset();
 		}
 
 		static CMapStageButtonManager Button(int nStage)
@@ -27,33 +45,60 @@ namespace Game.Tests
 		public void MapShowsOpenStagesWithTheirStarsAndLockedOnesRefuseATap()
 		{
 			TestHost.Fresh();
-			RunStart();
-			CMapManager map = SingletonNotCreate<CMapManager>.Instance;
-			Assert.True(map.ISCreateMap);
-			// The marker stands on the current stage's button.
-			Assert.Equal(1, CFileManger.mcd_userInfo.iStage_current);
-			Assert.Equal(Button(1).transform.localPosition, Object.FindObjectOfType<CMapSelectCharacterManager>().transform.localPosition);
+			TestHost.WithServer(() =>
+			{
+				SignUpWithStageOneCleared();
+				Program.Run(60, new List<string> { "wait MapScene" });
+				Assert.True(SingletonNotCreate<CMapManager>.Instance.ISCreateMap);
+				// The marker stands on the current stage's button.
+				Assert.Equal(2, CFileManger.mcd_userInfo.iStage_current);
+				Assert.Equal(Button(2).transform.localPosition, Object.FindObjectOfType<CMapSelectCharacterManager>().transform.localPosition);
+				Assert.Equal(new[] { "i_star", "i_star", "i_star_off" }, new[] { Star(Button(1), 0), Star(Button(1), 1), Star(Button(1), 2) });
+				Assert.Equal("i_star_off", Star(Button(2), 0));
+				Assert.NotEqual("b_stage_off", Button(2).m_ObjMapStageButton.GetComponent<UISprite>().spriteName);
+				Assert.Equal("b_stage_off", Button(3).m_ObjMapStageButton.GetComponent<UISprite>().spriteName);
+				Assert.False(Button(3).m_ObjMapStar[0].GetComponent<UISprite>().enabled);
 
-			// Stage 1 cleared with two stars, stage 2 opened: the buttons show it.
-			SingletonNotCreate<CFileManger>.Instance.listStageMapInfo[0].iStage_star = 2;
-			SingletonNotCreate<CFileManger>.Instance.listStageMapInfo[1].iStage_Open = 1;
-			Button(1).Init_Button(1, false);
-			Button(2).Init_Button(2, false);
-			Button(3).Init_Button(3, false);
-			Assert.Equal(new[] { "i_star", "i_star", "i_star_off" }, new[] { Star(Button(1), 0), Star(Button(1), 1), Star(Button(1), 2) });
-			Assert.Equal("i_star_off", Star(Button(2), 0));
-			Assert.NotEqual("b_stage_off", Button(2).m_ObjMapStageButton.GetComponent<UISprite>().spriteName);
-			Assert.Equal("b_stage_off", Button(3).m_ObjMapStageButton.GetComponent<UISprite>().spriteName);
-			Assert.False(Button(3).m_ObjMapStar[0].GetComponent<UISprite>().enabled);
+				// A locked stage refuses a press and release; an open one opens stage ready.
+				Commands.Run("tap Map_StageButton_3 CMapStageButtonManager.OnPress true");
+				Commands.Run("tap Map_StageButton_3 CMapStageButtonManager.OnPress false");
+				Commands.Run("wait 30");
+				Assert.True(SingletonNotCreate<CMainSceneManager>.Instance.ObjectPopupStageReady == null);
+				Commands.Run("tap Map_StageButton_2 CMapStageButtonManager.OnPress true");
+				Commands.Run("tap Map_StageButton_2 CMapStageButtonManager.OnPress false");
+				Commands.Run("wait 30");
+				Assert.True(SingletonNotCreate<CMainSceneManager>.Instance.ObjectPopupStageReady != null);
+				Assert.Equal(2, CFileManger.mcd_userInfo.iStage_current);
+			});
+		}
 
-			// A locked stage refuses a press and release.
-			Object.Destroy(SingletonNotCreate<CMainSceneManager>.Instance.ObjectPopupStageReady);
-			EngineHost.Step();
-			Button(3).SendMessage("OnPress", true);
-			Button(3).SendMessage("OnPress", false);
-			EngineHost.Step();
-			Assert.True(SingletonNotCreate<CMainSceneManager>.Instance.ObjectPopupStageReady == null);
-			EngineHost.Reset();
+		// Stage ready: stage 1's popup lists the friend's better score from 10011, the booster is bought
+		// with rubies (the item list's price), start spends a heart and goes to the game; the next
+		// login's 10013 carries the purchase and the server keeps the rubies spent.
+		[Fact]
+		public void StageReadyBuysTheBoosterAndStartSpendsAHeart()
+		{
+			TestHost.Fresh();
+			TestHost.WithServer(() =>
+			{
+				SignUpWithStageOneCleared();
+				Program.Run(60, new List<string> { "wait MapScene", "tap Map_StageButton_1 CMapStageButtonManager.OnPress true",
+					"tap Map_StageButton_1 CMapStageButtonManager.OnPress false", "wait 60", "tap CPopupReadyStage.OnBuyItemClick", "wait 30",
+					"tap CPopupItemBuy.Click_BuyButton", "wait 60" });
+				List<CFileManger.mcd_StageInfoFriend> listFriend = SingletonNotCreate<CFileManger>.Instance.listStageInfoFriend;
+				Assert.Equal(new object[] { "Friend", 3400f, 1 }, new object[] { listFriend[0].strNick_Name, listFriend[0].fScore, listFriend[0].iRanking });
+				Assert.Equal(24, CFileManger.mcd_userInfo.lUser_ruby);
+				Assert.Equal(1, CFileManger.mcd_userInfo.iItem_block);
+				int nHeart = CFileManger.mcd_userInfo.iHeart;
+				Commands.Run("tap CPopupReadyStage.OnStartClick");
+				Commands.Run("wait GameScene");
+				Assert.Equal("GameScene", Application.loadedLevelName);
+				Assert.Equal(nHeart - 1, CFileManger.mcd_userInfo.iHeart);
+				EngineHost.Reset();
+
+				Program.Run(60, new List<string> { "wait MapScene" });
+				Assert.Equal(24, (long)GameServer.PlayerStore.Find(CFileManger.mcd_userInfo.strUser_no)["ruby"]);
+			});
 		}
 	}
 }
