@@ -83,6 +83,9 @@ namespace GameServer
 			reply["joinReward"] = new JsonArray(0, 0);
 			reply["stageRewardGold"] = "";
 			reply["bossBonusScore"] = new JsonArray();
+			// The start-up popups the first map opens in turn (POPUP_TYPE: 0 attend, 1 main event, 3 hall of
+			// fame, 4/5 social): the player's own list, none by default.
+			reply["popupRotation"] = player["popupRotation"] is JsonArray ? player["popupRotation"].DeepClone() : new JsonArray();
 			foreach (string strKey in new[] { "itemList", "shopRuby", "shopHeart", "shopEvent", "itemContinue", "dailyItem" })
 				reply[strKey] = shop[strKey].DeepClone();
 			AddSettings(reply, player);
