@@ -1,0 +1,213 @@
+// Stand-in for the game's server: the shop (types 10021, 10022, 10026 and the ruby spends that
+// 10013 carries in its "itemBuy" rows). Prices and counts come from the server's own shop lists,
+// never from the client. A store purchase is granted only when it matches an order this server
+// opened (10021) and that the store reported paid (10022 is sent by the client only for a paid
+// purchase); each order is granted once.
+using System;
+using System.Collections.Generic;
+using System.Text.Json;
+using System.Text.Json.Nodes;
+
+namespace GameServer
+{
+	public static partial class Handlers
+	{
+		// 10021: a store purchase begins; the server opens an order for the product.
+		static JsonObject T10021(Dictionary<string, string> form, JsonObject player)
+		{
+			JsonObject reply = new JsonObject();
+			int nNo = Shop.Int(form, "idx");
+			JsonArray row = Shop.FindRow("shopRuby", nNo);
+			if (player == null || row == null)
+			{
+				reply["resultCode"] = 1;
+				return reply;
+			}
+			JsonArray orders = Shop.Array(player, "orders");
+			long lTid = 1000 + orders.Count + 1;
+			string strProductId = "ruby_" + (Shop.Index("shopRuby", nNo) + 1).ToString("000");
+			JsonObject order = new JsonObject();
+			order["tid"] = lTid;
+			order["no"] = nNo;
+			order["productId"] = strProductId;
+			order["granted"] = false;
+			orders.Add(order);
+
+			JsonObject request = new JsonObject();
+			request["productId"] = strProductId;
+			request["orderId"] = lTid.ToString();
+			reply["resultCode"] = 0;
+			reply["transactionId"] = lTid.ToString();
+			reply["productId"] = strProductId;
+			reply["applicationId"] = "local";
+			reply["responseBody"] = Uri.EscapeDataString(request.ToJsonString());
+			return reply;
+		}
+
+		// 10022: the client reports purchases the store paid; each is granted once, if it matches an
+		// open order.
+		static JsonObject T10022(Dictionary<string, string> form, JsonObject player)
+		{
+			JsonObject reply = new JsonObject();
+			JsonArray tran = new JsonArray();
+			if (player == null)
+			{
+				reply["Verify"] = 1;
+				return reply;
+			}
+			string strBody;
+			form.TryGetValue("body", out strBody);
+			JsonArray purchases = null;
+			try
+			{
+				purchases = JsonNode.Parse("[" + (strBody ?? string.Empty) + "]") as JsonArray;
+			}
+			catch (JsonException)
+			{
+			}
+			int nGranted = 0;
+			foreach (JsonNode purchase in purchases ?? new JsonArray())
+			{
+				JsonObject order = Shop.FindOrder(player, purchase);
+				if (order == null)
+					continue;
+				JsonArray row = Shop.FindRow("shopRuby", (int)order["no"]);
+				int nCount = (int)row[1];
+				player["ruby"] = Shop.Long(player, "ruby") + nCount;
+				order["granted"] = true;
+				nGranted++;
+				tran.Add(new JsonArray(nCount, ((double)row[2]).ToString("0.00"), order["no"].ToString(), order["tid"].ToString(), (string)purchase["transactionIdOnMarket"] ?? string.Empty));
+			}
+			Console.WriteLine("[shop] 10022: " + nGranted + " of " + (purchases == null ? 0 : purchases.Count) + " purchases granted");
+			reply["Verify"] = nGranted > 0 ? 0 : 1;
+			reply["tran"] = tran;
+			reply["responseBody"] = Uri.EscapeDataString(strBody ?? string.Empty);
+			reply["pkgType"] = 0;
+			Shop.AddBalances(reply, player);
+			return reply;
+		}
+
+		// 10026: sent after an SDK web view (the coupon view among them) closes; nothing to answer.
+		static JsonObject T10026(Dictionary<string, string> form, JsonObject player)
+		{
+			return new JsonObject();
+		}
+	}
+
+	public static class Shop
+	{
+		/// <summary>
+		/// The ruby spends of a 10013 request ("itemBuy" rows [time, stage, price, no, count, ruby,
+		/// gold, heart]): a heart product found in the server's list is paid with rubies at the
+		/// list's price and adds its hearts. Returns how many rows were taken (all, or up to the
+		/// first one the player cannot pay).
+		/// </summary>
+		public static int ApplyItemBuy(JsonArray itemBuy, JsonObject player, Dictionary<string, string> form)
+		{
+			int nTaken = 0;
+			foreach (JsonNode buy in itemBuy ?? new JsonArray())
+			{
+				int nNo = int.Parse(buy[3].ToString());
+				JsonArray row = FindRow("shopHeart", nNo);
+				if (row == null)
+					break;
+				long lPrice = (long)(double)row[2];
+				if (Long(player, "ruby") < lPrice)
+					break;
+				player["ruby"] = Long(player, "ruby") - lPrice;
+				// Hearts refill on the device (its timer); the count it reports is taken, then the
+				// purchase added to it.
+				long lHeart = form != null && form.ContainsKey("clientHeart") ? Long(form, "clientHeart") - (int)row[1] : Long(player, "heart");
+				player["heart"] = Math.Max(0, lHeart) + (int)row[1];
+				nTaken++;
+				Console.WriteLine("[shop] heart product " + nNo + ": -" + lPrice + " ruby, +" + row[1] + " heart");
+			}
+			return nTaken;
+		}
+
+		public static void AddBalances(JsonObject reply, JsonObject player)
+		{
+			reply["ruby"] = Long(player, "ruby").ToString();
+			reply["gold"] = Long(player, "gold").ToString();
+			reply["heart"] = Long(player, "heart").ToString();
+		}
+
+		/// <summary>
+		/// The order a paid purchase answers: its request text carries the order id.
+		/// </summary>
+		internal static JsonObject FindOrder(JsonObject player, JsonNode purchase)
+		{
+			string strOrder = null;
+			try
+			{
+				JsonNode request = JsonNode.Parse((string)purchase["purchaseData"]);
+				strOrder = (string)request["orderId"];
+			}
+			catch (Exception)
+			{
+				return null;
+			}
+			foreach (JsonNode order in Array(player, "orders"))
+			{
+				if (order["tid"].ToString() == strOrder && !(bool)order["granted"])
+					return (JsonObject)order;
+			}
+			return null;
+		}
+
+		/// <summary>
+		/// A row [no, count, price, type, bonus, allCount] of a shop list of the login reply.
+		/// </summary>
+		internal static JsonArray FindRow(string strList, int nNo)
+		{
+			int nIndex = Index(strList, nNo);
+			return nIndex < 0 ? null : (JsonArray)Rows(strList)[nIndex];
+		}
+
+		internal static int Index(string strList, int nNo)
+		{
+			JsonArray rows = Rows(strList);
+			for (int i = 0; i < rows.Count; i++)
+			{
+				if ((int)rows[i][0] == nNo)
+					return i;
+			}
+			return -1;
+		}
+
+		static JsonArray Rows(string strList)
+		{
+			JsonNode shop = ServerData.Read("shop");
+			return (shop == null ? null : shop[strList] as JsonArray) ?? new JsonArray();
+		}
+
+		internal static JsonArray Array(JsonObject player, string strKey)
+		{
+			JsonArray array = player[strKey] as JsonArray;
+			if (array == null)
+			{
+				array = new JsonArray();
+				player[strKey] = array;
+			}
+			return array;
+		}
+
+		internal static long Long(JsonObject obj, string strKey)
+		{
+			long l;
+			return obj[strKey] != null && long.TryParse(obj[strKey].ToString(), out l) ? l : 0;
+		}
+
+		internal static long Long(Dictionary<string, string> form, string strKey)
+		{
+			long l;
+			string str;
+			return form.TryGetValue(strKey, out str) && long.TryParse(str, out l) ? l : 0;
+		}
+
+		internal static int Int(Dictionary<string, string> form, string strKey)
+		{
+			return (int)Long(form, strKey);
+		}
+	}
+}
