@@ -25,6 +25,9 @@ public static class SceneManager
 	/// </summary>
 	public static void SwitchScene(string strSceneName)
 	{
+		// 맵으로 가면 씬 종류도 맵이다 (타이틀에서의 전환은 ChageInitScene 을 거치지 않는다).
+		if (strSceneName == strSceneNameMapScene && SingletonNotCreate<CSceneChageManager>.Instance != null)
+			SingletonNotCreate<CSceneChageManager>.Instance.emType = CSceneChageManager.emSceneType.MapScene;
 		Debug.Log("SceneManager.SwitchScene : " + strSceneName);
 		Application.LoadLevel(strSceneName);
 	}
