@@ -32,7 +32,7 @@ namespace GameServer
 					int nState = Hearts.FriendState(player, friend);
 					if (nState != Hearts.HEARTPOSSIBLE || Shop.Long(player, "heartSendPeople") >= Hearts.SendPerDay())
 					{
-						Console.WriteLine("[hearts] heart to " + strCid + " refused (state " + nState + ")");
+						Server.Log("hearts: heart to " + strCid + " refused (state " + nState + ")");
 						continue;
 					}
 					Hearts.Sent(player)[Hearts.ChannelId(friend)] = Hearts.Now();
@@ -44,7 +44,7 @@ namespace GameServer
 					Hearts.AddMail(friend, "message", player, nItem);
 				}
 				PlayerStore.Save(friend);
-				Console.WriteLine("[hearts] item " + nItem + " from " + Hearts.Str(player["uid"]) + " kept as mail of " + Hearts.Str(friend["uid"]));
+				Server.Log("hearts: item " + nItem + " from " + Hearts.Str(player["uid"]) + " kept as mail of " + Hearts.Str(friend["uid"]));
 			}
 			reply["friend"] = Hearts.FriendRows(player);
 			reply["heartSendPeople"] = Shop.Long(player, "heartSendPeople");

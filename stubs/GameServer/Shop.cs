@@ -78,13 +78,39 @@ namespace GameServer
 				nGranted++;
 				tran.Add(new JsonArray(nCount, ((double)row[2]).ToString("0.00"), order["no"].ToString(), order["tid"].ToString(), (string)purchase["transactionIdOnMarket"] ?? string.Empty));
 			}
-			Console.WriteLine("[shop] 10022: " + nGranted + " of " + (purchases == null ? 0 : purchases.Count) + " purchases granted");
+			Server.Log("shop: 10022, " + nGranted + " of " + (purchases == null ? 0 : purchases.Count) + " purchases granted");
 			reply["Verify"] = nGranted > 0 ? 0 : 1;
 			reply["tran"] = tran;
 			reply["responseBody"] = Uri.EscapeDataString(strBody ?? string.Empty);
 			reply["pkgType"] = 0;
 			Shop.AddBalances(reply, player);
 			return reply;
+		}
+
+		// Called by 10013 with its parsed body: the ruby spends, "itemBuy" rows [time, stage, price, no,
+		// count, ruby, gold, heart]. A heart product of the server's list is paid with rubies at the
+		// list's price and adds its hearts. Answers how many rows were kept (all, or those before the
+		// first the player cannot pay).
+		public static int KeepItemBuyRows(Dictionary<string, string> form, JsonNode body, JsonObject player)
+		{
+			JsonArray rows = body == null ? null : body["itemBuy"] as JsonArray;
+			if (rows == null || player == null)
+				return 0;
+			int nKept = 0;
+			foreach (JsonNode buy in rows)
+			{
+				JsonArray row = Shop.FindRow("shopHeart", int.Parse(buy[3].ToString()));
+				if (row == null || Num(player, "ruby") < (long)(double)row[2])
+					break;
+				player["ruby"] = Num(player, "ruby") - (long)(double)row[2];
+				// Hearts refill on the device (its timer): the count it reports, less this purchase,
+				// is the count before it.
+				long nBefore = form.ContainsKey("clientHeart") ? FieldInt(form, "clientHeart") - (int)row[1] : Num(player, "heart");
+				player["heart"] = Math.Max(0, nBefore) + (int)row[1];
+				nKept++;
+				Server.Log("shop: heart product " + row[0] + ", -" + row[2] + " ruby, +" + row[1] + " heart");
+			}
+			return nKept;
 		}
 
 		// 10026: sent after an SDK web view (the coupon view among them) closes; nothing to answer.
@@ -96,35 +122,6 @@ namespace GameServer
 
 	public static class Shop
 	{
-		/// <summary>
-		/// The ruby spends of a 10013 request ("itemBuy" rows [time, stage, price, no, count, ruby,
-		/// gold, heart]): a heart product found in the server's list is paid with rubies at the
-		/// list's price and adds its hearts. Returns how many rows were taken (all, or up to the
-		/// first one the player cannot pay).
-		/// </summary>
-		public static int ApplyItemBuy(JsonArray itemBuy, JsonObject player, Dictionary<string, string> form)
-		{
-			int nTaken = 0;
-			foreach (JsonNode buy in itemBuy ?? new JsonArray())
-			{
-				int nNo = int.Parse(buy[3].ToString());
-				JsonArray row = FindRow("shopHeart", nNo);
-				if (row == null)
-					break;
-				long lPrice = (long)(double)row[2];
-				if (Long(player, "ruby") < lPrice)
-					break;
-				player["ruby"] = Long(player, "ruby") - lPrice;
-				// Hearts refill on the device (its timer); the count it reports is taken, then the
-				// purchase added to it.
-				long lHeart = form != null && form.ContainsKey("clientHeart") ? Long(form, "clientHeart") - (int)row[1] : Long(player, "heart");
-				player["heart"] = Math.Max(0, lHeart) + (int)row[1];
-				nTaken++;
-				Console.WriteLine("[shop] heart product " + nNo + ": -" + lPrice + " ruby, +" + row[1] + " heart");
-			}
-			return nTaken;
-		}
-
 		public static void AddBalances(JsonObject reply, JsonObject player)
 		{
 			reply["ruby"] = Long(player, "ruby").ToString();
