@@ -53,8 +53,8 @@ namespace GameServer
 			string strPid = Field(form, "pid");
 			if (player == null)
 				player = PlayerStore.Create(strPid);
-			// The channel id (the SNS account signed in with) names the player to friends (10042 targetCid).
-			if (Field(form, "cid") != "")
+			// The channel id (the SNS account signed in with; -1 for none) names the player to friends (10042 targetCid).
+			if (Field(form, "cid", "-1") != "-1")
 				player["cid"] = Field(form, "cid");
 			JsonObject shop = ServerData.Read("shop").AsObject();
 			JsonObject reply = new JsonObject();
@@ -88,6 +88,7 @@ namespace GameServer
 			reply["bossBonusScore"] = new JsonArray();
 			foreach (string strKey in new[] { "itemList", "shopRuby", "shopHeart", "shopEvent", "itemContinue", "dailyItem" })
 				reply[strKey] = shop[strKey].DeepClone();
+			AddSettings(reply, player);
 			return reply;
 		}
 
