@@ -4,8 +4,9 @@
 // "<path>.prefab.txt" in the object text format (ObjectText.cs: the root's components, children by
 // path with their components, fields, array sizes), and a text asset
 // "<path>.txt", ".json" or ".bytes"; a data asset (ScriptableObject) "<path>.asset.txt" naming its
-// type on its first line (its fields keep their defaults: an empty table); a placeholder picture
-// "<path>.png" loads as a Texture2D (other art loads as null).
+// type on its first line (its fields keep their defaults: an empty table); each further line
+// "field<TAB>name=value<TAB>..." adds one row to that array field, its fields set by name; a
+// placeholder picture "<path>.png" loads as a Texture2D (other art loads as null).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -145,8 +146,32 @@ namespace UnityEngine
 			}
 			ScriptableObject asset = ScriptableObject.CreateInstance(assetType);
 			asset.name = Path.GetFileName(path);
+			foreach (string strLine in File.ReadAllLines(strFile))
+				AddDataRow(asset, strLine.Split('\t'));
 			s_dicLoaded[strKey] = asset;
 			return type.IsInstanceOfType(asset) ? asset : null;
+		}
+
+		// One row of a data asset's table: the array field named first, then name=value pairs.
+		private static void AddDataRow(ScriptableObject asset, string[] arrParts)
+		{
+			System.Reflection.FieldInfo field = arrParts.Length > 1 ? asset.GetType().GetField(arrParts[0]) : null;
+			if (field == null || !field.FieldType.IsArray)
+				return;
+			Type rowType = field.FieldType.GetElementType();
+			object row = Activator.CreateInstance(rowType);
+			for (int i = 1; i < arrParts.Length; i++)
+			{
+				int nEq = arrParts[i].IndexOf('=');
+				System.Reflection.FieldInfo rowField = nEq > 0 ? rowType.GetField(arrParts[i].Substring(0, nEq), System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic) : null;
+				if (rowField != null)
+					rowField.SetValue(row, Convert.ChangeType(arrParts[i].Substring(nEq + 1), rowField.FieldType, System.Globalization.CultureInfo.InvariantCulture));
+			}
+			Array arrOld = (Array)field.GetValue(asset) ?? Array.CreateInstance(rowType, 0);
+			Array arrNew = Array.CreateInstance(rowType, arrOld.Length + 1);
+			Array.Copy(arrOld, arrNew, arrOld.Length);
+			arrNew.SetValue(row, arrOld.Length);
+			field.SetValue(asset, arrNew);
 		}
 
 		public static T[] LoadAll<T>(string path) where T : Object
