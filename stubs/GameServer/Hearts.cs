@@ -1,7 +1,7 @@
 // Stand-in for the game's server: hearts between players (types 10042 and 10092). The friends are
 // the other players this server keeps. A heart sent to a friend is kept as that friend's mail (a
 // gift, item 503), an ask for hearts as a message (item 513), in the "mail" array of the
-// receiver's state: {id, type ("gift"/"message"), from (the sender's uid), item, count, time}.
+// receiver's state: {id, type ("gift"/"message"), from (the sender's uid), name, item, count, time}.
 // A friend is given one heart a day, a player gives hearts to at most "sendPerDay" friends a day
 // (data/hearts.json), and a player who refuses hearts (10092 heartStatus 0) receives none.
 using System;
@@ -74,6 +74,18 @@ namespace GameServer
 		public static long Now()
 		{
 			return DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+		}
+
+		/// <summary>
+		/// The login reply's heart keys (10002): receiving allowed (1) or refused (0), and the friends
+		/// given a heart today out of the daily limit.
+		/// </summary>
+		public static void AddLoginKeys(JsonObject reply, JsonObject player)
+		{
+			NewDay(player);
+			reply["heartStatus"] = player["heartStatus"] == null ? 1 : (int)player["heartStatus"];
+			reply["heartSendPeople"] = Shop.Long(player, "heartSendPeople");
+			reply["heartTotalPeople"] = SendPerDay();
 		}
 
 		/// <summary>
@@ -175,6 +187,7 @@ namespace GameServer
 			letter["id"] = lId;
 			letter["type"] = strType;
 			letter["from"] = Str(sender["uid"]);
+			letter["name"] = Str(sender["nick"]) ?? string.Empty;
 			letter["item"] = nItem;
 			letter["count"] = 1;
 			letter["time"] = Now();

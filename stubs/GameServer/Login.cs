@@ -66,6 +66,7 @@ namespace GameServer
 			PlayerStore.Save(player);
 			AddUserData(reply, player);
 			reply["refreshTime"] = ServerData.Read("hearts")["refreshTime"].ToString();
+			Hearts.AddLoginKeys(reply, player);
 			reply["mapCurrent"] = Num(player, "mapCurrent", 1).ToString();
 			reply["mapMax"] = Num(player, "mapMax", 1).ToString();
 			reply["episodeBoss"] = 0;

@@ -1,4 +1,7 @@
+using System;
 using System.Collections.Generic;
+using System.Text.Json.Nodes;
+using GameServer;
 using UnityEngine;
 using Xunit;
 
@@ -7,32 +10,105 @@ namespace Game.Tests
 	// Issue 18: the shop and lives.
 	public class ShopTests
 	{
-		// The heart timer on the map: a heart spent (as a stage start spends it) comes back once the
-		// refresh time the login reply gives has passed, and the HUD shows the countdown, then full.
-		// Unlimited hearts count down and run out.
+		// The heart timer on the map from the start: a player short of hearts sees a heart come back once
+		// the login's refresh time (hearts.json, 120 s) has passed, and the HUD counts down. Unlimited
+		// hearts count down and run out.
 		[Fact]
 		public void ASpentHeartComesBackAfterTheRefreshTime()
 		{
 			TestHost.Fresh();
-			Program.Run(0, new List<string> { "wait MapScene" });
-			CFileManger.mcd_userInfo.strHeart_refreshTIme = "60";
-			CHeartManager.Instance.StartCheckTimes();
-			CHeartManager.Instance.downUIHeartTimes();
-			Assert.Equal(4, CFileManger.mcd_userInfo.iHeart);
+			TestHost.WithServer(() =>
+			{
+				SignUpThen(p => { p["heart"] = 3; p["heartTime"] = DateTimeOffset.UtcNow.ToUnixTimeSeconds() + 120; });
+				Program.Run(60, new List<string> { "wait MapScene" });
+				Assert.Equal(3, CFileManger.mcd_userInfo.iHeart);
+				Assert.Equal(120, CFileManger.mcd_userInfo.iHeart_refreshTime);
+				Commands.Run("wait 1800");
+				Assert.Equal(3, CFileManger.mcd_userInfo.iHeart);
+				Assert.Matches("^0[01]:[0-5][0-9]$", CMapUIManager.Instance.Text_HeartTime.text);
+				Commands.Run("wait 1900");
+				Assert.Equal(4, CFileManger.mcd_userInfo.iHeart);
 
-			Commands.Run("wait 900");
-			Assert.Equal(4, CFileManger.mcd_userInfo.iHeart);
-			Assert.Equal("ID_GameUITop_HeartTime", CMapUIManager.Instance.Text_HeartTime.text);
-			Commands.Run("wait 930");
-			Assert.Equal(5, CFileManger.mcd_userInfo.iHeart);
+				CFileManger.mcd_userInfo.strHeart_unlimited = "20";
+				CHeartManager.Instance.StartCheckTimes();
+				Commands.Run("wait 630");
+				Assert.Equal(0, CFileManger.mcd_userInfo.iHeart_unlimited);
+			});
+		}
 
-			CFileManger.mcd_userInfo.strHeart_unlimited = "20";
-			CHeartManager.Instance.StartCheckTimes();
-			CHeartManager.Instance.downUIHeartTimes();
-			Assert.Equal(5, CFileManger.mcd_userInfo.iHeart);
-			Commands.Run("wait 630");
-			Assert.Equal(0, CFileManger.mcd_userInfo.iHeart_unlimited);
+		// The first start signs the player up on the server; the player's state is then changed as the
+		// job's README line does, and the game starts again.
+		static JsonObject SignUpThen(Action<JsonObject> change)
+		{
+			Program.Run(60, new List<string> { "wait MapScene" });
+			JsonObject player = PlayerStore.All()[0];
+			change(player);
+			PlayerStore.Save(player);
 			EngineHost.Reset();
+			return player;
+		}
+
+		// A heart bought with rubies from the shop's heart panel: the ruby spend goes out with 10013,
+		// the server takes the list's price and adds the hearts, the HUD shows both.
+		[Fact]
+		public void AHeartIsBoughtWithRubies()
+		{
+			TestHost.Fresh();
+			TestHost.WithServer(() =>
+			{
+				JsonObject player = SignUpThen(p => { p["ruby"] = 5; p["heart"] = 0; p["heartTime"] = DateTimeOffset.UtcNow.ToUnixTimeSeconds() + 120; });
+				Program.Run(60, new List<string> { "wait MapScene", "wait 60", "tap CGameUITopManager.Click_Menu_HeartBar", "wait 60",
+					"tap KaKaoHeartManager.Click_Buy", "wait 40", "tap KaKaoCheckBuyItem.Click_Buy", "wait 120" });
+				player = PlayerStore.Find((string)player["uid"]);
+				Assert.Equal(4, (long)player["ruby"]);
+				Assert.Equal(1, (long)player["heart"]);
+				Assert.Equal(4, CFileManger.mcd_userInfo.lUser_ruby);
+				Assert.Equal("1", CMapUIManager.Instance.Text_HeartCount.text);
+			});
+		}
+
+		// A ruby pack: the store stand-in answers unpaid, the game shows its failure message and the
+		// server's order stays ungranted, no rubies added.
+		[Fact]
+		public void ARefusedStorePurchaseGrantsNothing()
+		{
+			TestHost.Fresh();
+			TestHost.WithServer(() =>
+			{
+				JsonObject player = SignUpThen(p => { });
+				Program.Run(60, new List<string> { "wait MapScene", "wait 60", "tap CGameUITopManager.Click_Menu_RubyBar", "wait 60",
+					"tap m_ObjListItem0 CashShopItemController.Click_ButtonBuy", "wait 40", "tap KaKaoCheckBuyItem.Click_Buy", "wait 90" });
+				player = PlayerStore.Find((string)player["uid"]);
+				Assert.NotNull(CMainSceneManager.Instance.ObjectPopupTextMessage);
+				Assert.False((bool)player["orders"][0]["granted"]);
+				Assert.Equal(0, (long)player["ruby"]);
+				Assert.Equal(0, CFileManger.mcd_userInfo.lUser_ruby);
+			});
+		}
+
+		// A heart sent to a friend (the server's other player) is kept as that friend's gift mail; a
+		// second heart to the same friend the same day is refused; the daily count comes back.
+		[Fact]
+		public void AHeartSentIsReceivedOnceADay()
+		{
+			TestHost.Fresh();
+			TestHost.WithServer(() =>
+			{
+				SignUpThen(p => { });
+				JsonObject friend = PlayerStore.Create("second-player");
+				Program.Run(60, new List<string> { "wait MapScene", "wait 60" });
+				CFileManger.mcd_FacebookUserInfo info = new CFileManger.mcd_FacebookUserInfo();
+				info.strChannel_ID = (string)friend["uid"];
+				for (int i = 0; i < 2; i++)
+				{
+					CDataManager.Instance.StartCoroutine(CDataManager.Instance.SendHeartMessageToServer(info, emItemCode.Goods_Heart));
+					Commands.Run("wait 60");
+				}
+				JsonArray mail = PlayerStore.Find((string)friend["uid"])["mail"].AsArray();
+				Assert.Single(mail);
+				Assert.Equal(503, (int)mail[0]["item"]);
+				Assert.Equal(1, CMainSceneManager.Instance.m_nNowSendHeart);
+			});
 		}
 	}
 }
