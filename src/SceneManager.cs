@@ -29,6 +29,9 @@ public static class SceneManager
 		// 프롤로그는 맵으로 간다. 원래는 타이틀이 맵 위에 떠 있었지만 이 빌드의 타이틀은 제 씬이라, 로그인 전의 맵은 타이틀이다.
 		if (strSceneName == strSceneNameMapScene && Application.loadedLevelName == strSceneNamePrologScene)
 			strSceneName = strSceneNameTitleScene;
+		// 맵으로 가면 씬 종류도 맵이다 (타이틀에서의 전환은 ChageInitScene 을 거치지 않는다).
+		if (strSceneName == strSceneNameMapScene && SingletonNotCreate<CSceneChageManager>.Instance != null)
+			SingletonNotCreate<CSceneChageManager>.Instance.emType = CSceneChageManager.emSceneType.MapScene;
 		Debug.Log("SceneManager.SwitchScene : " + strSceneName);
 		// 타이틀 루트는 맵으로 넘어가도 남는다 (로딩 바, 터치 화면); RemoveTitleSceneAndGoTitleScene 이 지운다.
 		GameObject title = strSceneName == strSceneNameMapScene ? GameObject.Find(m_strFindTitleObj) : null;

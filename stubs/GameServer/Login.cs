@@ -53,6 +53,9 @@ namespace GameServer
 			string strPid = Field(form, "pid");
 			if (player == null)
 				player = PlayerStore.Create(strPid);
+			// The channel id (the SNS account signed in with; -1 for none) names the player to friends (10042 targetCid).
+			if (Field(form, "cid", "-1") != "-1")
+				player["cid"] = Field(form, "cid");
 			JsonObject shop = ServerData.Read("shop").AsObject();
 			JsonObject reply = new JsonObject();
 			reply["uid"] = (string)player["uid"];
@@ -62,7 +65,8 @@ namespace GameServer
 			player["logins"] = Num(player, "logins") + 1;
 			PlayerStore.Save(player);
 			AddUserData(reply, player);
-			reply["refreshTime"] = "1800";
+			reply["refreshTime"] = ServerData.Read("hearts")["refreshTime"].ToString();
+			Hearts.AddLoginKeys(reply, player);
 			reply["mapCurrent"] = Num(player, "mapCurrent", 1).ToString();
 			reply["mapMax"] = Num(player, "mapMax", 1).ToString();
 			reply["episodeBoss"] = 0;
@@ -83,13 +87,10 @@ namespace GameServer
 			reply["joinReward"] = new JsonArray(0, 0);
 			reply["stageRewardGold"] = "";
 			reply["bossBonusScore"] = new JsonArray();
-			// The start-up popups the first map opens in turn (POPUP_TYPE: 0 attend, 1 main event, 3 hall of
-			// fame, 4/5 social): the player's own list, none by default.
-			reply["popupRotation"] = player["popupRotation"] is JsonArray ? player["popupRotation"].DeepClone() : new JsonArray();
 			foreach (string strKey in new[] { "itemList", "shopRuby", "shopHeart", "shopEvent", "itemContinue", "dailyItem" })
 				reply[strKey] = shop[strKey].DeepClone();
 			AddSettings(reply, player);
-			return StartUpReply(form, player, reply);
+			return reply;
 		}
 
 		// The stage map: one row per stage of stages.json, with the player's results and what is open.
