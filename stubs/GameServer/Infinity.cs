@@ -1,8 +1,9 @@
 // Stand-in for the game's server (not the real product): the endless mode's types. 10111 serves the run's
 // tables (data/infinity.json) with the player's best score and time left; 10112 starts a run (a heart, the
-// items bought with gold); 10024 uses an item; 10027 buys items with rubies inside a run; 10113 keeps the
-// result (best score, total score, play count). Player keys of its own: indunScore, indunTotalScore,
-// indunPlayCount, indunEnd (unix seconds the mode closes), indunPlay {playKey, bought {itemNo: count}}.
+// items bought with gold); 10023 buys an item with rubies on the ready popup; 10024 uses an item; 10027 buys
+// items with rubies inside a run; 10113 keeps the result (best score, total score, play count). Player keys of
+// its own: indunScore, indunTotalScore, indunPlayCount, indunStart (unix seconds of the first look; the season
+// lasts data's indunSeconds, or GAME_INDUN_SECONDS), indunPlay {playKey, bought {itemNo: count}}.
 using System;
 using System.Collections.Generic;
 using System.Text.Json.Nodes;
@@ -21,7 +22,7 @@ namespace GameServer
 			JsonNode data = ServerData.Read("infinity");
 			reply["indunPlayCount"] = IndunLong(player, "indunPlayCount");
 			reply["indunOpenStage"] = (int)Num(ServerData.Read("stages").AsObject(), "indunOpenStage", 5);
-			reply["indunSecond"] = IndunSecondsLeft(player).ToString();
+			reply["indunSecond"] = (player["indunStart"] == null ? IndunPeriod() : IndunSecondsLeft(player)).ToString();
 			reply["indunUnlimited"] = (int)data["indunUnlimited"];
 		}
 
@@ -116,6 +117,28 @@ namespace GameServer
 			return reply;
 		}
 
+		// An endless item bought with rubies on the ready popup (item type 160: itemNo 161/162): one more
+		// of the player's own (items 5 and 4).
+		static JsonObject T10023(Dictionary<string, string> form, JsonObject player)
+		{
+			string strItem = IndunForm(form, "itemNo");
+			JsonNode row = IndunItemRow(strItem);
+			if (row == null || (strItem != strIndunOneTon && strItem != strIndunButterfly))
+				return IndunError(player, "no endless item " + strItem);
+			long lPrice = (int)row[2] > 0 ? (int)row[2] : (int)row[1];
+			long lRuby = IndunLong(player, "ruby");
+			if (lRuby < lPrice)
+				return IndunError(player, "not enough rubies");
+			player["ruby"] = lRuby - lPrice;
+			JsonObject items = (JsonObject)player["items"];
+			string strType = IndunItemType(strItem);
+			items[strType] = IndunLong(items, strType) + 1;
+			Console.WriteLine("[server] endless item " + strItem + " bought for " + lPrice + " rubies");
+			JsonObject reply = new JsonObject();
+			IndunSync(reply, player);
+			return reply;
+		}
+
 		// A run's result: body {"play":[[arrivalLev, playKey, endStatus, point, playSecond, pangBlockSum,
 		// levelSeconds, bestCombo, useItem]]}. The best score is kept; the reply carries it.
 		static JsonObject T10113(Dictionary<string, string> form, JsonObject player)
@@ -146,13 +169,22 @@ namespace GameServer
 			return reply;
 		}
 
-		// The mode is open for data's indunSeconds from the player's first look at it.
+		// The mode is open for a season of IndunPeriod() seconds from the player's first look at it (10111).
 		static long IndunSecondsLeft(JsonObject player)
 		{
 			long lNow = DateTimeOffset.UtcNow.ToUnixTimeSeconds();
-			if (player["indunEnd"] == null)
-				player["indunEnd"] = lNow + (long)ServerData.Read("infinity")["indunSeconds"];
-			return Math.Max(0, IndunLong(player, "indunEnd") - lNow);
+			if (player["indunStart"] == null)
+				player["indunStart"] = lNow;
+			return Math.Max(0, IndunLong(player, "indunStart") + IndunPeriod() - lNow);
+		}
+
+		// The season's length: data's indunSeconds, or the setting GAME_INDUN_SECONDS (0: the season is over).
+		static long IndunPeriod()
+		{
+			long lSeconds;
+			if (long.TryParse(Environment.GetEnvironmentVariable("GAME_INDUN_SECONDS"), out lSeconds))
+				return lSeconds;
+			return (long)ServerData.Read("infinity")["indunSeconds"];
 		}
 
 		static JsonNode IndunItemRow(string strItem)

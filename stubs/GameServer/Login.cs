@@ -75,10 +75,7 @@ namespace GameServer
 			reply["episodeTicket2"] = "";
 			reply["episodeTicket3"] = "";
 			reply["mailCount"] = new JsonArray(0, 0);
-			reply["indunPlayCount"] = 0;
-			reply["indunOpenStage"] = (int)Num(ServerData.Read("stages").AsObject(), "indunOpenStage", 5);
-			reply["indunSecond"] = "0";
-			reply["indunUnlimited"] = 0;
+			AddIndunLoginKeys(reply, player);
 			reply["theHallOfFame"] = new JsonArray(0, 0, 0);
 			reply["joinReward"] = new JsonArray(0, 0);
 			reply["stageRewardGold"] = "";
