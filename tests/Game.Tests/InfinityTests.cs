@@ -1,63 +1,81 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Text.Json.Nodes;
 using UnityEngine;
 using Xunit;
 
 namespace Game.Tests
 {
-	// Issue 17: an endless run in InfinityScene, with the tables the server serves (10111), plays to
-	// game over and its result step (10113: offline here, so the result is the record it sends).
+	// Issue 17: endless mode against the server stand-in (in-process), from the map: the opening popup after
+	// the stage that opens it, the endless button (10111), an item bought with rubies (10023), a run to game
+	// over and its result (10113), a restart into InfinityScene2, a run left from the pause popup, the
+	// server keeping the best score, and close back to the map.
 	public class InfinityTests
 	{
-		static JsonArray Rows(string strKey)
+		static JsonObject Player()
 		{
-			string strDir = AppContext.BaseDirectory;
-			while (!File.Exists(Path.Combine(strDir, "Game.csproj")))
-				strDir = Path.GetDirectoryName(strDir);
-			return JsonNode.Parse(File.ReadAllText(Path.Combine(strDir, "stubs/GameServer/data/infinity.json")))[strKey].AsArray();
+			return GameServer.PlayerStore.All()[0];
 		}
 
-		static int[] Ints(JsonNode row)
+		static void Do(params string[] arrCommands)
 		{
-			List<int> list = new List<int>();
-			foreach (JsonNode node in row.AsArray())
-				list.Add((int)(double)node);
-			return list.ToArray();
+			foreach (string strCommand in arrCommands)
+				Assert.True(Commands.Run(strCommand), strCommand);
 		}
 
 		[Fact]
-		public void AnEndlessRunPlaysToGameOverAndItsResult()
+		public void TheEndlessButtonPlaysTwoRunsToTheirResultsAndTheServerKeepsTheBest()
 		{
 			TestHost.Fresh();
 			Environment.SetEnvironmentVariable("GAME_RANDOM_SEED", "17");
-			Program.Run(900, new List<string>());
-			CFileManger fm = SingletonNotCreate<CFileManger>.Instance;
-			foreach (JsonNode row in Rows("indunDrop"))
+			TestHost.WithServer(() =>
 			{
-				int[] r = Ints(row);
-				fm.listInfinityDownInfo.Add(new CFileManger.mcd_InfinityDownInfo { m_nDownLevel = r[0], m_nDownShapeAll = r[1], m_nDownShape2X2 = r[2], m_nDownShape1X3 = r[3], m_nDownBlockCount = r[4],
-					m_fDownSpeedUpPercent = r[5], m_nDownUseColor = r[6], m_nDownColor1 = r[7], m_nDownColor2 = r[8], m_nDownColor3 = r[9], m_nDownColor4 = r[10], m_nDownColor5 = r[11], m_nDownColor6 = r[12], m_nDownClearStage = r[13] });
-			}
-			foreach (JsonNode row in Rows("indunAdd"))
-			{
-				int[] r = Ints(row);
-				fm.listInfinityUpInfo.Add(new CFileManger.mcd_InfinityUpInfo { m_nUpLevel = r[0], m_fUpCycleTime = r[1], m_nUpLayer1 = r[2], m_nUpLayer2 = r[3], m_nUpLayer3 = r[4], m_nUpUseColor = r[5],
-					m_nUpColor1 = r[6], m_nUpColor2 = r[7], m_nUpColor3 = r[8], m_nUpColor4 = r[9], m_nUpColor5 = r[10], m_nUpColor6 = r[11] });
-			}
-			fm.m_fIndunComboTime = 3.2f;
+				// A first start signs the player up; the player's state then holds what clearing stages 1-5 left.
+				Program.Run(1500, new List<string>());
+				JsonObject player = Player();
+				player["mapMax"] = 6;
+				player["gold"] = 1000;
+				player["ruby"] = 10;
+				GameServer.PlayerStore.Save(player);
+				EngineHost.Reset();
+				Program.Run(0, new List<string> { "wait MapScene", "wait 60" });
+				CMainSceneManager main = SingletonNotCreate<CMainSceneManager>.Instance;
 
-			SceneManager.SwitchScene(SceneManager.strSceneNameInfinityScene);
-			EngineHost.Run(60);
-			Assert.Equal(CInBlockGame.emSTATE.CorGamePlay, CInBlockGame.Instance.State);
-			Assert.Equal("1", CInBlockGame.Instance.m_listGameFlow[0]);
-			// The pieces fall, land and pop until the rising rows top the board out.
-			Assert.True(EngineHost.RunUntil(() => CInBlockGame.Instance.State == CInBlockGame.emSTATE.CorGameResult, 20000));
-			Assert.True(CInBlockGame.Instance.m_Record.m_Point > 0);
-			Assert.True(CInBlockGame.Instance.m_Record.m_ArrivalLev >= 1);
-			Assert.True(CInBlockGame.Instance.m_Record.m_PlaySecond > 0);
-			EngineHost.Reset();
+				// Back on the map after stage 5's first clear, the opening popup shows instead of stage ready.
+				SingletonNotCreate<CFileManger>.Instance.m_bAfterClosePopupOpenInfinity = true;
+				main.Show_PopupStageReady(5, true, false);
+				EngineHost.Run(180);
+				Assert.NotNull(main.ObjectPopupOpenInfinity);
+				Assert.True(SingletonNotCreate<CMapUIManager>.Instance.Button_Infinity.gameObject.activeSelf);
+				Do("tap CPopupOpenInfinity.Click_OkButton", "wait 60");
+				Assert.Null(main.ObjectPopupOpenInfinity);
+
+				Do("tap CMapUIManager.Click_InfinityButton", "wait 60");
+				Assert.NotNull(main.ObjectPopupInfinityReady);
+				// A one-ton with rubies (10023): the server takes 5 and keeps it as the player's own.
+				Do("tap CPopupInfinityReady.Click_BuyRubyItem 161", "wait 30", "tap CPopupBuyInfinityItem.Click_BuyButton", "wait 90");
+				Assert.Equal(5L, (long)Player()["ruby"]);
+				Assert.Equal(1L, (long)Player()["items"]["5"]);
+
+				Do("tap CPopupInfinityReady.Click_BuySlot2", "tap CPopupInfinityReady.Click_StartButton", "wait InfinityScene");
+				Assert.True(EngineHost.RunUntil(() => main.ObjectPopupInfinityResult != null, 20000));
+				long lFirst = CInBlockGame.Instance.m_Record.m_Point;
+				Assert.True(lFirst > 0);
+				Assert.Equal(lFirst, (long)Player()["indunScore"]);
+
+				Do("tap CPopupInfinityResult.Click_ReStartButton", "wait 60", "tap CPopupInfinityReady.Click_StartButton", "wait InfinityScene2",
+					"wait 300", "tap CInBlockGuiManager.Click_PauseButton", "wait 30", "tap CInfinityPause.Click_ExitButton", "wait 900");
+				Assert.Equal("InfinityScene2", Application.loadedLevelName);
+				Assert.NotNull(main.ObjectPopupInfinityResult);
+				long lSecond = CInBlockGame.Instance.m_Record.m_Point;
+				Assert.True(lSecond < lFirst);
+				Assert.Equal(lFirst, (long)Player()["indunScore"]);
+				Assert.Equal(lFirst + lSecond, (long)Player()["indunTotalScore"]);
+				Assert.Equal(2L, (long)Player()["indunPlayCount"]);
+
+				Do("tap CPopupInfinityResult.Click_CloseButton", "wait MapScene");
+				Assert.Equal("MapScene", Application.loadedLevelName);
+			});
 			Environment.SetEnvironmentVariable("GAME_RANDOM_SEED", null);
 		}
 	}
