@@ -17,7 +17,7 @@ public class CSceneChageManager : SingletonNotCreate<CSceneChageManager>
 		GameTutorial,
 	}
 
-	// 게임 씬 이름
+	// 맵 씬에 더해지는 게임 오브젝트의 씬 이름
 	private const string strSceneNameGameScene = "GameScene";
 
 	public emSceneType emType = emSceneType.TitleScene;
@@ -55,8 +55,10 @@ public class CSceneChageManager : SingletonNotCreate<CSceneChageManager>
 		case emSceneType.MapToGameScene:
 		case emSceneType.GameToGameScene:
 		case emSceneType.GameTutorial:
-			SceneManager.SwitchScene(strSceneNameGameScene);
-			break;
+			// 게임은 맵 씬 안에서 진행된다 (loadedLevelName "MapScene", emType 이 게임)
+			m_scrGameSceneInit.Go_GameScene(strSceneNameGameScene);
+			return;
 		}
+		m_scrGameSceneInit.StopAllCoroutines();
 	}
 }

@@ -62,6 +62,12 @@ public class ObjectPoolsInitializers : MonoBehaviour
 	//----------------------------------------------------------------------------------------------------
 	private void InitializeObjectPools()
 	{
+		// 점수 별 (CNewScoreBar)
+		if(preStar != null)
+		{
+			CPoolManager.Instance.CreatePool(PoolType.Star, GetPool(PoolType.Star, preStar, nStarPoolSize));
+		}
+		
 		// 미션 보석 상자 여는 프리팹 연출 효과
 		if(preMissionStar != null)
 		{

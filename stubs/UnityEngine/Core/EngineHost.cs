@@ -1111,6 +1111,13 @@ namespace UnityEngine
 			}
 		}
 
+		// The active scene's root objects: every root in the scene that is not kept across loads
+		// (objects of an additive load join the scene they were loaded into, as in Unity 5.0-5.2).
+		internal static GameObject[] SceneRoots()
+		{
+			return s_listGameObjects.FindAll(go => !go.m_bDestroyed && !go.m_bDontDestroyOnLoad && !go.m_bIsAsset && ReferenceEquals(go.transform.m_parent, null)).ToArray();
+		}
+
 		internal static void RequestQuit()
 		{
 			s_bQuitRequested = true;
