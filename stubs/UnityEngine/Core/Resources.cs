@@ -5,8 +5,9 @@
 // component of the root's child of that name: a serialized reference's blank object is named after
 // its field; "field[N]:Type" for an array field of the root's sized to N blank objects, each with
 // that component), and a text asset
-// "<path>.txt", ".json" or ".bytes"; a data asset (ScriptableObject) "<path>.asset.txt" naming its
-// type on its first line (its fields keep their defaults: an empty table).
+// "<path>.txt", ".json" or ".bytes"; a sprite sheet "<path>.sprites.txt" naming its (blank) sprites; a data asset (ScriptableObject) "<path>.asset.txt" naming its
+// type on its first line (its fields keep their defaults: an empty table; a line "field[N]" gives
+// that table N blank rows).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -178,6 +179,18 @@ namespace UnityEngine
 			}
 			ScriptableObject asset = ScriptableObject.CreateInstance(assetType);
 			asset.name = Path.GetFileName(path);
+			// "field[N]": a table of N blank rows.
+			foreach (string strLine in File.ReadAllLines(strFile))
+			{
+				int nOpen = strLine.IndexOf('[');
+				System.Reflection.FieldInfo field = nOpen > 0 ? assetType.GetField(strLine.Substring(0, nOpen).Trim()) : null;
+				if (field == null || !field.FieldType.IsArray)
+					continue;
+				Array arr = Array.CreateInstance(field.FieldType.GetElementType(), int.Parse(strLine.Substring(nOpen + 1, strLine.IndexOf(']') - nOpen - 1)));
+				for (int i = 0; i < arr.Length; i++)
+					arr.SetValue(Activator.CreateInstance(field.FieldType.GetElementType()), i);
+				field.SetValue(asset, arr);
+			}
 			s_dicLoaded[strKey] = asset;
 			return type.IsInstanceOfType(asset) ? asset : null;
 		}
@@ -200,6 +213,20 @@ namespace UnityEngine
 		{
 			List<Object> list = new List<Object>();
 			string strDir = Path.Combine(RootPath, path ?? "");
+			// A sprite sheet: "<path>.sprites.txt" names its sprites, one a line (blank art).
+			if (File.Exists(strDir + ".sprites.txt") && systemTypeInstance.IsAssignableFrom(typeof(Sprite)))
+			{
+				foreach (string strLine in File.ReadAllLines(strDir + ".sprites.txt"))
+				{
+					if (strLine.Trim().Length > 0 && !strLine.StartsWith("#"))
+					{
+						Sprite sprite = new Sprite();
+						sprite.name = strLine.Trim();
+						list.Add(sprite);
+					}
+				}
+				return list.ToArray();
+			}
 			if (Directory.Exists(strDir))
 			{
 				HashSet<string> setNames = new HashSet<string>();
