@@ -15,7 +15,8 @@
 //                            blank dropped), a number, true/false, an enum name, "text", x,y[,z] (a vector),
 //                            @path (that object: below the root, else from a root of the same file; a field
 //                            of a component type gets that component), new Type (a child of that concrete
-//                            type, e.g. for an abstract field)
+//                            type, e.g. for an abstract field), prefab Path (the prefab file
+//                            Resources/Path.prefab.txt, as the editor's reference to a prefab asset)
 // A component a line adds gets what a scene's component gets: each serialized reference that is still None
 // a blank object of its type, one level deep; its serialized arrays, lists and strings empty.
 using System;
@@ -226,6 +227,11 @@ namespace UnityEngine
 				Component comp = child.AddComponent(concrete);
 				EngineHost.FillSerializedReferences(comp, true);
 				return FromObject(type, child);
+			}
+			if (strValue.StartsWith("prefab "))
+			{
+				GameObject prefab = Resources.Load(strValue.Substring(7).Trim(), typeof(GameObject)) as GameObject;
+				return prefab == null ? null : FromObject(type, prefab);
 			}
 			if (strValue.StartsWith("@"))
 			{
