@@ -2,7 +2,7 @@ using UnityEngine;
 
 /// <summary>
 /// 에셋 번들 이름과 번들 안의 에셋 이름.
-/// Bundle files are named "android_bundle_&lt;kind&gt;[number].unity3d"; per-language bundles end in the
+/// Bundle files are named "android_bundle_&lt;kind&gt;[number].unity3d" (themes "theme_&lt;n&gt;", as MyInfo.GetPrefabInGameSkin names them); per-language bundles end in the
 /// language code of the current setup ("_ko", "_en" ...).
 /// </summary>
 public static class BundleDefine
@@ -47,7 +47,7 @@ public static class BundleDefine
 		return ((emLocationInfo)nLanguage).ToString().ToLowerInvariant();
 	}
 
-	public static string GetThemeBundleName(int nThemeIndex) { return PREFIX + "theme" + nThemeIndex + EXT; }
+	public static string GetThemeBundleName(int nThemeIndex) { return PREFIX + "theme_" + nThemeIndex + EXT; }
 	public static string GetThemeMapName(int nMapIndex) { return "Map_" + nMapIndex; }
 	public static string GetThemeBGMName(int nThemeIndex) { return "BGM_Theme" + nThemeIndex; }
 	public static string GetThemeInGameSpriteName(int nThemeIndex) { return "InGame_Theme" + nThemeIndex; }

@@ -81,7 +81,7 @@ namespace GameServer
 			reply["indunUnlimited"] = 0;
 			reply["theHallOfFame"] = new JsonArray(0, 0, 0);
 			reply["joinReward"] = new JsonArray(0, 0);
-			reply["stageRewardGold"] = "";
+			reply["stageRewardGold"] = "100";
 			reply["bossBonusScore"] = new JsonArray();
 			foreach (string strKey in new[] { "itemList", "shopRuby", "shopHeart", "shopEvent", "itemContinue", "dailyItem" })
 				reply[strKey] = shop[strKey].DeepClone();

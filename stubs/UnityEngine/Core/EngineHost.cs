@@ -447,6 +447,18 @@ namespace UnityEngine
 				{
 					if (elemType == typeof(string))
 						arr.SetValue("", i);
+					// A [Serializable] class of the project's: made as Unity's serializer makes it
+					// (no constructor runs), its own arrays empty (an object file's "field.sub[N]" sizes them).
+					if (elemType.IsClass && elemType != typeof(string) && !typeof(Object).IsAssignableFrom(elemType) && elemType.IsDefined(typeof(SerializableAttribute), false))
+					{
+						object elem = System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(elemType);
+						foreach (FieldInfo sub in elemType.GetFields(BindingFlags.Instance | BindingFlags.Public))
+						{
+							if (sub.FieldType.IsArray && sub.FieldType.GetArrayRank() == 1)
+								sub.SetValue(elem, Array.CreateInstance(sub.FieldType.GetElementType(), 0));
+						}
+						arr.SetValue(elem, i);
+					}
 					if (!typeof(Object).IsAssignableFrom(elemType))
 						continue;
 					if (compType == null)

@@ -9,7 +9,8 @@
 //   path:Type                a component on the child at path ("BG", "Label340/ButtonText"); if the child
 //                            has Type already (a field's blank), its own references are filled instead
 //   [path/]field[N][:Type]   a serialized array sized N: children field0.. with Type, or blanks of the
-//                            element type
+//                            element type; [path/]field.sub[N]: in each element of that array (a
+//                            [Serializable] class), its array sub sized N with blanks
 //   [path/]member = value    a field or property of the object's components (first that has it), or its
 //                            tag, layer (number or name) or active. value: None (the field left None, its
 //                            blank dropped), a number, true/false, an enum name, "text", x,y[,z] (a vector),
@@ -128,6 +129,8 @@ namespace UnityEngine
 					return false;
 			}
 			Match match = s_regArray.Match(strLeft);
+			if (match.Success && match.Groups[1].Value.Contains("."))
+				return SizeElementArrays(root, match.Groups[1].Value, int.Parse(match.Groups[2].Value));
 			if (match.Success)
 			{
 				string strPath = match.Groups[1].Value;
@@ -145,6 +148,37 @@ namespace UnityEngine
 				return false;
 			EngineHost.FillSerializedReferences(comp, true);
 			return true;
+		}
+
+		// "[path/]field.sub[N]": in each element of the array field (a [Serializable] class), the array sub
+		// gets N blanks of its element type.
+		private static bool SizeElementArrays(GameObject root, string strLeft, int nCount)
+		{
+			int nSlash = strLeft.LastIndexOf('/');
+			GameObject go = nSlash < 0 ? root : Child(root, strLeft.Substring(0, nSlash), true);
+			string[] arrNames = strLeft.Substring(nSlash + 1).Split('.');
+			foreach (Component comp in go.GetComponents<Component>())
+			{
+				FieldInfo field = null;
+				for (Type type = comp.GetType(); type != null && field == null; type = type.BaseType)
+					field = type.GetField(arrNames[0], kAll);
+				Array arr = field == null ? null : field.GetValue(comp) as Array;
+				if (arr == null)
+					continue;
+				foreach (object elem in arr)
+				{
+					FieldInfo sub = elem == null ? null : elem.GetType().GetField(arrNames[1], kAll);
+					if (sub == null || !sub.FieldType.IsArray)
+						return false;
+					Type elemType = sub.FieldType.GetElementType();
+					Array subArr = Array.CreateInstance(elemType, nCount);
+					for (int i = 0; i < nCount; i++)
+						subArr.SetValue(elemType.GetConstructor(Type.EmptyTypes) != null ? Activator.CreateInstance(elemType) : null, i);
+					sub.SetValue(elem, subArr);
+				}
+				return true;
+			}
+			return false;
 		}
 
 		// The object at the path below root (made when missing and bCreate).
