@@ -26,6 +26,8 @@ public class CGameSceneInit : MonoBehaviour
 		yield return null;
 		while (SingletonNotCreate<CGameManager>.Instance == null)
 			yield return null;
+		// 스테이지 시작: 준비 팝업을 닫는다
+		SingletonNotCreate<CMainSceneManager>.Instance.Destroy_AfterStartPopupStageReady();
 		yield return StartCoroutine(SingletonNotCreate<CGameManager>.Instance.CorStart());
 	}
 
