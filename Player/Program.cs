@@ -59,9 +59,13 @@ public static class Program
 		return 0;
 	}
 
+	// The last scene loaded, an additive one too (the stage game is added to the map scene).
+	public static string LastScene = "";
+
 	// The scene's objects: Player/Scenes/<scene>.txt, in the object text format (ObjectText.cs).
 	static void CreateSceneObjects(string strScene)
 	{
+		LastScene = strScene;
 		string strFile = Path.Combine(ScenesPath(), strScene + ".txt");
 		if (File.Exists(strFile))
 			ObjectText.BuildScene(strFile);

@@ -5,8 +5,8 @@
 // path with their components, fields, array sizes), and a text asset
 // "<path>.txt", ".json" or ".bytes"; a sprite sheet "<path>.sprites.txt" naming its (blank) sprites;
 // a data asset (ScriptableObject) "<path>.asset.txt" naming its type on its first line (its fields
-// keep their defaults: an empty table); each further line "field<TAB>name=value<TAB>..." adds one row to that array field, its fields set by
-// name; a placeholder picture "<path>.png" loads as a Texture2D (other art loads as null).
+// keep their defaults: an empty table); each further line "field<TAB>name=value<TAB>..." adds one
+// row to that array field, its fields set by name; a placeholder picture "<path>.png" loads as a Texture2D (other art loads as null).
 using System;
 using System.Collections.Generic;
 using System.IO;
