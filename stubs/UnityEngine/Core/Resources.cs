@@ -3,10 +3,10 @@
 // (env var GAME_RESOURCES_PATH, else "Resources" in the repository root) a job's prefab may be
 // "<path>.prefab.txt" in the object text format (ObjectText.cs: the root's components, children by
 // path with their components, fields, array sizes), and a text asset
-// "<path>.txt", ".json" or ".bytes"; a data asset (ScriptableObject) "<path>.asset.txt" naming its
-// type on its first line (its fields keep their defaults: an empty table); each further line
-// "field<TAB>name=value<TAB>..." adds one row to that array field, its fields set by name; a
-// placeholder picture "<path>.png" loads as a Texture2D (other art loads as null).
+// "<path>.txt", ".json" or ".bytes"; a sprite sheet "<path>.sprites.txt" naming its (blank) sprites;
+// a data asset (ScriptableObject) "<path>.asset.txt" naming its type on its first line (its fields
+// keep their defaults: an empty table); each further line "field<TAB>name=value<TAB>..." adds one
+// row to that array field, its fields set by name; a placeholder picture "<path>.png" loads as a Texture2D (other art loads as null).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -192,6 +192,20 @@ namespace UnityEngine
 		{
 			List<Object> list = new List<Object>();
 			string strDir = Path.Combine(RootPath, path ?? "");
+			// A sprite sheet: "<path>.sprites.txt" names its sprites, one a line (blank art).
+			if (File.Exists(strDir + ".sprites.txt") && systemTypeInstance.IsAssignableFrom(typeof(Sprite)))
+			{
+				foreach (string strLine in File.ReadAllLines(strDir + ".sprites.txt"))
+				{
+					if (strLine.Trim().Length > 0 && !strLine.StartsWith("#"))
+					{
+						Sprite sprite = new Sprite();
+						sprite.name = strLine.Trim();
+						list.Add(sprite);
+					}
+				}
+				return list.ToArray();
+			}
 			if (Directory.Exists(strDir))
 			{
 				HashSet<string> setNames = new HashSet<string>();
