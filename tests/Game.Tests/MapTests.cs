@@ -92,7 +92,7 @@ namespace Game.Tests
 				int nHeart = CFileManger.mcd_userInfo.iHeart;
 				Commands.Run("tap CPopupReadyStage.OnStartClick");
 				Commands.Run("wait GameScene");
-				Assert.Equal("GameScene", Application.loadedLevelName);
+				Assert.NotNull(SingletonNotCreate<CGameManager>.Instance);
 				Assert.Equal(nHeart - 1, CFileManger.mcd_userInfo.iHeart);
 				EngineHost.Reset();
 
