@@ -83,7 +83,7 @@ namespace Game.Tests
 			{
 				SignUpWithStageOneCleared();
 				Program.Run(60, new List<string> { "wait MapScene", "tap Map_StageButton_1 CMapStageButtonManager.OnPress true",
-					"tap Map_StageButton_1 CMapStageButtonManager.OnPress false", "wait 300", "tap CPopupReadyStage.OnBuyItemClick", "wait 60",
+					"tap Map_StageButton_1 CMapStageButtonManager.OnPress false", "wait 60", "tap CPopupReadyStage.OnBuyItemClick", "wait 30",
 					"tap CPopupItemBuy.Click_BuyButton", "wait 60" });
 				List<CFileManger.mcd_StageInfoFriend> listFriend = SingletonNotCreate<CFileManger>.Instance.listStageInfoFriend;
 				Assert.Equal(new object[] { "Friend", 3400f, 1 }, new object[] { listFriend[0].strNick_Name, listFriend[0].fScore, listFriend[0].iRanking });

@@ -238,6 +238,7 @@ namespace UnityEngine
 			s_nFixedStepCount = 0;
 			s_ePhase = Phase.Idle;
 			Time.Reset();
+			Input.Reset();
 			Application.s_strLoadedLevelName = "";
 			PlayerPrefs.ClearCache();
 			Resources.ClearCache();

@@ -97,6 +97,16 @@ namespace UnityEngine
 			get { return Time.frameCount + 1; }
 		}
 
+		// A new run: the frame count starts again, so no key or button may keep the frame it changed on.
+		internal static void Reset()
+		{
+			s_Mouse = new ButtonState();
+			s_dicKeys.Clear();
+			s_vMousePos = s_vPrevMousePos = Vector3.zero;
+			s_nMoveFrame = -1;
+			s_HeldTouch = null;
+		}
+
 		// Puts the pointer at pos (screen pixels) with the left button (touch 0) down or up.
 		public static void SimulateMouse(Vector3 pos, bool down)
 		{
