@@ -66,8 +66,9 @@ public class BundleData : SingletonNotCreate<BundleData>
 
 	public T GetAssetBundleData<T>(string strName, string strBundleName) where T : Object
 	{
+		// 번들마다 같은 이름의 에셋이 있을 수 있다 (스냅샷 번들의 Prefab_Snapshot): 번들 이름과 함께 기억한다.
 		Object cached;
-		if (m_dicAssetData.TryGetValue(strName, out cached) && cached != null && cached is T)
+		if (m_dicAssetData.TryGetValue(strBundleName + "/" + strName, out cached) && cached != null && cached is T)
 			return (T)cached;
 
 		AssetBundle bundle = GetAssetBundle(strBundleName);
@@ -76,7 +77,7 @@ public class BundleData : SingletonNotCreate<BundleData>
 
 		T asset = bundle.LoadAsset<T>(strName);
 		if (asset != null)
-			m_dicAssetData[strName] = asset;
+			m_dicAssetData[strBundleName + "/" + strName] = asset;
 		return asset;
 	}
 
@@ -93,7 +94,11 @@ public class BundleData : SingletonNotCreate<BundleData>
 	/// </summary>
 	public void DoUnLoadAssetBundleData(string strName, bool bUnloadUnused)
 	{
-		m_dicAssetData.Remove(strName);
+		foreach (string strKey in new List<string>(m_dicAssetData.Keys))
+		{
+			if (strKey.EndsWith("/" + strName))
+				m_dicAssetData.Remove(strKey);
+		}
 		if (bUnloadUnused)
 			Resources.UnloadUnusedAssets();
 	}

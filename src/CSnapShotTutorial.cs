@@ -78,11 +78,12 @@ public class CSnapShotTutorial : MonoBehaviour
 			scrPage.Target = target;
 		}
 
-		scrPage.Init(page, expression, this.OnPageComplete, m_cMask);
+		// 화면 전체를 덮는 콜라이더는 Init 이 페이지를 끄기 전에 찾는다 (꺼진 페이지에서는 찾지 못한다).
 		if (fullScreenActive)
 		{
 			scrPage.CoverScreen();
 		}
+		scrPage.Init(page, expression, this.OnPageComplete, m_cMask);
 		if (null != m_cMask && null != target && null != target.TouchArea)
 		{
 			m_cMask.gameObject.SetActive(true);

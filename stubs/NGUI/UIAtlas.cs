@@ -9,10 +9,12 @@ public class UIAtlas : MonoBehaviour
 {
 	[SerializeField] List<UISpriteData> mSprites = new List<UISpriteData>();
 
-	/// <summary>The sprite with this name, or null when the atlas has none.</summary>
+	/// <summary>The sprite with this name, or null when the atlas has none (a blank atlas: a blank sprite).</summary>
 	public UISpriteData GetSprite(string name)
 	{
 		if (string.IsNullOrEmpty(name) || mSprites == null) return null;
+		// A blank atlas (its art is not here, no sprites listed) holds every name as a blank sprite.
+		if (mSprites.Count == 0) return new UISpriteData { name = name };
 		for (int i = 0; i < mSprites.Count; ++i)
 		{
 			UISpriteData sp = mSprites[i];
