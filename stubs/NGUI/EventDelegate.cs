@@ -97,7 +97,8 @@ public class EventDelegate
 		}
 		catch (TargetInvocationException ex)
 		{
-			if (ex.InnerException != null) throw ex.InnerException;
+			// Rethrown with its own stack, so the log shows where the handler failed.
+			if (ex.InnerException != null) System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(ex.InnerException).Throw();
 			throw;
 		}
 		return true;

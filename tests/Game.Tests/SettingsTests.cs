@@ -1,6 +1,9 @@
 // Settings, photo, prologue and story (issue 20): the rules the jobs rest on.
 using System.Collections.Generic;
+using System.IO;
 using System.Text.Json.Nodes;
+using Game.Tests;
+using UnityEngine;
 using Xunit;
 
 public class SettingsTests
@@ -30,5 +33,74 @@ public class SettingsTests
 		Assert.Equal(1, (int)GameServer.Handlers.T56(form, player)["rewardType"]);
 		Assert.Equal(0, (int)GameServer.Handlers.T56(form, player)["rewardType"]);
 		Assert.Equal(5L, GameServer.Handlers.Num(player, "ruby"));
+	}
+
+	static readonly List<string> s_listReturning = new List<string> { "wait MapScene", "wait 60", "tap CTitleTouchManager.OnPressTouch", "wait 30" };
+
+	// A returning player (a first start signs up; a new user's map goes on to stage 1 by itself), then the commands.
+	static void RunReturning(params string[] arrCommands)
+	{
+		Program.Run(60, new List<string> { "wait MapScene" });
+		EngineHost.Reset();
+		List<string> list = new List<string>(s_listReturning);
+		list.AddRange(arrCommands);
+		Program.Run(30, list);
+	}
+
+	// The prologue plays on the first start, before the title; the title touch after the login clears its
+	// pref, so the second start goes straight to the title.
+	[Fact]
+	public void PrologueOnTheFirstStartOnly()
+	{
+		TestHost.Fresh();
+		TestHost.WithServer(() =>
+		{
+			List<string> listScenes = new List<string>();
+			EngineHost.SceneLoading += listScenes.Add;
+			Program.Run(30, new List<string>(s_listReturning));
+			Assert.True(listScenes.IndexOf("PrologScene") >= 0 && listScenes.IndexOf("PrologScene") < listScenes.IndexOf("TitleScene"));
+			EngineHost.Reset();
+			listScenes.Clear();
+			EngineHost.SceneLoading += listScenes.Add;
+			Program.Run(30, new List<string> { "wait MapScene" });
+			Assert.DoesNotContain("PrologScene", listScenes);
+			Assert.Contains("TitleScene", listScenes);
+		});
+	}
+
+	// Photo mode: the picture's save writes a PNG where the code saves it, and the first save earns the
+	// reward popup (56).
+	[Fact]
+	public void PhotoSaveWritesAPngAndTheFirstSaveEarnsTheReward()
+	{
+		TestHost.Fresh();
+		TestHost.WithServer(() =>
+		{
+			RunReturning("tap CSnapShotButton.OnSnapShotClick", "wait SnapShotScene", "wait 10", "tap CSnapShotTutorialPage.PageComplete INITIATE",
+				"tap CSnapShotSceneManager.OnCameraShutter", "wait 30", "tap CPopupSnapShot.Click_SaveButton", "wait 60");
+			string strPng = CMainSceneManager.Instance.m_strSnapShotName;
+			Assert.True(File.Exists(strPng));
+			File.Delete(strPng);
+			Assert.NotNull(Object.FindObjectOfType<CPopupSnapShotRewardManager>());
+		});
+	}
+
+	// The story book shows its first page's text, the button turns the pages to the end and closes it; a boss
+	// talk shows its first line.
+	[Fact]
+	public void StoryBookPageAndTalkLineAreShown()
+	{
+		TestHost.Fresh();
+		TestHost.WithServer(() =>
+		{
+			RunReturning("tap MyInfo.Set_StoryIndex 2", "tap CMainSceneManager.Create_PopupStoryBook", "wait 40", "tap CPopupStoryBookManager.Click_Button");
+			Assert.Equal("Story book 1, page 1 (placeholder).", Object.FindObjectOfType<CPopupStoryBookManager>().m_UITextStoryBook.text);
+			foreach (string strCommand in new[] { "tap CPopupStoryBookManager.Click_Button", "wait 40", "tap CPopupStoryBookManager.Click_Button", "wait 5", "tap CPopupStoryBookManager.Click_Button", "wait 40" })
+				Commands.Run(strCommand);
+			Assert.Null(Object.FindObjectOfType<CPopupStoryBookManager>());
+			Commands.Run("tap CTalkManager.Start_Talk 40000");
+			Commands.Run("wait 90");
+			Assert.Equal("Boss talk 40000, line 1: the boss speaks (placeholder).", Object.FindObjectOfType<CTalkManager>().m_UITextBossTalk.text);
+		});
 	}
 }
