@@ -53,6 +53,9 @@ namespace GameServer
 			string strPid = Field(form, "pid");
 			if (player == null)
 				player = PlayerStore.Create(strPid);
+			// The channel id (the SNS account signed in with; -1 for none) names the player to friends (10042 targetCid).
+			if (Field(form, "cid", "-1") != "-1")
+				player["cid"] = Field(form, "cid");
 			JsonObject shop = ServerData.Read("shop").AsObject();
 			JsonObject reply = new JsonObject();
 			reply["uid"] = (string)player["uid"];
@@ -62,7 +65,8 @@ namespace GameServer
 			player["logins"] = Num(player, "logins") + 1;
 			PlayerStore.Save(player);
 			AddUserData(reply, player);
-			reply["refreshTime"] = "1800";
+			reply["refreshTime"] = ServerData.Read("hearts")["refreshTime"].ToString();
+			Hearts.AddLoginKeys(reply, player);
 			reply["mapCurrent"] = Num(player, "mapCurrent", 1).ToString();
 			reply["mapMax"] = Num(player, "mapMax", 1).ToString();
 			reply["episodeBoss"] = 0;
@@ -75,13 +79,10 @@ namespace GameServer
 			reply["episodeTicket2"] = "";
 			reply["episodeTicket3"] = "";
 			reply["mailCount"] = new JsonArray(0, 0);
-			reply["indunPlayCount"] = 0;
-			reply["indunOpenStage"] = (int)Num(ServerData.Read("stages").AsObject(), "indunOpenStage", 5);
-			reply["indunSecond"] = "0";
-			reply["indunUnlimited"] = 0;
+			AddIndunLoginKeys(reply, player);
 			reply["theHallOfFame"] = new JsonArray(0, 0, 0);
 			reply["joinReward"] = new JsonArray(0, 0);
-			reply["stageRewardGold"] = "";
+			reply["stageRewardGold"] = "100";
 			reply["bossBonusScore"] = new JsonArray();
 			foreach (string strKey in new[] { "itemList", "shopRuby", "shopHeart", "shopEvent", "itemContinue", "dailyItem" })
 				reply[strKey] = shop[strKey].DeepClone();
