@@ -2,6 +2,7 @@
 // service. It listens on 127.0.0.1 only (HttpListener) and answers:
 //   GET  <any path>.json  -> the CDN settings (game server and asset addresses point back here)
 //   GET  /ab/<file>       -> an asset bundle, served as a blank file
+//   GET  /ev/<no>/<file>  -> an event image, a blank PNG (StartUp.cs)
 //   POST /gs              -> a game-server call, dispatched on the form field `type` to Handlers.T<type>
 // Each player's state is a JSON object in a file of its own in the data folder (PlayerStore); the plain
 // data it serves (stages, shop lists) are the JSON files of data/ (ServerData).
@@ -21,6 +22,7 @@ namespace GameServer
 	{
 		public const string GAME_PATH = "/gs";
 		public const string BUNDLE_PATH = "/ab/";
+		public const string EVENT_PATH = "/ev/";
 
 		private HttpListener m_listener;
 		private Thread m_thread;
@@ -119,6 +121,11 @@ namespace GameServer
 				Log("GET " + strPath + " (blank bundle)");
 				Reply(context, 200, "application/octet-stream", new byte[0]);
 			}
+			else if (strPath.StartsWith(EVENT_PATH))
+			{
+				Log("GET " + strPath + " (event image, blank)");
+				Reply(context, 200, "image/png", Convert.FromBase64String(Handlers.EVENT_IMAGE));
+			}
 			else if (strPath.EndsWith(".json"))
 			{
 				Log("GET " + strPath + " (CDN)");
@@ -200,7 +207,7 @@ namespace GameServer
 			cdn["timeoutGlobal"] = new JsonArray();
 			cdn["assetsUrl"] = m_strBase + BUNDLE_PATH;
 			cdn["itemUrl"] = m_strBase + "/item/";
-			cdn["eventUrl"] = m_strBase + "/ev/";
+			cdn["eventUrl"] = m_strBase + EVENT_PATH;
 			cdn["applicationId"] = "local";
 			cdn["webviewStatus"] = 0;
 			cdn["friendReward"] = "N";

@@ -95,5 +95,8 @@ namespace GameServer
 		}
 
 		private const int POPUP_DAILY = 0;
+
+		// The events' images (the CDN's eventUrl, Server.EVENT_PATH): a blank 2x2 PNG for every one.
+		public const string EVENT_IMAGE = "iVBORw0KGgoAAAANSUhEUgAAAAIAAAACCAIAAAD91JpzAAAADklEQVR4nGP4DwYMEAoAU7oL9ZisIGcAAAAASUVORK5CYII=";
 	}
 }
