@@ -106,7 +106,7 @@ namespace GameServer
 					if (AchieveStatus(player, row, strKind == "daily") != 1)
 						continue;
 					nBadge++;
-					if (announced[strKey] == null && reply["achieveName"] == null)
+					if (announced[strKey] == null && string.IsNullOrEmpty((string)reply["achieveName"]))
 					{
 						announced[strKey] = true;
 						reply["achieveName"] = (string)row["title"];
