@@ -2180,8 +2180,7 @@ public class CMapManager : SingletonNotCreate<CMapManager>
 			// 하트 보내기 이벤트
 			if(mbShowSendLives)
 			{
-				// A button login still pending rebuilds the map once its stage map (10010) is in.
-				if (Singleton<MyInfo>.Instance.isOnline && isFirst && !SingletonNotCreate<CLoginWrapper>.Instance.IsFbButtonClick) 
+				if (Singleton<MyInfo>.Instance.isOnline && isFirst) 
 				{
 					// 서버에서 받는 경우
 					CStartPopupManager.StartPopup();
