@@ -3,7 +3,9 @@
 // gift, item 503), an ask for hearts as a message (item 513), in the "mail" array of the
 // receiver's state: {id, type ("gift"/"message"), from (the sender's uid), name, item, count, time}.
 // A friend is given one heart a day, a player gives hearts to at most "sendPerDay" friends a day
-// (data/hearts.json), and a player who refuses hearts (10092 heartStatus 0) receives none.
+// (data/hearts.json, or the setting GAME_HEART_SEND_PER_DAY), and a player who refuses hearts
+// (10092 heartStatus 0) receives none. The friend rows, states, channel ids and the mail are Social.cs's
+// and Mail.cs's.
 using System;
 using System.Collections.Generic;
 using System.Text.Json.Nodes;
@@ -25,28 +27,28 @@ namespace GameServer
 			foreach (string strCid in (strTargets ?? string.Empty).Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries))
 			{
 				JsonObject friend = Hearts.FindByChannel(strCid);
-				if (friend == null || Hearts.Str(friend["uid"]) == Hearts.Str(player["uid"]))
+				if (friend == null || (string)friend["uid"] == (string)player["uid"])
 					continue;
 				if (nItem == Hearts.GOODS_HEART)
 				{
-					int nState = Hearts.FriendState(player, friend);
+					long nState = FriendState(player, friend)[0];
 					if (nState != Hearts.HEARTPOSSIBLE || Shop.Long(player, "heartSendPeople") >= Hearts.SendPerDay())
 					{
 						Server.Log("hearts: heart to " + strCid + " refused (state " + nState + ")");
 						continue;
 					}
-					Hearts.Sent(player)[Hearts.ChannelId(friend)] = Hearts.Now();
+					Hearts.Sent(player)[ChannelId(friend)] = PlayerStore.Now();
 					player["heartSendPeople"] = Shop.Long(player, "heartSendPeople") + 1;
-					Hearts.AddMail(friend, "gift", player, nItem);
+					AddMail(friend, "gift", (string)player["uid"], (string)player["nick"] ?? string.Empty, nItem, 1);
 				}
 				else
 				{
-					Hearts.AddMail(friend, "message", player, nItem);
+					AddMail(friend, "message", (string)player["uid"], (string)player["nick"] ?? string.Empty, nItem, 1);
 				}
 				PlayerStore.Save(friend);
-				Server.Log("hearts: item " + nItem + " from " + Hearts.Str(player["uid"]) + " kept as mail of " + Hearts.Str(friend["uid"]));
+				Server.Log("hearts: item " + nItem + " from " + (string)player["uid"] + " kept as mail of " + (string)friend["uid"]);
 			}
-			reply["friend"] = Hearts.FriendRows(player);
+			reply["friend"] = FriendRows(player);
 			reply["heartSendPeople"] = Shop.Long(player, "heartSendPeople");
 			reply["heartTotalPeople"] = Hearts.SendPerDay();
 			return reply;
@@ -57,7 +59,10 @@ namespace GameServer
 		{
 			JsonObject reply = new JsonObject();
 			if (player != null)
+			{
 				player["heartStatus"] = Shop.Int(form, "heartStatus") == 0 ? 0 : 1;
+				Server.Log("hearts: " + (string)player["uid"] + (Shop.Int(form, "heartStatus") == 0 ? " refuses" : " allows") + " hearts from friends");
+			}
 			reply["heartStatus"] = player == null ? 1 : (int)player["heartStatus"];
 			return reply;
 		}
@@ -66,15 +71,7 @@ namespace GameServer
 	public static class Hearts
 	{
 		public const int GOODS_HEART = 503;
-		public const int HEARTWAIT = 1;
 		public const int HEARTPOSSIBLE = 2;
-		public const int HEARTBLOCK = 3;
-		const long DAY = 86400;
-
-		public static long Now()
-		{
-			return DateTimeOffset.UtcNow.ToUnixTimeSeconds();
-		}
 
 		/// <summary>
 		/// The login reply's heart keys (10002): receiving allowed (1) or refused (0), and the friends
@@ -88,63 +85,14 @@ namespace GameServer
 			reply["heartTotalPeople"] = SendPerDay();
 		}
 
-		/// <summary>
-		/// The friend rows of the replies (10004, 10042): every other player, 17 values each
-		/// [uid, pid, channel id, nick, photo, messageBlocked, mapMax, score sum, best score, stars,
-		/// friend state, state time, endless level, endless score, rank, rank score, league].
-		/// </summary>
-		public static JsonArray FriendRows(JsonObject player)
-		{
-			JsonArray rows = new JsonArray();
-			foreach (JsonObject friend in PlayerStore.All())
-			{
-				if (Str(friend["uid"]) == Str(player["uid"]))
-					continue;
-				int nState = FriendState(player, friend);
-				long lLeft = nState == HEARTWAIT ? DAY - (Now() - Sent(player)[ChannelId(friend)].GetValue<long>()) : 0;
-				rows.Add(new JsonArray(Str(friend["uid"]), Str(friend["pid"]) ?? string.Empty, ChannelId(friend),
-					Str(friend["nick"]) ?? ("Player " + Str(friend["uid"])), string.Empty, "0", Shop.Long(friend, "mapMax").ToString(),
-					"0", "0", "0", nState, lLeft.ToString(), "0", "0", "0", "0", "0"));
-			}
-			return rows;
-		}
-
-		/// <summary>
-		/// HEARTBLOCK when the friend refuses hearts, HEARTWAIT within a day of the last heart given
-		/// to that friend, else HEARTPOSSIBLE.
-		/// </summary>
-		public static int FriendState(JsonObject player, JsonObject friend)
-		{
-			if (friend["heartStatus"] != null && (int)friend["heartStatus"] == 0)
-				return HEARTBLOCK;
-			JsonNode sent = Sent(player)[ChannelId(friend)];
-			if (sent != null && Now() - sent.GetValue<long>() < DAY)
-				return HEARTWAIT;
-			return HEARTPOSSIBLE;
-		}
-
-		/// <summary>
-		/// The player's channel id (the SNS account the client signed in with), else the uid.
-		/// </summary>
-		public static string ChannelId(JsonObject player)
-		{
-			string strCid = Str(player["cid"]);
-			return string.IsNullOrEmpty(strCid) ? Str(player["uid"]) : strCid;
-		}
-
 		public static JsonObject FindByChannel(string strCid)
 		{
 			foreach (JsonObject other in PlayerStore.All())
 			{
-				if (ChannelId(other) == strCid)
+				if (Handlers.ChannelId(other) == strCid)
 					return other;
 			}
 			return null;
-		}
-
-		internal static string Str(JsonNode node)
-		{
-			return node == null ? null : node.ToString();
 		}
 
 		internal static JsonObject Sent(JsonObject player)
@@ -173,25 +121,11 @@ namespace GameServer
 
 		internal static int SendPerDay()
 		{
+			int nSetting;
+			if (int.TryParse(Environment.GetEnvironmentVariable("GAME_HEART_SEND_PER_DAY"), out nSetting))
+				return nSetting;
 			JsonNode data = ServerData.Read("hearts");
 			return data == null ? 0 : (int)data["sendPerDay"];
-		}
-
-		internal static void AddMail(JsonObject receiver, string strType, JsonObject sender, int nItem)
-		{
-			JsonArray mail = Shop.Array(receiver, "mail");
-			long lId = 1;
-			foreach (JsonNode one in mail)
-				lId = Math.Max(lId, (long)one["id"] + 1);
-			JsonObject letter = new JsonObject();
-			letter["id"] = lId;
-			letter["type"] = strType;
-			letter["from"] = Str(sender["uid"]);
-			letter["name"] = Str(sender["nick"]) ?? string.Empty;
-			letter["item"] = nItem;
-			letter["count"] = 1;
-			letter["time"] = Now();
-			mail.Add(letter);
 		}
 	}
 }

@@ -138,7 +138,7 @@ namespace GameServer
 				["mapMax"] = Num(player, "mapMax"), ["accrueScore"] = StageSum(player, "score"),
 				["gameChangeRank"] = RankChange(player, "game", nMine), ["gameCurrentRank"] = nMine,
 				["gradeChange"] = (nGradeLast - nGrade).ToString(), ["gradeId"] = nGrade, ["gameRank"] = arrRank, ["gradeUpReward"] = arrGrade,
-				["heartSendPeople"] = Num(player, "heartSendPeople"), ["heartTotalPeople"] = Num(player, "heartTotalPeople", 30),
+				["heartSendPeople"] = Num(player, "heartSendPeople"), ["heartTotalPeople"] = Hearts.SendPerDay(),
 			};
 		}
 	}
