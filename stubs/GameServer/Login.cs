@@ -87,7 +87,7 @@ namespace GameServer
 			foreach (string strKey in new[] { "itemList", "shopRuby", "shopHeart", "shopEvent", "itemContinue", "dailyItem" })
 				reply[strKey] = shop[strKey].DeepClone();
 			AddSettings(reply, player);
-			return reply;
+			return StartUpReply(form, player, reply);
 		}
 
 		// The stage map: one row per stage of stages.json, with the player's results and what is open.

@@ -18,19 +18,23 @@ namespace GameServer
 			JsonObject reply = new JsonObject();
 			int nNo = Shop.Int(form, "idx");
 			JsonArray row = Shop.FindRow("shopRuby", nNo);
-			if (player == null || row == null)
+			// An event offer (Popup_KaKaoDetailEvent) sends its item no, a row of shop.json's eventGoods.
+			JsonArray rowEvent = row == null ? Shop.FindRow("eventGoods", nNo) : null;
+			if (player == null || (row == null && rowEvent == null))
 			{
 				reply["resultCode"] = 1;
 				return reply;
 			}
 			JsonArray orders = Shop.Array(player, "orders");
 			long lTid = 1000 + orders.Count + 1;
-			string strProductId = "ruby_" + (Shop.Index("shopRuby", nNo) + 1).ToString("000");
+			string strProductId = row != null ? "ruby_" + (Shop.Index("shopRuby", nNo) + 1).ToString("000") : "event_" + nNo;
 			JsonObject order = new JsonObject();
 			order["tid"] = lTid;
 			order["no"] = nNo;
 			order["productId"] = strProductId;
 			order["granted"] = false;
+			if (rowEvent != null)
+				order["event"] = true;
 			orders.Add(order);
 
 			JsonObject request = new JsonObject();
@@ -71,11 +75,17 @@ namespace GameServer
 				JsonObject order = Shop.FindOrder(player, purchase);
 				if (order == null)
 					continue;
+				order["granted"] = true;
+				nGranted++;
+				if (order["event"] != null)
+				{
+					JsonArray rowEvent = Shop.FindRow("eventGoods", (int)order["no"]);
+					GiveItem(player, (int)rowEvent[1], (int)rowEvent[2]);
+					continue;
+				}
 				JsonArray row = Shop.FindRow("shopRuby", (int)order["no"]);
 				int nCount = (int)row[1];
 				player["ruby"] = Shop.Long(player, "ruby") + nCount;
-				order["granted"] = true;
-				nGranted++;
 				tran.Add(new JsonArray(nCount, ((double)row[2]).ToString("0.00"), order["no"].ToString(), order["tid"].ToString(), (string)purchase["transactionIdOnMarket"] ?? string.Empty));
 			}
 			Server.Log("shop: 10022, " + nGranted + " of " + (purchases == null ? 0 : purchases.Count) + " purchases granted");
