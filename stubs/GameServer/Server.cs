@@ -207,7 +207,7 @@ namespace GameServer
 			cdn["itemMove"] = 5;
 			cdn["continueMove"] = 5;
 			cdn["guestEnable"] = "Y";
-			cdn["couponEnable"] = "N";
+			cdn["couponEnable"] = "Y";
 			foreach (string strLang in new[] { "English", "Korean", "Japanese", "Chinese", "Twiwan", "French", "German", "Italian", "Indonesian", "Portuguese", "Russian", "Spanish", "Thai", "Turkish" })
 				cdn[strLang] = new JsonArray("The server cannot be reached.", "A new version is out.", "Checking data.", "");
 			return cdn;

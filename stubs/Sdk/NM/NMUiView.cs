@@ -4,10 +4,13 @@ using UnityEngine;
 
 /// <summary>
 /// There is no web view here: each view reports OPENED and then, on a later frame, CLOSED, as a
-/// view the player closes without doing anything. REWARDED never comes.
+/// view the player closes without doing anything. REWARDED never comes (only a test's own call may
+/// set RewardNext, for the next view: OPENED, REWARDED, CLOSED, as a coupon entered in it).
 /// </summary>
 public static class NMUiView
 {
+	public static bool RewardNext;
+
 	public delegate void ViewDelegate(NMUiViewState viewState);
 
 	public static void ShowNoticeView(int nLocation, ViewDelegate onView)
@@ -44,6 +47,11 @@ public static class NMUiView
 		SdkCallbackRunner.Post(delegate
 		{
 			onView(NMUiViewState.OPENED);
+			if (RewardNext)
+			{
+				RewardNext = false;
+				onView(NMUiViewState.REWARDED);
+			}
 			SdkCallbackRunner.Post(delegate { onView(NMUiViewState.CLOSED); });
 		});
 	}
