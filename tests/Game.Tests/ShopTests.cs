@@ -76,38 +76,66 @@ namespace Game.Tests
 			TestHost.WithServer(() =>
 			{
 				JsonObject player = SignUpThen(p => { });
+				long nRuby = (long)player["ruby"];
 				Program.Run(60, new List<string> { "wait MapScene", "wait 60", "tap CGameUITopManager.Click_Menu_RubyBar", "wait 60",
 					"tap m_ObjListItem0 CashShopItemController.Click_ButtonBuy", "wait 40", "tap KaKaoCheckBuyItem.Click_Buy", "wait 90" });
 				player = PlayerStore.Find((string)player["uid"]);
 				Assert.NotNull(CMainSceneManager.Instance.ObjectPopupTextMessage);
 				Assert.False((bool)player["orders"][0]["granted"]);
-				Assert.Equal(0, (long)player["ruby"]);
-				Assert.Equal(0, CFileManger.mcd_userInfo.lUser_ruby);
+				Assert.Equal(nRuby, (long)player["ruby"]);
+				Assert.Equal(nRuby, CFileManger.mcd_userInfo.lUser_ruby);
 			});
 		}
 
-		// A heart sent to a friend (the server's other player) is kept as that friend's gift mail; a
-		// second heart to the same friend the same day is refused; the daily count comes back.
+		// A heart from the ranking's game tab to a friend's row (the server's other players) is kept as
+		// that friend's gift mail; with a daily limit of one friend, the next friend's heart opens the
+		// limit popup and sends nothing.
 		[Fact]
-		public void AHeartSentIsReceivedOnceADay()
+		public void AHeartFromARankingRowThenTheDailyLimit()
+		{
+			TestHost.Fresh();
+			Environment.SetEnvironmentVariable("GAME_HEART_SEND_PER_DAY", "1");
+			try
+			{
+				TestHost.WithServer(() =>
+				{
+					SignUpThen(p => { });
+					JsonObject b = PlayerStore.Create("second-player");
+					JsonObject c = PlayerStore.Create("third-player");
+					Program.Run(60, new List<string> { "wait MapScene", "wait 60", "tap CMapUIManager.Click_RankingButton", "wait 90",
+						"tap itemPrefab(Clone)#1 CRankingListItem.Select", "tap itemPrefab(Clone)#1 CRankingListItem.Click_SendHeartButton", "wait 60",
+						"tap itemPrefab(Clone)#2 CRankingListItem.Select", "tap itemPrefab(Clone)#2 CRankingListItem.Click_SendHeartButton", "wait 60" });
+					JsonArray mail = PlayerStore.Find((string)b["uid"])["mail"].AsArray();
+					Assert.Single(mail);
+					Assert.Equal(503, (int)mail[0]["item"]);
+					Assert.DoesNotContain(PlayerStore.Find((string)c["uid"])["mail"]?.AsArray() ?? new JsonArray(), m => (int)m["item"] == 503);
+					Assert.NotNull(CMainSceneManager.Instance.ObjectPopupDontSendHeart);
+				});
+			}
+			finally
+			{
+				Environment.SetEnvironmentVariable("GAME_HEART_SEND_PER_DAY", null);
+			}
+		}
+
+		// An event offer of the login's list bought through the store: unpaid, so the game shows its
+		// failure message and the server's event order stays ungranted.
+		[Fact]
+		public void AnUnpaidEventOfferGrantsNothing()
 		{
 			TestHost.Fresh();
 			TestHost.WithServer(() =>
 			{
-				SignUpThen(p => { });
-				JsonObject friend = PlayerStore.Create("second-player");
-				Program.Run(60, new List<string> { "wait MapScene", "wait 60" });
-				CFileManger.mcd_FacebookUserInfo info = new CFileManger.mcd_FacebookUserInfo();
-				info.strChannel_ID = (string)friend["uid"];
-				for (int i = 0; i < 2; i++)
-				{
-					CDataManager.Instance.StartCoroutine(CDataManager.Instance.SendHeartMessageToServer(info, emItemCode.Goods_Heart));
-					Commands.Run("wait 60");
-				}
-				JsonArray mail = PlayerStore.Find((string)friend["uid"])["mail"].AsArray();
-				Assert.Single(mail);
-				Assert.Equal(503, (int)mail[0]["item"]);
-				Assert.Equal(1, CMainSceneManager.Instance.m_nNowSendHeart);
+				JsonObject player = SignUpThen(p => { });
+				long nRuby = (long)player["ruby"];
+				Program.Run(60, new List<string> { "wait MapScene", "wait 60", "tap CGameUITopManager.Click_Menu_RubyBar", "wait 60",
+					"tap Popup_KaKaoShop.Click_TabEvent", "wait 10", "tap itemPrefab(Clone)#0 CEventGoodListItem.Select", "wait 60",
+					"tap CPopupDetailEvent.Click_BuyItemButton", "wait 90" });
+				player = PlayerStore.Find((string)player["uid"]);
+				Assert.NotNull(CMainSceneManager.Instance.ObjectPopupTextMessage);
+				Assert.True((bool)player["orders"][0]["event"]);
+				Assert.False((bool)player["orders"][0]["granted"]);
+				Assert.Equal(nRuby, (long)player["ruby"]);
 			});
 		}
 	}
