@@ -617,7 +617,7 @@ public class Popup_KaKaoRelay : CBasePopup
             _nSmartDisCount = CFileManger.Instance.listStageMapInfo[stage_idx].iItem_Discount;
         }
 
-        if (m_emBuyItemType == Map_Define.emBuyItemType.emBuyItemType_Brush)
+        if (m_emBuyItemType == Map_Define.emBuyItemType.emBuyItemType_Block)
         {
             int _nStageUserCurrent  = CFileManger.mcd_userInfo.iStage_current;
 
@@ -631,7 +631,7 @@ public class Popup_KaKaoRelay : CBasePopup
 
             if(m_bBossStageCheck)
             {
-                if (m_emBuyItemType == Map_Define.emBuyItemType.emBuyItemType_Brush)
+                if (m_emBuyItemType == Map_Define.emBuyItemType.emBuyItemType_Block)
                 {
                     m_ObjMission.SetActive(false);
                     m_ObjBoss.SetActive(true);
@@ -668,7 +668,7 @@ public class Popup_KaKaoRelay : CBasePopup
             }
             else
             {
-                if (m_emBuyItemType == Map_Define.emBuyItemType.emBuyItemType_Brush)
+                if (m_emBuyItemType == Map_Define.emBuyItemType.emBuyItemType_Block)
                 {
                     m_ObjMission.SetActive(true);
                     m_ObjBoss.SetActive(false);
@@ -816,7 +816,7 @@ public class Popup_KaKaoRelay : CBasePopup
 
         if (m_emBuyItemPopupType == Map_Define.emBuyItemPopupType.emBuyItemPopupType_Continue)
         {
-            if(m_emBuyItemType == Map_Define.emBuyItemType.emBuyItemType_Brush)
+            if(m_emBuyItemType == Map_Define.emBuyItemType.emBuyItemType_Block)
             {
                 switch (CGameManager.Instance.nContinueGameCount)
                 {
