@@ -1,0 +1,88 @@
+using System;
+using System.Collections.Generic;
+using System.Text.Json.Nodes;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+	// Issue 16: a stage played to its end inside the map scene, through the Player's finger and the
+	// server stand-in; the rules the play rests on.
+	public class PlayTests
+	{
+		const string DROP = "swipe 360 900 360 300";
+
+		static void Run(params string[] arrCommands)
+		{
+			foreach (string strCommand in arrCommands)
+				Commands.Run(strCommand);
+		}
+
+		// Drops pieces (confirming the tips of stages 2-5) until done, at most nMax times.
+		static bool DropUntil(Func<bool> done, int nMax)
+		{
+			for (int i = 0; i < nMax && !done(); i++)
+				Run(DROP, "wait 240", "tap CToastManager.OnClickOk");
+			return done();
+		}
+
+		[Fact]
+		public void StageOneClearsInsideTheMapSceneAndTheServerKeepsItsResult()
+		{
+			TestHost.Fresh();
+			TestHost.WithServer(delegate
+			{
+				// A new user: the map starts stage 1 by itself; a sideways swipe starts play.
+				Program.Run(30, new List<string> { "wait GameScene", "wait 200", "swipe 500 640 200 640", "wait 60" });
+				Assert.Equal("MapScene", Application.loadedLevelName);
+				Assert.Equal(CSceneChageManager.emSceneType.MapToGameScene, SingletonNotCreate<CSceneChageManager>.Instance.emType);
+				Assert.True(SingletonNotCreate<CGameManager>.Instance.canTouch);
+
+				Assert.True(DropUntil(() => UnityEngine.Object.FindObjectOfType<CPopupTutorialReward>() != null, 4));
+				Run("tap CPopupTutorialReward.Click_OkButton", "wait 200");
+				Assert.NotNull(SingletonNotCreate<CMainSceneManager>.Instance.ObjectPopupResult.GetComponent<CPopupResultClear>());
+
+				// 10013 carried the clear: the server keeps the score and stars and opens stage 2.
+				JsonObject player = GameServer.PlayerStore.All()[0];
+				JsonObject stage1 = player["stages"]["1"].AsObject();
+				Assert.True((long)stage1["score"] > 0);
+				Assert.InRange((long)stage1["star"], 1, 3);
+				Assert.Equal(2, (long)player["mapMax"]);
+			});
+		}
+
+		[Fact]
+		public void MovesOutOffersAContinueWhoseCloseFailsAndRetryPlaysOnWithBoughtMoves()
+		{
+			TestHost.Fresh();
+			TestHost.WithServer(delegate
+			{
+				// Stage 1 as an ordinary stage (its tutorial marked done), its moves nearly used.
+				CEncPlayerPreData.SetEncInt(CNewTutorialManager.KEY_IS_TUTORIAL_FIRST, 0);
+				Program.Run(30, new List<string> { "wait GameScene", "wait 200", "swipe 500 640 200 640", "wait 60" });
+				SingletonNotCreate<CGameManager>.Instance.S_allBlockCount = 0;
+				Assert.True(DropUntil(() => UnityEngine.Object.FindObjectOfType<Popup_KaKaoRelay>() != null, 4));
+				Assert.False(SingletonNotCreate<CGameManager>.Instance.canTouch);
+
+				// Closing the offer ends the stage: the fail popup, no clear kept by the server.
+				Run("tap Popup_KaKaoRelay.Click_CloseButton", "wait 300");
+				Assert.NotNull(SingletonNotCreate<CMainSceneManager>.Instance.ObjectPopupResult.GetComponent<CPopupResultFail>());
+				Assert.Null(GameServer.PlayerStore.All()[0]["stages"]["1"]);
+
+				// Retry: stage ready in the game, a new game of the stage; out of moves again, the
+				// continue bought with rubies gives the continue item's moves and play goes on.
+				Run("tap CPopupResultFail.OnReStartClick", "wait 120", "tap CPopupReadyStage.OnStartClick", "wait 400", "swipe 500 640 200 640", "wait 60");
+				CGameManager game = SingletonNotCreate<CGameManager>.Instance;
+				Assert.Equal(CSceneChageManager.emSceneType.GameToGameScene, SingletonNotCreate<CSceneChageManager>.Instance.emType);
+				game.S_allBlockCount = 0;
+				Assert.True(DropUntil(() => UnityEngine.Object.FindObjectOfType<Popup_KaKaoRelay>() != null, 4));
+				CFileManger.mcd_userInfo.lUser_ruby = 30;
+				Run("tap Popup_KaKaoRelay.Click_RelayButton", "wait 30");
+				Assert.Equal(1, game.nContinueGameCount);
+				Assert.InRange(game.S_allBlockCount, 1, SingletonNotCreate<CFileManger>.Instance.mcd_itemmoveInfo.iContinueMove1_num);
+				Assert.True(CFileManger.mcd_userInfo.lUser_ruby < 30);
+				Assert.False(game.isGameOverClearLock);
+			});
+		}
+	}
+}
