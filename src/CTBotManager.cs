@@ -1394,6 +1394,16 @@ public class CTBotManager : SingletonNotCreate<CTBotManager>
         m_bIsTBOTReplayStart = false;
     }
 
+    // 테스트 봇: 테스트 빌드를 띄운 웹 페이지가 리플레이를 시작하면 (OnGetReplayInfo) 턴마다 한 수씩 둔다
+    // (WorkAIMachine 이 턴이 끝날 때 다음 수를 허락한다)
+    void Update()
+    {
+        if (m_bIsTBOTReplayStart && !m_bIsStopAIMachine && SingletonNotCreate<CGameManager>.Instance.canTouch)
+        {
+            StartCoroutine(CorAIMachineController());
+        }
+    }
+
     void OnGetReplayInfo(string data)
     {
         if (data != null)
