@@ -22,6 +22,10 @@ public class CGameSceneInit : MonoBehaviour
 	{
 		foreach (GameObject go in UnityEngine.SceneManagement.SceneManager.GetActiveScene().GetRootGameObjects())
 			Destroy(go);
+		// 맵 위에 남은 타이틀 루트(SceneManager.SwitchScene)도 맵과 함께 치운다: 게임 중 백 키는 게임 종료 팝업이다 (AppQuitManager).
+		GameObject title = GameObject.Find(SceneManager.m_strFindTitleObj);
+		if (title != null)
+			Destroy(title);
 		Application.LoadLevelAdditive(strSceneName);
 		yield return null;
 		while (SingletonNotCreate<CGameManager>.Instance == null)
