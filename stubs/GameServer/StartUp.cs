@@ -64,7 +64,8 @@ namespace GameServer
 			reply["eventPrtView"] = events["eventPrtView"].DeepClone();
 			arrRotation.Add(1);
 			arrRotation.Add(3);
-			reply["popupRotation"] = arrRotation;
+			// The sign-up's login opens none: the new user's first map goes on to stage 1 by itself.
+			reply["popupRotation"] = Num(player, "logins") > 1 ? arrRotation : new JsonArray();
 
 			long nUpdate = Num(events["updateReward"].AsObject(), "version");
 			JsonArray arrUpdate = new JsonArray();
