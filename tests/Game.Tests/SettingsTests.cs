@@ -103,4 +103,22 @@ public class SettingsTests
 			Assert.Equal("Boss talk 40000, line 1: the boss speaks (placeholder).", Object.FindObjectOfType<CTalkManager>().m_UITextBossTalk.text);
 		});
 	}
+
+	// The in-game settings popup (from the game's menu): its control slider is kept in the prefs, and its close
+	// sets the piece's control again, so the same short swipe down that rotated the piece now drops it.
+	[Fact]
+	public void InGameControlSliderChangesThePieceControl()
+	{
+		TestHost.Fresh();
+		TestHost.WithServer(() =>
+		{
+			Program.Run(60, new List<string> { "wait GameScene", "wait 200", "swipe 500 640 200 640", "wait 60" });
+			float fBefore = SingletonNotCreate<CGameManager>.Instance.standardY;
+			foreach (string strCommand in new[] { "tap CUIButtonExit.OnClickMenu", "wait 60", "tap CUIButtonExit.OnClickSetting", "wait 60",
+				"tap _slider UnityEngine.UI.Slider.set_value 0.9", "tap Popup_KaKaoInGameSetting.OnCheck_Control", "tap Popup_KaKaoInGameSetting.Click_CloseButton", "wait 60" })
+				Commands.Run(strCommand);
+			Assert.Equal(0.9f, PlayerPrefs.GetFloat("SetupControl"));
+			Assert.True(SingletonNotCreate<CGameManager>.Instance.standardY < fBefore);
+		});
+	}
 }
