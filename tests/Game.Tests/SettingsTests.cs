@@ -112,7 +112,10 @@ public class SettingsTests
 		TestHost.Fresh();
 		TestHost.WithServer(() =>
 		{
-			Program.Run(60, new List<string> { "wait GameScene", "wait 200", "swipe 500 640 200 640", "wait 60" });
+			Program.Run(60, new List<string> { "wait MapScene", "wait 300", "tap CPopupAttend.OnClickOkButton", "wait 60", "tap CPopupMainEvent.Click_CloseButton",
+				"wait 120", "tap CPopupKakaoRanking.Click_CloseButton", "wait 60", "tap Map_StageButton_1 CMapStageButtonManager.OnPress true",
+				"tap Map_StageButton_1 CMapStageButtonManager.OnPress false", "wait 60", "tap CPopupReadyStage.OnStartClick", "wait GameScene", "wait 200",
+				"swipe 500 640 200 640", "wait 60" });
 			float fBefore = SingletonNotCreate<CGameManager>.Instance.standardY;
 			foreach (string strCommand in new[] { "tap CUIButtonExit.OnClickMenu", "wait 60", "tap CUIButtonExit.OnClickSetting", "wait 60",
 				"tap _slider UnityEngine.UI.Slider.set_value 0.9", "tap Popup_KaKaoInGameSetting.OnCheck_Control", "tap Popup_KaKaoInGameSetting.Click_CloseButton", "wait 60" })
