@@ -29,13 +29,6 @@ public class CGameSceneInit : MonoBehaviour
 		if (m_listMapSceneRoots == null || m_listMapSceneRoots.Exists(go => go == null))
 		{
 			m_listMapSceneRoots = new List<GameObject>(arrRoots);
-			// 맵 위에 남은 타이틀 루트(SceneManager.SwitchScene)도 치운다: 게임 중 백 키는 게임 종료 팝업이다 (AppQuitManager).
-			GameObject title = GameObject.Find(SceneManager.m_strFindTitleObj);
-			if (title != null)
-			{
-				m_listMapSceneRoots.Remove(title);
-				Destroy(title);
-			}
 			// 맵 화면과 그 UI 는 게임 중에 꺼 둔다 (맵의 터치 판이 게임의 터치를 가리지 않게)
 			if (SingletonNotCreate<CMapManager>.Instance != null)
 				SingletonNotCreate<CMapManager>.Instance.gameObject.SetActive(false);

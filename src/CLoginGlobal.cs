@@ -1611,9 +1611,6 @@ public class CLoginGlobal : SingletonNotCreate<CLoginGlobal>
             // Title 씬을 닫아주고...
             SingletonNotCreate<CTitleManager>.Instance.Show_Loading(true);
             SingletonNotCreate<CLoginWrapper>.Instance.isInGameLogin = false;
-            // The map is built before the login below; the stage map result (10010) rebuilds it
-            // for a button login, so the start-up popups and badges read the login's reply.
-            SingletonNotCreate<CLoginWrapper>.Instance.IsFbButtonClick = true;
             SceneManager.SwitchScene(SceneManager.strSceneNameMapScene);
         }
 

@@ -116,7 +116,7 @@ namespace GameServer
 			reply["episodeTicket3"] = "";
 			reply["openTime"] = "0";
 			reply["achieveName"] = "";
-			AchieveResultReply(player, reply);
+			reply["achieveBadge"] = 0;
 			if (mapRow != null)
 			{
 				reply["star1Base"] = (int)mapRow[16];

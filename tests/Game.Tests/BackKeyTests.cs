@@ -24,25 +24,6 @@ namespace Game.Tests
 			EngineHost.Reset();
 		}
 
-		// In stage play (inside the map scene) the back key opens the game's exit popup, whose Yes
-		// leaves the stage as a failed play.
-		[Fact]
-		public void BackKeyInPlayOpensTheGameExitPopupAndYesLeavesTheStage()
-		{
-			TestHost.Fresh();
-			TestHost.WithServer(() =>
-			{
-				Program.Run(0, new List<string> { "wait GameScene", "wait 200", "key Escape", "wait 60" });
-				Assert.NotNull(Object.FindObjectOfType<CUIButtonExit>());
-				Assert.NotNull(Object.FindObjectOfType<CExitManager>());
-				Commands.Run("tap CExitManager.OnYesClick");
-				Commands.Run("wait 120");
-				Assert.NotNull(Object.FindObjectOfType<CPopupResultFail>());
-				Assert.False(EngineHost.QuitRequested);
-			});
-			EngineHost.Reset();
-		}
-
 		// The push sample: its button reaches the SDK stand-in, the answer comes back on a later frame,
 		// and Escape loads Main.
 		[Fact]
