@@ -20,7 +20,7 @@ namespace GameServer
 			JsonObject reply = new JsonObject();
 			if (player == null)
 				return reply;
-			int nItem = Shop.Int(form, "itemNo");
+			int nItem = FieldInt(form, "itemNo");
 			string strTargets;
 			form.TryGetValue("targetCid", out strTargets);
 			Hearts.NewDay(player);
@@ -32,13 +32,13 @@ namespace GameServer
 				if (nItem == Hearts.GOODS_HEART)
 				{
 					long nState = FriendState(player, friend)[0];
-					if (nState != Hearts.HEARTPOSSIBLE || Shop.Long(player, "heartSendPeople") >= Hearts.SendPerDay())
+					if (nState != Hearts.HEARTPOSSIBLE || Num(player, "heartSendPeople") >= Hearts.SendPerDay())
 					{
 						Server.Log("hearts: heart to " + strCid + " refused (state " + nState + ")");
 						continue;
 					}
 					Hearts.Sent(player)[ChannelId(friend)] = PlayerStore.Now();
-					player["heartSendPeople"] = Shop.Long(player, "heartSendPeople") + 1;
+					player["heartSendPeople"] = Num(player, "heartSendPeople") + 1;
 					AddMail(friend, "gift", (string)player["uid"], (string)player["nick"] ?? string.Empty, nItem, 1);
 				}
 				else
@@ -49,7 +49,7 @@ namespace GameServer
 				Server.Log("hearts: item " + nItem + " from " + (string)player["uid"] + " kept as mail of " + (string)friend["uid"]);
 			}
 			reply["friend"] = FriendRows(player);
-			reply["heartSendPeople"] = Shop.Long(player, "heartSendPeople");
+			reply["heartSendPeople"] = Num(player, "heartSendPeople");
 			reply["heartTotalPeople"] = Hearts.SendPerDay();
 			return reply;
 		}
@@ -60,8 +60,8 @@ namespace GameServer
 			JsonObject reply = new JsonObject();
 			if (player != null)
 			{
-				player["heartStatus"] = Shop.Int(form, "heartStatus") == 0 ? 0 : 1;
-				Server.Log("hearts: " + (string)player["uid"] + (Shop.Int(form, "heartStatus") == 0 ? " refuses" : " allows") + " hearts from friends");
+				player["heartStatus"] = FieldInt(form, "heartStatus") == 0 ? 0 : 1;
+				Server.Log("hearts: " + (string)player["uid"] + (FieldInt(form, "heartStatus") == 0 ? " refuses" : " allows") + " hearts from friends");
 			}
 			reply["heartStatus"] = player == null ? 1 : (int)player["heartStatus"];
 			return reply;
@@ -81,7 +81,7 @@ namespace GameServer
 		{
 			NewDay(player);
 			reply["heartStatus"] = player["heartStatus"] == null ? 1 : (int)player["heartStatus"];
-			reply["heartSendPeople"] = Shop.Long(player, "heartSendPeople");
+			reply["heartSendPeople"] = Handlers.Num(player, "heartSendPeople");
 			reply["heartTotalPeople"] = SendPerDay();
 		}
 

@@ -20,7 +20,7 @@ namespace GameServer
 		public static void AddIndunLoginKeys(JsonObject reply, JsonObject player)
 		{
 			JsonNode data = ServerData.Read("infinity");
-			reply["indunPlayCount"] = IndunLong(player, "indunPlayCount");
+			reply["indunPlayCount"] = Num(player, "indunPlayCount");
 			reply["indunOpenStage"] = (int)Num(ServerData.Read("stages").AsObject(), "indunOpenStage", 5);
 			reply["indunSecond"] = (player["indunStart"] == null ? IndunPeriod() : IndunSecondsLeft(player)).ToString();
 			reply["indunUnlimited"] = (int)data["indunUnlimited"];
@@ -31,13 +31,13 @@ namespace GameServer
 		{
 			JsonNode data = ServerData.Read("infinity");
 			JsonObject reply = new JsonObject();
-			reply["indunScore"] = IndunLong(player, "indunScore").ToString();
+			reply["indunScore"] = Num(player, "indunScore").ToString();
 			reply["indunSecond"] = IndunSecondsLeft(player).ToString();
 			reply["indunUnlimited"] = (int)data["indunUnlimited"];
 			reply["indunComboTime"] = (double)data["indunComboTime"];
 			foreach (string strKey in new[] { "indunDrop", "indunAdd", "itemList", "bossList" })
 				reply[strKey] = data[strKey].DeepClone();
-			IndunSync(reply, player);
+			SyncReply(player, reply);
 			return reply;
 		}
 
@@ -46,11 +46,11 @@ namespace GameServer
 		static JsonObject T10112(Dictionary<string, string> form, JsonObject player)
 		{
 			JsonObject play = new JsonObject();
-			play["playKey"] = IndunForm(form, "PlayKey");
+			play["playKey"] = Field(form, "PlayKey");
 			JsonObject bought = new JsonObject();
 			play["bought"] = bought;
-			long lGold = IndunLong(player, "gold");
-			foreach (string strItem in IndunForm(form, "itemBuy").Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries))
+			long lGold = Num(player, "gold");
+			foreach (string strItem in Field(form, "itemBuy").Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries))
 			{
 				JsonNode row = IndunItemRow(strItem);
 				if (row == null)
@@ -59,33 +59,33 @@ namespace GameServer
 				if (lGold < lPrice)
 					return IndunError(player, "not enough gold");
 				lGold -= lPrice;
-				bought[strItem] = IndunLong(bought, strItem) + 1;
+				bought[strItem] = Num(bought, strItem) + 1;
 			}
-			long lHeart = IndunLong(player, "heart");
-			if (lHeart <= 0 && IndunLong(player, "heartUnlimited") == 0)
+			long lHeart = Num(player, "heart");
+			if (lHeart <= 0 && Num(player, "heartUnlimited") == 0)
 				return IndunError(player, "no heart");
 			player["gold"] = lGold;
-			if (IndunLong(player, "heartUnlimited") == 0)
+			if (Num(player, "heartUnlimited") == 0)
 				player["heart"] = lHeart - 1;
 			player["indunPlay"] = play;
 			JsonObject reply = new JsonObject();
-			IndunSync(reply, player);
+			SyncReply(player, reply);
 			return reply;
 		}
 
 		// An item is used in a run (itemNo 161/162): one bought for the run, else one of the player's own.
 		static JsonObject T10024(Dictionary<string, string> form, JsonObject player)
 		{
-			string strItem = IndunForm(form, "itemNo");
+			string strItem = Field(form, "itemNo");
 			JsonObject bought = player["indunPlay"] != null ? player["indunPlay"]["bought"] as JsonObject : null;
-			if (bought != null && IndunLong(bought, strItem) > 0)
-				bought[strItem] = IndunLong(bought, strItem) - 1;
+			if (bought != null && Num(bought, strItem) > 0)
+				bought[strItem] = Num(bought, strItem) - 1;
 			else if (strItem == strIndunOneTon || strItem == strIndunButterfly)
 			{
 				JsonObject items = player["items"] as JsonObject;
 				string strType = IndunItemType(strItem);
-				if (items != null && IndunLong(items, strType) > 0)
-					items[strType] = IndunLong(items, strType) - 1;
+				if (items != null && Num(items, strType) > 0)
+					items[strType] = Num(items, strType) - 1;
 			}
 			return new JsonObject();
 		}
@@ -93,9 +93,9 @@ namespace GameServer
 		// Items bought with rubies inside a run (itemNo "162,0": the two slots, 0 = empty).
 		static JsonObject T10027(Dictionary<string, string> form, JsonObject player)
 		{
-			long lRuby = IndunLong(player, "ruby");
+			long lRuby = Num(player, "ruby");
 			List<string> listItems = new List<string>();
-			foreach (string strItem in IndunForm(form, "itemNo").Split(','))
+			foreach (string strItem in Field(form, "itemNo").Split(','))
 			{
 				JsonNode row = IndunItemRow(strItem.Trim());
 				if (row == null)
@@ -108,12 +108,12 @@ namespace GameServer
 			}
 			player["ruby"] = lRuby;
 			if (player["indunPlay"] == null)
-				player["indunPlay"] = new JsonObject { ["playKey"] = IndunForm(form, "PlayKey"), ["bought"] = new JsonObject() };
+				player["indunPlay"] = new JsonObject { ["playKey"] = Field(form, "PlayKey"), ["bought"] = new JsonObject() };
 			JsonObject bought = (JsonObject)player["indunPlay"]["bought"];
 			foreach (string strItem in listItems)
-				bought[strItem] = IndunLong(bought, strItem) + 1;
+				bought[strItem] = Num(bought, strItem) + 1;
 			JsonObject reply = new JsonObject();
-			IndunSync(reply, player);
+			SyncReply(player, reply);
 			return reply;
 		}
 
@@ -121,21 +121,21 @@ namespace GameServer
 		// of the player's own (items 5 and 4).
 		static JsonObject T10023(Dictionary<string, string> form, JsonObject player)
 		{
-			string strItem = IndunForm(form, "itemNo");
+			string strItem = Field(form, "itemNo");
 			JsonNode row = IndunItemRow(strItem);
 			if (row == null || (strItem != strIndunOneTon && strItem != strIndunButterfly))
 				return IndunError(player, "no endless item " + strItem);
 			long lPrice = (int)row[2] > 0 ? (int)row[2] : (int)row[1];
-			long lRuby = IndunLong(player, "ruby");
+			long lRuby = Num(player, "ruby");
 			if (lRuby < lPrice)
 				return IndunError(player, "not enough rubies");
 			player["ruby"] = lRuby - lPrice;
 			JsonObject items = (JsonObject)player["items"];
 			string strType = IndunItemType(strItem);
-			items[strType] = IndunLong(items, strType) + 1;
+			items[strType] = Num(items, strType) + 1;
 			Console.WriteLine("[server] endless item " + strItem + " bought for " + lPrice + " rubies");
 			JsonObject reply = new JsonObject();
-			IndunSync(reply, player);
+			SyncReply(player, reply);
 			return reply;
 		}
 
@@ -143,13 +143,13 @@ namespace GameServer
 		// levelSeconds, bestCombo, useItem]]}. The best score is kept; the reply carries it.
 		static JsonObject T10113(Dictionary<string, string> form, JsonObject player)
 		{
-			JsonNode body = JsonNode.Parse(IndunForm(form, "body"));
+			JsonNode body = JsonNode.Parse(Field(form, "body"));
 			JsonArray row = body["play"][0].AsArray();
 			long lPoint = long.Parse(row[3].ToString());
-			long lBest = Math.Max(IndunLong(player, "indunScore"), lPoint);
+			long lBest = Math.Max(Num(player, "indunScore"), lPoint);
 			player["indunScore"] = lBest;
-			player["indunTotalScore"] = IndunLong(player, "indunTotalScore") + lPoint;
-			player["indunPlayCount"] = IndunLong(player, "indunPlayCount") + 1;
+			player["indunTotalScore"] = Num(player, "indunTotalScore") + lPoint;
+			player["indunPlayCount"] = Num(player, "indunPlayCount") + 1;
 			player["indunPlay"] = null;
 			Console.WriteLine("[server] endless result: level " + row[0] + ", score " + lPoint + ", best " + lBest);
 
@@ -159,13 +159,13 @@ namespace GameServer
 			reply["indunScore"] = lBest.ToString();
 			reply["indunSecond"] = IndunSecondsLeft(player).ToString();
 			reply["indunUnlimited"] = (int)data["indunUnlimited"];
-			reply["rankScore"] = IndunLong(player, "indunTotalScore").ToString();
+			reply["rankScore"] = Num(player, "indunTotalScore").ToString();
 			reply["episodeTicket1"] = "";
 			reply["episodeTicket2"] = "";
 			reply["episodeTicket3"] = "";
 			reply["achieveBadge"] = 0;
 			reply["itemList"] = data["itemList"].DeepClone();
-			IndunSync(reply, player);
+			SyncReply(player, reply);
 			return reply;
 		}
 
@@ -175,7 +175,7 @@ namespace GameServer
 			long lNow = DateTimeOffset.UtcNow.ToUnixTimeSeconds();
 			if (player["indunStart"] == null)
 				player["indunStart"] = lNow;
-			return Math.Max(0, IndunLong(player, "indunStart") + IndunPeriod() - lNow);
+			return Math.Max(0, Num(player, "indunStart") + IndunPeriod() - lNow);
 		}
 
 		// The season's length: data's indunSeconds, or the setting GAME_INDUN_SECONDS (0: the season is over).
@@ -200,42 +200,10 @@ namespace GameServer
 			return strItem == strIndunOneTon ? "5" : "4";
 		}
 
-		// The player's money, hearts and items, as SetUserDataSyc reads them.
-		static void IndunSync(JsonObject reply, JsonObject player)
-		{
-			reply["ruby"] = IndunLong(player, "ruby").ToString();
-			reply["gold"] = IndunLong(player, "gold").ToString();
-			reply["heart"] = IndunLong(player, "heart").ToString();
-			JsonArray myItem = new JsonArray();
-			JsonObject items = player["items"] as JsonObject;
-			if (items != null)
-				foreach (KeyValuePair<string, JsonNode> pair in items)
-					myItem.Add(new JsonArray(int.Parse(pair.Key), IndunLong(items, pair.Key)));
-			reply["myItem"] = myItem;
-		}
-
 		static JsonObject IndunError(JsonObject player, string strWhy)
 		{
 			Console.WriteLine("[server] endless: " + strWhy);
 			return new JsonObject { ["result"] = 1 };
-		}
-
-		static string IndunForm(Dictionary<string, string> form, string strKey)
-		{
-			string strValue;
-			return form.TryGetValue(strKey, out strValue) && strValue != null ? strValue : string.Empty;
-		}
-
-		// A number kept as a JSON number or a numeric string; 0 when missing.
-		static long IndunLong(JsonObject obj, string strKey)
-		{
-			JsonNode node = obj != null ? obj[strKey] : null;
-			long lValue;
-			if (node == null)
-				return 0;
-			if (node is JsonValue && long.TryParse(node.ToString(), out lValue))
-				return lValue;
-			return 0;
 		}
 	}
 }

@@ -127,15 +127,9 @@ namespace GameServer
 		// The player's purse and items, as the client's SetUserDataSyc and login read them.
 		public static void AddUserData(JsonObject reply, JsonObject player)
 		{
-			reply["heart"] = Num(player, "heart").ToString();
 			reply["heartTime"] = Num(player, "heartTime").ToString();
-			reply["gold"] = Num(player, "gold").ToString();
-			reply["ruby"] = Num(player, "ruby").ToString();
 			reply["unlimited"] = "0";
-			JsonArray items = new JsonArray();
-			foreach (KeyValuePair<string, JsonNode> item in player["items"].AsObject())
-				items.Add(new JsonArray(int.Parse(item.Key), item.Value.ToString()));
-			reply["myItem"] = items;
+			SyncReply(player, reply);
 		}
 
 		private static JsonArray Row(int nIndex, int nVersion)

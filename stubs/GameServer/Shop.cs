@@ -16,7 +16,7 @@ namespace GameServer
 		static JsonObject T10021(Dictionary<string, string> form, JsonObject player)
 		{
 			JsonObject reply = new JsonObject();
-			int nNo = Shop.Int(form, "idx");
+			int nNo = FieldInt(form, "idx");
 			JsonArray row = Shop.FindRow("shopRuby", nNo);
 			// An event offer (Popup_KaKaoDetailEvent) sends its item no, a row of shop.json's eventGoods.
 			JsonArray rowEvent = row == null ? Shop.FindRow("eventGoods", nNo) : null;
@@ -85,7 +85,7 @@ namespace GameServer
 				}
 				JsonArray row = Shop.FindRow("shopRuby", (int)order["no"]);
 				int nCount = (int)row[1];
-				player["ruby"] = Shop.Long(player, "ruby") + nCount;
+				player["ruby"] = Num(player, "ruby") + nCount;
 				tran.Add(new JsonArray(nCount, ((double)row[2]).ToString("0.00"), order["no"].ToString(), order["tid"].ToString(), (string)purchase["transactionIdOnMarket"] ?? string.Empty));
 			}
 			Server.Log("shop: 10022, " + nGranted + " of " + (purchases == null ? 0 : purchases.Count) + " purchases granted");
@@ -134,9 +134,9 @@ namespace GameServer
 	{
 		public static void AddBalances(JsonObject reply, JsonObject player)
 		{
-			reply["ruby"] = Long(player, "ruby").ToString();
-			reply["gold"] = Long(player, "gold").ToString();
-			reply["heart"] = Long(player, "heart").ToString();
+			reply["ruby"] = Handlers.Num(player, "ruby").ToString();
+			reply["gold"] = Handlers.Num(player, "gold").ToString();
+			reply["heart"] = Handlers.Num(player, "heart").ToString();
 		}
 
 		/// <summary>
@@ -197,24 +197,6 @@ namespace GameServer
 				player[strKey] = array;
 			}
 			return array;
-		}
-
-		internal static long Long(JsonObject obj, string strKey)
-		{
-			long l;
-			return obj[strKey] != null && long.TryParse(obj[strKey].ToString(), out l) ? l : 0;
-		}
-
-		internal static long Long(Dictionary<string, string> form, string strKey)
-		{
-			long l;
-			string str;
-			return form.TryGetValue(strKey, out str) && long.TryParse(str, out l) ? l : 0;
-		}
-
-		internal static int Int(Dictionary<string, string> form, string strKey)
-		{
-			return (int)Long(form, strKey);
 		}
 	}
 }
