@@ -596,6 +596,7 @@ public partial class CGameManager : SingletonNotCreate<CGameManager>
 		// The stage must be fully created before WhatIsTheMission reads it and before the AI
 		// helper is initialised.
 		yield return StartCoroutine(SingletonNotCreate<CStageManger>.Instance.CorCreateStage());
+		StartCoroutine(Singleton<ComboBomManager>.Instance.CorStart());
 
 		WhatIsTheMission();														// 미션 체크
 

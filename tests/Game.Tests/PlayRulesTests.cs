@@ -1,0 +1,91 @@
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+	// Issue 16: the items in play from their buttons, and the rules play rests on (moves, mission count,
+	// matches and chains, the combo bomb's mana), as a new user's stage 1 plays them.
+	public class PlayRulesTests
+	{
+		static void Run(params string[] arrCommands)
+		{
+			foreach (string strCommand in arrCommands)
+				Commands.Run(strCommand);
+		}
+
+		// Stage 1 as an ordinary stage (its tutorial marked done), play started by a sideways swipe.
+		static CGameManager StartStageOne()
+		{
+			CEncPlayerPreData.SetEncInt(CNewTutorialManager.KEY_IS_TUTORIAL_FIRST, 0);
+			Program.Run(30, new List<string> { "wait GameScene", "wait 200", "swipe 500 640 200 640", "wait 60" });
+			return SingletonNotCreate<CGameManager>.Instance;
+		}
+
+		[Fact]
+		public void DropsCountMovesDownAndTheHammerFromItsButtonPopsBlocksTowardTheMission()
+		{
+			TestHost.Fresh();
+			TestHost.WithServer(delegate
+			{
+				CGameManager game = StartStageOne();
+				CUIButtonExit buttons = SingletonNotCreate<CUIButtonExit>.Instance;
+				Assert.Equal(new[] { emMissonType.emMissonType_allBlockDestory }, Array.FindAll(game.missonTypes, t => t != emMissonType.emMissonType_Empty));
+
+				// Each drop spends one move; the pieces dropped apart pop nothing.
+				int nMoves = game.S_allBlockCount;
+				Run("swipe 360 900 360 300", "wait 240", "swipe 200 640 560 640", "wait 20", "swipe 360 900 360 300", "wait 240");
+				Assert.Equal(nMoves - 2, game.S_allBlockCount);
+				Assert.Equal(0, game.numExplosionTotalBlocks);
+
+				// The clear item's button with none does nothing (it has no buy popup).
+				CFileManger.mcd_userInfo.iItem_Disjoint = 0;
+				Run("tap CUIButtonExit.OnClickItemClear", "wait 30");
+				Assert.Equal(emUseItem.emUseItemNone, buttons.currentItem);
+
+				// The hammer's button aims it and its OK uses it: one spent, its blocks pop in chains, each
+				// counted toward the mission; enough of them clear the stage.
+				CFileManger.mcd_userInfo.iItem_Hammer = 3;
+				Run("tap CUIButtonExit.OnClickHammer", "wait 30");
+				Assert.Equal(emUseItem.emUseItemHammer, buttons.currentItem);
+				Run("tap CUIButtonExit.OnClickUseOk", "wait 300");
+				Assert.Equal("152,", buttons.m_strUsingItem);
+				Assert.True(game.S_numCurrectCombo > 1);
+				Assert.True(game.numExplosionTotalBlocks >= MyGameInfo.mcd_playInfo.S_nCloseTotalDelete);
+				Assert.True(game.isClear);
+			});
+		}
+
+		[Fact]
+		public void ComboBombManaGathersFromTheSecondEpisodeAndAFullMeterStoresOneBomb()
+		{
+			TestHost.Fresh();
+			TestHost.WithServer(delegate
+			{
+				StartStageOne();
+				ComboBomManager bomb = Singleton<ComboBomManager>.Instance;
+				CStageManger stage = SingletonNotCreate<CStageManger>.Instance;
+
+				// Episode 1 gathers none.
+				bomb.setComboBomCount(emBlockColors.emBlockColors_RED);
+				Assert.Equal(0f, bomb.S_fCurrectComboBomEnager);
+
+				// From episode 2: a colour block gives 1, one past Back 3; at 50 a bomb is stored and the
+				// overflow kept (49 + 3 = 52: one bomb, 2 left), its button shown.
+				stage.m_NowEpNum = 2;
+				bomb.setComboBomCount(emBlockColors.emBlockColors_RED);
+				Assert.Equal(1f, bomb.S_fCurrectComboBomEnager);
+				bomb.S_fCurrectComboBomEnager = 49f;
+				bomb.setComboBomCount(emBlockColors.emBlockColors_Brick);
+				Assert.Equal(1, bomb.m_nComboBomCount);
+				Assert.Equal(2f, bomb.S_fCurrectComboBomEnager);
+				Assert.True(bomb.m_objButton_P.activeSelf);
+
+				// A stored bomb stops the meter.
+				bomb.setComboBomCount(emBlockColors.emBlockColors_Brick);
+				Assert.Equal(2f, bomb.S_fCurrectComboBomEnager);
+			});
+		}
+	}
+}
