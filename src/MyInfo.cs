@@ -1024,6 +1024,10 @@ public class MyInfo : Singleton<MyInfo>
 	public void MoveMapScene()
 	{
 		CEncPlayerPreData.SetEncInt(Singleton<MyGameInfo>.Instance.keyPlayerShowPrologN, 0);
+		// The title's touch moves on to the map: the title root kept over the switch (SceneManager.SwitchScene) goes here.
+		GameObject tmpTitle = GameObject.Find(SceneManager.m_strFindTitleObj);
+		if (tmpTitle != null)
+			UnityEngine.Object.Destroy(tmpTitle);
 	}
     
     public string pathForDocumentsFile(string filename)

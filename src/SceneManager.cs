@@ -33,7 +33,7 @@ public static class SceneManager
 		if (strSceneName == strSceneNameMapScene && SingletonNotCreate<CSceneChageManager>.Instance != null)
 			SingletonNotCreate<CSceneChageManager>.Instance.emType = CSceneChageManager.emSceneType.MapScene;
 		Debug.Log("SceneManager.SwitchScene : " + strSceneName);
-		// 타이틀 루트는 맵으로 넘어가도 남는다 (로딩 바, 터치 화면); RemoveTitleSceneAndGoTitleScene 이 지운다.
+		// 타이틀 루트는 맵으로 넘어가도 남는다 (로딩 바, 터치 화면); 타이틀 터치(MyInfo.MoveMapScene)나 RemoveTitleSceneAndGoTitleScene 이 지운다.
 		GameObject title = strSceneName == strSceneNameMapScene ? GameObject.Find(m_strFindTitleObj) : null;
 		if (title != null)
 			Object.DontDestroyOnLoad(title);
