@@ -24,6 +24,23 @@ namespace Game.Tests
 			EngineHost.Reset();
 		}
 
+		// In play (a new user's stage 1, after the title's touch) the back key opens the game's exit popup:
+		// its Yes leaves the stage for the fail popup instead of quitting the app.
+		[Fact]
+		public void BackKeyInPlayOpensTheGameExitPopupAndYesLeavesTheStage()
+		{
+			TestHost.Fresh();
+			TestHost.WithServer(() =>
+			{
+				Program.Run(0, new List<string> { "wait GameScene", "tap CTitleTouchManager.OnPressTouch", "wait 200", "key Escape", "wait 60" });
+				Assert.NotNull(Object.FindObjectOfType<CExitManager>());
+				Commands.Run("tap CExitManager.OnYesClick");
+				Commands.Run("wait 120");
+				Assert.False(EngineHost.QuitRequested);
+				Assert.NotNull(Object.FindObjectOfType<CPopupResultFail>());
+			});
+		}
+
 		// The push sample: its button reaches the SDK stand-in, the answer comes back on a later frame,
 		// and Escape loads Main.
 		[Fact]
