@@ -598,6 +598,8 @@ public partial class CGameManager : SingletonNotCreate<CGameManager>
 		yield return StartCoroutine(SingletonNotCreate<CStageManger>.Instance.CorCreateStage());
 
 		WhatIsTheMission();														// 미션 체크
+		yield return StartCoroutine(Singleton<CBossManager>.Instance.CorStart());
+		yield return StartCoroutine(SingletonNotCreate<CBossController>.Instance.CorStart());
 
 		yield return StartCoroutine(SingletonNotCreate<CAIManager>.Instance.CorInitAIHelper());
 		SetAIData();

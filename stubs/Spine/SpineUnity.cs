@@ -18,11 +18,21 @@ namespace Spine.Unity.Modules
 }
 
 /// <summary>
-/// The skeleton file of a Spine character. No skeleton file is read here: the data starts with no
-/// animations, and an animation asked for by name lasts SkeletonData.DefaultDuration.
+/// The skeleton file of a Spine character. No skeleton file is read here: the data starts with the
+/// animations the asset's rows name (a data asset's "animations" rows, in the skeleton file's order),
+/// and an animation asked for by name lasts SkeletonData.DefaultDuration.
 /// </summary>
 public class SkeletonDataAsset : ScriptableObject
 {
+	[Serializable]
+	public class AnimationRow
+	{
+		public string name;
+		public float duration = SkeletonData.DefaultDuration;
+	}
+
+	public AnimationRow[] animations;
+
 	[NonSerialized]
 	private SkeletonData m_SkeletonData;
 
@@ -32,6 +42,9 @@ public class SkeletonDataAsset : ScriptableObject
 		{
 			m_SkeletonData = new SkeletonData();
 			m_SkeletonData.Name = name;
+			if (animations != null)
+				foreach (AnimationRow row in animations)
+					m_SkeletonData.Animations.Add(new Spine.Animation(row.name, null, row.duration));
 		}
 		return m_SkeletonData;
 	}
