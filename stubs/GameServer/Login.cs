@@ -72,7 +72,8 @@ namespace GameServer
 			reply["episodeBoss"] = 0;
 			reply["serverTime"] = PlayerStore.Now().ToString();
 			reply["serverVersion"] = "1";
-			reply["episodeList"] = new JsonArray();
+			// [episodeNo, wait seconds, ruby price] a row, as the ticket popup and its timer read them
+			reply["episodeList"] = ServerData.Read("stages")["episodes"].DeepClone();
 			reply["openTime"] = "0";
 			reply["episodeNew"] = 0;
 			reply["episodeTicket1"] = "";
@@ -118,7 +119,9 @@ namespace GameServer
 					row[10] = (int)Num(result, "star");
 				}
 				row[11] = nStage <= nMax ? 1 : 0;
-				row[12] = (int)row[2] <= ((nMax - 1) / 15) + 1 ? 1 : 0;
+				// episodeOpen as the client reads it: 0 for an open episode (the first, or one the player
+				// opened: Map.cs keeps it), else closed, which a cleared last stage before it meets with the ticket
+				row[12] = (int)row[2] == 1 || (player != null && player["episodes"] is JsonObject episodes && episodes[row[2].ToString()] != null) ? 0 : 1;
 				map.Add(row);
 			}
 			return map;
