@@ -599,6 +599,8 @@ public partial class CGameManager : SingletonNotCreate<CGameManager>
 		StartCoroutine(Singleton<ComboBomManager>.Instance.CorStart());
 
 		WhatIsTheMission();														// 미션 체크
+		yield return StartCoroutine(Singleton<CBossManager>.Instance.CorStart());
+		yield return StartCoroutine(SingletonNotCreate<CBossController>.Instance.CorStart());
 
 		yield return StartCoroutine(SingletonNotCreate<CAIManager>.Instance.CorInitAIHelper());
 		SetAIData();
