@@ -1611,7 +1611,6 @@ public class CLoginGlobal : SingletonNotCreate<CLoginGlobal>
             // Title 씬을 닫아주고...
             SingletonNotCreate<CTitleManager>.Instance.Show_Loading(true);
             SingletonNotCreate<CLoginWrapper>.Instance.isInGameLogin = false;
-            SceneManager.SwitchScene(SceneManager.strSceneNameMapScene);
         }
 
         SingletonNotCreate<CLoginWrapper>.Instance.isType54DataChocie = false;
@@ -1642,6 +1641,10 @@ public class CLoginGlobal : SingletonNotCreate<CLoginGlobal>
         yield return StartCoroutine(CorWaitCheckListZero());
 
         yield return StartCoroutine(SingletonNotCreate<CLoginWrapper>.Instance.CheckBreak());
+
+        // The map is built once the login's reply is in, so its start-up popups and badges read it.
+        if (!SingletonNotCreate<CLoginWrapper>.Instance.isInGameLogin)
+            SceneManager.SwitchScene(SceneManager.strSceneNameMapScene);
 
         // Accounts flagged as disconnected send a withdrawal request once, and the flag is reset
         // before sending.
