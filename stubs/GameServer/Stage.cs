@@ -106,6 +106,8 @@ namespace GameServer
 			reply["totalScore"] = nTotalScore;
 			reply["totalStar"] = nTotalStar;
 			reply["mailCount"] = MailCount(player);
+			// The sync after the login reads the main event shown again (CDataManager.26.cs).
+			reply["eventPrtView"] = ServerData.Read("events")["eventPrtView"].DeepClone();
 			reply["friend"] = new JsonArray();
 			reply["getGold"] = nGetGold.ToString();
 			reply["getStar"] = nGetStar;

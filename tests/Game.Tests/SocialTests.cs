@@ -30,6 +30,37 @@ namespace Game.Tests
 			return GameServer.PlayerStore.All()[0];
 		}
 
+		// The next day's login (the server's day moved on): the map is built after the login's reply, so the
+		// start-up queue opens with the attendance popup, then the main event; the mail badge is the login's.
+		[Fact]
+		public void NextDaysLoginOpensTheStartUpQueueAndTheMailBadge()
+		{
+			TestHost.Fresh();
+			TestHost.WithServer(() =>
+			{
+				RunStart(2000);
+				EngineHost.Reset();
+				System.Environment.SetEnvironmentVariable("GAME_SERVER_DAYS", "1");
+				try
+				{
+					RunStart(1500);
+				}
+				finally
+				{
+					System.Environment.SetEnvironmentVariable("GAME_SERVER_DAYS", null);
+				}
+				JsonObject player = GameServer.PlayerStore.All()[0];
+				Assert.Equal(2, GameServer.Handlers.Num(player, "attendCount"));
+				Assert.Equal(player["mail"].AsArray().Count.ToString(), SingletonNotCreate<CMapUIManager>.Instance.Text_MailCount.text);
+				CPopupAttend attend = Object.FindObjectOfType<CPopupAttend>();
+				Assert.NotNull(attend);
+				attend.SendMessage("OnClickOkButton");
+				Steps(60);
+				Assert.Null(Object.FindObjectOfType<CPopupAttend>());
+				Assert.NotNull(Object.FindObjectOfType<CPopupMainEvent>());
+			});
+		}
+
 		[Fact]
 		public void MailboxListsTheWelcomeGiftsAndATakenGiftGoesToThePlayer()
 		{
