@@ -1611,6 +1611,7 @@ public class CLoginGlobal : SingletonNotCreate<CLoginGlobal>
             // Title 씬을 닫아주고...
             SingletonNotCreate<CTitleManager>.Instance.Show_Loading(true);
             SingletonNotCreate<CLoginWrapper>.Instance.isInGameLogin = false;
+            SceneManager.SwitchScene(SceneManager.strSceneNameMapScene);
         }
 
         SingletonNotCreate<CLoginWrapper>.Instance.isType54DataChocie = false;
@@ -1641,10 +1642,6 @@ public class CLoginGlobal : SingletonNotCreate<CLoginGlobal>
         yield return StartCoroutine(CorWaitCheckListZero());
 
         yield return StartCoroutine(SingletonNotCreate<CLoginWrapper>.Instance.CheckBreak());
-
-        // The map is built once the login's reply is in, so its start-up popups and badges read it.
-        if (!SingletonNotCreate<CLoginWrapper>.Instance.isInGameLogin)
-            SceneManager.SwitchScene(SceneManager.strSceneNameMapScene);
 
         // Accounts flagged as disconnected send a withdrawal request once, and the flag is reset
         // before sending.
@@ -1727,6 +1724,10 @@ public class CLoginGlobal : SingletonNotCreate<CLoginGlobal>
             
             SingletonNotCreate<CTitleManager>.Instance.Show_Loading(false);
             SingletonNotCreate<CTitleManager>.Instance.Show_ScreenTouch();
+            // The map was built before the login's reply: its badges and start-up queue follow it now.
+            if (SingletonNotCreate<CMapUIManager>.Instance != null)
+                SingletonNotCreate<CMapUIManager>.Instance.Check_MailCount();
+            CStartPopupManager.StartPopup();
         }
     }
 
