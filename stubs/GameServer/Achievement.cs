@@ -89,6 +89,34 @@ namespace GameServer
 			return SyncReply(player, reply);
 		}
 
+		// For a result reply (10013): the title of an achievement done since the last result
+		// (achieveName, for the finish popup; key kept: `achieveAnnounced`) and the badge.
+		public static JsonObject AchieveResultReply(JsonObject player, JsonObject reply)
+		{
+			if (!(player["achieveAnnounced"] is JsonObject))
+				player["achieveAnnounced"] = new JsonObject();
+			JsonObject announced = player["achieveAnnounced"].AsObject();
+			int nBadge = 0;
+			foreach (string strKind in new string[] { "daily", "main" })
+			{
+				foreach (JsonNode node in ServerData.Read("achievements")[strKind].AsArray())
+				{
+					JsonObject row = node.AsObject();
+					string strKey = (string)row["code"] + (strKind == "daily" ? "@" + Today() : string.Empty);
+					if (AchieveStatus(player, row, strKind == "daily") != 1)
+						continue;
+					nBadge++;
+					if (announced[strKey] == null && string.IsNullOrEmpty((string)reply["achieveName"]))
+					{
+						announced[strKey] = true;
+						reply["achieveName"] = (string)row["title"];
+					}
+				}
+			}
+			reply["achieveBadge"] = nBadge;
+			return reply;
+		}
+
 		// 10050: the achievements.
 		public static JsonObject T10050(Dictionary<string, string> form, JsonObject player)
 		{

@@ -118,7 +118,7 @@ namespace GameServer
 			reply["episodeTicket3"] = "";
 			reply["openTime"] = "0";
 			reply["achieveName"] = "";
-			reply["achieveBadge"] = 0;
+			AchieveResultReply(player, reply);
 			if (mapRow != null)
 			{
 				reply["star1Base"] = (int)mapRow[16];

@@ -71,7 +71,8 @@ namespace Game.Tests
 
 				// Retry: stage ready in the game, a new game of the stage; out of moves again, the
 				// continue bought with rubies gives the continue item's moves and play goes on.
-				Run("tap CPopupResultFail.OnReStartClick", "wait 120", "tap CPopupReadyStage.OnStartClick", "wait 400", "swipe 500 640 200 640", "wait 60");
+				// The achievement done on the way (the server's achieveName) opens its finish popup first.
+				Run("tap CPopupResultFail.OnReStartClick", "wait 120", "tap CPopupAchievementFinish.Click_CloseButton", "wait 120", "tap CPopupReadyStage.OnStartClick", "wait 400", "swipe 500 640 200 640", "wait 60");
 				CGameManager game = SingletonNotCreate<CGameManager>.Instance;
 				Assert.Equal(CSceneChageManager.emSceneType.GameToGameScene, SingletonNotCreate<CSceneChageManager>.Instance.emType);
 				game.S_allBlockCount = 0;
