@@ -2,7 +2,8 @@
 // Attendance (data/attendance.json: the reward of each day of a 7-day round): the first login of a day
 // gives that day's reward to the player and puts the daily popup (0) in popupRotation. Events
 // (data/events.json): the event goods list, the main event shown (1), the version-up reward given once to
-// a player who signed up before it. The friend ranking (3) follows. The server's day can be moved on
+// a player who signed up before it. The main event and the friend ranking (3) follow the daily popup on the
+// first login of a day. The server's day can be moved on
 // with GAME_SERVER_DAYS (days added to its clock), to play the next day's login.
 // Keys kept: `attendDay`, `attendCount`, `updateRewardVersion`, `cid` (the login's social channel id).
 using System;
@@ -50,6 +51,8 @@ namespace GameServer
 				reply["dailyBonus"] = 0;
 				reply["dailyBonusCount"] = nCount;
 				arrRotation.Add((int)POPUP_DAILY);
+				arrRotation.Add(1);
+				arrRotation.Add(3);
 			}
 			else
 			{
@@ -62,8 +65,6 @@ namespace GameServer
 			JsonNode events = ServerData.Read("events");
 			reply["eventPrtList"] = events["eventPrtList"].DeepClone();
 			reply["eventPrtView"] = events["eventPrtView"].DeepClone();
-			arrRotation.Add(1);
-			arrRotation.Add(3);
 			// The sign-up's login opens none: the new user's first map goes on to stage 1 by itself.
 			reply["popupRotation"] = Num(player, "logins") > 1 ? arrRotation : new JsonArray();
 
