@@ -1724,6 +1724,10 @@ public class CLoginGlobal : SingletonNotCreate<CLoginGlobal>
             
             SingletonNotCreate<CTitleManager>.Instance.Show_Loading(false);
             SingletonNotCreate<CTitleManager>.Instance.Show_ScreenTouch();
+            // The map was built before the login's reply: its badges and start-up queue follow it now.
+            if (SingletonNotCreate<CMapUIManager>.Instance != null)
+                SingletonNotCreate<CMapUIManager>.Instance.Check_MailCount();
+            CStartPopupManager.StartPopup();
         }
     }
 
