@@ -6,6 +6,9 @@
 // first login of a day. The server's day can be moved on
 // with GAME_SERVER_DAYS (days added to its clock), to play the next day's login.
 // Keys kept: `attendDay`, `attendCount`, `updateRewardVersion`, `cid` (the login's social channel id).
+// The monthly package (`monthlyPackage`: {"day", "days", "items": [[code, count], ...]}, kept by a paid
+// purchase; the store stand-in answers unpaid, so a job seeds it): the first login of each later day
+// gives that day's items and sends pkgType 1, pkgDay, pkgItem (the monthly item reward popup).
 using System;
 using System.Collections.Generic;
 using System.Text.Json.Nodes;
@@ -42,6 +45,17 @@ namespace GameServer
 			JsonArray arrAttend = ServerData.Read("attendance").AsArray();
 			long nToday = ServerDay();
 			long nCount = Num(player, "attendCount") % arrAttend.Count;
+			JsonObject package = player["monthlyPackage"] as JsonObject;
+			if (package != null && Num(player, "attendDay", -1) != nToday && Num(package, "day") < Num(package, "days"))
+			{
+				package["day"] = Num(package, "day") + 1;
+				foreach (JsonNode item in package["items"].AsArray())
+					GiveItem(player, (int)item[0], (long)item[1]);
+				Server.Log("monthly package day " + Num(package, "day") + " for " + (string)player["uid"]);
+				reply["pkgType"] = 1;
+				reply["pkgDay"] = Num(package, "day");
+				reply["pkgItem"] = package["items"].DeepClone();
+			}
 			if (Num(player, "attendDay", -1) != nToday)
 			{
 				player["attendDay"] = nToday;
