@@ -61,6 +61,42 @@ namespace Game.Tests
 			});
 		}
 
+		// A monthly package (seeded: the store stand-in never pays) gives the next day's items at its first
+		// login; the start-up queue opens the monthly item reward after the day's popups.
+		[Fact]
+		public void MonthlyPackageOpensItsRewardInTheStartUpQueue()
+		{
+			TestHost.Fresh();
+			TestHost.WithServer(() =>
+			{
+				RunStart(2000);
+				EngineHost.Reset();
+				JsonObject player = GameServer.PlayerStore.All()[0];
+				player["monthlyPackage"] = JsonNode.Parse("{\"day\":1,\"days\":30,\"items\":[[501,3],[503,2]]}");
+				GameServer.PlayerStore.Save(player);
+				long nRuby = GameServer.Handlers.Num(player, "ruby");
+				System.Environment.SetEnvironmentVariable("GAME_SERVER_DAYS", "1");
+				try
+				{
+					RunStart(1500);
+				}
+				finally
+				{
+					System.Environment.SetEnvironmentVariable("GAME_SERVER_DAYS", null);
+				}
+				player = GameServer.PlayerStore.All()[0];
+				Assert.Equal(nRuby + 3, GameServer.Handlers.Num(player, "ruby"));
+				Object.FindObjectOfType<CPopupAttend>().SendMessage("OnClickOkButton");
+				Steps(60);
+				Object.FindObjectOfType<CPopupMainEvent>().SendMessage("Click_CloseButton");
+				Steps(120);
+				Object.FindObjectOfType<CPopupKakaoRanking>().SendMessage("Click_CloseButton");
+				Steps(60);
+				Assert.NotNull(Object.FindObjectOfType<CPopupEventItemReward>());
+				Assert.Equal(2, CFileManger.Instance.m_nPackageDay);
+			});
+		}
+
 		[Fact]
 		public void MailboxListsTheWelcomeGiftsAndATakenGiftGoesToThePlayer()
 		{
