@@ -97,6 +97,31 @@ namespace Game.Tests
 			});
 		}
 
+		// A social player's first clear of stage 1 ranks it above a friend's score there (10011's rows): the
+		// result's next opens the score boast before stage 2's ready popup.
+		[Fact]
+		public void ClearAboveAFriendsScoreOpensTheBoastAfterTheResult()
+		{
+			TestHost.Fresh();
+			TestHost.WithServer(() =>
+			{
+				GameServer.PlayerStore.Save(JsonNode.Parse("{\"uid\":\"9001\",\"nick\":\"Friend\",\"stages\":{\"1\":{\"score\":100,\"star\":1,\"clearCount\":1}}}").AsObject());
+				// jobs/social-newuser.txt, then jobs/boast.txt's way to stage 1 from the map (its 10011 brings the rows)
+				Program.Run(30, new System.Collections.Generic.List<string> { "wait TitleScene", "wait 300", "tap CFBLoginButton.OnClick", "wait MapScene", "wait 300", "tap CPopupReadyStage.OnCloseClick", "wait 30" });
+				EngineHost.Reset();
+				string strPress = "tap Map_StageButton_1 CMapStageButtonManager.OnPress ";
+				Program.Run(30, new System.Collections.Generic.List<string> { "wait MapScene", "wait 60", strPress + "true", strPress + "false", "wait 60", "tap CPopupAchievementFinish.Click_CloseButton", "wait 60", strPress + "true", strPress + "false", "wait 60", "tap CPopupReadyStage.OnStartClick", "wait GameScene", "wait 200", "swipe 500 640 200 640", "wait 60" });
+				for (int i = 0; i < 4 && SingletonNotCreate<CMainSceneManager>.Instance.ObjectPopupResult == null; i++)
+				{
+					Commands.Run("swipe 360 900 360 300");
+					Commands.Run("wait 240");
+				}
+				foreach (string strCommand in new[] { "wait 300", "tap CPopupResultClear.OnNextStartClick", "wait MapScene", "wait 120" })
+					Commands.Run(strCommand);
+				Assert.NotNull(Object.FindObjectOfType<CPopupBoast>());
+			});
+		}
+
 		[Fact]
 		public void MailboxListsTheWelcomeGiftsAndATakenGiftGoesToThePlayer()
 		{
