@@ -9,6 +9,8 @@
 // The monthly package (`monthlyPackage`: {"day", "days", "items": [[code, count], ...]}, kept by a paid
 // purchase; the store stand-in answers unpaid, so a job seeds it): the first login of each later day
 // gives that day's items and sends pkgType 1, pkgDay, pkgItem (the monthly item reward popup).
+// The push reward: a login whose localPushReward is 1 (3 to 7 days away) or 2 (7 days or more) gets that
+// reward of data/events.json's pushReward; localPushStatus 0 lets the client set its reminders again.
 using System;
 using System.Collections.Generic;
 using System.Text.Json.Nodes;
@@ -45,6 +47,15 @@ namespace GameServer
 			JsonArray arrAttend = ServerData.Read("attendance").AsArray();
 			long nToday = ServerDay();
 			long nCount = Num(player, "attendCount") % arrAttend.Count;
+			string strPush = Field(form, "localPushReward", "0");
+			JsonNode pushReward = ServerData.Read("events")["pushReward"];
+			if (pushReward != null && pushReward[strPush] != null)
+			{
+				foreach (JsonNode item in pushReward[strPush].AsArray())
+					GiveItem(player, (int)item[0], (long)item[1]);
+				Server.Log("push reward " + strPush + " for " + (string)player["uid"]);
+			}
+			reply["localPushStatus"] = 0;
 			JsonObject package = player["monthlyPackage"] as JsonObject;
 			if (package != null && Num(player, "attendDay", -1) != nToday && Num(package, "day") < Num(package, "days"))
 			{
