@@ -122,6 +122,25 @@ namespace Game.Tests
 			});
 		}
 
+		// A return after 4 days (the last visit's time as the reminders stored it, moved back): the login asks
+		// for the push reward, the server gives it and the title opens its popup.
+		[Fact]
+		public void AReturnAfterDaysAwayGivesThePushReward()
+		{
+			TestHost.Fresh();
+			TestHost.WithServer(() =>
+			{
+				RunStart(2000);
+				EngineHost.Reset();
+				long nNow = (long)(System.DateTime.UtcNow - new System.DateTime(1970, 1, 1)).TotalSeconds;
+				CEncPlayerPreData.SetEncString("LocalPushTime", (nNow - 4 * 86400).ToString());
+				long nHeart = GameServer.Handlers.Num(GameServer.PlayerStore.All()[0], "heart");
+				RunStart(1500);
+				Assert.NotNull(Object.FindObjectOfType<CPopupPushReward>());
+				Assert.Equal(nHeart + 3, GameServer.Handlers.Num(GameServer.PlayerStore.All()[0], "heart"));
+			});
+		}
+
 		[Fact]
 		public void MailboxListsTheWelcomeGiftsAndATakenGiftGoesToThePlayer()
 		{
