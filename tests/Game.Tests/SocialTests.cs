@@ -119,6 +119,8 @@ namespace Game.Tests
 				foreach (string strCommand in new[] { "wait 300", "tap CPopupResultClear.OnNextStartClick", "wait MapScene", "wait 120" })
 					Commands.Run(strCommand);
 				Assert.NotNull(Object.FindObjectOfType<CPopupBoast>());
+				// the social sign-in's ids stay in StatusManager (a plain singleton): a fresh one for the tests after
+				typeof(StatusManager).GetField("_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
 			});
 		}
 
