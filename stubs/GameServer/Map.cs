@@ -32,6 +32,7 @@ namespace GameServer
 				long nRuby = long.Parse(arr[3].ToString());
 				episodes[strNo] = new JsonObject { ["status"] = arr[1].ToString(), ["method"] = arr[2].ToString(), ["ruby"] = nRuby, ["openTime"] = arr[4].ToString() };
 				player["ruby"] = Num(player, "ruby") - nRuby;
+				Server.Log("episode " + strNo + " opened (method " + arr[2] + ") for " + nRuby + " rubies");
 			}
 			player["mapMax"] = Math.Max(Num(player, "mapMax"), FieldInt(form, "clientMapMax"));
 			return rows.Count;
