@@ -160,9 +160,9 @@ namespace GameServer
 			reply["indunSecond"] = IndunSecondsLeft(player).ToString();
 			reply["indunUnlimited"] = (int)data["indunUnlimited"];
 			reply["rankScore"] = Num(player, "indunTotalScore").ToString();
-			reply["episodeTicket1"] = "";
-			reply["episodeTicket2"] = "";
-			reply["episodeTicket3"] = "";
+			reply["episodeTicket1"] = "-1";
+			reply["episodeTicket2"] = "-1";
+			reply["episodeTicket3"] = "-1";
 			reply["achieveBadge"] = 0;
 			reply["itemList"] = data["itemList"].DeepClone();
 			SyncReply(player, reply);

@@ -76,9 +76,10 @@ namespace GameServer
 			reply["episodeList"] = ServerData.Read("stages")["episodes"].DeepClone();
 			reply["openTime"] = "0";
 			reply["episodeNew"] = 0;
-			reply["episodeTicket1"] = "";
-			reply["episodeTicket2"] = "";
-			reply["episodeTicket3"] = "";
+			// a friend-ticket slot with no ticket holds "-1", as the client resets it (CPopupBuyEpisode.Init_Popup counts the others)
+			reply["episodeTicket1"] = "-1";
+			reply["episodeTicket2"] = "-1";
+			reply["episodeTicket3"] = "-1";
 			reply["mailCount"] = new JsonArray(0, 0);
 			AddIndunLoginKeys(reply, player);
 			reply["theHallOfFame"] = new JsonArray(0, 0, 0);

@@ -113,9 +113,9 @@ namespace GameServer
 			reply["getStar"] = nGetStar;
 			reply["getPlayScore"] = nGetScore;
 			reply["getBonusScore"] = 0;
-			reply["episodeTicket1"] = "";
-			reply["episodeTicket2"] = "";
-			reply["episodeTicket3"] = "";
+			reply["episodeTicket1"] = "-1";
+			reply["episodeTicket2"] = "-1";
+			reply["episodeTicket3"] = "-1";
 			reply["openTime"] = "0";
 			reply["achieveName"] = "";
 			AchieveResultReply(player, reply);
