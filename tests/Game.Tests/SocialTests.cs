@@ -119,8 +119,9 @@ namespace Game.Tests
 				foreach (string strCommand in new[] { "wait 300", "tap CPopupResultClear.OnNextStartClick", "wait MapScene", "wait 120" })
 					Commands.Run(strCommand);
 				Assert.NotNull(Object.FindObjectOfType<CPopupBoast>());
-				// the social sign-in's ids stay in StatusManager (a plain singleton): a fresh one for the tests after
+				// the social sign-in stays in StatusManager and the session stand-in (statics): fresh ones for the tests after
 				typeof(StatusManager).GetField("_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+				typeof(NMSession).GetField("s_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
 			});
 		}
 
