@@ -55,7 +55,7 @@ namespace GameServer
 			return nLeft > 0 ? new long[] { 1, nLeft } : new long[] { 2, 0 };
 		}
 
-		// A friend row as 10004 and 10042 send it: [uid, pid, channel id, nickname, photo url, message
+		// A friend row as 10004, 10013 and 10042 send it: [uid, pid, channel id, nickname, photo url, message
 		// blocked, best stage, score sum, best stage's score, stars, state, state time, endless level,
 		// endless score, all-ranking rank, all-ranking score, league].
 		public static JsonArray FriendRow(JsonObject player, JsonObject friend)
@@ -70,10 +70,15 @@ namespace GameServer
 				GameRank(friend).ToString(), StageSum(friend, "score").ToString(), 0);
 		}
 
+		// The rows carry the player's own too, as the client reads them: the map's friend boards count it once
+		// (CMapManager.Create_Map) and a result's level boast compares it with the next row (CDataManager.26.cs).
 		public static JsonArray FriendRows(JsonObject player)
 		{
 			JsonArray arr = new JsonArray();
-			foreach (JsonObject friend in FriendsOf(player))
+			List<JsonObject> list = FriendsOf(player);
+			list.Add(player);
+			list.Sort((a, b) => Num(b, "mapMax").CompareTo(Num(a, "mapMax")));
+			foreach (JsonObject friend in list)
 				arr.Add(FriendRow(player, friend));
 			return arr;
 		}

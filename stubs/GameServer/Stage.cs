@@ -108,7 +108,7 @@ namespace GameServer
 			reply["mailCount"] = MailCount(player);
 			// The sync after the login reads the main event shown again (CDataManager.26.cs).
 			reply["eventPrtView"] = ServerData.Read("events")["eventPrtView"].DeepClone();
-			reply["friend"] = new JsonArray();
+			reply["friend"] = FriendRows(player);
 			reply["getGold"] = nGetGold.ToString();
 			reply["getStar"] = nGetStar;
 			reply["getPlayScore"] = nGetScore;
