@@ -98,14 +98,15 @@ namespace Game.Tests
 		}
 
 		// A social player's first clear of stage 1 ranks it above a friend's score there (10011's rows): the
-		// result's next opens the score boast before stage 2's ready popup.
+		// result's next opens the score boast before stage 2's ready popup; and the clear puts the player one
+		// stage above that friend (10013's friend rows, the player's own among them): the level boast follows.
 		[Fact]
 		public void ClearAboveAFriendsScoreOpensTheBoastAfterTheResult()
 		{
 			TestHost.Fresh();
 			TestHost.WithServer(() =>
 			{
-				GameServer.PlayerStore.Save(JsonNode.Parse("{\"uid\":\"9001\",\"nick\":\"Friend\",\"stages\":{\"1\":{\"score\":100,\"star\":1,\"clearCount\":1}}}").AsObject());
+				GameServer.PlayerStore.Save(JsonNode.Parse("{\"uid\":\"9001\",\"nick\":\"Friend\",\"mapMax\":1,\"stages\":{\"1\":{\"score\":100,\"star\":1,\"clearCount\":1}}}").AsObject());
 				// jobs/social-newuser.txt, then jobs/boast.txt's way to stage 1 from the map (its 10011 brings the rows)
 				Program.Run(30, new System.Collections.Generic.List<string> { "wait TitleScene", "wait 300", "tap CFBLoginButton.OnClick", "wait MapScene", "wait 300", "tap CPopupReadyStage.OnCloseClick", "wait 30" });
 				EngineHost.Reset();
@@ -119,6 +120,10 @@ namespace Game.Tests
 				foreach (string strCommand in new[] { "wait 300", "tap CPopupResultClear.OnNextStartClick", "wait MapScene", "wait 120" })
 					Commands.Run(strCommand);
 				Assert.NotNull(Object.FindObjectOfType<CPopupBoast>());
+				Commands.Run("tap CPopupBoast.Click_ButtonClose");
+				Commands.Run("wait 60");
+				Assert.NotNull(Object.FindObjectOfType<CPopupBoast>());
+				Assert.Equal("9001", SingletonNotCreate<CMainSceneManager>.Instance.m_FriendKakaoInfo.strDB_Num);
 				// the social sign-in stays in StatusManager and the session stand-in (statics): fresh ones for the tests after
 				typeof(StatusManager).GetField("_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
 				typeof(NMSession).GetField("s_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
