@@ -1996,6 +1996,7 @@ public class CLoginManager : SingletonNotCreate<CLoginManager>
 						CFileManger.mcd_FacebookUserInfo cFacebookInfo		= new CFileManger.mcd_FacebookUserInfo();
 						cFacebookInfo.strNick_Name							= FriendListNode [iFacebookFriendCount] ["name" ];
 						cFacebookInfo.strFBUser_Key							= FriendListNode [iFacebookFriendCount] ["id" ];
+						cFacebookInfo.strChannel_ID							= FriendListNode [iFacebookFriendCount] ["id" ];
 						
 						cFacebookInfo.strProfile_URL						= FriendListNode [iFacebookFriendCount] ["picture"] ["data"] ["url"];
 						cFacebookInfo.iPossible_RequestInvite				= 0;

@@ -2,7 +2,7 @@
 // (JNICall_U_*): Google Play game services for CGameCenterManager, a plain local account that signs in
 // at once, keeps the achievements unlocked and the leaderboard scores sent in this run and logs what the
 // achievements and leaderboard screens would show; and for CLoginManager the Facebook friends who do
-// not play yet (the local account has none) and the app requests to friends (sent at once, logged). Nothing is sent anywhere. Answers reach the game on a
+// not play yet (NMFacebook.FriendsNotPlayingJson) and the app requests to friends (sent at once, logged). Nothing is sent anywhere. Answers reach the game on a
 // later frame (the activity's UnitySendMessage to the object that carries the receiver).
 using System;
 using System.Collections.Generic;
@@ -25,8 +25,10 @@ namespace UnityEngine
 					SendToGame<CGameCenterManager>("Call_J_O_GameCenterLogin", "Success");
 					break;
 				case "JNICall_U_GetBuddyForFacebook":
-					Debug.Log("[Facebook] friends not playing : none");
-					SendToGame<CLoginManager>("OnGetBuddyForFacebookNotGame", "{\"data\":[]}");
+					int nCount;
+					string strFriends = NMFacebook.FriendsNotPlayingJson(out nCount);
+					Debug.Log("[Facebook] friends not playing : " + nCount);
+					SendToGame<CLoginManager>("OnGetBuddyForFacebookNotGame", strFriends);
 					break;
 				case "JNICall_U_SendMessageForFacebook":
 					Debug.Log("[Facebook] request to " + args[0] + " : \"" + args[1] + "\" sent");

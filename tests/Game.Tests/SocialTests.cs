@@ -130,6 +130,36 @@ namespace Game.Tests
 			});
 		}
 
+		// A social player's friends: stage 1's ready popup opens the social popup on its invite tab, the account's
+		// friends who don't play (the Facebook stand-in's people); the first one invited (10006, kept by the
+		// server); the friend tab lists the server's friend rows, the friend and the player's own (rows: the
+		// list's clones of its row template).
+		[Fact]
+		public void TheSocialPopupInvitesAFriendWhoDoesNotPlayAndListsTheFriends()
+		{
+			TestHost.Fresh();
+			TestHost.WithServer(() =>
+			{
+				string strPeople = System.IO.Path.Combine(System.IO.Path.GetDirectoryName(System.Environment.GetEnvironmentVariable("GAME_DATA_PATH")), "facebook-people.txt");
+				System.IO.File.WriteAllText(strPeople, "7000000001,Ann\n7000000002,Ben\n");
+				GameServer.PlayerStore.Save(JsonNode.Parse("{\"uid\":\"9001\",\"nick\":\"Friend\"}").AsObject());
+				Program.Run(30, new System.Collections.Generic.List<string> { "wait TitleScene", "wait 300", "tap CFBLoginButton.OnClick", "wait MapScene", "wait 30" });
+				EngineHost.Reset();
+				string strPress = "tap Map_StageButton_1 CMapStageButtonManager.OnPress ";
+				Program.Run(30, new System.Collections.Generic.List<string> { "wait MapScene", "wait 60", strPress + "true", strPress + "false", "wait 60", "tap CPopupAchievementFinish.Click_CloseButton", "wait 60", strPress + "true", strPress + "false", "wait 60", "tap CPopupReadyStage.Click_Request", "wait 60" });
+				Assert.Equal(2, System.Array.FindAll(Object.FindObjectsOfType<KaKaoSocialItem>(), i => i.name.EndsWith("(Clone)")).Length);
+				foreach (string strCommand in new[] { "tap m_PrefabSocialItem(Clone)#0 KaKaoSocialItem.Click_SendButton", "wait 60", "tap ReceiveItem.Click_ButtonOK", "wait 90" })
+					Commands.Run(strCommand);
+				Assert.NotNull(GameServer.PlayerStore.All().Find(p => (string)p["uid"] != "9001")["invited"]["7000000001"]);
+				Commands.Run("tap Popup_KaKaoSocial.Click_TabList");
+				Commands.Run("wait 30");
+				Assert.Equal(2, System.Array.FindAll(Object.FindObjectsOfType<KaKaoSocialItem>(), i => i.name.EndsWith("(Clone)")).Length);
+				System.IO.File.Delete(strPeople);
+				typeof(StatusManager).GetField("_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+				typeof(NMSession).GetField("s_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+			});
+		}
+
 		// A return after 4 days (the last visit's time as the reminders stored it, moved back): the login asks
 		// for the push reward, the server gives it and the title opens its popup.
 		[Fact]

@@ -9,7 +9,8 @@ using UnityEngine;
 /// profile, and posts and invitations accepted (logged, sent nowhere). Its friends who play are the
 /// other local accounts connected to Facebook beside it: the save folders next to this one
 /// (Application.persistentDataPath's parent) share a list of them (facebook-accounts.txt, one
-/// "player id, Facebook id" a line), which stands in for Facebook's friend graph. Without a
+/// "player id, Facebook id" a line), which stands in for Facebook's friend graph; its friends who
+/// do not play are listed beside it (facebook-people.txt, FriendsNotPlayingJson). Without a
 /// connected Facebook channel the calls fail as the SDK does with no access token.
 /// </summary>
 public static class NMFacebook
@@ -81,6 +82,26 @@ public static class NMFacebook
 
 		if (onPostPhoto != null)
 			SdkCallbackRunner.Post(delegate { onPostPhoto(result); });
+	}
+
+	// The friends who do not play, as the Graph API lists them (for the activity's JNICall_U_GetBuddyForFacebook):
+	// the people of facebook-people.txt beside the accounts ("Facebook id,name" a line) that no local account is.
+	internal static string FriendsNotPlayingJson(out int nCount)
+	{
+		string strFile = Path.Combine(Path.GetDirectoryName(AccountsFile()), "facebook-people.txt");
+		List<string> listPlaying = new List<string>(ReadAccounts().Values);
+		List<string> listFriend = new List<string>();
+		if (File.Exists(strFile))
+		{
+			foreach (string strLine in File.ReadAllLines(strFile))
+			{
+				string[] arr = strLine.Split(',');
+				if (arr.Length == 2 && !listPlaying.Contains(arr[0]))
+					listFriend.Add("{\"id\":\"" + arr[0] + "\",\"name\":\"" + arr[1] + "\",\"picture\":{\"data\":{\"url\":\"\"}}}");
+			}
+		}
+		nCount = listFriend.Count;
+		return "{\"data\":[" + string.Join(",", listFriend.ToArray()) + "]}";
 	}
 
 	static string AccountsFile()
