@@ -1724,7 +1724,10 @@ public class CLoginGlobal : SingletonNotCreate<CLoginGlobal>
             
             SingletonNotCreate<CTitleManager>.Instance.Show_Loading(false);
             SingletonNotCreate<CTitleManager>.Instance.Show_ScreenTouch();
-            // The map was built before the login's reply: its badges and start-up queue follow it now.
+            // The map was built before the login's reply: its badges and start-up queue follow it now,
+            // and the map is built again through its re-entry (CMapManager.CorStart), its friend boards from the server's list.
+            if (SingletonNotCreate<CMapManager>.Instance != null)
+                StartCoroutine(SingletonNotCreate<CMapManager>.Instance.CorStart());
             if (SingletonNotCreate<CMapUIManager>.Instance != null)
                 SingletonNotCreate<CMapUIManager>.Instance.Check_MailCount();
             CStartPopupManager.StartPopup();
