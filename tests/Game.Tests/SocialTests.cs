@@ -125,6 +125,28 @@ namespace Game.Tests
 			});
 		}
 
+		// A social player's return: the map is built again when the title's login is done, its stage friend boards
+		// from the server's rows (10004); a friend ahead has a board of their own, whose photo opens their profile
+		// with its send-heart button.
+		[Fact]
+		public void AFriendsPhotoOnTheMapOpensTheirProfile()
+		{
+			TestHost.Fresh();
+			TestHost.WithServer(() =>
+			{
+				GameServer.PlayerStore.Save(JsonNode.Parse("{\"uid\":\"9001\",\"nick\":\"Friend\",\"mapMax\":3}").AsObject());
+				Program.Run(30, new System.Collections.Generic.List<string> { "wait TitleScene", "wait 300", "tap CFBLoginButton.OnClick", "wait MapScene", "wait 300" });
+				EngineHost.Reset();
+				string strPhoto = "tap FriendBoards0/m_Offset0/Button_UserBoard(Clone) CMapFriendPhotoManager.OnPress ";
+				Program.Run(30, new System.Collections.Generic.List<string> { "wait MapScene", "wait 200", "tap CTitleTouchManager.OnPress false", "wait 60", strPhoto + "true", strPhoto + "false", "wait 30" });
+				CPopupUserInfoManager popup = Object.FindObjectOfType<CPopupUserInfoManager>();
+				Assert.Equal("Friend", popup.m_TextName.text);
+				Assert.True(popup.m_ObjHeartSendButton.activeSelf);
+				typeof(StatusManager).GetField("_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+				typeof(NMSession).GetField("s_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+			});
+		}
+
 		// A return after 4 days (the last visit's time as the reminders stored it, moved back): the login asks
 		// for the push reward, the server gives it and the title opens its popup.
 		[Fact]
