@@ -30,6 +30,32 @@ namespace Game.Tests
 			return GameServer.PlayerStore.All()[0];
 		}
 
+		// A social player (jobs/social-newuser.txt: the title's Facebook button) with a friend kept by the server;
+		// the body goes on from the player's next start. The sign-in stays in StatusManager and the session
+		// stand-in (statics): fresh ones for the tests after.
+		static void WithSocialPlayer(string strFriend, System.Action body)
+		{
+			TestHost.Fresh();
+			TestHost.WithServer(() =>
+			{
+				GameServer.PlayerStore.Save(JsonNode.Parse(strFriend).AsObject());
+				Program.Run(30, new System.Collections.Generic.List<string> { "wait TitleScene", "wait 300", "tap CFBLoginButton.OnClick", "wait MapScene", "wait 300" });
+				EngineHost.Reset();
+				try
+				{
+					body();
+				}
+				finally
+				{
+					typeof(StatusManager).GetField("_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+					typeof(NMSession).GetField("s_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+				}
+			});
+		}
+
+		// The map's way to stage 1's ready popup (the first press may open the last results' finish popup).
+		static readonly string[] s_arrToStageReady = { "wait MapScene", "wait 60", "tap Map_StageButton_1 CMapStageButtonManager.OnPress true", "tap Map_StageButton_1 CMapStageButtonManager.OnPress false", "wait 60", "tap CPopupAchievementFinish.Click_CloseButton", "wait 60", "tap Map_StageButton_1 CMapStageButtonManager.OnPress true", "tap Map_StageButton_1 CMapStageButtonManager.OnPress false", "wait 60" };
+
 		// The next day's login (the server's day moved on): the map is built after the login's reply, so the
 		// start-up queue opens with the attendance popup, then the main event; the mail badge is the login's.
 		[Fact]
@@ -103,15 +129,12 @@ namespace Game.Tests
 		[Fact]
 		public void ClearAboveAFriendsScoreOpensTheBoastAfterTheResult()
 		{
-			TestHost.Fresh();
-			TestHost.WithServer(() =>
+			WithSocialPlayer("{\"uid\":\"9001\",\"nick\":\"Friend\",\"mapMax\":1,\"stages\":{\"1\":{\"score\":100,\"star\":1,\"clearCount\":1}}}", () =>
 			{
-				GameServer.PlayerStore.Save(JsonNode.Parse("{\"uid\":\"9001\",\"nick\":\"Friend\",\"mapMax\":1,\"stages\":{\"1\":{\"score\":100,\"star\":1,\"clearCount\":1}}}").AsObject());
-				// jobs/social-newuser.txt, then jobs/boast.txt's way to stage 1 from the map (its 10011 brings the rows)
-				Program.Run(30, new System.Collections.Generic.List<string> { "wait TitleScene", "wait 300", "tap CFBLoginButton.OnClick", "wait MapScene", "wait 300", "tap CPopupReadyStage.OnCloseClick", "wait 30" });
-				EngineHost.Reset();
-				string strPress = "tap Map_StageButton_1 CMapStageButtonManager.OnPress ";
-				Program.Run(30, new System.Collections.Generic.List<string> { "wait MapScene", "wait 60", strPress + "true", strPress + "false", "wait 60", "tap CPopupAchievementFinish.Click_CloseButton", "wait 60", strPress + "true", strPress + "false", "wait 60", "tap CPopupReadyStage.OnStartClick", "wait GameScene", "wait 200", "swipe 500 640 200 640", "wait 60" });
+				// jobs/boast.txt's way to stage 1 from the map (its 10011 brings the rows)
+				System.Collections.Generic.List<string> listCommand = new System.Collections.Generic.List<string>(s_arrToStageReady);
+				listCommand.AddRange(new[] { "tap CPopupReadyStage.OnStartClick", "wait GameScene", "wait 200", "swipe 500 640 200 640", "wait 60" });
+				Program.Run(30, listCommand);
 				for (int i = 0; i < 4 && SingletonNotCreate<CMainSceneManager>.Instance.ObjectPopupResult == null; i++)
 				{
 					Commands.Run("swipe 360 900 360 300");
@@ -124,9 +147,6 @@ namespace Game.Tests
 				Commands.Run("wait 60");
 				Assert.NotNull(Object.FindObjectOfType<CPopupBoast>());
 				Assert.Equal("9001", SingletonNotCreate<CMainSceneManager>.Instance.m_FriendKakaoInfo.strDB_Num);
-				// the social sign-in stays in StatusManager and the session stand-in (statics): fresh ones for the tests after
-				typeof(StatusManager).GetField("_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
-				typeof(NMSession).GetField("s_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
 			});
 		}
 
@@ -137,16 +157,14 @@ namespace Game.Tests
 		[Fact]
 		public void TheSocialPopupInvitesAFriendWhoDoesNotPlayAndListsTheFriends()
 		{
-			TestHost.Fresh();
-			TestHost.WithServer(() =>
+			WithSocialPlayer("{\"uid\":\"9001\",\"nick\":\"Friend\"}", () =>
 			{
-				string strPeople = System.IO.Path.Combine(System.IO.Path.GetDirectoryName(System.Environment.GetEnvironmentVariable("GAME_DATA_PATH")), "facebook-people.txt");
+				string strPeople = System.IO.Path.Combine(System.IO.Path.GetDirectoryName(Application.persistentDataPath), "facebook-people.txt");
 				System.IO.File.WriteAllText(strPeople, "7000000001,Ann\n7000000002,Ben\n");
-				GameServer.PlayerStore.Save(JsonNode.Parse("{\"uid\":\"9001\",\"nick\":\"Friend\"}").AsObject());
-				Program.Run(30, new System.Collections.Generic.List<string> { "wait TitleScene", "wait 300", "tap CFBLoginButton.OnClick", "wait MapScene", "wait 30" });
-				EngineHost.Reset();
-				string strPress = "tap Map_StageButton_1 CMapStageButtonManager.OnPress ";
-				Program.Run(30, new System.Collections.Generic.List<string> { "wait MapScene", "wait 60", strPress + "true", strPress + "false", "wait 60", "tap CPopupAchievementFinish.Click_CloseButton", "wait 60", strPress + "true", strPress + "false", "wait 60", "tap CPopupReadyStage.Click_Request", "wait 60" });
+				System.Collections.Generic.List<string> listCommand = new System.Collections.Generic.List<string>(s_arrToStageReady);
+				listCommand.AddRange(new[] { "tap CPopupReadyStage.Click_Request", "wait 60" });
+				Program.Run(30, listCommand);
+				System.IO.File.Delete(strPeople);
 				Assert.Equal(2, System.Array.FindAll(Object.FindObjectsOfType<KaKaoSocialItem>(), i => i.name.EndsWith("(Clone)")).Length);
 				foreach (string strCommand in new[] { "tap m_PrefabSocialItem(Clone)#0 KaKaoSocialItem.Click_SendButton", "wait 60", "tap ReceiveItem.Click_ButtonOK", "wait 90" })
 					Commands.Run(strCommand);
@@ -154,9 +172,6 @@ namespace Game.Tests
 				Commands.Run("tap Popup_KaKaoSocial.Click_TabList");
 				Commands.Run("wait 30");
 				Assert.Equal(2, System.Array.FindAll(Object.FindObjectsOfType<KaKaoSocialItem>(), i => i.name.EndsWith("(Clone)")).Length);
-				System.IO.File.Delete(strPeople);
-				typeof(StatusManager).GetField("_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
-				typeof(NMSession).GetField("s_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
 			});
 		}
 
@@ -166,19 +181,13 @@ namespace Game.Tests
 		[Fact]
 		public void AFriendsPhotoOnTheMapOpensTheirProfile()
 		{
-			TestHost.Fresh();
-			TestHost.WithServer(() =>
+			WithSocialPlayer("{\"uid\":\"9001\",\"nick\":\"Friend\",\"mapMax\":3}", () =>
 			{
-				GameServer.PlayerStore.Save(JsonNode.Parse("{\"uid\":\"9001\",\"nick\":\"Friend\",\"mapMax\":3}").AsObject());
-				Program.Run(30, new System.Collections.Generic.List<string> { "wait TitleScene", "wait 300", "tap CFBLoginButton.OnClick", "wait MapScene", "wait 300" });
-				EngineHost.Reset();
 				string strPhoto = "tap FriendBoards0/m_Offset0/Button_UserBoard(Clone) CMapFriendPhotoManager.OnPress ";
 				Program.Run(30, new System.Collections.Generic.List<string> { "wait MapScene", "wait 200", "tap CTitleTouchManager.OnPress false", "wait 60", strPhoto + "true", strPhoto + "false", "wait 30" });
 				CPopupUserInfoManager popup = Object.FindObjectOfType<CPopupUserInfoManager>();
 				Assert.Equal("Friend", popup.m_TextName.text);
 				Assert.True(popup.m_ObjHeartSendButton.activeSelf);
-				typeof(StatusManager).GetField("_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
-				typeof(NMSession).GetField("s_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
 			});
 		}
 
