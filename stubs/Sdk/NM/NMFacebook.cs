@@ -85,7 +85,8 @@ public static class NMFacebook
 	}
 
 	// The friends who do not play, as the Graph API lists them (for the activity's JNICall_U_GetBuddyForFacebook):
-	// the people of facebook-people.txt beside the accounts ("Facebook id,name" a line) that no local account is.
+	// the people of facebook-people.txt beside the accounts ("Facebook id,name" a line) that no local account is;
+	// no picture (the URL "-1", as the game reads it).
 	internal static string FriendsNotPlayingJson(out int nCount)
 	{
 		string strFile = Path.Combine(Path.GetDirectoryName(AccountsFile()), "facebook-people.txt");
@@ -97,7 +98,7 @@ public static class NMFacebook
 			{
 				string[] arr = strLine.Split(',');
 				if (arr.Length == 2 && !listPlaying.Contains(arr[0]))
-					listFriend.Add("{\"id\":\"" + arr[0] + "\",\"name\":\"" + arr[1] + "\",\"picture\":{\"data\":{\"url\":\"\"}}}");
+					listFriend.Add("{\"id\":\"" + arr[0] + "\",\"name\":\"" + arr[1] + "\",\"picture\":{\"data\":{\"url\":\"-1\"}}}");
 			}
 		}
 		nCount = listFriend.Count;
