@@ -82,7 +82,6 @@ namespace GameServer
 			reply["episodeTicket3"] = "-1";
 			reply["mailCount"] = new JsonArray(0, 0);
 			AddIndunLoginKeys(reply, player);
-			reply["theHallOfFame"] = new JsonArray(0, 0, 0);
 			reply["joinReward"] = new JsonArray(0, 0);
 			reply["stageRewardGold"] = "100";
 			reply["bossBonusScore"] = new JsonArray();

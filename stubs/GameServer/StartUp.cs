@@ -9,6 +9,7 @@
 // The monthly package (`monthlyPackage`: {"day", "days", "items": [[code, count], ...]}, kept by a paid
 // purchase; the store stand-in answers unpaid, so a job seeds it): the first login of each later day
 // gives that day's items and sends pkgType 1, pkgDay, pkgItem (the monthly item reward popup).
+// The hall of fame (events.json's hallOfFame, kept: `hallOfFame`): see StartUpReply.
 // The push reward: a login whose localPushReward is 1 (3 to 7 days away) or 2 (7 days or more) gets that
 // reward of data/events.json's pushReward; localPushStatus 0 lets the client set its reminders again.
 using System;
@@ -109,6 +110,19 @@ namespace GameServer
 				Server.Log("version-up reward for " + (string)player["uid"]);
 			}
 			reply["migrationReward"] = arrUpdate;
+
+			// The hall of fame (data/events.json's hallOfFame: [stage, item code, count]): the first login after
+			// that stage's first clear gives the reward and opens the hall of fame popup (theHallOfFameGuest 1).
+			JsonArray arrFame = events["hallOfFame"].AsArray();
+			reply["theHallOfFame"] = arrFame.DeepClone();
+			JsonObject stage = player["stages"] != null ? player["stages"][arrFame[0].ToString()] as JsonObject : null;
+			if (player["hallOfFame"] == null && stage != null && Num(stage, "clearCount") > 0)
+			{
+				player["hallOfFame"] = nToday;
+				GiveItem(player, (int)arrFame[1], (long)arrFame[2]);
+				Server.Log("hall of fame for " + (string)player["uid"] + ": item " + arrFame[1] + " x" + arrFame[2]);
+				reply["theHallOfFameGuest"] = 1;
+			}
 
 			int nBadge = 0;
 			AchieveRows(player, "daily", ref nBadge);

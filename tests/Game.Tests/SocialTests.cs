@@ -210,6 +210,26 @@ namespace Game.Tests
 			});
 		}
 
+		// The hall of fame stage's clear (data/events.json): the next login gives its reward once and the start-up
+		// queue opens the hall of fame popup.
+		[Fact]
+		public void TheHallOfFameStagesClearGivesItsRewardAndPopupAtTheNextLogin()
+		{
+			TestHost.Fresh();
+			TestHost.WithServer(() =>
+			{
+				RunStart(2000);
+				EngineHost.Reset();
+				JsonObject player = GameServer.PlayerStore.All()[0];
+				player["stages"]["33"] = JsonNode.Parse("{\"score\":5000,\"star\":3,\"clearCount\":1}");
+				GameServer.PlayerStore.Save(player);
+				long nRuby = GameServer.Handlers.Num(player, "ruby");
+				RunStart(1500);
+				Assert.NotNull(Object.FindObjectOfType<CPopupHellOfFrame>());
+				Assert.Equal(nRuby + 30, GameServer.Handlers.Num(GameServer.PlayerStore.All()[0], "ruby"));
+			});
+		}
+
 		[Fact]
 		public void MailboxListsTheWelcomeGiftsAndATakenGiftGoesToThePlayer()
 		{
