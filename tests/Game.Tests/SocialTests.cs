@@ -230,6 +230,31 @@ namespace Game.Tests
 			});
 		}
 
+		// The ranking from the HUD (10019): the game tab lists the players; once the player's grade has changed
+		// since (their score now above the other's), the ranking's next opening shows the my-grade popup first.
+		[Fact]
+		public void RankingListsThePlayersAndAChangedGradeOpensTheMyGradePopup()
+		{
+			TestHost.Fresh();
+			TestHost.WithServer(() =>
+			{
+				GameServer.PlayerStore.Save(JsonNode.Parse("{\"uid\":\"9001\",\"nick\":\"Friend\",\"stages\":{\"1\":{\"score\":100,\"star\":1,\"clearCount\":1}}}").AsObject());
+				ReturningPlayer();
+				SingletonNotCreate<CMapUIManager>.Instance.SendMessage("Click_RankingButton");
+				Steps(90);
+				Assert.Equal(2, System.Array.FindAll(Object.FindObjectsOfType<CRankingListItem>(), i => i.name.EndsWith("(Clone)")).Length);
+				Assert.Null(Object.FindObjectOfType<CPopupMyGrade>());
+				Object.FindObjectOfType<CPopupKakaoRanking>().SendMessage("Click_CloseButton");
+				Steps(60);
+				JsonObject player = GameServer.PlayerStore.All().Find(p => (string)p["uid"] != "9001");
+				player["stages"] = JsonNode.Parse("{\"1\":{\"score\":90000,\"star\":1,\"clearCount\":1}}");
+				GameServer.PlayerStore.Save(player);
+				SingletonNotCreate<CMapUIManager>.Instance.SendMessage("Click_RankingButton");
+				Steps(90);
+				Assert.NotNull(Object.FindObjectOfType<CPopupMyGrade>());
+			});
+		}
+
 		[Fact]
 		public void MailboxListsTheWelcomeGiftsAndATakenGiftGoesToThePlayer()
 		{
