@@ -1725,9 +1725,9 @@ public class CLoginGlobal : SingletonNotCreate<CLoginGlobal>
             SingletonNotCreate<CTitleManager>.Instance.Show_Loading(false);
             SingletonNotCreate<CTitleManager>.Instance.Show_ScreenTouch();
             // The map was built before the login's reply: its badges and start-up queue follow it now,
-            // and the map is built again through its re-entry (CMapManager.CorStart), its friend boards from the server's list
-            // (not while a stage is played over it: the map is built anew when the stage ends).
-            if (SingletonNotCreate<CMapManager>.Instance != null && SingletonNotCreate<CMapManager>.Instance.gameObject.activeInHierarchy)
+            // and a social login's map is built again through its re-entry (CMapManager.CorStart), its friend boards from the
+            // server's list (not while a stage is played over it: the map is built anew when the stage ends).
+            if (SingletonNotCreate<CLoginWrapper>.Instance.isFBLogin && SingletonNotCreate<CMapManager>.Instance != null && SingletonNotCreate<CMapManager>.Instance.gameObject.activeInHierarchy)
                 StartCoroutine(SingletonNotCreate<CMapManager>.Instance.CorStart());
             if (SingletonNotCreate<CMapUIManager>.Instance != null)
                 SingletonNotCreate<CMapUIManager>.Instance.Check_MailCount();
