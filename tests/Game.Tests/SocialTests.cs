@@ -255,6 +255,40 @@ namespace Game.Tests
 			});
 		}
 
+		// The local reminders through the push stand-in (Set_LocalPush, UnSet_LocalPush): a returning player's map
+		// sets the return reminders again; a quit from the map (jobs/backkey-map.txt's Yes) with hearts missing
+		// leaves the lives-full one.
+		[Fact]
+		public void TheMapSetsTheReturnRemindersAndAQuitWithHeartsMissingTheLivesFullOne()
+		{
+			TestHost.Fresh();
+			TestHost.WithServer(() =>
+			{
+				RunStart(2000);
+				EngineHost.Reset();
+				JsonObject player = GameServer.PlayerStore.All()[0];
+				player["heart"] = 3;
+				GameServer.PlayerStore.Save(player);
+				System.Collections.Generic.List<string> listSet = new System.Collections.Generic.List<string>();
+				Application.LogCallback onLog = (strLog, strTrace, eType) =>
+				{
+					if (strLog.StartsWith("[NMPush] SetLocalNotification"))
+						listSet.Add(strLog);
+				};
+				Application.logMessageReceived += onLog;
+				try
+				{
+					Program.Run(30, new System.Collections.Generic.List<string> { "wait MapScene", "wait 300", "key Escape", "wait 60", "tap CExitManager.OnYesClick" });
+				}
+				finally
+				{
+					Application.logMessageReceived -= onLog;
+				}
+				Assert.Contains(listSet, s => s.Contains("ID_LocalPush_SaveFriend"));
+				Assert.Contains(listSet, s => s.Contains("ID_LocalPush_LifeFull"));
+			});
+		}
+
 		[Fact]
 		public void MailboxListsTheWelcomeGiftsAndATakenGiftGoesToThePlayer()
 		{
