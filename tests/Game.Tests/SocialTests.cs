@@ -30,6 +30,22 @@ namespace Game.Tests
 			return GameServer.PlayerStore.All()[0];
 		}
 
+		// A player signed up by a first start (a new user's first run goes on to stage 1 by itself), whose server
+		// file seed then changes; the body goes on from there.
+		static void AfterSignUp(System.Action<JsonObject> seed, System.Action<JsonObject> body)
+		{
+			TestHost.Fresh();
+			TestHost.WithServer(() =>
+			{
+				RunStart(2000);
+				EngineHost.Reset();
+				JsonObject player = GameServer.PlayerStore.All()[0];
+				seed(player);
+				GameServer.PlayerStore.Save(player);
+				body(player);
+			});
+		}
+
 		// A social player (jobs/social-newuser.txt: the title's Facebook button) with a friend kept by the server;
 		// the body goes on from the player's next start. The sign-in stays in StatusManager and the session
 		// stand-in (statics): fresh ones for the tests after.
@@ -92,14 +108,8 @@ namespace Game.Tests
 		[Fact]
 		public void MonthlyPackageOpensItsRewardInTheStartUpQueue()
 		{
-			TestHost.Fresh();
-			TestHost.WithServer(() =>
+			AfterSignUp(p => p["monthlyPackage"] = JsonNode.Parse("{\"day\":1,\"days\":30,\"items\":[[501,3],[503,2]]}"), player =>
 			{
-				RunStart(2000);
-				EngineHost.Reset();
-				JsonObject player = GameServer.PlayerStore.All()[0];
-				player["monthlyPackage"] = JsonNode.Parse("{\"day\":1,\"days\":30,\"items\":[[501,3],[503,2]]}");
-				GameServer.PlayerStore.Save(player);
 				long nRuby = GameServer.Handlers.Num(player, "ruby");
 				System.Environment.SetEnvironmentVariable("GAME_SERVER_DAYS", "1");
 				try
@@ -215,14 +225,8 @@ namespace Game.Tests
 		[Fact]
 		public void TheHallOfFameStagesClearGivesItsRewardAndPopupAtTheNextLogin()
 		{
-			TestHost.Fresh();
-			TestHost.WithServer(() =>
+			AfterSignUp(p => p["stages"]["33"] = JsonNode.Parse("{\"score\":5000,\"star\":3,\"clearCount\":1}"), player =>
 			{
-				RunStart(2000);
-				EngineHost.Reset();
-				JsonObject player = GameServer.PlayerStore.All()[0];
-				player["stages"]["33"] = JsonNode.Parse("{\"score\":5000,\"star\":3,\"clearCount\":1}");
-				GameServer.PlayerStore.Save(player);
 				long nRuby = GameServer.Handlers.Num(player, "ruby");
 				RunStart(1500);
 				Assert.NotNull(Object.FindObjectOfType<CPopupHellOfFrame>());
@@ -261,14 +265,8 @@ namespace Game.Tests
 		[Fact]
 		public void TheMapSetsTheReturnRemindersAndAQuitWithHeartsMissingTheLivesFullOne()
 		{
-			TestHost.Fresh();
-			TestHost.WithServer(() =>
+			AfterSignUp(p => p["heart"] = 3, player =>
 			{
-				RunStart(2000);
-				EngineHost.Reset();
-				JsonObject player = GameServer.PlayerStore.All()[0];
-				player["heart"] = 3;
-				GameServer.PlayerStore.Save(player);
 				System.Collections.Generic.List<string> listSet = new System.Collections.Generic.List<string>();
 				Application.LogCallback onLog = (strLog, strTrace, eType) =>
 				{
