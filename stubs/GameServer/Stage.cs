@@ -19,7 +19,7 @@ namespace GameServer
 			reply["startTime"] = 0;
 			reply["star"] = result == null ? 0 : Num(result, "star");
 			reply["score"] = result == null ? 0 : Num(result, "score");
-			// [db, score, nick, photoUrl, channelId], best first
+			// [db, score, nick, photoUrl, channelId (as the friend rows name it)], best first
 			List<JsonObject> listRank = new List<JsonObject>();
 			foreach (JsonObject other in PlayerStore.All())
 			{
@@ -30,7 +30,7 @@ namespace GameServer
 			listRank.Sort((a, b) => Num(StageResult(b, nStage, false), "score").CompareTo(Num(StageResult(a, nStage, false), "score")));
 			JsonArray rank = new JsonArray();
 			foreach (JsonObject other in listRank)
-				rank.Add(new JsonArray((string)other["uid"], Num(StageResult(other, nStage, false), "score"), (string)other["nick"] ?? "", "", "uid" + (string)other["uid"]));
+				rank.Add(new JsonArray((string)other["uid"], Num(StageResult(other, nStage, false), "score"), (string)other["nick"] ?? "", "", ChannelId(other)));
 			reply["rank"] = rank;
 			JsonObject stage = FindStage(nStage);
 			reply["clientStageStatus"] = stage == null ? 0 : 1;

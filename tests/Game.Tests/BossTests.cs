@@ -11,6 +11,8 @@ namespace Game.Tests
 		[Fact]
 		public void BossStageStartsItsBossFromTheStageDataAndBlocksHurtIt()
 		{
+			// the pieces' colours are drawn at random: a fixed seed, as the README's boss jobs run, so the swipes hit the boss
+			System.Environment.SetEnvironmentVariable("GAME_RANDOM_SEED", "17");
 			TestHost.Fresh();
 			TestHost.WithServer(delegate
 			{
@@ -40,6 +42,7 @@ namespace Game.Tests
 					Commands.Run(strCommand);
 				Assert.True(boss.S_hp < 800);
 			});
+			System.Environment.SetEnvironmentVariable("GAME_RANDOM_SEED", null);
 		}
 	}
 }

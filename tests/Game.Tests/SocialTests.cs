@@ -163,11 +163,11 @@ namespace Game.Tests
 		// A social player's friends: stage 1's ready popup opens the social popup on its invite tab, the account's
 		// friends who don't play (the Facebook stand-in's people); the first one invited (10006, kept by the
 		// server); the friend tab lists the server's friend rows, the friend and the player's own (rows: the
-		// list's clones of its row template).
+		// list's clones of its row template); back on the ready popup, the friend's score row opens their profile.
 		[Fact]
 		public void TheSocialPopupInvitesAFriendWhoDoesNotPlayAndListsTheFriends()
 		{
-			WithSocialPlayer("{\"uid\":\"9001\",\"nick\":\"Friend\"}", () =>
+			WithSocialPlayer("{\"uid\":\"9001\",\"nick\":\"Friend\",\"stages\":{\"1\":{\"score\":100,\"star\":1,\"clearCount\":1}}}", () =>
 			{
 				string strPeople = System.IO.Path.Combine(System.IO.Path.GetDirectoryName(Application.persistentDataPath), "facebook-people.txt");
 				System.IO.File.WriteAllText(strPeople, "7000000001,Ann\n7000000002,Ben\n");
@@ -182,6 +182,10 @@ namespace Game.Tests
 				Commands.Run("tap Popup_KaKaoSocial.Click_TabList");
 				Commands.Run("wait 30");
 				Assert.Equal(2, System.Array.FindAll(Object.FindObjectsOfType<KaKaoSocialItem>(), i => i.name.EndsWith("(Clone)")).Length);
+				// the ready popup's row of the friend's score (10011) opens their profile
+				foreach (string strCommand in new[] { "tap Popup_KaKaoSocial.Click_CloseButton", "wait 60", "tap verticalScrollerFriend/itemPrefab(Clone) FriendInfo.Click_UserInfo", "wait 60" })
+					Commands.Run(strCommand);
+				Assert.Equal("Friend", Object.FindObjectOfType<CPopupUserInfoManager>().m_TextName.text);
 			});
 		}
 

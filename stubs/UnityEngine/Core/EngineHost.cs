@@ -239,6 +239,7 @@ namespace UnityEngine
 			s_ePhase = Phase.Idle;
 			Time.Reset();
 			Input.Reset();
+			Random.ResetSeed();
 			Application.s_strLoadedLevelName = "";
 			PlayerPrefs.ClearCache();
 			Resources.ClearCache();
