@@ -60,7 +60,7 @@ namespace UnityEngine
 		private static List<Coroutine> s_listCoroutines = new List<Coroutine>();
 		private static List<InvokeEntry> s_listInvokes = new List<InvokeEntry>();
 		private static List<DestroyEntry> s_listDestroys = new List<DestroyEntry>();
-		private static Dictionary<ValueTuple<Type, string, int>, MethodInfo> s_dicMethods = new Dictionary<ValueTuple<Type, string, int>, MethodInfo>();
+		private static Dictionary<ValueTuple<Type, string, int, Type>, MethodInfo> s_dicMethods = new Dictionary<ValueTuple<Type, string, int, Type>, MethodInfo>();
 
 		private static Phase s_ePhase = Phase.Idle;
 		private static string s_strPendingScene = null;
@@ -639,16 +639,18 @@ namespace UnityEngine
 
 		// The instance method of that name, from the most derived class up (private ones too).
 		// nArgs 0: a method without parameters (life cycle, Invoke); 1: one parameter preferred,
-		// none accepted (SendMessage with a value); -1: none preferred, one accepted.
-		internal static MethodInfo FindMethod(Type type, string strName, int nArgs)
+		// none accepted (SendMessage with a value); -1: none preferred, one accepted. Of overloads that take one
+		// parameter, the one that takes argType (the value's type) comes first (CPopupBoast's CorMyPicture has two).
+		internal static MethodInfo FindMethod(Type type, string strName, int nArgs, Type argType = null)
 		{
-			ValueTuple<Type, string, int> key = new ValueTuple<Type, string, int>(type, strName, nArgs);
+			ValueTuple<Type, string, int, Type> key = new ValueTuple<Type, string, int, Type>(type, strName, nArgs, argType);
 			MethodInfo found;
 			if (s_dicMethods.TryGetValue(key, out found))
 				return found;
 			found = null;
 			for (Type t = type; t != null && t != typeof(object) && found == null; t = t.BaseType)
 			{
+				MethodInfo other = null;
 				MethodInfo fallback = null;
 				foreach (MethodInfo method in t.GetMethods(kAllInstance))
 				{
@@ -659,14 +661,19 @@ namespace UnityEngine
 						continue;
 					if (nParams == Math.Max(nArgs, 0))
 					{
-						found = method;
-						break;
+						if (nParams == 0 || argType == null || method.GetParameters()[0].ParameterType.IsAssignableFrom(argType))
+						{
+							found = method;
+							break;
+						}
+						other = other ?? method;
+						continue;
 					}
 					if (nArgs != 0)
 						fallback = method;
 				}
 				if (found == null)
-					found = fallback;
+					found = other ?? fallback;
 			}
 			s_dicMethods[key] = found;
 			return found;
@@ -716,7 +723,7 @@ namespace UnityEngine
 		// SendMessage / Invoke: calls the named method if the behaviour has it.
 		internal static bool InvokeMessage(MonoBehaviour mb, string strName, object value, bool bHasValue)
 		{
-			MethodInfo method = FindMethod(mb.GetType(), strName, value != null ? 1 : -1);
+			MethodInfo method = FindMethod(mb.GetType(), strName, value != null ? 1 : -1, value != null ? value.GetType() : null);
 			if (method == null)
 				return false;
 			CallMethod(mb, method, MakeArgs(method, value));

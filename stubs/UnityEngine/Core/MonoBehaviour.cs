@@ -27,10 +27,7 @@ namespace UnityEngine
 
 		public Coroutine StartCoroutine(string methodName, object value)
 		{
-			MethodInfo method = EngineHost.FindMethod(GetType(), methodName, value != null ? 1 : -1);
-			// Of overloads by that name, the one that takes the value's type (CPopupBoast's CorMyPicture has two).
-			if (value != null && method != null && method.GetParameters().Length == 1 && !method.GetParameters()[0].ParameterType.IsInstanceOfType(value))
-				method = GetType().GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, new Type[] { value.GetType() }, null) ?? method;
+			MethodInfo method = EngineHost.FindMethod(GetType(), methodName, value != null ? 1 : -1, value != null ? value.GetType() : null);
 			if (method == null || !typeof(IEnumerator).IsAssignableFrom(method.ReturnType))
 			{
 				Debug.LogError("Coroutine '" + methodName + "' couldn't be started!");
