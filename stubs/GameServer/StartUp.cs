@@ -115,7 +115,7 @@ namespace GameServer
 			// that stage's first clear gives the reward and opens the hall of fame popup (theHallOfFameGuest 1).
 			JsonArray arrFame = events["hallOfFame"].AsArray();
 			reply["theHallOfFame"] = arrFame.DeepClone();
-			JsonObject stage = player["stages"] != null ? player["stages"][arrFame[0].ToString()] as JsonObject : null;
+			JsonObject stage = StageResult(player, (int)arrFame[0], false);
 			if (player["hallOfFame"] == null && stage != null && Num(stage, "clearCount") > 0)
 			{
 				player["hallOfFame"] = nToday;

@@ -89,17 +89,12 @@ public static class NMFacebook
 	// no picture (the URL "-1", as the game reads it).
 	internal static string FriendsNotPlayingJson(out int nCount)
 	{
-		string strFile = Path.Combine(Path.GetDirectoryName(AccountsFile()), "facebook-people.txt");
 		List<string> listPlaying = new List<string>(ReadAccounts().Values);
 		List<string> listFriend = new List<string>();
-		if (File.Exists(strFile))
+		foreach (KeyValuePair<string, string> pair in ReadPairs(Path.Combine(Path.GetDirectoryName(AccountsFile()), "facebook-people.txt")))
 		{
-			foreach (string strLine in File.ReadAllLines(strFile))
-			{
-				string[] arr = strLine.Split(',');
-				if (arr.Length == 2 && !listPlaying.Contains(arr[0]))
-					listFriend.Add("{\"id\":\"" + arr[0] + "\",\"name\":\"" + arr[1] + "\",\"picture\":{\"data\":{\"url\":\"-1\"}}}");
-			}
+			if (!listPlaying.Contains(pair.Key))
+				listFriend.Add("{\"id\":\"" + pair.Key + "\",\"name\":\"" + pair.Value + "\",\"picture\":{\"data\":{\"url\":\"-1\"}}}");
 		}
 		nCount = listFriend.Count;
 		return "{\"data\":[" + string.Join(",", listFriend.ToArray()) + "]}";
@@ -113,10 +108,16 @@ public static class NMFacebook
 	// Player id -> Facebook id of the local accounts connected to Facebook.
 	static Dictionary<string, string> ReadAccounts()
 	{
+		return ReadPairs(AccountsFile());
+	}
+
+	// The "key,value" lines of a file, in its order.
+	static Dictionary<string, string> ReadPairs(string strFile)
+	{
 		Dictionary<string, string> dic = new Dictionary<string, string>();
-		if (File.Exists(AccountsFile()))
+		if (File.Exists(strFile))
 		{
-			foreach (string strLine in File.ReadAllLines(AccountsFile()))
+			foreach (string strLine in File.ReadAllLines(strFile))
 			{
 				string[] arr = strLine.Split(',');
 				if (arr.Length == 2)
