@@ -75,16 +75,25 @@ namespace Game.Tests
 			TestHost.Fresh();
 			TestHost.WithServer(() =>
 			{
-				JsonObject player = SignUpThen(p => { });
-				long nRuby = (long)player["ruby"];
-				Program.Run(60, new List<string> { "wait MapScene", "wait 60", "tap CGameUITopManager.Click_Menu_RubyBar", "wait 60",
-					"tap m_ObjListItem0 CashShopItemController.Click_ButtonBuy", "wait 40", "tap KaKaoCheckBuyItem.Click_Buy", "wait 90" });
-				player = PlayerStore.Find((string)player["uid"]);
-				Assert.NotNull(CMainSceneManager.Instance.ObjectPopupTextMessage);
-				Assert.False((bool)player["orders"][0]["granted"]);
-				Assert.Equal(nRuby, (long)player["ruby"]);
-				Assert.Equal(nRuby, CFileManger.mcd_userInfo.lUser_ruby);
+				JsonObject player = BuyUnpaid("tap m_ObjListItem0 CashShopItemController.Click_ButtonBuy", "wait 40", "tap KaKaoCheckBuyItem.Click_Buy", "wait 90");
+				Assert.Equal((long)player["ruby"], CFileManger.mcd_userInfo.lUser_ruby);
 			});
+		}
+
+		// A purchase from the ruby bar's shop through the store stand-in, unpaid: the game shows its failure
+		// message and the server's order stays ungranted, its rubies unchanged. Returns the server's player.
+		static JsonObject BuyUnpaid(params string[] arrCommands)
+		{
+			JsonObject player = SignUpThen(p => { });
+			long nRuby = (long)player["ruby"];
+			List<string> listCommands = new List<string> { "wait MapScene", "wait 60", "tap CGameUITopManager.Click_Menu_RubyBar", "wait 60" };
+			listCommands.AddRange(arrCommands);
+			Program.Run(60, listCommands);
+			player = PlayerStore.Find((string)player["uid"]);
+			Assert.NotNull(CMainSceneManager.Instance.ObjectPopupTextMessage);
+			Assert.False((bool)player["orders"][0]["granted"]);
+			Assert.Equal(nRuby, (long)player["ruby"]);
+			return player;
 		}
 
 		// A heart from the ranking's game tab to a friend's row (the server's other players) is kept as
@@ -126,16 +135,9 @@ namespace Game.Tests
 			TestHost.Fresh();
 			TestHost.WithServer(() =>
 			{
-				JsonObject player = SignUpThen(p => { });
-				long nRuby = (long)player["ruby"];
-				Program.Run(60, new List<string> { "wait MapScene", "wait 60", "tap CGameUITopManager.Click_Menu_RubyBar", "wait 60",
-					"tap Popup_KaKaoShop.Click_TabEvent", "wait 10", "tap itemPrefab(Clone)#0 CEventGoodListItem.Select", "wait 60",
-					"tap CPopupDetailEvent.Click_BuyItemButton", "wait 90" });
-				player = PlayerStore.Find((string)player["uid"]);
-				Assert.NotNull(CMainSceneManager.Instance.ObjectPopupTextMessage);
+				JsonObject player = BuyUnpaid("tap Popup_KaKaoShop.Click_TabEvent", "wait 10", "tap itemPrefab(Clone)#0 CEventGoodListItem.Select", "wait 60",
+					"tap CPopupDetailEvent.Click_BuyItemButton", "wait 90");
 				Assert.True((bool)player["orders"][0]["event"]);
-				Assert.False((bool)player["orders"][0]["granted"]);
-				Assert.Equal(nRuby, (long)player["ruby"]);
 			});
 		}
 	}
