@@ -1,5 +1,5 @@
 // Stand-in for the game's server: the shop (types 10021, 10022, 10026 and the ruby spends that
-// 10013 carries in its "itemBuy" rows). Prices and counts come from the server's own shop lists,
+// 10013 carries in its "itemBuy" rows and in its play rows' continue and bought columns). Prices and counts come from the server's own shop lists,
 // never from the client. A store purchase is granted only when it matches an order this server
 // opened (10021) and that the store reported paid (10022 is sent by the client only for a paid
 // purchase); each order is granted once.
@@ -121,6 +121,42 @@ namespace GameServer
 				Server.Log("shop: heart product " + row[0] + ", -" + row[2] + " ruby, +" + row[1] + " heart");
 			}
 			return nKept;
+		}
+
+		// Called by 10013 with its "play" rows: what a stage bought with rubies in play. The continue
+		// column (16: a run's codes "201,202,", runs "/"-separated; 20n, 21n, 22(n+2) the n-th continue)
+		// at the server's price of that continue (itemContinue: 3 prices, 3 discount prices), the bought
+		// column (17: item codes 151 magic, 152 hammer, 153 brush) at the item list's price, one item each.
+		public static void KeepPlayBuys(JsonArray plays, JsonObject player)
+		{
+			JsonArray prices = ServerData.Read("shop")["itemContinue"].AsArray();
+			foreach (JsonNode node in plays)
+			{
+				JsonArray play = node as JsonArray;
+				if (play == null || play.Count < 18)
+					continue;
+				int nCode;
+				foreach (string strCode in play[16].ToString().Split('/', ','))
+				{
+					if (!int.TryParse(strCode, out nCode) || nCode <= 200)
+						continue;
+					int nTier = nCode >= 222 ? nCode - 222 : nCode % 10;
+					long nPrice = (long)prices[nTier + 2] > 0 ? (long)prices[nTier + 2] : (long)prices[nTier - 1];
+					player["ruby"] = Num(player, "ruby") - nPrice;
+					Server.Log("stage " + LastLog(play[0]) + ": continue " + nCode + ", -" + nPrice + " ruby");
+				}
+				foreach (string strCode in play[17].ToString().Split('/', ','))
+				{
+					if (!int.TryParse(strCode, out nCode) || nCode < 151 || nCode > 153)
+						continue;
+					JsonArray row = Shop.FindRow("itemList", nCode);
+					long nPrice = (long)row[2] > 0 ? (long)row[2] : (long)row[1];
+					string strItem = new[] { "3", "1", "2" }[nCode - 151];
+					player["ruby"] = Num(player, "ruby") - nPrice;
+					player["items"][strItem] = Num(player["items"].AsObject(), strItem) + 1;
+					Server.Log("stage " + LastLog(play[0]) + ": item " + nCode + " bought, -" + nPrice + " ruby");
+				}
+			}
 		}
 
 		// 10026: sent after an SDK web view (the coupon view among them) closes; nothing to answer.

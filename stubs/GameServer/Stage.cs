@@ -51,7 +51,6 @@ namespace GameServer
 			JsonObject reply = new JsonObject();
 			if (player == null)
 				return reply;
-			ApplyClientSync(form, player);
 			JsonObject body = null;
 			try
 			{
@@ -64,6 +63,7 @@ namespace GameServer
 			KeepBoosterRows(body, player);
 			KeepItemBuyRows(form, body, player);
 			JsonArray plays = body != null && body["play"] is JsonArray ? (JsonArray)body["play"] : new JsonArray();
+			KeepPlayBuys(plays, player);
 			int nStageCount = ServerData.Read("stages")["map"].AsArray().Count;
 			long nGetGold = 0, nGetStar = 0, nGetScore = 0;
 			JsonArray mapRow = null;
@@ -86,13 +86,15 @@ namespace GameServer
 				result["star"] = Math.Max(Num(result, "star"), nStar);
 				nGetStar = nStar;
 				nGetScore = nScore;
-				if (nStage >= Num(player, "mapMax", 1) && nStage < nStageCount)
+				if (nStage >= Num(player, "mapCurrent", 1) && nStage < nStageCount)
 				{
-					player["mapMax"] = nStage + 1;
+					player["mapMax"] = Math.Max(Num(player, "mapMax", 1), nStage + 1);
 					player["mapCurrent"] = nStage + 1;
 				}
 				mapRow = ServerData.Read("stages")["map"].AsArray()[nStage - 1].AsArray();
 			}
+			// After the rows: the items bought in them, then used, and their gold are in the client's purse.
+			ApplyClientSync(form, player);
 			long nTotalScore = 0, nTotalStar = 0;
 			foreach (KeyValuePair<string, JsonNode> pair in player["stages"].AsObject())
 			{
@@ -129,8 +131,9 @@ namespace GameServer
 			return reply;
 		}
 
-		// What the client reports of its purse (clientHeart, clientItem*...; -1 = nothing to report):
-		// hearts and their clock run on the client, items it can only have spent.
+		// What the client reports of its purse (clientHeart, clientItem*, clientGold...; -1 = nothing to
+		// report): hearts and their clock run on the client, items and gold it can only have spent (a boss
+		// difficulty's gold is told by nothing else).
 		public static void ApplyClientSync(Dictionary<string, string> form, JsonObject player)
 		{
 			long nValue;
@@ -138,6 +141,8 @@ namespace GameServer
 				player["heart"] = nValue;
 			if (long.TryParse(Field(form, "clientHeartTime"), out nValue) && nValue >= 0)
 				player["heartTime"] = nValue;
+			if (long.TryParse(Field(form, "clientGold"), out nValue) && nValue >= 0)
+				player["gold"] = Math.Min(Num(player, "gold"), nValue);
 			string[,] arrItems = { { "clientItemBrush", "2" }, { "clientItemWand", "3" }, { "clientItemHammer", "1" }, { "clientItemMove3", "0" } };
 			JsonObject items = player["items"].AsObject();
 			for (int i = 0; i < arrItems.GetLength(0); i++)
