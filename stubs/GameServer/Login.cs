@@ -14,7 +14,8 @@ namespace GameServer
 			JsonObject reply = new JsonObject();
 			reply["xlsx"] = 0;
 			reply["themeAsset"] = new JsonArray(Row(1, 1), Row(2, 1), Row(3, 1), Row(4, 1), Row(5, 1), Row(6, 1));
-			reply["storytelling"] = new JsonArray(Row(1, 1));
+			// One blank bundle a story book (the six books of the text bundle's textdata_StoryBook).
+			reply["storytelling"] = new JsonArray(Row(1, 1), Row(2, 1), Row(3, 1), Row(4, 1), Row(5, 1), Row(6, 1));
 			reply["chatBossFace"] = new JsonArray(Row(1, 1));
 			reply["characterAsset"] = new JsonArray(Row(1001, 1));
 			reply["textAssetVer"] = 1;

@@ -5,7 +5,8 @@ using Xunit;
 
 namespace Game.Tests
 {
-	// Issue 15: a boss stage starts (CGameManager.CorStart starts the boss) and its blocks hurt the boss.
+	// Issue 15: a boss stage starts (CGameManager.CorStart starts the boss) and its blocks hurt the boss; issue 26: its
+	// difficulty's gold stays spent after the clear.
 	public class BossTests
 	{
 		[Fact]
@@ -21,18 +22,19 @@ namespace Game.Tests
 				player["mapMax"] = 15;
 				player["mapCurrent"] = 15;
 				player["heart"] = 5;
+				player["gold"] = 1000;
 				GameServer.PlayerStore.Save(player);
 				EngineHost.Reset();
 				Program.Run(60, new List<string> { "wait MapScene" });
 				EngineHost.Reset();
 				Program.Run(60, new List<string> { "wait MapScene", "wait 60",
 					"tap Map_StageButton_15 CMapStageButtonManager.OnPress true", "tap Map_StageButton_15 CMapStageButtonManager.OnPress false",
-					"wait 60", "tap CPopupReadyStage.Click_BossDifficult 0", "wait GameScene", "wait 200" });
+					"wait 60", "tap CPopupReadyStage.Click_BossDifficult 1", "wait GameScene", "wait 200" });
 				// Stage 15's boss (40000: the shown boss) with its HP from the stage data; its opening talk holds play.
 				CBossController boss = SingletonNotCreate<CBossController>.Instance;
 				Assert.True(boss.isCreated);
 				Assert.Equal(800, boss.S_maxHp);
-				Assert.Equal(800, boss.S_hp);
+				Assert.Equal(720, boss.S_hp);	// the bought difficulty (1) starts it weakened
 				Assert.False(Singleton<CTalkManager>.Instance.m_bTalkEnd);
 				Assert.False(SingletonNotCreate<CGameManager>.Instance.canTouch);
 				Commands.Run("tap CTalkManager.Click_SkipButton");
@@ -40,7 +42,18 @@ namespace Game.Tests
 				Assert.True(SingletonNotCreate<CGameManager>.Instance.canTouch);
 				foreach (string strCommand in new[] { "swipe 500 640 200 640", "wait 60", "swipe 360 900 360 300", "wait 300", "swipe 200 640 560 640", "wait 20", "swipe 360 900 360 300", "wait 300" })
 					Commands.Run(strCommand);
-				Assert.True(boss.S_hp < 800);
+				Assert.True(boss.S_hp < 720);
+
+				// Played on to the clear (as jobs/episode.txt): the harder difficulty's 300 gold stays spent (1000 - 300 + the
+				// clear's 100) on the server and the HUD, and the map's current stage follows the clear.
+				foreach (string strCommand in new[] { "swipe 560 640 200 640", "wait 20", "swipe 360 900 360 300", "wait 300", "swipe 360 900 360 300", "wait 300",
+					"swipe 200 640 560 640", "swipe 200 640 560 640", "wait 20", "swipe 360 900 360 300", "wait 300", "tap CTalkManager.Click_SkipButton", "wait 600" })
+					Commands.Run(strCommand);
+				Assert.NotNull(Object.FindObjectOfType<CPopupResultClear>());
+				player = GameServer.PlayerStore.All()[0];
+				Assert.Equal(800L, (long)player["gold"]);
+				Assert.Equal(800L, CFileManger.mcd_userInfo.lUser_gold);
+				Assert.Equal(16L, (long)player["mapCurrent"]);
 			});
 			System.Environment.SetEnvironmentVariable("GAME_RANDOM_SEED", null);
 		}

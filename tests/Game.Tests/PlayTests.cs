@@ -65,6 +65,10 @@ namespace Game.Tests
 				Assert.False(SingletonNotCreate<CGameManager>.Instance.canTouch);
 
 				// Closing the offer ends the stage: the fail popup, no clear kept by the server.
+				// (The player's rubies set on the server: its 10013 reply gives the client 30.)
+				JsonObject player = GameServer.PlayerStore.All()[0];
+				player["ruby"] = 30;
+				GameServer.PlayerStore.Save(player);
 				Run("tap Popup_KaKaoRelay.Click_CloseButton", "wait 300");
 				Assert.NotNull(SingletonNotCreate<CMainSceneManager>.Instance.ObjectPopupResult.GetComponent<CPopupResultFail>());
 				Assert.Null(GameServer.PlayerStore.All()[0]["stages"]["1"]);
@@ -83,6 +87,16 @@ namespace Game.Tests
 				Assert.InRange(game.S_allBlockCount, 1, SingletonNotCreate<CFileManger>.Instance.mcd_itemmoveInfo.iContinueMove1_num);
 				Assert.True(CFileManger.mcd_userInfo.lUser_ruby < 30);
 				Assert.False(game.isGameOverClearLock);
+
+				// A brush bought in play (none owned: its button's buy popup), then the game left from its menu (a fail):
+				// the fail's 10013 keeps the continue (the server's first price, 6) and the brush (6), the HUD too.
+				Run("tap CUIButtonExit.OnClickItemColorChage", "wait 60", "tap CPopupItemBuy.Click_BuyButton", "wait 60",
+					"tap CUIButtonExit.OnClickMenu", "wait 60", "tap CUIButtonExit.OnClickExit", "wait 60", "tap CExitManager.OnYesClick", "wait 120");
+				Assert.NotNull(UnityEngine.Object.FindObjectOfType<CPopupResultFail>());
+				player = GameServer.PlayerStore.All()[0];
+				Assert.Equal(18L, (long)player["ruby"]);
+				Assert.Equal(1L, (long)player["items"]["2"]);
+				Assert.Equal(18L, CFileManger.mcd_userInfo.lUser_ruby);
 			});
 		}
 	}

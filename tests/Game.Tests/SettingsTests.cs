@@ -85,23 +85,49 @@ public class SettingsTests
 		});
 	}
 
-	// The story book shows its first page's text, the button turns the pages to the end and closes it; a boss
-	// talk shows its first line.
+	// The story book opens on the game's own way after a boss's clear (jobs/storybook.txt, storybook2.txt: the third
+	// boss opens book 1, the fifth book 2), shows its first page's text, the button turns the pages to the end and
+	// closes it; a boss talk shows its first line.
 	[Fact]
 	public void StoryBookPageAndTalkLineAreShown()
 	{
+		// a fixed seed, as the README's boss jobs run, so the swipes beat the boss
+		System.Environment.SetEnvironmentVariable("GAME_RANDOM_SEED", "17");
 		TestHost.Fresh();
 		TestHost.WithServer(() =>
 		{
-			RunReturning("tap MyInfo.Set_StoryIndex 2", "tap CMainSceneManager.Create_PopupStoryBook", "wait 40", "tap CPopupStoryBookManager.Click_Button");
-			Assert.Equal("Story book 1, page 1 (placeholder).", Object.FindObjectOfType<CPopupStoryBookManager>().m_UITextStoryBook.text);
-			foreach (string strCommand in new[] { "tap CPopupStoryBookManager.Click_Button", "wait 40", "tap CPopupStoryBookManager.Click_Button", "wait 5", "tap CPopupStoryBookManager.Click_Button", "wait 40" })
-				Commands.Run(strCommand);
-			Assert.Null(Object.FindObjectOfType<CPopupStoryBookManager>());
+			Program.Run(1500, new List<string>());
+			foreach (int[] arrBook in new[] { new[] { 45, 1 }, new[] { 75, 2 } })
+			{
+				JsonObject player = GameServer.PlayerStore.All()[0];
+				player["mapMax"] = arrBook[0];
+				player["mapCurrent"] = arrBook[0];
+				player["heart"] = 5;
+				JsonObject episodes = new JsonObject();
+				for (int nEpisode = 2; nEpisode <= arrBook[0] / 15; nEpisode++)
+					episodes[nEpisode.ToString()] = new JsonObject { ["status"] = "1", ["method"] = "1", ["ruby"] = 10, ["openTime"] = "2026-12-01 00:00:00" };
+				player["episodes"] = episodes;
+				GameServer.PlayerStore.Save(player);
+				EngineHost.Reset();
+				Program.Run(60, new List<string> { "wait MapScene" });
+				EngineHost.Reset();
+				Program.Run(60, new List<string> { "wait MapScene", "wait 60", "tap Map_StageButton_" + arrBook[0] + " CMapStageButtonManager.OnPress true",
+					"tap Map_StageButton_" + arrBook[0] + " CMapStageButtonManager.OnPress false", "wait 60", "tap CPopupReadyStage.Click_BossDifficult 0", "wait GameScene",
+					"wait 200", "tap CTalkManager.Click_SkipButton", "wait 60", "swipe 500 640 200 640", "wait 60", "swipe 360 900 360 300", "wait 300",
+					"swipe 200 640 560 640", "wait 20", "swipe 360 900 360 300", "wait 300", "swipe 560 640 200 640", "wait 20", "swipe 360 900 360 300", "wait 300",
+					"swipe 360 900 360 300", "wait 300", "swipe 200 640 560 640", "swipe 200 640 560 640", "wait 20", "swipe 360 900 360 300", "wait 300",
+					"tap CTalkManager.Click_SkipButton", "wait 600", "tap CPopupResultClear.OnCloseClick", "wait MapScene", "wait 300",
+					"tap CNewEpisodeManager.Click_ButtonOk", "wait 300" });
+				Assert.Equal("Story book " + arrBook[1] + ", page 1 (placeholder).", Object.FindObjectOfType<CPopupStoryBookManager>().m_UITextStoryBook.text);
+				foreach (string strCommand in new[] { "tap CPopupStoryBookManager.Click_Button", "wait 40", "tap CPopupStoryBookManager.Click_Button", "wait 5", "tap CPopupStoryBookManager.Click_Button", "wait 40" })
+					Commands.Run(strCommand);
+				Assert.Null(Object.FindObjectOfType<CPopupStoryBookManager>());
+			}
 			Commands.Run("tap CTalkManager.Start_Talk 40000");
 			Commands.Run("wait 90");
 			Assert.Equal("Boss talk 40000, line 1: the boss speaks (placeholder).", Object.FindObjectOfType<CTalkManager>().m_UITextBossTalk.text);
 		});
+		System.Environment.SetEnvironmentVariable("GAME_RANDOM_SEED", null);
 	}
 
 	// The in-game settings popup (from the game's menu): its control slider is kept in the prefs, and its close

@@ -29,7 +29,7 @@ namespace Game.Tests
 				Assert.Single(GameServer.PlayerStore.All());
 				string strUid = (string)GameServer.PlayerStore.All()[0]["uid"];
 				Assert.Equal(strUid, CFileManger.mcd_userInfo.strUser_no);
-				Assert.Equal(33, CFileManger.Instance.listStageMapInfo.Count);
+				Assert.Equal(77, CFileManger.Instance.listStageMapInfo.Count);
 				Assert.True(File.Exists(Path.Combine(CPathManger.getBasePath(), "fStagePlay1K15.dat")));
 
 				EngineHost.Reset();
