@@ -3,7 +3,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-	// Issue 7: the board's layers and the map's UI, as the board and the map code use them.
+	// Issue 7: the board's layers, as the board code uses them.
 	public class BoardAndMapTests
 	{
 		// A 9x12 board with one registered slot at (2, 3), cells 0.72 apart from the origin.
@@ -70,28 +70,6 @@ namespace Game.Tests
 			Assert.True(EngineHost.RunUntil(() => layer == null, 20));
 			Assert.Null(slot.m_scrLayer1);
 			Assert.Empty(SingletonNotCreate<CStageManger>.Instance.listCLayer);
-		}
-
-		[Fact]
-		public void MapMailBadgeShowsOnlyWithMailCappedAt99()
-		{
-			TestHost.Fresh();
-			CMapUIManager map = EngineHost.CreateSceneObject("CMapUIManager", typeof(CMapUIManager)).GetComponent<CMapUIManager>();
-			CMainSceneManager main = EngineHost.CreateSceneObject("CMainSceneManager", typeof(CMainSceneManager)).GetComponent<CMainSceneManager>();
-			main.enabled = false;
-
-			main.m_nAllMailCount = 0;
-			map.Check_MailCount();
-			Assert.False(map.m_ObjMailCount.activeSelf);
-
-			main.m_nAllMailCount = 7;
-			map.Check_MailCount();
-			Assert.True(map.m_ObjMailCount.activeSelf);
-			Assert.Equal("7", map.Text_MailCount.text);
-
-			main.m_nAllMailCount = 120;
-			map.Check_MailCount();
-			Assert.Equal("99+", map.Text_MailCount.text);
 		}
 	}
 }

@@ -44,5 +44,43 @@ namespace Game.Tests
 			});
 			System.Environment.SetEnvironmentVariable("GAME_RANDOM_SEED", null);
 		}
+
+		// The episode bought with rubies (jobs/episode2.txt): a player who opened episode 2 plays its boss, stage 30,
+		// to the clear; on the map the episode's complete popup, its OK the ticket popup, opened now with rubies:
+		// 10013's episode row, kept by the server with the rubies taken, and the new episode's popup.
+		[Fact]
+		public void EpisodeThreeIsBoughtWithRubiesAfterTheSecondBoss()
+		{
+			System.Environment.SetEnvironmentVariable("GAME_RANDOM_SEED", "17");
+			TestHost.Fresh();
+			TestHost.WithServer(delegate
+			{
+				Program.Run(60, new List<string> { "wait MapScene" });
+				JsonObject player = GameServer.PlayerStore.All()[0];
+				player["mapMax"] = 30;
+				player["mapCurrent"] = 30;
+				player["ruby"] = 30;
+				player["episodes"] = JsonNode.Parse("{\"2\":{\"status\":\"1\",\"method\":\"1\",\"ruby\":10,\"openTime\":\"2026-12-01 00:00:00\"}}");
+				GameServer.PlayerStore.Save(player);
+				EngineHost.Reset();
+				Program.Run(60, new List<string> { "wait MapScene" });
+				EngineHost.Reset();
+				const string DROP = "swipe 360 900 360 300";
+				Program.Run(30, new List<string> { "wait MapScene", "wait 60",
+					"tap Map_StageButton_30 CMapStageButtonManager.OnPress true", "tap Map_StageButton_30 CMapStageButtonManager.OnPress false",
+					"wait 60", "tap CPopupReadyStage.Click_BossDifficult 0", "wait GameScene", "wait 200", "tap CTalkManager.Click_SkipButton", "wait 60",
+					"swipe 500 640 200 640", "wait 60", DROP, "wait 300", "swipe 200 640 560 640", "wait 20", DROP, "wait 300",
+					"swipe 560 640 200 640", "wait 20", DROP, "wait 300", DROP, "wait 300",
+					"swipe 200 640 560 640", "swipe 200 640 560 640", "wait 20", DROP, "wait 300",
+					"tap CTalkManager.Click_SkipButton", "wait 600", "tap CPopupResultClear.OnCloseClick", "wait MapScene", "wait 300",
+					"tap CNewEpisodeManager.Click_ButtonOk", "wait 300", "tap CPopupTicket.Click_ButtonBuyOpen", "wait 100",
+					"tap CPopupBuyEpisode.Click_BuyEpisodeButton", "wait 300" });
+				player = GameServer.PlayerStore.All()[0];
+				Assert.NotNull(player["episodes"]["3"]);
+				Assert.Equal(20, (long)player["ruby"]);
+				Assert.NotNull(Object.FindObjectOfType<CNewEpisodeManager>());
+			});
+			System.Environment.SetEnvironmentVariable("GAME_RANDOM_SEED", null);
+		}
 	}
 }

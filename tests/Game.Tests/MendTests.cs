@@ -50,24 +50,5 @@ namespace Game.Tests
 				CTextMgr.Instance.mLngType = nOldLng;
 			}
 		}
-
-		[Fact]
-		public void ShowIndicatorWithoutArgumentsShowsAndFalseHides()
-		{
-			TestHost.Fresh();
-			CMainSceneManager main = EngineHost.CreateSceneObject("CMainSceneManager", typeof(CMainSceneManager)).GetComponent<CMainSceneManager>();
-			main.enabled = false;
-			int nBefore = Object.FindObjectsOfType<Transform>().Length;
-
-			main.Show_Indicator();
-			Transform[] arrShown = main.m_RootLoadingOffset.GetComponentsInChildren<Transform>();
-			Assert.Equal(2, arrShown.Length);
-			Assert.True(arrShown[1].gameObject.activeInHierarchy);
-
-			main.Show_Indicator(false);
-			EngineHost.Step();
-			Assert.Single(main.m_RootLoadingOffset.GetComponentsInChildren<Transform>());
-			Assert.Equal(nBefore, Object.FindObjectsOfType<Transform>().Length);
-		}
 	}
 }

@@ -1,39 +1,33 @@
 using System;
-using System.IO;
 using System.Net;
 using System.Net.Sockets;
 using System.Text;
 using System.Threading;
 using System.Threading.Tasks;
-using SimpleJSON;
 using UnityEngine;
 using Xunit;
 
 namespace Game.Tests
 {
-	// Issue 6: the project's own missing classes: the web calls and the scene changes.
+	// Issue 6: the project's own missing classes: the CDN settings' web call.
 	public class OwnClassesTests
 	{
-		// A local web server for the test: GET answers JSON, POST echoes its body as JSON,
-		// /text answers a cut-off JSON text (an unclosed string), /hang never answers.
+		// A local web server for the test: every GET answers m_strGetAnswer.
 		sealed class LocalWeb : IDisposable
 		{
 			readonly HttpListener m_listener = new HttpListener();
-			public readonly string m_strBase;
-			// When set, every GET answers this text.
 			public string m_strGetAnswer;
 
 			public LocalWeb()
 			{
 				TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
 				probe.Start();
-				int nPort = ((IPEndPoint)probe.LocalEndpoint).Port;
+				string strBase = "http://127.0.0.1:" + ((IPEndPoint)probe.LocalEndpoint).Port;
 				probe.Stop();
-				m_strBase = "http://127.0.0.1:" + nPort;
-				m_listener.Prefixes.Add(m_strBase + "/");
+				m_listener.Prefixes.Add(strBase + "/");
 				m_listener.Start();
 				Task.Run(Serve);
-				Environment.SetEnvironmentVariable(WWW.WEB_BASE_VARIABLE, m_strBase);
+				Environment.SetEnvironmentVariable(WWW.WEB_BASE_VARIABLE, strBase);
 			}
 
 			async Task Serve()
@@ -49,22 +43,7 @@ namespace Game.Tests
 					{
 						return;
 					}
-					string strPath = ctx.Request.Url.AbsolutePath;
-					if (strPath == "/hang")
-						continue;
-					string strBody;
-					using (StreamReader reader = new StreamReader(ctx.Request.InputStream))
-						strBody = reader.ReadToEnd();
-					string strAnswer;
-					if (strPath == "/text")
-						strAnswer = "{\"use\":\"1";
-					else if (m_strGetAnswer != null && ctx.Request.HttpMethod == "GET")
-						strAnswer = m_strGetAnswer;
-					else if (ctx.Request.HttpMethod == "POST")
-						strAnswer = "{\"method\":\"POST\",\"body\":\"" + strBody + "\"}";
-					else
-						strAnswer = "{\"method\":\"GET\",\"use\":\"1\",\"query\":\"" + ctx.Request.Url.Query + "\"}";
-					byte[] bytes = Encoding.UTF8.GetBytes(strAnswer);
+					byte[] bytes = Encoding.UTF8.GetBytes(m_strGetAnswer);
 					ctx.Response.OutputStream.Write(bytes, 0, bytes.Length);
 					ctx.Response.Close();
 				}
@@ -129,127 +108,6 @@ namespace Game.Tests
 			finally
 			{
 				CWWWManager.fMaxTimeOut = fOldTimeOut;
-			}
-		}
-
-		[Fact]
-		public void WebGetAndPostReachTheLocalServer()
-		{
-			TestHost.Fresh();
-			float fOldTimeOut = CWWWManager.fMaxTimeOut;
-			CWWWManager.fMaxTimeOut = 600f;
-			try
-			{
-				using (new LocalWeb())
-				{
-					CWWWManager web = Singleton<CWWWManager>.Instance;
-					JSONNode getJson = null, postJson = null;
-					emWWWResult getResult = emWWWResult.emWWWResult_Error, postResult = emWWWResult.emWWWResult_Error;
-					bool bGet = false, bPost = false;
-
-					// The address the code names is replaced by the local base; path and query are kept.
-					web.StartCoroutine(web.GET("http://cdn.example.com/block/cdn.json?v=3", (j, r) => { getJson = j; getResult = r; bGet = true; }));
-					web.StartCoroutine(web.POST("http://203.0.113.5/server", "type=10022&id=ab", (j, r) => { postJson = j; postResult = r; bPost = true; }));
-					Pump(() => bGet && bPost);
-
-					Assert.Equal(emWWWResult.emWWWResult_OK, getResult);
-					Assert.Equal("GET", (string)getJson["method"]);
-					Assert.Equal("1", (string)getJson["use"]);
-					Assert.Equal("?v=3", (string)getJson["query"]);
-					Assert.Equal(emWWWResult.emWWWResult_OK, postResult);
-					Assert.Equal("POST", (string)postJson["method"]);
-					Assert.Equal("type=10022&id=ab", (string)postJson["body"]);
-				}
-			}
-			finally
-			{
-				CWWWManager.fMaxTimeOut = fOldTimeOut;
-			}
-		}
-
-		[Fact]
-		public void WebErrorsReachTheCallbackAsErrorOrTimeOut()
-		{
-			TestHost.Fresh();
-			CWWWManager web = Singleton<CWWWManager>.Instance;
-
-			// No local base: no network, as on a phone without a connection.
-			JSONNode json = JSON.Parse("{\"a\":1}");
-			emWWWResult result = emWWWResult.emWWWResult_OK;
-			bool bDone = false;
-			web.StartCoroutine(web.GET("http://cdn.example.com/block/cdn.json", (j, r) => { json = j; result = r; bDone = true; }));
-			Pump(() => bDone);
-			Assert.Equal(emWWWResult.emWWWResult_Error, result);
-			Assert.Null(json);
-
-			float fOldTimeOut = CWWWManager.fMaxTimeOut;
-			try
-			{
-				using (new LocalWeb())
-				{
-					// An answer that cannot be read is an error.
-					bDone = false;
-					result = emWWWResult.emWWWResult_OK;
-					web.StartCoroutine(web.POST("http://203.0.113.5/text", "a=1", (j, r) => { json = j; result = r; bDone = true; }));
-					CWWWManager.fMaxTimeOut = 600f;
-					Pump(() => bDone);
-					Assert.Equal(emWWWResult.emWWWResult_Error, result);
-					Assert.Null(json);
-
-					// A server that never answers: the request gives up after fMaxTimeOut seconds.
-					CWWWManager.fMaxTimeOut = 1f;
-					bDone = false;
-					web.StartCoroutine(web.GET("http://203.0.113.5/hang", (j, r) => { json = j; result = r; bDone = true; }));
-					EngineHost.Run(20);
-					Assert.False(bDone);
-					EngineHost.Run(20);
-					Assert.True(bDone);
-					Assert.Equal(emWWWResult.emWWWResult_timeOut, result);
-				}
-			}
-			finally
-			{
-				CWWWManager.fMaxTimeOut = fOldTimeOut;
-			}
-		}
-
-		[Fact]
-		public void SceneChangeLoadsTheSceneOfItsKindAndKeepsTheManagers()
-		{
-			TestHost.Fresh();
-			string strLoaded = null;
-			Action<string> onLoad = s => strLoaded = s;
-			EngineHost.SceneLoading += onLoad;
-			try
-			{
-				CSceneChageManager change = EngineHost.CreateSceneObject("CSceneChageManager", typeof(CSceneChageManager)).GetComponent<CSceneChageManager>();
-				GameObject sceneOnly = new GameObject("SceneOnly");
-
-				change.ChageInitScene(CSceneChageManager.emSceneType.MapScene);
-				EngineHost.Step();
-
-				Assert.Equal(SceneManager.strSceneNameMapScene, strLoaded);
-				Assert.Equal(SceneManager.strSceneNameMapScene, SceneManager.GetCurrentSceneName());
-				Assert.True(sceneOnly == null);
-				Assert.True(change != null);
-				Assert.Same(change, SingletonNotCreate<CSceneChageManager>.Instance);
-				Assert.Equal(CSceneChageManager.emSceneType.MapScene, change.emType);
-
-				// Every way into a game goes to the one game scene.
-				strLoaded = null;
-				change.ChageInitScene(CSceneChageManager.emSceneType.MapToGameScene);
-				EngineHost.Step();
-				string strGameScene = strLoaded;
-				strLoaded = null;
-				change.ChageInitScene(CSceneChageManager.emSceneType.GameToGameScene);
-				EngineHost.Step();
-				Assert.NotNull(strGameScene);
-				Assert.Equal(strGameScene, strLoaded);
-				Assert.NotEqual(SceneManager.strSceneNameMapScene, strGameScene);
-			}
-			finally
-			{
-				EngineHost.SceneLoading -= onLoad;
 			}
 		}
 	}

@@ -85,5 +85,31 @@ namespace Game.Tests
 				Assert.False(game.isGameOverClearLock);
 			});
 		}
+
+		// The test bot job: the test build's web page starts a replay (the Player's tap stands in for its call);
+		// the bot plays stage 3 by itself, with no finger, until its moves run out and the continue popup opens.
+		[Fact]
+		public void TestBotPlaysStageThreeByItselfUntilItsMovesRunOut()
+		{
+			TestHost.Fresh();
+			TestHost.WithServer(delegate
+			{
+				Program.Run(60, new List<string> { "wait MapScene" });
+				JsonObject player = GameServer.PlayerStore.All()[0];
+				player["mapMax"] = 3;
+				player["mapCurrent"] = 3;
+				GameServer.PlayerStore.Save(player);
+				EngineHost.Reset();
+				Program.Run(60, new List<string> { "wait MapScene" });
+				EngineHost.Reset();
+				Program.Run(30, new List<string> { "wait MapScene", "wait 60", "tap Map_StageButton_3 CMapStageButtonManager.OnPress true",
+					"tap Map_StageButton_3 CMapStageButtonManager.OnPress false", "wait 90", "tap CPopupReadyStage.OnStartClick", "wait GameScene", "wait 200",
+					"tap CTBotManager.OnGetReplayInfo {\"runId\":\"1\",\"resultId\":\"1\",\"gameServer\":\"\",\"userNo\":\"1001\",\"playKey\":\"1\"}" });
+				for (int i = 0; i < 10 && UnityEngine.Object.FindObjectOfType<Popup_KaKaoRelay>() == null; i++)
+					Run("wait 300", "tap CToastManager.OnClickOk");
+				Assert.NotNull(UnityEngine.Object.FindObjectOfType<Popup_KaKaoRelay>());
+				Assert.True(SingletonNotCreate<CTBotManager>.Instance.m_bIsTBOTReplayStart);
+			});
+		}
 	}
 }

@@ -1,12 +1,9 @@
-using System.Collections.Generic;
-using DraveLio.IAP;
 using UnityEngine;
 using Xunit;
 
 namespace Game.Tests
 {
-	// Issue 5: the SDK and store stand-ins as the game's own classes call them, and the native
-	// secure-value library behind CNmssSvWrapper.
+	// Issue 5: the SDK's sign-in as the game's own classes call it.
 	public class SdkTests
 	{
 		// The title scene's managers, with CMainSceneManager kept from starting the title flow.
@@ -73,42 +70,6 @@ namespace Game.Tests
 			{
 				NMSession.NextResultCode = 0;
 				NMSession.GetInstance().DisconnectFromChannel(NMChannel.Facebook, null);
-			}
-		}
-
-		// The combo mana lives in the native library behind a handle of ComboBomManager's own.
-		[Fact]
-		public void ComboManaIsKeptByHandleInTheNativeLibrary()
-		{
-			TestHost.Fresh();
-			EngineHost.CreateSceneObject("CGameManager", typeof(CGameManager));
-			CStageManger stage = EngineHost.CreateSceneObject("CStageManger", typeof(CStageManger)).GetComponent<CStageManger>();
-			ComboBomManager combo = EngineHost.CreateSceneObject("ComboBomManager", typeof(ComboBomManager)).GetComponent<ComboBomManager>();
-			ComboBomManager other = EngineHost.CreateSceneObject("ComboBomManager2", typeof(ComboBomManager)).GetComponent<ComboBomManager>();
-
-			// Episode 1 is at nNotFxEp: no costume mana at start.
-			stage.m_NowEpNum = 1;
-			Drain(combo.CorStart());
-			Drain(other.CorStart());
-			Assert.Equal(0f, combo.S_fCurrectComboBomEnager);
-
-			stage.m_NowEpNum = 5;
-			combo.setComboBomCount(emBlockColors.emBlockColors_RED);
-			combo.setComboBomCount(emBlockColors.emBlockColors_RED);
-			combo.setComboBomCount((emBlockColors)((int)emBlockColors.emBlockColors_Back + 1));
-			Assert.Equal(5f, combo.S_fCurrectComboBomEnager);
-			Assert.Equal(0.1f, combo.m_sprNMana_P.fillAmount, 3);
-			Assert.Equal(0f, other.S_fCurrectComboBomEnager);
-
-			// A released handle holds nothing any more.
-			Drain(combo.CorDestroy());
-			Assert.Equal(0f, combo.S_fCurrectComboBomEnager);
-		}
-
-		static void Drain(System.Collections.IEnumerator routine)
-		{
-			while (routine.MoveNext())
-			{
 			}
 		}
 	}

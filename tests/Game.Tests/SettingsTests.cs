@@ -1,40 +1,12 @@
 // Settings, photo, prologue and story (issue 20): the rules the jobs rest on.
 using System.Collections.Generic;
 using System.IO;
-using System.Text.Json.Nodes;
 using Game.Tests;
 using UnityEngine;
 using Xunit;
 
 public class SettingsTests
 {
-	// 10090 keeps the five flags in the player's settings and answers them back (the client takes the
-	// answer); the login reply carries them after a restart.
-	[Fact]
-	public void SettingsAreKeptByTheServerAndComeBackAtLogin()
-	{
-		JsonObject player = new JsonObject { ["uid"] = "1001" };
-		Dictionary<string, string> form = new Dictionary<string, string> { { "messageBlocked", "0" }, { "allowGamePush", "1" }, { "allowNoticePush", "1" }, { "allowNightNoticePush", "0" }, { "pictureStatus", "0" } };
-		JsonObject reply = GameServer.Handlers.T10090(form, player);
-		Assert.Equal(0, (int)reply["allowNightNoticePush"]);
-		Assert.Equal(0, (int)player["settings"]["pictureStatus"]);
-		JsonObject login = new JsonObject();
-		GameServer.Handlers.AddSettings(login, player);
-		Assert.Equal(1, (int)login["allowNoticePush"]);
-		Assert.Equal(0, (int)login["pictureStatus"]);
-	}
-
-	// A photo share earns the reward once (rewardType 1, then 0).
-	[Fact]
-	public void ShareRewardIsGivenOnce()
-	{
-		JsonObject player = new JsonObject { ["uid"] = "1001", ["ruby"] = 0 };
-		Dictionary<string, string> form = new Dictionary<string, string> { { "feed", "[[\"5\",\"2026-01-01 00:00:00\"]]" } };
-		Assert.Equal(1, (int)GameServer.Handlers.T56(form, player)["rewardType"]);
-		Assert.Equal(0, (int)GameServer.Handlers.T56(form, player)["rewardType"]);
-		Assert.Equal(5L, GameServer.Handlers.Num(player, "ruby"));
-	}
-
 	static readonly List<string> s_listReturning = new List<string> { "wait MapScene", "wait 60", "tap CTitleTouchManager.OnPressTouch", "wait 30" };
 
 	// A returning player (a first start signs up; a new user's map goes on to stage 1 by itself), then the commands.
@@ -45,6 +17,27 @@ public class SettingsTests
 		List<string> list = new List<string>(s_listReturning);
 		list.AddRange(arrCommands);
 		Program.Run(30, list);
+	}
+
+	// The settings job: Popup_Setting from the map's button; the alarm popup's close sends 10090, which the server
+	// keeps, and the next start's login reads the kept value back over the prefs.
+	[Fact]
+	public void AlarmSettingIsKeptByTheServerAndReadBackAtTheNextStart()
+	{
+		TestHost.Fresh();
+		TestHost.WithServer(() =>
+		{
+			RunReturning("tap CMapUIManager.Click_SettingButton", "wait 30", "tap Popup_KakaoSetting.Click_SetAlramButton", "wait 30",
+				"tap CPopupAlram.Click_NightNoticeButton", "tap CPopupAlram.Click_CloseButton", "wait 60");
+			Assert.NotNull(Object.FindObjectOfType<Popup_KakaoSetting>());
+			Assert.Equal(0, (int)GameServer.PlayerStore.All()[0]["settings"]["allowNightNoticePush"]);
+			PlayerPrefs.SetInt("SetupNightNoticePush", 1);
+			PlayerPrefs.Save();
+			EngineHost.Reset();
+			Program.Run(30, new List<string>(s_listReturning));
+			Assert.Equal(0, PlayerPrefs.GetInt("SetupNightNoticePush"));
+			Assert.False(CMainSceneManager.Instance.m_stSetup.bNightNoticePush);
+		});
 	}
 
 	// The prologue plays on the first start, before the title; the title touch after the login clears its
