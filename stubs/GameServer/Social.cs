@@ -98,8 +98,7 @@ namespace GameServer
 			return new JsonObject { ["friend"] = FriendRows(player), ["invitedList"] = arrInvited };
 		}
 
-		// 10006: an invitation to inviteCid (channel ids, comma separated), kept; each tenth invitation
-		// earns rubies, as a gift mail.
+		// 10006: an invitation to inviteCid (channel ids, comma separated), kept.
 		public static JsonObject T10006(Dictionary<string, string> form, JsonObject player)
 		{
 			if (player == null)
@@ -112,11 +111,6 @@ namespace GameServer
 				Server.Log("invite from " + (string)player["uid"] + " to " + strCid);
 			}
 			long nCount = player["invited"].AsObject().Count;
-			if (nCount > 0 && nCount % 10 == 0 && Num(player, "inviteRewarded") < nCount)
-			{
-				player["inviteRewarded"] = nCount;
-				AddMail(player, "gift", "0", "Invite", 501, 5);
-			}
 			return new JsonObject { ["mailCount"] = MailCount(player), ["friendInviteCount"] = nCount };
 		}
 	}
