@@ -78,13 +78,6 @@ public abstract class UITweener : MonoBehaviour
 		}
 	}
 
-	/// <summary>Where the tween is, 0 (start) to 1 (end), before shaping.</summary>
-	public float tweenFactor
-	{
-		get { return mFactor; }
-		set { mFactor = Mathf.Clamp01(value); }
-	}
-
 	void Start()
 	{
 		Update();

@@ -126,7 +126,6 @@ namespace Spine
 		public Animation Animation { get { return animation; } }
 		public float Delay { get { return delay; } set { delay = value; } }
 		public float Time { get { return time; } set { time = value; } }
-		public float LastTime { get { return lastTime; } set { lastTime = value; } }
 		public float EndTime { get { return endTime; } set { endTime = value; } }
 		public float TimeScale { get { return timeScale; } set { timeScale = value; } }
 		public bool Loop { get { return loop; } set { loop = value; } }
@@ -230,13 +229,6 @@ namespace Spine
 
 				current.lastTime = current.time;
 			}
-		}
-
-		public void ClearTracks()
-		{
-			for (int i = 0, n = tracks.Count; i < n; i++)
-				ClearTrack(i);
-			tracks.Clear();
 		}
 
 		public void ClearTrack(int trackIndex)

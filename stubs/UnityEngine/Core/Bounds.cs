@@ -16,7 +16,6 @@ namespace UnityEngine
 
 		public Vector3 center { get { return m_Center; } set { m_Center = value; } }
 		public Vector3 size { get { return m_Extents * 2f; } set { m_Extents = value * 0.5f; } }
-		public Vector3 extents { get { return m_Extents; } set { m_Extents = value; } }
 		public Vector3 min { get { return m_Center - m_Extents; } }
 		public Vector3 max { get { return m_Center + m_Extents; } }
 
@@ -25,12 +24,6 @@ namespace UnityEngine
 			Vector3 vMin = min;
 			Vector3 vMax = max;
 			return point.x >= vMin.x && point.x <= vMax.x && point.y >= vMin.y && point.y <= vMax.y && point.z >= vMin.z && point.z <= vMax.z;
-		}
-
-		public bool Intersects(Bounds other)
-		{
-			Vector3 aMin = min, aMax = max, bMin = other.min, bMax = other.max;
-			return aMin.x <= bMax.x && aMax.x >= bMin.x && aMin.y <= bMax.y && aMax.y >= bMin.y && aMin.z <= bMax.z && aMax.z >= bMin.z;
 		}
 
 		public override string ToString()

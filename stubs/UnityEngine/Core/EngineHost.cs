@@ -295,24 +295,6 @@ namespace UnityEngine
 				ActivateTree(go);
 		}
 
-		// A prefab asset for Resources.Load: not in the scene (no life cycle, not found by Find),
-		// references filled like a scene object's.
-		internal static GameObject CreatePrefab(string name, Type[] components)
-		{
-			GameObject go = new GameObject(name);
-			go.m_bIsAsset = true;
-			List<Component> listAdded = new List<Component>();
-			foreach (Type type in components)
-			{
-				Component comp = go.AddComponent(type);
-				if (!ReferenceEquals(comp, null))
-					listAdded.Add(comp);
-			}
-			foreach (Component comp in listAdded)
-				FillSerializedReferences(comp);
-			return go;
-		}
-
 		// The type of that full or short name deriving from baseType (a component named in a prefab
 		// file or in the Player's scene table, a data asset's type).
 		public static Type FindType(string strName, Type baseType)

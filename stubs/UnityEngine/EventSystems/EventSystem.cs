@@ -43,11 +43,6 @@ namespace UnityEngine.EventSystems
 			get { return m_CurrentSelected; }
 		}
 
-		public void SetSelectedGameObject(GameObject selected)
-		{
-			m_CurrentSelected = selected;
-		}
-
 		private void OnEnable()
 		{
 			if (!s_listSystems.Contains(this))

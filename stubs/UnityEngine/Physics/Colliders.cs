@@ -12,7 +12,6 @@ namespace UnityEngine
 
 		[SerializeField]
 		private bool m_bEnabled = true;
-		public bool isTrigger;
 
 		public Collider()
 		{
@@ -148,7 +147,6 @@ namespace UnityEngine
 
 		[SerializeField]
 		private Vector2 m_vOffset = Vector2.zero;
-		public bool isTrigger;
 
 		public Collider2D()
 		{

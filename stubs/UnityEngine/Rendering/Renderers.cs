@@ -41,16 +41,6 @@ namespace UnityEngine
 			}
 		}
 
-		public Material sharedMaterial
-		{
-			get { return m_SharedMaterial; }
-			set
-			{
-				m_SharedMaterial = value;
-				m_bMaterialIsInstance = false;
-			}
-		}
-
 		public string sortingLayerName
 		{
 			get { return m_strSortingLayerName; }

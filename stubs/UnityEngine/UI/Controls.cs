@@ -1,7 +1,6 @@
 // Stand-in for Unity 5 UI (UnityEngine.UI): Selectable, Button, Slider, Scrollbar, ScrollRect, CanvasScaler,
 // VerticalLayoutGroup, called members only. No input reaches them by itself; values read back as set.
 using System;
-using UnityEngine.Events;
 
 namespace UnityEngine.UI
 {
@@ -27,28 +26,10 @@ namespace UnityEngine.UI
 
 	public class Button : Selectable
 	{
-		[Serializable]
-		public class ButtonClickedEvent : UnityEvent
-		{
-		}
-
-		[SerializeField]
-		private ButtonClickedEvent m_OnClick = new ButtonClickedEvent();
-
-		public ButtonClickedEvent onClick
-		{
-			get { return m_OnClick; }
-			set { m_OnClick = value; }
-		}
 	}
 
 	public class Slider : Selectable
 	{
-		[Serializable]
-		public class SliderEvent : UnityEvent<float>
-		{
-		}
-
 		[SerializeField]
 		private RectTransform m_FillRect;
 		[SerializeField]
@@ -57,8 +38,6 @@ namespace UnityEngine.UI
 		private float m_fMaxValue = 1f;
 		[SerializeField]
 		private float m_fValue = 0f;
-		[SerializeField]
-		private SliderEvent m_OnValueChanged = new SliderEvent();
 
 		public RectTransform fillRect
 		{
@@ -78,24 +57,11 @@ namespace UnityEngine.UI
 			set { m_fMaxValue = value; this.value = m_fValue; }
 		}
 
-		// Clamped to [minValue, maxValue]; a change calls onValueChanged, as in Unity.
+		// Clamped to [minValue, maxValue].
 		public float value
 		{
 			get { return m_fValue; }
-			set
-			{
-				float fNew = Mathf.Clamp(value, m_fMinValue, m_fMaxValue);
-				if (fNew == m_fValue)
-					return;
-				m_fValue = fNew;
-				m_OnValueChanged.Invoke(fNew);
-			}
-		}
-
-		public SliderEvent onValueChanged
-		{
-			get { return m_OnValueChanged; }
-			set { m_OnValueChanged = value; }
+			set { m_fValue = Mathf.Clamp(value, m_fMinValue, m_fMaxValue); }
 		}
 	}
 

@@ -23,8 +23,6 @@ namespace UnityEngine.UI
 			set { m_Material = value; }
 		}
 
-		public bool raycastTarget = true;
-
 		// RectTransform of the same GameObject (added on demand, like a UI object always has one).
 		public RectTransform rectTransform
 		{
@@ -39,15 +37,10 @@ namespace UnityEngine.UI
 		public virtual void SetNativeSize()
 		{
 		}
-
-		public virtual void SetAllDirty()
-		{
-		}
 	}
 
 	public abstract class MaskableGraphic : Graphic
 	{
-		public bool maskable = true;
 	}
 
 	public class Text : MaskableGraphic

@@ -32,7 +32,6 @@ namespace UnityEngine
 		private volatile bool m_bDone = false;
 		private string m_strError;
 		private byte[] m_arrBytes = new byte[0];
-		private Dictionary<string, string> m_dicResponseHeaders = new Dictionary<string, string>();
 		private CancellationTokenSource m_Cancel = new CancellationTokenSource();
 		private Texture2D m_Texture;
 
@@ -99,15 +98,6 @@ namespace UnityEngine
 			}
 		}
 
-		public Dictionary<string, string> responseHeaders
-		{
-			get
-			{
-				lock (m_lock)
-					return new Dictionary<string, string>(m_dicResponseHeaders);
-			}
-		}
-
 		// A new texture from the downloaded image each time (8x8 when the data is not an image).
 		public Texture2D texture
 		{
@@ -168,7 +158,7 @@ namespace UnityEngine
 			s_FrameClock.Restart();
 		}
 
-		private void Finish(string strError, byte[] arrBytes, Dictionary<string, string> dicHeaders)
+		private void Finish(string strError, byte[] arrBytes)
 		{
 			if (Interlocked.Exchange(ref m_nInFlight, 0) == 1)
 				Interlocked.Decrement(ref s_nInFlight);
@@ -176,8 +166,6 @@ namespace UnityEngine
 			{
 				m_strError = strError;
 				m_arrBytes = arrBytes ?? new byte[0];
-				if (dicHeaders != null)
-					m_dicResponseHeaders = dicHeaders;
 			}
 			m_bDone = true;
 		}
@@ -211,7 +199,7 @@ namespace UnityEngine
 			string strTarget = MapToLocal(m_strUrl);
 			if (strTarget == null)
 			{
-				Finish(NO_HOST_ERROR, null, null);
+				Finish(NO_HOST_ERROR, null);
 				return;
 			}
 
@@ -249,27 +237,21 @@ namespace UnityEngine
 					using (HttpResponseMessage response = await client.SendAsync(request, token).ConfigureAwait(false))
 					{
 						byte[] arrBody = await response.Content.ReadAsByteArrayAsync().ConfigureAwait(false);
-						Dictionary<string, string> dicHeaders = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
-						dicHeaders["STATUS"] = "HTTP/" + response.Version + " " + (int)response.StatusCode + " " + response.ReasonPhrase;
-						foreach (KeyValuePair<string, IEnumerable<string>> h in response.Headers)
-							dicHeaders[h.Key.ToUpperInvariant()] = string.Join(", ", h.Value);
-						foreach (KeyValuePair<string, IEnumerable<string>> h in response.Content.Headers)
-							dicHeaders[h.Key.ToUpperInvariant()] = string.Join(", ", h.Value);
 						string strError = response.IsSuccessStatusCode ? null : (int)response.StatusCode + " " + response.ReasonPhrase;
-						Finish(strError, arrBody, dicHeaders);
+						Finish(strError, arrBody);
 					}
 				}
 				catch (OperationCanceledException)
 				{
-					Finish("Request aborted", null, null);
+					Finish("Request aborted", null);
 				}
 				catch (HttpRequestException e)
 				{
-					Finish(e.Message, null, null);
+					Finish(e.Message, null);
 				}
 				catch (Exception e)
 				{
-					Finish(e.Message, null, null);
+					Finish(e.Message, null);
 				}
 			});
 		}
@@ -287,12 +269,12 @@ namespace UnityEngine
 			}
 			try
 			{
-				Finish(null, File.ReadAllBytes(strPath), null);
+				Finish(null, File.ReadAllBytes(strPath));
 			}
 			catch (Exception e)
 			{
 				if (e is IOException || e is UnauthorizedAccessException || e is ArgumentException || e is NotSupportedException)
-					Finish("Couldn't open file " + strPath, null, null);
+					Finish("Couldn't open file " + strPath, null);
 				else
 					throw;
 			}
