@@ -1,11 +1,34 @@
-// Stand-in for the publisher SDK (NM*): NMQQ, the QQ channel calls (MSDK), called members only.
+// Stand-in for the publisher SDK (NM*): NMQQ and NMWeChat, the QQ and WeChat channel calls (MSDK), called members only.
 using System;
 using System.Collections.Generic;
 
 /// <summary>
-/// Answers for the local account once its QQ channel is connected (NMSession): its own profile
-/// and no friends. Without a connected QQ channel the calls fail with the general error.
+/// Answers for the local account once its QQ or WeChat channel is connected (NMSession): its own profile
+/// and no friends. Without that channel connected the calls fail with the general error.
 /// </summary>
+static class NMMsdkChannel
+{
+	internal static void RequestMyProfile<T>(NMChannel channel, Func<string, string, string, string, T> makeProfile, Action<NMResult, T> onDone) where T : class
+	{
+		NMResult result = NMSession.TakeChannelResult(channel, "RequestMyProfile", (int)NMResult.NMResultCode.GENERAL_ERROR);
+		T profile = null;
+		if (result.IsSuccess())
+		{
+			NMSession session = NMSession.GetInstance();
+			profile = makeProfile(session.GetPlayerID(), session.GetChannelID(channel), NMSession.ACCOUNT_NAME, session.GetCountryCode());
+		}
+		SdkCallbackRunner.Post(delegate { onDone(result, profile); });
+	}
+
+	internal static void RequestFriends<T>(NMChannel channel, Action<NMResult, List<T>, List<T>> onDone)
+	{
+		NMResult result = NMSession.TakeChannelResult(channel, "RequestFriends", (int)NMResult.NMResultCode.GENERAL_ERROR);
+		List<T> listApp = result.IsSuccess() ? new List<T>() : null;
+		List<T> listNonApp = result.IsSuccess() ? new List<T>() : null;
+		SdkCallbackRunner.Post(delegate { onDone(result, listApp, listNonApp); });
+	}
+}
+
 public static class NMQQ
 {
 	public delegate void RequestMyProfileDelegate(NMResult result, NMQQProfile profile);
@@ -13,30 +36,27 @@ public static class NMQQ
 
 	public static void RequestMyProfile(RequestMyProfileDelegate onRequestMyProfile)
 	{
-		NMResult result = NMSession.TakeChannelResult(NMChannel.QQ, "RequestMyProfile", (int)NMResult.NMResultCode.GENERAL_ERROR);
-		NMQQProfile profile = null;
-		if (result.IsSuccess())
-		{
-			NMSession session = NMSession.GetInstance();
-			profile = new NMQQProfile(session.GetPlayerID(), session.GetChannelID(NMChannel.QQ), NMSession.ACCOUNT_NAME, session.GetCountryCode());
-		}
-
-		if (onRequestMyProfile != null)
-			SdkCallbackRunner.Post(delegate { onRequestMyProfile(result, profile); });
+		NMMsdkChannel.RequestMyProfile(NMChannel.QQ, (a, b, c, d) => new NMQQProfile(a, b, c, d), (r, p) => { if (onRequestMyProfile != null) onRequestMyProfile(r, p); });
 	}
 
 	public static void RequestFriends(RequestFriendsDelegate onRequestFriends)
 	{
-		NMResult result = NMSession.TakeChannelResult(NMChannel.QQ, "RequestFriends", (int)NMResult.NMResultCode.GENERAL_ERROR);
-		List<NMQQProfile> listApp = null;
-		List<NMQQProfile> listNonApp = null;
-		if (result.IsSuccess())
-		{
-			listApp = new List<NMQQProfile>();
-			listNonApp = new List<NMQQProfile>();
-		}
+		NMMsdkChannel.RequestFriends<NMQQProfile>(NMChannel.QQ, (r, a, n) => { if (onRequestFriends != null) onRequestFriends(r, a, n); });
+	}
+}
 
-		if (onRequestFriends != null)
-			SdkCallbackRunner.Post(delegate { onRequestFriends(result, listApp, listNonApp); });
+public static class NMWeChat
+{
+	public delegate void RequestMyProfileDelegate(NMResult result, NMWeChatProfile profile);
+	public delegate void RequestFriendsDelegate(NMResult result, List<NMWeChatProfile> appFriendList, List<NMWeChatProfile> nonAppFriendList);
+
+	public static void RequestMyProfile(RequestMyProfileDelegate onRequestMyProfile)
+	{
+		NMMsdkChannel.RequestMyProfile(NMChannel.WeChat, (a, b, c, d) => new NMWeChatProfile(a, b, c, d), (r, p) => { if (onRequestMyProfile != null) onRequestMyProfile(r, p); });
+	}
+
+	public static void RequestFriends(RequestFriendsDelegate onRequestFriends)
+	{
+		NMMsdkChannel.RequestFriends<NMWeChatProfile>(NMChannel.WeChat, (r, a, n) => { if (onRequestFriends != null) onRequestFriends(r, a, n); });
 	}
 }
