@@ -55,16 +55,13 @@ namespace Game.Tests
 			TestHost.Fresh();
 			TestHost.WithServer(delegate
 			{
-				Program.Run(60, new List<string> { "wait MapScene" });
-				JsonObject player = GameServer.PlayerStore.All()[0];
-				player["mapMax"] = 30;
-				player["mapCurrent"] = 30;
-				player["ruby"] = 30;
-				player["episodes"] = JsonNode.Parse("{\"2\":{\"status\":\"1\",\"method\":\"1\",\"ruby\":10,\"openTime\":\"2026-12-01 00:00:00\"}}");
-				GameServer.PlayerStore.Save(player);
-				EngineHost.Reset();
-				Program.Run(60, new List<string> { "wait MapScene" });
-				EngineHost.Reset();
+				TestHost.Returning(p =>
+				{
+					p["mapMax"] = 30;
+					p["mapCurrent"] = 30;
+					p["ruby"] = 30;
+					p["episodes"] = JsonNode.Parse("{\"2\":{\"status\":\"1\",\"method\":\"1\",\"ruby\":10,\"openTime\":\"2026-12-01 00:00:00\"}}");
+				});
 				const string DROP = "swipe 360 900 360 300";
 				Program.Run(30, new List<string> { "wait MapScene", "wait 60",
 					"tap Map_StageButton_30 CMapStageButtonManager.OnPress true", "tap Map_StageButton_30 CMapStageButtonManager.OnPress false",
@@ -75,7 +72,7 @@ namespace Game.Tests
 					"tap CTalkManager.Click_SkipButton", "wait 600", "tap CPopupResultClear.OnCloseClick", "wait MapScene", "wait 300",
 					"tap CNewEpisodeManager.Click_ButtonOk", "wait 300", "tap CPopupTicket.Click_ButtonBuyOpen", "wait 100",
 					"tap CPopupBuyEpisode.Click_BuyEpisodeButton", "wait 300" });
-				player = GameServer.PlayerStore.All()[0];
+				JsonObject player = GameServer.PlayerStore.All()[0];
 				Assert.NotNull(player["episodes"]["3"]);
 				Assert.Equal(20, (long)player["ruby"]);
 				Assert.NotNull(Object.FindObjectOfType<CNewEpisodeManager>());

@@ -94,14 +94,7 @@ namespace Game.Tests
 			TestHost.Fresh();
 			TestHost.WithServer(delegate
 			{
-				Program.Run(60, new List<string> { "wait MapScene" });
-				JsonObject player = GameServer.PlayerStore.All()[0];
-				player["mapMax"] = 3;
-				player["mapCurrent"] = 3;
-				GameServer.PlayerStore.Save(player);
-				EngineHost.Reset();
-				Program.Run(60, new List<string> { "wait MapScene" });
-				EngineHost.Reset();
+				TestHost.Returning(p => { p["mapMax"] = 3; p["mapCurrent"] = 3; });
 				Program.Run(30, new List<string> { "wait MapScene", "wait 60", "tap Map_StageButton_3 CMapStageButtonManager.OnPress true",
 					"tap Map_StageButton_3 CMapStageButtonManager.OnPress false", "wait 90", "tap CPopupReadyStage.OnStartClick", "wait GameScene", "wait 200",
 					"tap CTBotManager.OnGetReplayInfo {\"runId\":\"1\",\"resultId\":\"1\",\"gameServer\":\"\",\"userNo\":\"1001\",\"playKey\":\"1\"}" });

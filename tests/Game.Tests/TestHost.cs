@@ -1,5 +1,7 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
+using System.Text.Json.Nodes;
 using UnityEngine;
 using Xunit;
 
@@ -58,6 +60,19 @@ namespace Game.Tests
 			PlayerPrefs.DeleteAll();
 			PlayerPrefs.Save();
 			Directory.Delete(CPathManger.getBasePath(), true);
+		}
+
+		// A returning player as the jobs' map-player.py makes one: a first start signs up, the server's player
+		// file takes the keys that seed sets, and a short start saves the stage map they give.
+		public static void Returning(Action<JsonObject> seed)
+		{
+			Program.Run(60, new List<string> { "wait MapScene" });
+			JsonObject player = GameServer.PlayerStore.All()[0];
+			seed(player);
+			GameServer.PlayerStore.Save(player);
+			EngineHost.Reset();
+			Program.Run(60, new List<string> { "wait MapScene" });
+			EngineHost.Reset();
 		}
 	}
 }
