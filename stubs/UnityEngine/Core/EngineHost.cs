@@ -766,11 +766,12 @@ namespace UnityEngine
 			}
 		}
 
-		// The object has just become inactive: OnDisable below it, and its coroutines stop.
-		internal static void DeactivateTree(GameObject root)
+		// The object has just become inactive: OnDisable below it, and its coroutines stop. For a destroy
+		// (bDestroy) the whole tree, inactive parts too, and its Invokes are cancelled as well.
+		internal static List<GameObject> DeactivateTree(GameObject root, bool bDestroy = false)
 		{
 			List<GameObject> list = new List<GameObject>();
-			CollectTree(root, list, true);
+			CollectTree(root, list, !bDestroy);
 			foreach (GameObject go in list)
 			{
 				foreach (Component comp in go.m_listComponents.ToArray())
@@ -779,9 +780,12 @@ namespace UnityEngine
 					if (ReferenceEquals(mb, null) || mb.m_bDestroyed)
 						continue;
 					StopAllCoroutines(mb);
+					if (bDestroy)
+						CancelInvoke(mb, null);
 					DisableBehaviour(mb);
 				}
 			}
+			return list;
 		}
 
 		private static void StartPending()
@@ -1108,21 +1112,8 @@ namespace UnityEngine
 
 		private static void DestroyGameObject(GameObject root)
 		{
-			List<GameObject> list = new List<GameObject>();
-			CollectTree(root, list, false);
 			// OnDisable for everything that was enabled, then OnDestroy for everything that awoke.
-			foreach (GameObject go in list)
-			{
-				foreach (Component comp in go.m_listComponents.ToArray())
-				{
-					MonoBehaviour mb = comp as MonoBehaviour;
-					if (ReferenceEquals(mb, null) || mb.m_bDestroyed)
-						continue;
-					StopAllCoroutines(mb);
-					CancelInvoke(mb, null);
-					DisableBehaviour(mb);
-				}
-			}
+			List<GameObject> list = DeactivateTree(root, true);
 			foreach (GameObject go in list)
 			{
 				foreach (Component comp in go.m_listComponents.ToArray())
