@@ -54,11 +54,6 @@ public class UIButton : MonoBehaviour
 		if (isEnabled) SetSprite(isPressed ? pressedSprite : normalSprite);
 	}
 
-	void OnHover(bool isOver)
-	{
-		if (isEnabled) SetSprite(isOver ? hoverSprite : normalSprite);
-	}
-
 	void OnClick()
 	{
 		if (mCurrent == null && isEnabled)

@@ -124,11 +124,9 @@ namespace Spine
 		public event AnimationState.CompleteDelegate Complete;
 
 		public Animation Animation { get { return animation; } }
-		public float Delay { get { return delay; } set { delay = value; } }
 		public float Time { get { return time; } set { time = value; } }
 		public float EndTime { get { return endTime; } set { endTime = value; } }
 		public float TimeScale { get { return timeScale; } set { timeScale = value; } }
-		public bool Loop { get { return loop; } set { loop = value; } }
 
 		internal void OnStart(AnimationState state, int index) { if (Start != null) Start(state, index); }
 		internal void OnEnd(AnimationState state, int index) { if (End != null) End(state, index); }
@@ -155,10 +153,6 @@ namespace Spine
 		private float timeScale = 1;
 
 		public AnimationState(SkeletonData data) { this.data = data; }
-
-		public SkeletonData Data { get { return data; } }
-
-		public float TimeScale { get { return timeScale; } set { timeScale = value; } }
 
 		/// <summary>
 		/// Moves every track's time on. A queued entry takes over once its delay has passed; a

@@ -29,11 +29,6 @@ namespace UnityEngine
 		{
 			get { return m_fLength; }
 		}
-
-		public float normalizedTime
-		{
-			get { return m_fNormalizedTime; }
-		}
 	}
 
 	public class Animator : Behaviour
@@ -42,7 +37,6 @@ namespace UnityEngine
 
 		private readonly Dictionary<string, bool> m_dicBools = new Dictionary<string, bool>();
 		private readonly Dictionary<string, int> m_dicInts = new Dictionary<string, int>();
-		private readonly Dictionary<string, float> m_dicFloats = new Dictionary<string, float>();
 		private readonly HashSet<string> m_setTriggers = new HashSet<string>();
 
 		[SerializeField]
@@ -143,17 +137,6 @@ namespace UnityEngine
 		{
 			m_dicInts[name] = value;
 		}
-
-		public void SetFloat(string name, float value)
-		{
-			m_dicFloats[name] = value;
-		}
-
-		public float GetFloat(string name)
-		{
-			float f;
-			return m_dicFloats.TryGetValue(name, out f) ? f : 0f;
-		}
 	}
 
 	// Legacy Animation component.
@@ -174,11 +157,6 @@ namespace UnityEngine
 			m_strPlaying = animation ?? "";
 			m_fStart = Time.time;
 			return true;
-		}
-
-		public void Stop()
-		{
-			m_strPlaying = null;
 		}
 
 		public bool isPlaying
@@ -286,22 +264,12 @@ namespace UnityEngine
 			get { return m_listKeys.Count; }
 		}
 
-		public Keyframe this[int index]
-		{
-			get { return m_listKeys[index]; }
-		}
-
 		public int AddKey(float time, float value)
 		{
 			int nIndex = Insert(new Keyframe(time, value), true);
 			if (nIndex >= 0)
 				SmoothAutoTangents();
 			return nIndex;
-		}
-
-		public int AddKey(Keyframe key)
-		{
-			return Insert(key, false);
 		}
 
 		// -1 when a key already sits at that time, as in Unity.

@@ -9,7 +9,7 @@ namespace UnityEngine
 	//
 	// Hook for the other engine stand-ins (WWW, AssetBundleRequest ...): a YieldInstruction subclass
 	// overrides KeepWaiting; the coroutine that yields it resumes on the first frame (after Update)
-	// on which KeepWaiting is false. A CustomYieldInstruction (keepWaiting) works as well.
+	// on which KeepWaiting is false.
 	public class YieldInstruction
 	{
 		internal virtual bool KeepWaiting
@@ -34,25 +34,6 @@ namespace UnityEngine
 
 	public sealed class WaitForFixedUpdate : YieldInstruction
 	{
-	}
-
-	public abstract class CustomYieldInstruction : IEnumerator
-	{
-		public abstract bool keepWaiting { get; }
-
-		public object Current
-		{
-			get { return null; }
-		}
-
-		public bool MoveNext()
-		{
-			return keepWaiting;
-		}
-
-		public void Reset()
-		{
-		}
 	}
 
 	// A running coroutine. Yielding one waits until it has finished.

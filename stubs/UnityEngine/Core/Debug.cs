@@ -53,17 +53,7 @@ namespace UnityEngine
 			Write("Warning: ", message, LogType.Warning);
 		}
 
-		public static void LogWarning(object message, Object context)
-		{
-			Write("Warning: ", message, LogType.Warning);
-		}
-
 		public static void LogError(object message)
-		{
-			Write("Error: ", message, LogType.Error);
-		}
-
-		public static void LogError(object message, Object context)
 		{
 			Write("Error: ", message, LogType.Error);
 		}
@@ -75,11 +65,6 @@ namespace UnityEngine
 		}
 
 		public static void LogException(Exception exception)
-		{
-			Write("Exception: ", exception, LogType.Exception);
-		}
-
-		public static void LogException(Exception exception, Object context)
 		{
 			Write("Exception: ", exception, LogType.Exception);
 		}

@@ -24,14 +24,6 @@ namespace UnityEngine
 		{
 		}
 
-		public GameObject(string name, params Type[] components) : this(name, true)
-		{
-			if (components == null)
-				return;
-			foreach (Type type in components)
-				AddComponent(type);
-		}
-
 		internal GameObject(string strName, bool bRegister)
 		{
 			m_strName = strName ?? "";
@@ -225,11 +217,6 @@ namespace UnityEngine
 			return (T)(object)comp;
 		}
 
-		public Component GetComponentInChildren(Type type)
-		{
-			return GetComponentInChildren(type, false);
-		}
-
 		public Component GetComponentInChildren(Type type, bool includeInactive)
 		{
 			if (!includeInactive && !activeInHierarchy && !IsAssetTree)
@@ -259,11 +246,6 @@ namespace UnityEngine
 			List<T> list = new List<T>();
 			CollectInChildren(typeof(T), includeInactive, list);
 			return list.ToArray();
-		}
-
-		public Component[] GetComponentsInChildren(Type type)
-		{
-			return GetComponentsInChildren(type, false);
 		}
 
 		public Component[] GetComponentsInChildren(Type type, bool includeInactive)
@@ -324,12 +306,6 @@ namespace UnityEngine
 		public static GameObject Find(string name)
 		{
 			return EngineHost.FindGameObject(name);
-		}
-
-		public static GameObject FindWithTag(string tag)
-		{
-			List<GameObject> list = EngineHost.FindGameObjectsWithTag(tag);
-			return list.Count > 0 ? list[0] : null;
 		}
 
 		public static GameObject[] FindGameObjectsWithTag(string tag)

@@ -30,46 +30,6 @@ namespace UnityEngine
 		public static float Max(float a, float b) { return a > b ? a : b; }
 		public static int Max(int a, int b) { return a > b ? a : b; }
 
-		public static float Min(params float[] values)
-		{
-			if (values.Length == 0)
-				return 0f;
-			float f = values[0];
-			for (int i = 1; i < values.Length; i++)
-				if (values[i] < f) f = values[i];
-			return f;
-		}
-
-		public static float Max(params float[] values)
-		{
-			if (values.Length == 0)
-				return 0f;
-			float f = values[0];
-			for (int i = 1; i < values.Length; i++)
-				if (values[i] > f) f = values[i];
-			return f;
-		}
-
-		public static int Min(params int[] values)
-		{
-			if (values.Length == 0)
-				return 0;
-			int n = values[0];
-			for (int i = 1; i < values.Length; i++)
-				if (values[i] < n) n = values[i];
-			return n;
-		}
-
-		public static int Max(params int[] values)
-		{
-			if (values.Length == 0)
-				return 0;
-			int n = values[0];
-			for (int i = 1; i < values.Length; i++)
-				if (values[i] > n) n = values[i];
-			return n;
-		}
-
 		public static float Clamp(float value, float min, float max)
 		{
 			if (value < min) return min;
@@ -87,11 +47,6 @@ namespace UnityEngine
 		public static float Clamp01(float value)
 		{
 			return Clamp(value, 0f, 1f);
-		}
-
-		public static float Lerp(float a, float b, float t)
-		{
-			return a + (b - a) * Clamp01(t);
 		}
 
 		public static bool Approximately(float a, float b)

@@ -182,11 +182,6 @@ namespace UnityEngine
 			return list.ToArray();
 		}
 
-		public static Object[] LoadAll(string path)
-		{
-			return LoadAll(path, typeof(Object));
-		}
-
 		// Every asset of the type in the folder (or the single asset at path).
 		public static Object[] LoadAll(string path, Type systemTypeInstance)
 		{
@@ -230,12 +225,6 @@ namespace UnityEngine
 					list.Add(obj);
 			}
 			return list.ToArray();
-		}
-
-		// Loads at once; the request is already done.
-		public static ResourceRequest LoadAsync(string path)
-		{
-			return LoadAsync(path, typeof(Object));
 		}
 
 		public static ResourceRequest LoadAsync(string path, Type type)

@@ -127,11 +127,6 @@ namespace UnityEngine
 			AndroidJavaSide.Call(m_strClassName, methodName, args);
 		}
 
-		public T Call<T>(string methodName, params object[] args)
-		{
-			return default(T);
-		}
-
 		// A static object field (the player's currentActivity ...) reads as a detached object, so calls on it do
 		// nothing; any other field reads as its default.
 		public T GetStatic<T>(string fieldName)

@@ -9,11 +9,6 @@ namespace UnityEngine
 		private bool m_bPlaying = false;
 		private bool m_bEmission = true;
 
-		public bool isPlaying
-		{
-			get { return m_bPlaying; }
-		}
-
 		public bool enableEmission
 		{
 			get { return m_bEmission; }
@@ -23,11 +18,6 @@ namespace UnityEngine
 		public void Play()
 		{
 			m_bPlaying = true;
-		}
-
-		public void Stop()
-		{
-			m_bPlaying = false;
 		}
 	}
 

@@ -107,12 +107,6 @@ namespace UnityEngine
 		[SerializeField]
 		private int m_nDirection = 1;
 
-		public Vector3 center
-		{
-			get { return m_vCenter; }
-			set { m_vCenter = value; }
-		}
-
 		public float radius
 		{
 			get { return m_fRadius; }
@@ -123,13 +117,6 @@ namespace UnityEngine
 		{
 			get { return m_fHeight; }
 			set { m_fHeight = value; }
-		}
-
-		// 0 = x, 1 = y, 2 = z: the axis the capsule lies along.
-		public int direction
-		{
-			get { return m_nDirection; }
-			set { m_nDirection = value; }
 		}
 
 		internal override void GetWorldBox(out Vector3 vMin, out Vector3 vMax)

@@ -32,7 +32,6 @@ namespace UnityEngine
 	public struct RaycastHit
 	{
 		internal Collider m_Collider;
-		internal Vector3 m_vPoint;
 		internal float m_fDistance;
 
 		public Collider collider
@@ -45,11 +44,6 @@ namespace UnityEngine
 			get { return m_Collider == null ? null : m_Collider.transform; }
 		}
 
-		public Vector3 point
-		{
-			get { return m_vPoint; }
-		}
-
 		public float distance
 		{
 			get { return m_fDistance; }
@@ -59,9 +53,7 @@ namespace UnityEngine
 	public struct RaycastHit2D
 	{
 		internal Collider2D m_Collider;
-		internal Vector2 m_vPoint;
 		internal float m_fDistance;
-		internal float m_fFraction;
 
 		public Collider2D collider
 		{
@@ -73,19 +65,9 @@ namespace UnityEngine
 			get { return m_Collider == null ? null : m_Collider.transform; }
 		}
 
-		public Vector2 point
-		{
-			get { return m_vPoint; }
-		}
-
 		public float distance
 		{
 			get { return m_fDistance; }
-		}
-
-		public float fraction
-		{
-			get { return m_fFraction; }
 		}
 
 		// True when something was hit.
@@ -199,7 +181,6 @@ namespace UnityEngine
 				RaycastHit hit = new RaycastHit();
 				hit.m_Collider = col;
 				hit.m_fDistance = fEnter;
-				hit.m_vPoint = origin + vDir * fEnter;
 				listHits.Add(hit);
 			}
 			listHits.Sort((a, b) => a.m_fDistance.CompareTo(b.m_fDistance));
@@ -261,8 +242,6 @@ namespace UnityEngine
 				RaycastHit2D hit = new RaycastHit2D();
 				hit.m_Collider = col;
 				hit.m_fDistance = fEnter;
-				hit.m_fFraction = float.IsInfinity(distance) || distance == 0f ? 0f : fEnter / distance;
-				hit.m_vPoint = new Vector2(origin.x + vDir.x * fEnter, origin.y + vDir.y * fEnter);
 				listHits.Add(hit);
 			}
 			// Stable: colliders at the same distance keep the order they were made in.

@@ -103,14 +103,12 @@ namespace UnityEngine
 
 	public class Material : Object
 	{
-		private Shader m_Shader;
 		private Texture m_MainTexture;
 		private Color m_Color = Color.white;
 		private int m_nRenderQueue = -1;
 
 		public Material(Shader shader)
 		{
-			m_Shader = shader;
 			name = shader == null ? "" : shader.name;
 		}
 
@@ -118,17 +116,10 @@ namespace UnityEngine
 		{
 			if (source == null)
 				return;
-			m_Shader = source.m_Shader;
 			m_MainTexture = source.m_MainTexture;
 			m_Color = source.m_Color;
 			m_nRenderQueue = source.m_nRenderQueue;
 			name = source.name;
-		}
-
-		public Shader shader
-		{
-			get { return m_Shader; }
-			set { m_Shader = value; }
 		}
 
 		public Texture mainTexture

@@ -63,11 +63,6 @@ namespace UnityEngine
 			Resize(width, height, new Color(0.8f, 0.8f, 0.8f, 0.8f));
 		}
 
-		public TextureFormat format
-		{
-			get { return m_Format; }
-		}
-
 		private void Resize(int nWidth, int nHeight, Color fill)
 		{
 			m_nWidth = Math.Max(0, nWidth);
@@ -263,11 +258,6 @@ namespace UnityEngine
 		public int videoRotationAngle
 		{
 			get { return 0; }
-		}
-
-		public bool isPlaying
-		{
-			get { return m_bPlaying; }
 		}
 
 		public void Play()

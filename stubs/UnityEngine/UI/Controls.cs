@@ -45,18 +45,6 @@ namespace UnityEngine.UI
 			set { m_FillRect = value; }
 		}
 
-		public float minValue
-		{
-			get { return m_fMinValue; }
-			set { m_fMinValue = value; this.value = m_fValue; }
-		}
-
-		public float maxValue
-		{
-			get { return m_fMaxValue; }
-			set { m_fMaxValue = value; this.value = m_fValue; }
-		}
-
 		// Clamped to [minValue, maxValue].
 		public float value
 		{

@@ -53,8 +53,6 @@ namespace UnityEngine.UI
 		private int m_nFontSize = 14;
 		[SerializeField]
 		private float m_fLineSpacing = 1f;
-		[SerializeField]
-		private TextAnchor m_Alignment = TextAnchor.UpperLeft;
 
 		public virtual string text
 		{
@@ -78,12 +76,6 @@ namespace UnityEngine.UI
 		{
 			get { return m_fLineSpacing; }
 			set { m_fLineSpacing = value; }
-		}
-
-		public TextAnchor alignment
-		{
-			get { return m_Alignment; }
-			set { m_Alignment = value; }
 		}
 	}
 
@@ -142,19 +134,11 @@ namespace UnityEngine.UI
 	{
 		[SerializeField]
 		private Texture m_Texture;
-		[SerializeField]
-		private Rect m_UVRect = new Rect(0f, 0f, 1f, 1f);
 
 		public Texture texture
 		{
 			get { return m_Texture; }
 			set { m_Texture = value; }
-		}
-
-		public Rect uvRect
-		{
-			get { return m_UVRect; }
-			set { m_UVRect = value; }
 		}
 
 		public override Texture mainTexture

@@ -290,11 +290,6 @@ namespace UnityEngine
 			m_listFields.Add(new KeyValuePair<string, string>(fieldName ?? "", value ?? ""));
 		}
 
-		public void AddField(string fieldName, int i)
-		{
-			AddField(fieldName, i.ToString());
-		}
-
 		public Dictionary<string, string> headers
 		{
 			get
