@@ -169,28 +169,10 @@ namespace UnityEngine
 			return null;
 		}
 
-		public Component GetComponent(string type)
-		{
-			for (int i = 0; i < m_listComponents.Count; i++)
-			{
-				Component comp = m_listComponents[i];
-				if (!comp.m_bDestroyed && (comp.GetType().Name == type || comp.GetType().FullName == type))
-					return comp;
-			}
-			return null;
-		}
-
 		public T[] GetComponents<T>()
 		{
 			List<T> list = new List<T>();
 			CollectComponents(typeof(T), list);
-			return list.ToArray();
-		}
-
-		public Component[] GetComponents(Type type)
-		{
-			List<Component> list = new List<Component>();
-			CollectComponents(type, list);
 			return list.ToArray();
 		}
 
@@ -245,13 +227,6 @@ namespace UnityEngine
 		{
 			List<T> list = new List<T>();
 			CollectInChildren(typeof(T), includeInactive, list);
-			return list.ToArray();
-		}
-
-		public Component[] GetComponentsInChildren(Type type, bool includeInactive)
-		{
-			List<Component> list = new List<Component>();
-			CollectInChildren(type, includeInactive, list);
 			return list.ToArray();
 		}
 
