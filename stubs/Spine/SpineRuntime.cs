@@ -124,12 +124,9 @@ namespace Spine
 		public event AnimationState.CompleteDelegate Complete;
 
 		public Animation Animation { get { return animation; } }
-		public float Delay { get { return delay; } set { delay = value; } }
 		public float Time { get { return time; } set { time = value; } }
-		public float LastTime { get { return lastTime; } set { lastTime = value; } }
 		public float EndTime { get { return endTime; } set { endTime = value; } }
 		public float TimeScale { get { return timeScale; } set { timeScale = value; } }
-		public bool Loop { get { return loop; } set { loop = value; } }
 
 		internal void OnStart(AnimationState state, int index) { if (Start != null) Start(state, index); }
 		internal void OnEnd(AnimationState state, int index) { if (End != null) End(state, index); }
@@ -156,10 +153,6 @@ namespace Spine
 		private float timeScale = 1;
 
 		public AnimationState(SkeletonData data) { this.data = data; }
-
-		public SkeletonData Data { get { return data; } }
-
-		public float TimeScale { get { return timeScale; } set { timeScale = value; } }
 
 		/// <summary>
 		/// Moves every track's time on. A queued entry takes over once its delay has passed; a
@@ -230,13 +223,6 @@ namespace Spine
 
 				current.lastTime = current.time;
 			}
-		}
-
-		public void ClearTracks()
-		{
-			for (int i = 0, n = tracks.Count; i < n; i++)
-				ClearTrack(i);
-			tracks.Clear();
 		}
 
 		public void ClearTrack(int trackIndex)

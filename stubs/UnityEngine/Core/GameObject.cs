@@ -24,14 +24,6 @@ namespace UnityEngine
 		{
 		}
 
-		public GameObject(string name, params Type[] components) : this(name, true)
-		{
-			if (components == null)
-				return;
-			foreach (Type type in components)
-				AddComponent(type);
-		}
-
 		internal GameObject(string strName, bool bRegister)
 		{
 			m_strName = strName ?? "";
@@ -177,28 +169,10 @@ namespace UnityEngine
 			return null;
 		}
 
-		public Component GetComponent(string type)
-		{
-			for (int i = 0; i < m_listComponents.Count; i++)
-			{
-				Component comp = m_listComponents[i];
-				if (!comp.m_bDestroyed && (comp.GetType().Name == type || comp.GetType().FullName == type))
-					return comp;
-			}
-			return null;
-		}
-
 		public T[] GetComponents<T>()
 		{
 			List<T> list = new List<T>();
 			CollectComponents(typeof(T), list);
-			return list.ToArray();
-		}
-
-		public Component[] GetComponents(Type type)
-		{
-			List<Component> list = new List<Component>();
-			CollectComponents(type, list);
 			return list.ToArray();
 		}
 
@@ -223,11 +197,6 @@ namespace UnityEngine
 			if (ReferenceEquals(comp, null))
 				return default(T);
 			return (T)(object)comp;
-		}
-
-		public Component GetComponentInChildren(Type type)
-		{
-			return GetComponentInChildren(type, false);
 		}
 
 		public Component GetComponentInChildren(Type type, bool includeInactive)
@@ -258,18 +227,6 @@ namespace UnityEngine
 		{
 			List<T> list = new List<T>();
 			CollectInChildren(typeof(T), includeInactive, list);
-			return list.ToArray();
-		}
-
-		public Component[] GetComponentsInChildren(Type type)
-		{
-			return GetComponentsInChildren(type, false);
-		}
-
-		public Component[] GetComponentsInChildren(Type type, bool includeInactive)
-		{
-			List<Component> list = new List<Component>();
-			CollectInChildren(type, includeInactive, list);
 			return list.ToArray();
 		}
 
@@ -324,12 +281,6 @@ namespace UnityEngine
 		public static GameObject Find(string name)
 		{
 			return EngineHost.FindGameObject(name);
-		}
-
-		public static GameObject FindWithTag(string tag)
-		{
-			List<GameObject> list = EngineHost.FindGameObjectsWithTag(tag);
-			return list.Count > 0 ? list[0] : null;
 		}
 
 		public static GameObject[] FindGameObjectsWithTag(string tag)

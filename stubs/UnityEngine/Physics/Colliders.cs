@@ -12,7 +12,6 @@ namespace UnityEngine
 
 		[SerializeField]
 		private bool m_bEnabled = true;
-		public bool isTrigger;
 
 		public Collider()
 		{
@@ -108,12 +107,6 @@ namespace UnityEngine
 		[SerializeField]
 		private int m_nDirection = 1;
 
-		public Vector3 center
-		{
-			get { return m_vCenter; }
-			set { m_vCenter = value; }
-		}
-
 		public float radius
 		{
 			get { return m_fRadius; }
@@ -124,13 +117,6 @@ namespace UnityEngine
 		{
 			get { return m_fHeight; }
 			set { m_fHeight = value; }
-		}
-
-		// 0 = x, 1 = y, 2 = z: the axis the capsule lies along.
-		public int direction
-		{
-			get { return m_nDirection; }
-			set { m_nDirection = value; }
 		}
 
 		internal override void GetWorldBox(out Vector3 vMin, out Vector3 vMax)
@@ -148,7 +134,6 @@ namespace UnityEngine
 
 		[SerializeField]
 		private Vector2 m_vOffset = Vector2.zero;
-		public bool isTrigger;
 
 		public Collider2D()
 		{

@@ -23,8 +23,6 @@ namespace UnityEngine.UI
 			set { m_Material = value; }
 		}
 
-		public bool raycastTarget = true;
-
 		// RectTransform of the same GameObject (added on demand, like a UI object always has one).
 		public RectTransform rectTransform
 		{
@@ -39,15 +37,10 @@ namespace UnityEngine.UI
 		public virtual void SetNativeSize()
 		{
 		}
-
-		public virtual void SetAllDirty()
-		{
-		}
 	}
 
 	public abstract class MaskableGraphic : Graphic
 	{
-		public bool maskable = true;
 	}
 
 	public class Text : MaskableGraphic
@@ -60,8 +53,6 @@ namespace UnityEngine.UI
 		private int m_nFontSize = 14;
 		[SerializeField]
 		private float m_fLineSpacing = 1f;
-		[SerializeField]
-		private TextAnchor m_Alignment = TextAnchor.UpperLeft;
 
 		public virtual string text
 		{
@@ -85,12 +76,6 @@ namespace UnityEngine.UI
 		{
 			get { return m_fLineSpacing; }
 			set { m_fLineSpacing = value; }
-		}
-
-		public TextAnchor alignment
-		{
-			get { return m_Alignment; }
-			set { m_Alignment = value; }
 		}
 	}
 
@@ -149,19 +134,11 @@ namespace UnityEngine.UI
 	{
 		[SerializeField]
 		private Texture m_Texture;
-		[SerializeField]
-		private Rect m_UVRect = new Rect(0f, 0f, 1f, 1f);
 
 		public Texture texture
 		{
 			get { return m_Texture; }
 			set { m_Texture = value; }
-		}
-
-		public Rect uvRect
-		{
-			get { return m_UVRect; }
-			set { m_UVRect = value; }
 		}
 
 		public override Texture mainTexture
