@@ -1,6 +1,7 @@
 // Settings, photo, prologue and story (issue 20): the rules the jobs rest on.
 using System.Collections.Generic;
 using System.IO;
+using System.Text.Json.Nodes;
 using Game.Tests;
 using UnityEngine;
 using Xunit;
