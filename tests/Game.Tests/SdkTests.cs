@@ -23,20 +23,24 @@ namespace Game.Tests
 		public void SignInThroughTheLoginCodeStoresThePlayer()
 		{
 			TestHost.Fresh();
-			MakeMainScene();
-			CLoginGlobal login = EngineHost.CreateSceneObject("CLoginGlobal", typeof(CLoginGlobal)).GetComponent<CLoginGlobal>();
-			CLoginWrapper wrapper = SingletonNotCreate<CLoginWrapper>.Instance;
-			EngineHost.Step();
+			// The SDK signs in over the network: with a connection (the server stand-in's address).
+			TestHost.WithServer(() =>
+			{
+				MakeMainScene();
+				CLoginGlobal login = EngineHost.CreateSceneObject("CLoginGlobal", typeof(CLoginGlobal)).GetComponent<CLoginGlobal>();
+				CLoginWrapper wrapper = SingletonNotCreate<CLoginWrapper>.Instance;
+				EngineHost.Step();
 
-			login.StartCoroutine(login.corSignIn_DraveLio());
-			Assert.True(wrapper.IsBreak);
-			Assert.True(EngineHost.RunUntil(() => !wrapper.IsBreak, 10));
+				login.StartCoroutine(login.corSignIn_DraveLio());
+				Assert.True(wrapper.IsBreak);
+				Assert.True(EngineHost.RunUntil(() => !wrapper.IsBreak, 10));
 
-			Assert.True(wrapper.m_bDraveLioInitOk);
-			Assert.True(wrapper.isFenretoLogin);
-			Assert.False(string.IsNullOrEmpty(StatusManager.Instance.PlayerID));
-			Assert.Equal(StatusManager.Instance.PlayerID, CEncPlayerPreData.GetEncString(Singleton<MyGameInfo>.Instance.keyPlayerId, ""));
-			Assert.Equal(StatusManager.Instance.GameToken, CEncPlayerPreData.GetEncString(Singleton<MyGameInfo>.Instance.keyUserToken, ""));
+				Assert.True(wrapper.m_bDraveLioInitOk);
+				Assert.True(wrapper.isFenretoLogin);
+				Assert.False(string.IsNullOrEmpty(StatusManager.Instance.PlayerID));
+				Assert.Equal(StatusManager.Instance.PlayerID, CEncPlayerPreData.GetEncString(Singleton<MyGameInfo>.Instance.keyPlayerId, ""));
+				Assert.Equal(StatusManager.Instance.GameToken, CEncPlayerPreData.GetEncString(Singleton<MyGameInfo>.Instance.keyUserToken, ""));
+			});
 		}
 
 		// In game, a cancelled Facebook connection ends the wait without a Facebook account;
@@ -45,35 +49,39 @@ namespace Game.Tests
 		public void FacebookConnectCancelledOrConnectedInGame()
 		{
 			TestHost.Fresh();
-			MakeMainScene();
-			CLoginGlobal login = EngineHost.CreateSceneObject("CLoginGlobal", typeof(CLoginGlobal)).GetComponent<CLoginGlobal>();
-			CLoginWrapper wrapper = SingletonNotCreate<CLoginWrapper>.Instance;
-			EngineHost.Step();
-			wrapper.isInGameLogin = true;
-			wrapper.IsFbButtonClick = true;
-			try
+			// The SDK connects a channel over the network: with a connection (the server stand-in's address).
+			TestHost.WithServer(() =>
 			{
-				wrapper.IsBreak = true;
-				NMSession.NextResultCode = NMResult.NMRESULT_CODE_USER_CANCEL;
-				login.Login_Facebook();
-				Assert.True(EngineHost.RunUntil(() => !wrapper.IsBreak, 10));
-				Assert.Equal(NMResult.NMRESULT_CODE_USER_CANCEL, StatusManager.Instance.LastResult.Code);
-				Assert.False(wrapper.isFBLogin);
-				Assert.Equal("", StatusManager.Instance.FacebookID);
-				Assert.Equal("", CEncPlayerPreData.GetEncString(Singleton<MyGameInfo>.Instance.keyFacebookId, ""));
+				MakeMainScene();
+				CLoginGlobal login = EngineHost.CreateSceneObject("CLoginGlobal", typeof(CLoginGlobal)).GetComponent<CLoginGlobal>();
+				CLoginWrapper wrapper = SingletonNotCreate<CLoginWrapper>.Instance;
+				EngineHost.Step();
+				wrapper.isInGameLogin = true;
+				wrapper.IsFbButtonClick = true;
+				try
+				{
+					wrapper.IsBreak = true;
+					NMSession.NextResultCode = NMResult.NMRESULT_CODE_USER_CANCEL;
+					login.Login_Facebook();
+					Assert.True(EngineHost.RunUntil(() => !wrapper.IsBreak, 10));
+					Assert.Equal(NMResult.NMRESULT_CODE_USER_CANCEL, StatusManager.Instance.LastResult.Code);
+					Assert.False(wrapper.isFBLogin);
+					Assert.Equal("", StatusManager.Instance.FacebookID);
+					Assert.Equal("", CEncPlayerPreData.GetEncString(Singleton<MyGameInfo>.Instance.keyFacebookId, ""));
 
-				wrapper.IsBreak = true;
-				login.Login_Facebook();
-				Assert.True(EngineHost.RunUntil(() => !wrapper.IsBreak, 10));
-				Assert.True(wrapper.isFBLogin);
-				Assert.False(string.IsNullOrEmpty(StatusManager.Instance.FacebookID));
-				Assert.Equal(StatusManager.Instance.FacebookID, CEncPlayerPreData.GetEncString(Singleton<MyGameInfo>.Instance.keyFacebookId, ""));
-			}
-			finally
-			{
-				NMSession.NextResultCode = 0;
-				NMSession.GetInstance().DisconnectFromChannel(NMChannel.Facebook, null);
-			}
+					wrapper.IsBreak = true;
+					login.Login_Facebook();
+					Assert.True(EngineHost.RunUntil(() => !wrapper.IsBreak, 10));
+					Assert.True(wrapper.isFBLogin);
+					Assert.False(string.IsNullOrEmpty(StatusManager.Instance.FacebookID));
+					Assert.Equal(StatusManager.Instance.FacebookID, CEncPlayerPreData.GetEncString(Singleton<MyGameInfo>.Instance.keyFacebookId, ""));
+				}
+				finally
+				{
+					NMSession.NextResultCode = 0;
+					NMSession.GetInstance().DisconnectFromChannel(NMChannel.Facebook, null);
+				}
+			});
 		}
 
 		// The combo mana lives in the native library behind a handle of ComboBomManager's own.

@@ -20,6 +20,8 @@ namespace Game.Tests
 		public void NewUserReachesTheMapOnlineAndTheSecondRunIsTheSamePlayer()
 		{
 			TestHost.Fresh();
+			string strUid = null;
+			int nHeart = 0;
 			TestHost.WithServer(() =>
 			{
 				// The new user's first stage opens by itself once the map is up, so the run may end in the game.
@@ -27,7 +29,7 @@ namespace Game.Tests
 				Assert.True(SingletonNotCreate<CSceneChageManager>.Instance.m_bMapSceneFirstStartOk);
 				Assert.True(Singleton<MyInfo>.Instance.isOnline);
 				Assert.Single(GameServer.PlayerStore.All());
-				string strUid = (string)GameServer.PlayerStore.All()[0]["uid"];
+				strUid = (string)GameServer.PlayerStore.All()[0]["uid"];
 				Assert.Equal(strUid, CFileManger.mcd_userInfo.strUser_no);
 				Assert.Equal(33, CFileManger.Instance.listStageMapInfo.Count);
 				Assert.True(File.Exists(Path.Combine(CPathManger.getBasePath(), "fStagePlay1K15.dat")));
@@ -37,7 +39,33 @@ namespace Game.Tests
 				Assert.Equal("MapScene", Application.loadedLevelName);
 				Assert.Single(GameServer.PlayerStore.All());
 				Assert.Equal(strUid, CFileManger.mcd_userInfo.strUser_no);
+				nHeart = CFileManger.mcd_userInfo.iHeart;
 			});
+
+			// With no connection (no GAME_WEB_BASE) the SDK's sign-in fails as well: the player goes offline by
+			// the code's own path and plays from the save on the map, where a stage opens.
+			RunStart(600);
+			Assert.Equal("MapScene", Application.loadedLevelName);
+			Assert.False(Singleton<MyInfo>.Instance.isOnline);
+			Assert.Equal(strUid, CFileManger.mcd_userInfo.strUser_no);
+			Assert.Equal(nHeart, CFileManger.mcd_userInfo.iHeart);
+			Commands.Run("tap Map_StageButton_1 CMapStageButtonManager.OnPress true");
+			Commands.Run("tap Map_StageButton_1 CMapStageButtonManager.OnPress false");
+			Commands.Run("wait 60");
+			Assert.NotNull(UnityEngine.Object.FindObjectOfType<CPopupReadyStage>());
+
+			// A new user with no connection stays at the connection alert, which shows Retry alone (the new
+			// user's taps press no hidden button); Retry fails again, close opens the exit popup.
+			TestHost.Fresh();
+			RunStart(600);
+			KaKaoAlertMessage alert = UnityEngine.Object.FindObjectOfType<KaKaoAlertMessage>();
+			Assert.False(alert.m_ButtonDown.activeSelf);
+			Commands.Run("tap KaKaoAlertMessage.Click_UpButton");
+			Commands.Run("wait 120");
+			Assert.False(UnityEngine.Object.FindObjectOfType<KaKaoAlertMessage>().m_ButtonDown.activeSelf);
+			Commands.Run("tap KaKaoAlertMessage.Click_CloseButton");
+			Commands.Run("wait 30");
+			Assert.NotNull(UnityEngine.Object.FindObjectOfType<CExitManager>());
 		}
 	}
 }

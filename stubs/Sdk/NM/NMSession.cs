@@ -8,8 +8,9 @@ using UnityEngine;
 /// Plays the SDK's session for a plain local account on this device: sign-in makes (or reloads)
 /// one player id, and connecting a channel (Facebook, Kakao ...) gives that account a channel id.
 /// Nothing is sent anywhere. The ids are kept in PlayerPrefs as the SDK keeps its own, so the
-/// same device signs in as the same player next time. Every answer goes through the callback on a
-/// later frame (SdkCallbackRunner).
+/// same device signs in as the same player next time. With no network, sign-in and channel
+/// connections fail (TakeNetworkResult). Every answer goes through the callback on a later frame
+/// (SdkCallbackRunner).
 /// </summary>
 public class NMSession
 {
@@ -91,7 +92,7 @@ public class NMSession
 
 	public void SignIn(SignInDelegate onSignIn)
 	{
-		NMResult result = TakeResult();
+		NMResult result = TakeNetworkResult();
 		List<NMChannelConnectOption> listOption;
 		if (result.IsSuccess())
 		{
@@ -110,7 +111,7 @@ public class NMSession
 
 	public void ConnectToChannel(NMChannel channel, ConnectToChannelDelegate onConnect)
 	{
-		NMResult result = TakeResult();
+		NMResult result = TakeNetworkResult();
 		List<NMChannelConnectOption> listOption;
 		if (result.IsSuccess())
 		{
@@ -215,6 +216,18 @@ public class NMSession
 
 		NextResultCode = 0;
 		return new NMResult(nCode, "Failed");
+	}
+
+	/// <summary>
+	/// The answer of a call that goes to the SDK's server (sign-in, channel connections): with no
+	/// network (no GAME_WEB_BASE, Application.internetReachability) a network failure, as on a device
+	/// with no connection; else TakeResult's.
+	/// </summary>
+	static NMResult TakeNetworkResult()
+	{
+		if (Application.internetReachability == NetworkReachability.NotReachable)
+			return new NMResult((int)NMResult.NMResultCode.GENERAL_ERROR, "Network not reachable");
+		return TakeResult();
 	}
 
 	/// <summary>
