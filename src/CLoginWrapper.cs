@@ -219,9 +219,8 @@ public class CLoginWrapper : SingletonNotCreate<CLoginWrapper>
 	public IEnumerator setUserInitToGameSever()
 	{
 		yield return StartCoroutine(Singleton<CDataManager>.Instance.setKakaoUserInfoToGameServer(false));
-		// 로그인 결과가 하트 타이머를 멈춘다 (Init_Loop). 소셜 로그인은 CLoginGlobal 이 다시 켜고, 그 밖은 type 2 로그인처럼 여기서 켠다.
-		if (!isFBLogin)
-			SingletonNotCreate<CHeartManager>.Instance.StartCheckTimes();
+		// 로그인 결과가 하트 타이머를 멈춘다 (Init_Loop): 게스트도 소셜 로그인도 type 2 로그인처럼 여기서 다시 켠다.
+		SingletonNotCreate<CHeartManager>.Instance.StartCheckTimes();
 	}
 
 	public void GetRegistrationID()

@@ -10,8 +10,8 @@ namespace Game.Tests
 	// Issue 18: the shop and lives.
 	public class ShopTests
 	{
-		// The heart timer on the map from the start: a player short of hearts sees a heart come back once
-		// the login's refresh time (hearts.json, 120 s) has passed, and the HUD counts down. Unlimited
+		// The heart timer on the map from the start: a player short of hearts (a guest, then a social player)
+		// sees a heart come back once the login's refresh time (hearts.json, 120 s) has passed, and the HUD counts down. Unlimited
 		// hearts count down and run out.
 		[Fact]
 		public void ASpentHeartComesBackAfterTheRefreshTime()
@@ -28,6 +28,28 @@ namespace Game.Tests
 				Assert.Matches("^0[01]:[0-5][0-9]$", CMapUIManager.Instance.Text_HeartTime.text);
 				Commands.Run("wait 1900");
 				Assert.Equal(4, CFileManger.mcd_userInfo.iHeart);
+
+				// A social player's too (the title's Facebook button): the title's login restarts the timer.
+				TestHost.Fresh();
+				TestHost.NewSdkSession();
+				try
+				{
+					Program.Run(30, new List<string> { "wait TitleScene", "wait 300", "tap CFBLoginButton.OnClick", "wait MapScene", "wait 300" });
+					JsonObject social = PlayerStore.Find(CFileManger.mcd_userInfo.strUser_no);
+					social["heart"] = 2;
+					social["heartTime"] = DateTimeOffset.UtcNow.ToUnixTimeSeconds() + 120;
+					PlayerStore.Save(social);
+					EngineHost.Reset();
+					Program.Run(60, new List<string> { "wait MapScene" });
+					Assert.True(SingletonNotCreate<CLoginWrapper>.Instance.isFBLogin);
+					Assert.Equal(2, CFileManger.mcd_userInfo.iHeart);
+					Commands.Run("wait 3700");
+					Assert.Equal(3, CFileManger.mcd_userInfo.iHeart);
+				}
+				finally
+				{
+					TestHost.NewSdkSession();
+				}
 
 				CFileManger.mcd_userInfo.strHeart_unlimited = "20";
 				CHeartManager.Instance.StartCheckTimes();

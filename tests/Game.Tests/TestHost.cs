@@ -52,6 +52,14 @@ namespace Game.Tests
 			}
 		}
 
+		// The SDK's session and the ids the game read from it live in statics, a process's: a new device's for a
+		// test that signs in with a social account, and again after it for the tests after.
+		public static void NewSdkSession()
+		{
+			typeof(StatusManager).GetField("_instance", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
+			typeof(NMSession).GetField("s_instance", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
+		}
+
 		public static void Fresh()
 		{
 			EngineHost.Reset();
