@@ -22,6 +22,35 @@ public class SettingsTests
 		GameServer.Handlers.AddSettings(login, player);
 		Assert.Equal(1, (int)login["allowNoticePush"]);
 		Assert.Equal(0, (int)login["pictureStatus"]);
+
+		// From the start, as a social player (the title's Facebook button): the game alarm switched off is kept
+		// by the SDK (its push consent) and stays off at the next start, whose next 10090 keeps allowGamePush 0.
+		// Delete account's Yes withdraws the account (10091), goes to the title, and the next start is a new uid.
+		TestHost.Fresh();
+		TestHost.NewSdkSession();
+		TestHost.WithServer(() =>
+		{
+			Program.Run(30, new List<string> { "wait TitleScene", "wait 300", "tap CFBLoginButton.OnClick", "wait MapScene", "wait 300", "tap CPopupReadyStage.OnCloseClick",
+				"wait MapScene", "wait 30", "tap CMainSceneManager.Create_PopupSetting", "wait 30", "tap Popup_KakaoSetting.Click_AlramButton", "tap Popup_KakaoSetting.Click_PhotoAllButton", "wait 60" });
+			string strUid = CFileManger.mcd_userInfo.strUser_no;
+			Assert.Equal(0, (int)GameServer.PlayerStore.Find(strUid)["settings"]["allowGamePush"]);
+			EngineHost.Reset();
+			List<string> list = new List<string>(s_listReturning);
+			list.AddRange(new[] { "tap CMainSceneManager.Create_PopupSetting", "wait 30", "tap Popup_KakaoSetting.Click_PhotoAllButton", "wait 60" });
+			RunInANewProcess(list);
+			Assert.Single(GameServer.PlayerStore.All());
+			Assert.Equal(0, (int)GameServer.PlayerStore.Find(strUid)["settings"]["allowGamePush"]);
+
+			list.AddRange(new[] { "tap Popup_KakaoSetting.Click_DeleteAccountButton", "wait 30", "tap KaKaoMessage.Click_ButtonYes", "wait 300" });
+			Program.Run(30, list);
+			Assert.False(CMainSceneManager.Instance.m_stSetup.bGamePush);
+			Assert.Equal(1, (int)GameServer.PlayerStore.Find(strUid)["withdrawal"]);
+			Assert.Equal("TitleScene", Application.loadedLevelName);
+			EngineHost.Reset();
+			Program.Run(30, new List<string> { "wait MapScene" });
+			Assert.Equal(2, GameServer.PlayerStore.All().Count);
+			Assert.NotEqual(strUid, CFileManger.mcd_userInfo.strUser_no);
+		});
 	}
 
 	// A photo share earns the reward once (rewardType 1, then 0).
@@ -33,6 +62,22 @@ public class SettingsTests
 		Assert.Equal(1, (int)GameServer.Handlers.T56(form, player)["rewardType"]);
 		Assert.Equal(0, (int)GameServer.Handlers.T56(form, player)["rewardType"]);
 		Assert.Equal(5L, GameServer.Handlers.Num(player, "ruby"));
+	}
+
+	// A start in a process of its own, on the same save and server: the SDK's state on the device is what its
+	// prefs keep (the stand-ins' memory goes with the process, as an app's does).
+	static void RunInANewProcess(List<string> listCommands)
+	{
+		System.Diagnostics.ProcessStartInfo info = new System.Diagnostics.ProcessStartInfo("dotnet", "\"" + typeof(Program).Assembly.Location + "\" 30");
+		info.RedirectStandardInput = true;
+		info.RedirectStandardOutput = true;
+		using (System.Diagnostics.Process process = System.Diagnostics.Process.Start(info))
+		{
+			process.StandardInput.Write(string.Join("\n", listCommands) + "\n");
+			process.StandardInput.Close();
+			process.StandardOutput.ReadToEnd();
+			process.WaitForExit();
+		}
 	}
 
 	static readonly List<string> s_listReturning = new List<string> { "wait MapScene", "wait 60", "tap CTitleTouchManager.OnPressTouch", "wait 30" };

@@ -57,11 +57,15 @@ public static class NMKakao
 	}
 
 	/// <summary>
-	/// Withdraws the account from the game: the SDK forgets it, so the next sign-in is a new player.
+	/// Withdraws the signed-in account from the game (whatever channel it signed in with): the SDK
+	/// forgets it, so the next sign-in is a new player. Fails when no account is signed in.
 	/// </summary>
 	public static void Unregister(UnregisterDelegate onUnregister)
 	{
-		NMResult result = NMSession.TakeChannelResult(NMChannel.Kakao, "Unregister", RESULT_GENERAL_ERROR);
+		NMResult result = NMSession.TakeResult();
+		if (result.IsSuccess() && (NMSession.GetInstance() == null || NMSession.GetInstance().GetPlayerID() == string.Empty))
+			result = new NMResult(RESULT_GENERAL_ERROR, "Not signed in");
+		Debug.Log("[NMKakao] Unregister : " + result);
 		if (result.IsSuccess())
 			NMSession.GetInstance().ForgetAccount();
 

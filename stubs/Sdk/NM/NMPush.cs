@@ -4,9 +4,10 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// Keeps the player's push settings for this run (all pushes on until set otherwise, per
-/// notification id as well), accepts push messages (logged, sent nowhere) and numbers local
-/// notifications, which are logged and never shown: there is no notification tray here.
+/// Keeps the player's push consent on the device (in PlayerPrefs, as NMSession keeps the player id;
+/// on until set otherwise) and the settings per notification id for this run, accepts push messages
+/// (logged, sent nowhere) and numbers local notifications, which are logged and never shown: there
+/// is no notification tray here.
 /// </summary>
 public static class NMPush
 {
@@ -15,7 +16,7 @@ public static class NMPush
 	public delegate void SetUsePushNotificationDelegate(NMResult result);
 	public delegate void SendPushNotificationDelegate(NMResult result);
 
-	static bool s_bUse = true;
+	const string KEY_USE = "NMPush.Use";
 	static Dictionary<int, bool> s_dicUseByID = new Dictionary<int, bool>();
 	static int s_nLastLocalID = 0;
 	static HashSet<int> s_setLocalID = new HashSet<int>();
@@ -23,7 +24,7 @@ public static class NMPush
 	public static void GetUsePushNotification(GetUsePushNotificationDelegate onGet)
 	{
 		NMResult result = Answer("GetUsePushNotification");
-		bool bUse = s_bUse;
+		bool bUse = PlayerPrefs.GetInt(KEY_USE, 1) == 1;
 		if (onGet != null)
 			SdkCallbackRunner.Post(delegate { onGet(result, bUse); });
 	}
@@ -46,7 +47,10 @@ public static class NMPush
 	{
 		NMResult result = Answer("SetUsePushNotification " + bUse);
 		if (result.IsSuccess())
-			s_bUse = bUse;
+		{
+			PlayerPrefs.SetInt(KEY_USE, bUse ? 1 : 0);
+			PlayerPrefs.Save();
+		}
 		if (onSet != null)
 			SdkCallbackRunner.Post(delegate { onSet(result); });
 	}
