@@ -2397,6 +2397,7 @@ public class CMapManager : SingletonNotCreate<CMapManager>
 	/// </summary>
 	private IEnumerator SetMapCharacterPos(bool bCompareType, int nIdx) 
 	{
+		SingletonNotCreate<CMainSceneManager>.Instance.Destroy_AniPopupResult();
 		if (Singleton<MyInfo>.Instance.iResult_Index == 0 || Singleton<MyInfo>.Instance.iResult_Index == 2)
 		{
 			m_ObjMapSelectCharacter.transform.localPosition = GetMapButtonPos(nIdx);
