@@ -38,8 +38,10 @@ namespace Game.Tests
 				Commands.Run("tap CTalkManager.Click_SkipButton");
 				Commands.Run("wait 60");
 				Assert.True(SingletonNotCreate<CGameManager>.Instance.canTouch);
-				foreach (string strCommand in new[] { "swipe 500 640 200 640", "wait 60", "swipe 360 900 360 300", "wait 300", "swipe 200 640 560 640", "wait 20", "swipe 360 900 360 300", "wait 300" })
-					Commands.Run(strCommand);
+				// each piece moved to the left wall and dropped (jobs/episode.txt's first six)
+				for (int i = 0; i < 6; i++)
+					foreach (string strCommand in new[] { "swipe 500 640 200 640", "wait 20", "swipe 360 900 360 300", "wait 300" })
+						Commands.Run(strCommand);
 				Assert.True(boss.S_hp < 800);
 			});
 			System.Environment.SetEnvironmentVariable("GAME_RANDOM_SEED", null);

@@ -15,11 +15,11 @@ namespace Game.Tests
 				Commands.Run(strCommand);
 		}
 
-		// Stage 1 as an ordinary stage (its tutorial marked done), play started by a sideways swipe.
+		// Stage 1 as an ordinary stage (its tutorial marked done), play started by a touch (a turn).
 		static CGameManager StartStageOne()
 		{
 			CEncPlayerPreData.SetEncInt(CNewTutorialManager.KEY_IS_TUTORIAL_FIRST, 0);
-			Program.Run(30, new List<string> { "wait GameScene", "wait 200", "swipe 500 640 200 640", "wait 60" });
+			Program.Run(30, new List<string> { "wait GameScene", "wait 200", "touch 200 640", "wait 60" });
 			return SingletonNotCreate<CGameManager>.Instance;
 		}
 
@@ -33,9 +33,9 @@ namespace Game.Tests
 				CUIButtonExit buttons = SingletonNotCreate<CUIButtonExit>.Instance;
 				Assert.Equal(new[] { emMissonType.emMissonType_allBlockDestory }, Array.FindAll(game.missonTypes, t => t != emMissonType.emMissonType_Empty));
 
-				// Each drop spends one move; the pieces dropped apart pop nothing.
+				// Each drop spends one move; the pieces, turned and dropped where they start, pop nothing.
 				int nMoves = game.S_allBlockCount;
-				Run("swipe 360 900 360 300", "wait 240", "swipe 200 640 560 640", "wait 20", "swipe 360 900 360 300", "wait 240");
+				Run("swipe 360 900 360 300", "wait 240", "touch 200 640", "wait 20", "swipe 360 900 360 300", "wait 240");
 				Assert.Equal(nMoves - 2, game.S_allBlockCount);
 				Assert.Equal(0, game.numExplosionTotalBlocks);
 

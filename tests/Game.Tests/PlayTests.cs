@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Text.Json.Nodes;
 using UnityEngine;
 using Xunit;
@@ -32,8 +33,10 @@ namespace Game.Tests
 			TestHost.Fresh();
 			TestHost.WithServer(delegate
 			{
-				// A new user: the map starts stage 1 by itself; a sideways swipe starts play.
+				// A new user: the map starts stage 1 by itself; a sideways swipe starts play and moves the piece
+				// a column for each 92 px (GameScene.txt's objStandardPos), from its start (-1.08) to the left wall.
 				Program.Run(30, new List<string> { "wait GameScene", "wait 200", "swipe 500 640 200 640", "wait 60" });
+				Assert.Equal(-3.24, SingletonNotCreate<CGameManager>.Instance.ListNewBlock.Min(block => block.transform.position.x), 2);
 				Assert.Equal("MapScene", Application.loadedLevelName);
 				Assert.Equal(CSceneChageManager.emSceneType.MapToGameScene, SingletonNotCreate<CSceneChageManager>.Instance.emType);
 				Assert.True(SingletonNotCreate<CGameManager>.Instance.canTouch);
@@ -57,9 +60,10 @@ namespace Game.Tests
 			TestHost.Fresh();
 			TestHost.WithServer(delegate
 			{
-				// Stage 1 as an ordinary stage (its tutorial marked done), its moves nearly used.
+				// Stage 1 as an ordinary stage (its tutorial marked done), its moves nearly used; a touch (a turn)
+				// starts play, the pieces dropped where they start.
 				CEncPlayerPreData.SetEncInt(CNewTutorialManager.KEY_IS_TUTORIAL_FIRST, 0);
-				Program.Run(30, new List<string> { "wait GameScene", "wait 200", "swipe 500 640 200 640", "wait 60" });
+				Program.Run(30, new List<string> { "wait GameScene", "wait 200", "touch 200 640", "wait 60" });
 				SingletonNotCreate<CGameManager>.Instance.S_allBlockCount = 0;
 				Assert.True(DropUntil(() => UnityEngine.Object.FindObjectOfType<Popup_KaKaoRelay>() != null, 4));
 				Assert.False(SingletonNotCreate<CGameManager>.Instance.canTouch);
@@ -72,7 +76,7 @@ namespace Game.Tests
 				// Retry: stage ready in the game, a new game of the stage; out of moves again, the
 				// continue bought with rubies gives the continue item's moves and play goes on.
 				// The achievement done on the way (the server's achieveName) opens its finish popup first.
-				Run("tap CPopupResultFail.OnReStartClick", "wait 120", "tap CPopupAchievementFinish.Click_CloseButton", "wait 120", "tap CPopupReadyStage.OnStartClick", "wait 400", "swipe 500 640 200 640", "wait 60");
+				Run("tap CPopupResultFail.OnReStartClick", "wait 120", "tap CPopupAchievementFinish.Click_CloseButton", "wait 120", "tap CPopupReadyStage.OnStartClick", "wait 400", "touch 200 640", "wait 60");
 				CGameManager game = SingletonNotCreate<CGameManager>.Instance;
 				Assert.Equal(CSceneChageManager.emSceneType.GameToGameScene, SingletonNotCreate<CSceneChageManager>.Instance.emType);
 				game.S_allBlockCount = 0;
