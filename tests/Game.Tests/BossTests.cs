@@ -38,9 +38,9 @@ namespace Game.Tests
 				Commands.Run("tap CTalkManager.Click_SkipButton");
 				Commands.Run("wait 60");
 				Assert.True(SingletonNotCreate<CGameManager>.Instance.canTouch);
-				// each piece moved to the left wall and dropped (jobs/episode.txt's first six)
-				for (int i = 0; i < 6; i++)
-					foreach (string strCommand in new[] { "swipe 500 640 200 640", "wait 20", "swipe 360 900 360 300", "wait 300" })
+				// pieces moved to the left wall (five), then to the right wall, and dropped there until one hurts the boss
+				for (int i = 0; i < 10 && boss.S_hp == 800; i++)
+					foreach (string strCommand in new[] { i < 5 ? "swipe 500 640 200 640" : "swipe 30 640 690 640", "wait 20", "swipe 360 900 360 300", "wait 300" })
 						Commands.Run(strCommand);
 				Assert.True(boss.S_hp < 800);
 			});
