@@ -105,9 +105,9 @@ namespace Game.Tests
 		}
 
 		// The test bot job: the test build's web page starts a replay (the Player's tap stands in for its call);
-		// the bot plays stage 3 by itself, with no finger, until its moves run out and the continue popup opens.
+		// the bot plays stage 3 by itself, with no finger, moving the pieces to where they match, to its clear.
 		[Fact]
-		public void TestBotPlaysStageThreeByItselfUntilItsMovesRunOut()
+		public void TestBotPlaysStageThreeByItselfToItsClear()
 		{
 			TestHost.Fresh();
 			TestHost.WithServer(delegate
@@ -116,9 +116,9 @@ namespace Game.Tests
 				Program.Run(30, new List<string> { "wait MapScene", "wait 60", "tap Map_StageButton_3 CMapStageButtonManager.OnPress true",
 					"tap Map_StageButton_3 CMapStageButtonManager.OnPress false", "wait 90", "tap CPopupReadyStage.OnStartClick", "wait GameScene", "wait 200",
 					"tap CTBotManager.OnGetReplayInfo {\"runId\":\"1\",\"resultId\":\"1\",\"gameServer\":\"\",\"userNo\":\"1001\",\"playKey\":\"1\"}" });
-				for (int i = 0; i < 10 && UnityEngine.Object.FindObjectOfType<Popup_KaKaoRelay>() == null; i++)
+				for (int i = 0; i < 10 && UnityEngine.Object.FindObjectOfType<CPopupResultClear>() == null; i++)
 					Run("wait 300", "tap CToastManager.OnClickOk");
-				Assert.NotNull(UnityEngine.Object.FindObjectOfType<Popup_KaKaoRelay>());
+				Assert.NotNull(UnityEngine.Object.FindObjectOfType<CPopupResultClear>());
 				Assert.True(SingletonNotCreate<CTBotManager>.Instance.m_bIsTBOTReplayStart);
 			});
 		}
