@@ -27,6 +27,7 @@ namespace Game.Tests
 				EngineHost.Reset();
 				Program.Run(60, new List<string> { "wait MapScene" });
 				EngineHost.Reset();
+				TestHost.SeedRandom(17);
 				Program.Run(60, new List<string> { "wait MapScene", "wait 60",
 					"tap Map_StageButton_15 CMapStageButtonManager.OnPress true", "tap Map_StageButton_15 CMapStageButtonManager.OnPress false",
 					"wait 60", "tap CPopupReadyStage.Click_BossDifficult 1", "wait GameScene", "wait 200" });
@@ -40,7 +41,7 @@ namespace Game.Tests
 				Commands.Run("tap CTalkManager.Click_SkipButton");
 				Commands.Run("wait 60");
 				Assert.True(SingletonNotCreate<CGameManager>.Instance.canTouch);
-				PlayToTheClear(boss);
+				TestHost.PlayToTheClear(boss);
 				Assert.True(boss.S_hp < 720);
 
 				// Played to the clear: the harder difficulty's 300 gold stays spent (1000 - 300 + the clear's 100) on the
@@ -71,10 +72,11 @@ namespace Game.Tests
 					p["ruby"] = 30;
 					p["episodes"] = JsonNode.Parse("{\"2\":{\"status\":\"1\",\"method\":\"1\",\"ruby\":10,\"openTime\":\"2026-12-01 00:00:00\"}}");
 				});
+				TestHost.SeedRandom(17);
 				Program.Run(30, new List<string> { "wait MapScene", "wait 60",
 					"tap Map_StageButton_30 CMapStageButtonManager.OnPress true", "tap Map_StageButton_30 CMapStageButtonManager.OnPress false",
 					"wait 60", "tap CPopupReadyStage.Click_BossDifficult 0", "wait GameScene", "wait 200", "tap CTalkManager.Click_SkipButton", "wait 60" });
-				PlayToTheClear(SingletonNotCreate<CBossController>.Instance);
+				TestHost.PlayToTheClear(SingletonNotCreate<CBossController>.Instance);
 				foreach (string strCommand in new[] { "tap CPopupResultClear.OnCloseClick", "wait MapScene", "wait 300",
 					"tap CNewEpisodeManager.Click_ButtonOk", "wait 300", "tap CPopupTicket.Click_ButtonBuyOpen", "wait 100",
 					"tap CPopupBuyEpisode.Click_BuyEpisodeButton", "wait 300" })
@@ -85,17 +87,6 @@ namespace Game.Tests
 				Assert.NotNull(Object.FindObjectOfType<CNewEpisodeManager>());
 			});
 			System.Environment.SetEnvironmentVariable("GAME_RANDOM_SEED", null);
-		}
-
-		// As jobs/episode.txt plays a boss: pieces to the left wall (six), then to the right wall, each dropped there,
-		// until the boss is beaten; its closing talk skipped, the clear.
-		static void PlayToTheClear(CBossController boss)
-		{
-			for (int i = 0; i < 20 && boss.S_hp > 0; i++)
-				foreach (string strCommand in new[] { i < 6 ? "swipe 500 640 200 640" : "swipe 30 640 690 640", "wait 20", "swipe 360 900 360 300", "wait 300" })
-					Commands.Run(strCommand);
-			Commands.Run("tap CTalkManager.Click_SkipButton");
-			Commands.Run("wait 600");
 		}
 	}
 }

@@ -154,13 +154,13 @@ public class SettingsTests
 				EngineHost.Reset();
 				Program.Run(60, new List<string> { "wait MapScene" });
 				EngineHost.Reset();
+				TestHost.SeedRandom(17);
 				Program.Run(60, new List<string> { "wait MapScene", "wait 60", "tap Map_StageButton_" + arrBook[0] + " CMapStageButtonManager.OnPress true",
 					"tap Map_StageButton_" + arrBook[0] + " CMapStageButtonManager.OnPress false", "wait 60", "tap CPopupReadyStage.Click_BossDifficult 0", "wait GameScene",
-					"wait 200", "tap CTalkManager.Click_SkipButton", "wait 60", "swipe 500 640 200 640", "wait 60", "swipe 360 900 360 300", "wait 300",
-					"swipe 200 640 560 640", "wait 20", "swipe 360 900 360 300", "wait 300", "swipe 560 640 200 640", "wait 20", "swipe 360 900 360 300", "wait 300",
-					"swipe 360 900 360 300", "wait 300", "swipe 200 640 560 640", "swipe 200 640 560 640", "wait 20", "swipe 360 900 360 300", "wait 300",
-					"tap CTalkManager.Click_SkipButton", "wait 600", "tap CPopupResultClear.OnCloseClick", "wait MapScene", "wait 300",
-					"tap CNewEpisodeManager.Click_ButtonOk", "wait 300" });
+					"wait 200", "tap CTalkManager.Click_SkipButton", "wait 60" });
+				TestHost.PlayToTheClear(SingletonNotCreate<CBossController>.Instance);
+				foreach (string strCommand in new[] { "tap CPopupResultClear.OnCloseClick", "wait MapScene", "wait 300", "tap CNewEpisodeManager.Click_ButtonOk", "wait 300" })
+					Commands.Run(strCommand);
 				Assert.Equal("Story book " + arrBook[1] + ", page 1 (placeholder).", Object.FindObjectOfType<CPopupStoryBookManager>().m_UITextStoryBook.text);
 				foreach (string strCommand in new[] { "tap CPopupStoryBookManager.Click_Button", "wait 40", "tap CPopupStoryBookManager.Click_Button", "wait 5", "tap CPopupStoryBookManager.Click_Button", "wait 40" })
 					Commands.Run(strCommand);

@@ -82,5 +82,35 @@ namespace Game.Tests
 			Program.Run(60, new List<string> { "wait MapScene" });
 			EngineHost.Reset();
 		}
+
+		// A job's start with GAME_RANDOM_SEED set: UnityEngine.Random is seeded again by each EngineHost.Reset, the game's
+		// Well512 only once a process, so earlier tests leave it elsewhere; put back as its static constructor seeds it.
+		public static void SeedRandom(int nSeed)
+		{
+			Environment.SetEnvironmentVariable("GAME_RANDOM_SEED", nSeed.ToString());
+			System.Reflection.BindingFlags flags = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static;
+			uint[] arrState = (uint[])typeof(Well512).GetField("state", flags).GetValue(null);
+			uint seed = (uint)nSeed;
+			for (int i = 0; i < 16; i++)
+			{
+				seed += 0x9E3779B9u;
+				uint z = seed;
+				z = (z ^ (z >> 16)) * 0x85EBCA6Bu;
+				z = (z ^ (z >> 13)) * 0xC2B2AE35u;
+				arrState[i] = z ^ (z >> 16);
+			}
+			typeof(Well512).GetField("index", flags).SetValue(null, 0u);
+		}
+
+		// As jobs/episode.txt plays a boss: pieces to the left wall (six), then to the right wall, each dropped there,
+		// until the boss is beaten; its closing talk skipped, the clear.
+		public static void PlayToTheClear(CBossController boss)
+		{
+			for (int i = 0; i < 20 && boss.S_hp > 0; i++)
+				foreach (string strCommand in new[] { i < 6 ? "swipe 500 640 200 640" : "swipe 30 640 690 640", "wait 20", "swipe 360 900 360 300", "wait 300" })
+					Commands.Run(strCommand);
+			Commands.Run("tap CTalkManager.Click_SkipButton");
+			Commands.Run("wait 600");
+		}
 	}
 }
