@@ -1,6 +1,5 @@
-using System;
+using System.Collections.Generic;
 using System.IO;
-using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -10,12 +9,6 @@ namespace Game.Tests
 	// bundles, sign-in, guest start, 10002 login, 10010, map; a second run continues as the same player.
 	public class StartTests
 	{
-		static void RunStart(int nFrames)
-		{
-			MethodInfo main = Assembly.Load("Player").GetType("Program").GetMethod("Main", BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public);
-			main.Invoke(null, new object[] { new[] { nFrames.ToString() } });
-		}
-
 		[Fact]
 		public void NewUserReachesTheMapOnlineAndTheSecondRunIsTheSamePlayer()
 		{
@@ -25,17 +18,23 @@ namespace Game.Tests
 			TestHost.WithServer(() =>
 			{
 				// The new user's first stage opens by itself once the map is up, so the run may end in the game.
-				RunStart(2000);
+				Program.Run(2000, new List<string>());
 				Assert.True(SingletonNotCreate<CSceneChageManager>.Instance.m_bMapSceneFirstStartOk);
 				Assert.True(Singleton<MyInfo>.Instance.isOnline);
 				Assert.Single(GameServer.PlayerStore.All());
 				strUid = (string)GameServer.PlayerStore.All()[0]["uid"];
 				Assert.Equal(strUid, CFileManger.mcd_userInfo.strUser_no);
+				// The SDK's sign-in through the login code (CLoginGlobal.corSignIn_DraveLio): its ids kept in the prefs.
+				Assert.True(SingletonNotCreate<CLoginWrapper>.Instance.m_bDraveLioInitOk);
+				Assert.True(SingletonNotCreate<CLoginWrapper>.Instance.isFenretoLogin);
+				Assert.False(string.IsNullOrEmpty(StatusManager.Instance.PlayerID));
+				Assert.Equal(StatusManager.Instance.PlayerID, CEncPlayerPreData.GetEncString(Singleton<MyGameInfo>.Instance.keyPlayerId, ""));
+				Assert.Equal(StatusManager.Instance.GameToken, CEncPlayerPreData.GetEncString(Singleton<MyGameInfo>.Instance.keyUserToken, ""));
 				Assert.Equal(77, CFileManger.Instance.listStageMapInfo.Count);
 				Assert.True(File.Exists(Path.Combine(CPathManger.getBasePath(), "fStagePlay1K15.dat")));
 
 				EngineHost.Reset();
-				RunStart(1500);
+				Program.Run(1500, new List<string>());
 				Assert.Equal("MapScene", Application.loadedLevelName);
 				Assert.Single(GameServer.PlayerStore.All());
 				Assert.Equal(strUid, CFileManger.mcd_userInfo.strUser_no);
@@ -44,7 +43,7 @@ namespace Game.Tests
 
 			// With no connection (no GAME_WEB_BASE) the SDK's sign-in fails as well: the player goes offline by
 			// the code's own path and plays from the save on the map, where a stage opens.
-			RunStart(600);
+			Program.Run(600, new List<string>());
 			Assert.Equal("MapScene", Application.loadedLevelName);
 			Assert.False(Singleton<MyInfo>.Instance.isOnline);
 			Assert.Equal(strUid, CFileManger.mcd_userInfo.strUser_no);
@@ -57,7 +56,7 @@ namespace Game.Tests
 			// A new user with no connection stays at the connection alert, which shows Retry alone (the new
 			// user's taps press no hidden button); Retry fails again, close opens the exit popup.
 			TestHost.Fresh();
-			RunStart(600);
+			Program.Run(600, new List<string>());
 			KaKaoAlertMessage alert = UnityEngine.Object.FindObjectOfType<KaKaoAlertMessage>();
 			Assert.False(alert.m_ButtonDown.activeSelf);
 			Commands.Run("tap KaKaoAlertMessage.Click_UpButton");
