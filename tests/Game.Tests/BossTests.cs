@@ -17,16 +17,13 @@ namespace Game.Tests
 			TestHost.Fresh();
 			TestHost.WithServer(delegate
 			{
-				Program.Run(1500, new List<string>());
-				JsonObject player = GameServer.PlayerStore.All()[0];
-				player["mapMax"] = 15;
-				player["mapCurrent"] = 15;
-				player["heart"] = 5;
-				player["gold"] = 1000;
-				GameServer.PlayerStore.Save(player);
-				EngineHost.Reset();
-				Program.Run(60, new List<string> { "wait MapScene" });
-				EngineHost.Reset();
+				TestHost.Returning(p =>
+				{
+					p["mapMax"] = 15;
+					p["mapCurrent"] = 15;
+					p["heart"] = 5;
+					p["gold"] = 1000;
+				});
 				TestHost.SeedRandom(17);
 				Program.Run(60, new List<string> { "wait MapScene", "wait 60",
 					"tap Map_StageButton_15 CMapStageButtonManager.OnPress true", "tap Map_StageButton_15 CMapStageButtonManager.OnPress false",
@@ -47,7 +44,7 @@ namespace Game.Tests
 				// Played to the clear: the harder difficulty's 300 gold stays spent (1000 - 300 + the clear's 100) on the
 				// server and the HUD, and the map's current stage follows the clear.
 				Assert.NotNull(Object.FindObjectOfType<CPopupResultClear>());
-				player = GameServer.PlayerStore.All()[0];
+				JsonObject player = GameServer.PlayerStore.All()[0];
 				Assert.Equal(800L, (long)player["gold"]);
 				Assert.Equal(800L, CFileManger.mcd_userInfo.lUser_gold);
 				Assert.Equal(16L, (long)player["mapCurrent"]);
@@ -72,15 +69,8 @@ namespace Game.Tests
 					p["ruby"] = 30;
 					p["episodes"] = JsonNode.Parse("{\"2\":{\"status\":\"1\",\"method\":\"1\",\"ruby\":10,\"openTime\":\"2026-12-01 00:00:00\"}}");
 				});
-				TestHost.SeedRandom(17);
-				Program.Run(30, new List<string> { "wait MapScene", "wait 60",
-					"tap Map_StageButton_30 CMapStageButtonManager.OnPress true", "tap Map_StageButton_30 CMapStageButtonManager.OnPress false",
-					"wait 60", "tap CPopupReadyStage.Click_BossDifficult 0", "wait GameScene", "wait 200", "tap CTalkManager.Click_SkipButton", "wait 60" });
-				TestHost.PlayToTheClear(SingletonNotCreate<CBossController>.Instance);
-				foreach (string strCommand in new[] { "tap CPopupResultClear.OnCloseClick", "wait MapScene", "wait 300",
-					"tap CNewEpisodeManager.Click_ButtonOk", "wait 300", "tap CPopupTicket.Click_ButtonBuyOpen", "wait 100",
-					"tap CPopupBuyEpisode.Click_BuyEpisodeButton", "wait 300" })
-					Commands.Run(strCommand);
+				TestHost.PlayBossToTheMap(30);
+				TestHost.Run("tap CPopupTicket.Click_ButtonBuyOpen", "wait 100", "tap CPopupBuyEpisode.Click_BuyEpisodeButton", "wait 300");
 				JsonObject player = GameServer.PlayerStore.All()[0];
 				Assert.NotNull(player["episodes"]["3"]);
 				Assert.Equal(20, (long)player["ruby"]);

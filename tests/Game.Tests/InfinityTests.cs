@@ -6,10 +6,8 @@ using Xunit;
 
 namespace Game.Tests
 {
-	// Issue 17: endless mode against the server stand-in (in-process), from the map: the opening popup after
-	// the stage that opens it, the endless button (10111), an item bought with rubies (10023), a run to game
-	// over and its result (10113), a restart into InfinityScene2, a run left from the pause popup, the
-	// server keeping the best score, and close back to the map.
+	// Issue 17: endless mode from the map against the server stand-in (in-process): the button (10111), an item
+	// bought with rubies (10023), two runs to their results (10113).
 	public class InfinityTests
 	{
 		static JsonObject Player()
@@ -30,14 +28,13 @@ namespace Game.Tests
 			Environment.SetEnvironmentVariable("GAME_RANDOM_SEED", "17");
 			TestHost.WithServer(() =>
 			{
-				// A first start signs the player up; the player's state then holds what clearing stages 1-5 left.
-				Program.Run(1500, new List<string>());
-				JsonObject player = Player();
-				player["mapMax"] = 6;
-				player["gold"] = 1000;
-				player["ruby"] = 10;
-				GameServer.PlayerStore.Save(player);
-				EngineHost.Reset();
+				// A returning player whose state holds what clearing stages 1-5 left.
+				TestHost.Returning(player =>
+				{
+					player["mapMax"] = 6;
+					player["gold"] = 1000;
+					player["ruby"] = 10;
+				});
 				Program.Run(0, new List<string> { "wait MapScene", "wait 60" });
 				CMainSceneManager main = SingletonNotCreate<CMainSceneManager>.Instance;
 

@@ -12,23 +12,19 @@ namespace Game.Tests
 		// records stage 1 cleared with 2 stars, stage 2 open, 30 rubies, and a friend with a better score.
 		static void SignUpWithStageOneCleared()
 		{
-			Program.Run(1500, new List<string>());
-			JsonObject player = GameServer.PlayerStore.All()[0];
-			player["stages"] = new JsonObject { ["1"] = new JsonObject { ["score"] = 1200, ["star"] = 2, ["clearCount"] = 1 } };
-			player["mapMax"] = 2;
-			player["mapCurrent"] = 2;
-			player["ruby"] = 30;
-			GameServer.PlayerStore.Save(player);
-			JsonObject friend = (JsonObject)player.DeepClone();
-			friend["uid"] = "9001";
-			friend["pid"] = "friend";
-			friend["nick"] = "Friend";
-			friend["stages"] = new JsonObject { ["1"] = new JsonObject { ["score"] = 3400, ["star"] = 3, ["clearCount"] = 1 } };
-			GameServer.PlayerStore.Save(friend);
-			// The map is built from the saved stage map before 10010 answers: one start takes the new one.
-			EngineHost.Reset();
-			Program.Run(60, new List<string> { "wait MapScene" });
-			EngineHost.Reset();
+			TestHost.Returning(player =>
+			{
+				player["stages"] = new JsonObject { ["1"] = new JsonObject { ["score"] = 1200, ["star"] = 2, ["clearCount"] = 1 } };
+				player["mapMax"] = 2;
+				player["mapCurrent"] = 2;
+				player["ruby"] = 30;
+				JsonObject friend = (JsonObject)player.DeepClone();
+				friend["uid"] = "9001";
+				friend["pid"] = "friend";
+				friend["nick"] = "Friend";
+				friend["stages"] = new JsonObject { ["1"] = new JsonObject { ["score"] = 3400, ["star"] = 3, ["clearCount"] = 1 } };
+				GameServer.PlayerStore.Save(friend);
+			});
 		}
 
 		static CMapStageButtonManager Button(int nStage)

@@ -9,14 +9,8 @@ namespace Game.Tests
 	// matches and chains, the combo bomb's mana), as a new user's stage 1 plays them.
 	public class PlayRulesTests
 	{
-		static void Run(params string[] arrCommands)
-		{
-			foreach (string strCommand in arrCommands)
-				Commands.Run(strCommand);
-		}
-
 		// Stage 1 as an ordinary stage (its tutorial marked done), play started by a touch (a turn).
-		static CGameManager StartStageOne()
+		internal static CGameManager StartStageOne()
 		{
 			CEncPlayerPreData.SetEncInt(CNewTutorialManager.KEY_IS_TUTORIAL_FIRST, 0);
 			Program.Run(30, new List<string> { "wait GameScene", "wait 200", "touch 200 640", "wait 60" });
@@ -35,21 +29,21 @@ namespace Game.Tests
 
 				// Each drop spends one move; the pieces, turned and dropped where they start, pop nothing.
 				int nMoves = game.S_allBlockCount;
-				Run("swipe 360 900 360 300", "wait 240", "touch 200 640", "wait 20", "swipe 360 900 360 300", "wait 240");
+				TestHost.Run("swipe 360 900 360 300", "wait 240", "touch 200 640", "wait 20", "swipe 360 900 360 300", "wait 240");
 				Assert.Equal(nMoves - 2, game.S_allBlockCount);
 				Assert.Equal(0, game.numExplosionTotalBlocks);
 
 				// The clear item's button with none does nothing (it has no buy popup).
 				CFileManger.mcd_userInfo.iItem_Disjoint = 0;
-				Run("tap CUIButtonExit.OnClickItemClear", "wait 30");
+				TestHost.Run("tap CUIButtonExit.OnClickItemClear", "wait 30");
 				Assert.Equal(emUseItem.emUseItemNone, buttons.currentItem);
 
 				// The hammer's button aims it and its OK uses it: one spent, its blocks pop in chains, each
 				// counted toward the mission; enough of them clear the stage.
 				CFileManger.mcd_userInfo.iItem_Hammer = 3;
-				Run("tap CUIButtonExit.OnClickHammer", "wait 30");
+				TestHost.Run("tap CUIButtonExit.OnClickHammer", "wait 30");
 				Assert.Equal(emUseItem.emUseItemHammer, buttons.currentItem);
-				Run("tap CUIButtonExit.OnClickUseOk", "wait 300");
+				TestHost.Run("tap CUIButtonExit.OnClickUseOk", "wait 300");
 				Assert.Equal("152,", buttons.m_strUsingItem);
 				Assert.True(game.S_numCurrectCombo > 1);
 				Assert.True(game.numExplosionTotalBlocks >= MyGameInfo.mcd_playInfo.S_nCloseTotalDelete);

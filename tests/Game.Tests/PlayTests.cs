@@ -13,17 +13,11 @@ namespace Game.Tests
 	{
 		const string DROP = "swipe 360 900 360 300";
 
-		static void Run(params string[] arrCommands)
-		{
-			foreach (string strCommand in arrCommands)
-				Commands.Run(strCommand);
-		}
-
 		// Drops pieces (confirming the tips of stages 2-5) until done, at most nMax times.
 		static bool DropUntil(Func<bool> done, int nMax)
 		{
 			for (int i = 0; i < nMax && !done(); i++)
-				Run(DROP, "wait 240", "tap CToastManager.OnClickOk");
+				TestHost.Run(DROP, "wait 240", "tap CToastManager.OnClickOk");
 			return done();
 		}
 
@@ -42,7 +36,7 @@ namespace Game.Tests
 				Assert.True(SingletonNotCreate<CGameManager>.Instance.canTouch);
 
 				Assert.True(DropUntil(() => UnityEngine.Object.FindObjectOfType<CPopupTutorialReward>() != null, 4));
-				Run("tap CPopupTutorialReward.Click_OkButton", "wait 200");
+				TestHost.Run("tap CPopupTutorialReward.Click_OkButton", "wait 200");
 				Assert.NotNull(SingletonNotCreate<CMainSceneManager>.Instance.ObjectPopupResult.GetComponent<CPopupResultClear>());
 
 				// 10013 carried the clear: the server keeps the score and stars and opens stage 2.
@@ -60,11 +54,8 @@ namespace Game.Tests
 			TestHost.Fresh();
 			TestHost.WithServer(delegate
 			{
-				// Stage 1 as an ordinary stage (its tutorial marked done), its moves nearly used; a touch (a turn)
-				// starts play, the pieces dropped where they start.
-				CEncPlayerPreData.SetEncInt(CNewTutorialManager.KEY_IS_TUTORIAL_FIRST, 0);
-				Program.Run(30, new List<string> { "wait GameScene", "wait 200", "touch 200 640", "wait 60" });
-				SingletonNotCreate<CGameManager>.Instance.S_allBlockCount = 0;
+				// Stage 1 as an ordinary stage, its moves nearly used; the pieces dropped where they start.
+				PlayRulesTests.StartStageOne().S_allBlockCount = 0;
 				Assert.True(DropUntil(() => UnityEngine.Object.FindObjectOfType<Popup_KaKaoRelay>() != null, 4));
 				Assert.False(SingletonNotCreate<CGameManager>.Instance.canTouch);
 
@@ -73,20 +64,20 @@ namespace Game.Tests
 				JsonObject player = GameServer.PlayerStore.All()[0];
 				player["ruby"] = 30;
 				GameServer.PlayerStore.Save(player);
-				Run("tap Popup_KaKaoRelay.Click_CloseButton", "wait 300");
+				TestHost.Run("tap Popup_KaKaoRelay.Click_CloseButton", "wait 300");
 				Assert.NotNull(SingletonNotCreate<CMainSceneManager>.Instance.ObjectPopupResult.GetComponent<CPopupResultFail>());
 				Assert.Null(GameServer.PlayerStore.All()[0]["stages"]["1"]);
 
 				// Retry: stage ready in the game, a new game of the stage; out of moves again, the
 				// continue bought with rubies gives the continue item's moves and play goes on.
 				// The achievement done on the way (the server's achieveName) opens its finish popup first.
-				Run("tap CPopupResultFail.OnReStartClick", "wait 120", "tap CPopupAchievementFinish.Click_CloseButton", "wait 120", "tap CPopupReadyStage.OnStartClick", "wait 400", "touch 200 640", "wait 60");
+				TestHost.Run("tap CPopupResultFail.OnReStartClick", "wait 120", "tap CPopupAchievementFinish.Click_CloseButton", "wait 120", "tap CPopupReadyStage.OnStartClick", "wait 400", "touch 200 640", "wait 60");
 				CGameManager game = SingletonNotCreate<CGameManager>.Instance;
 				Assert.Equal(CSceneChageManager.emSceneType.GameToGameScene, SingletonNotCreate<CSceneChageManager>.Instance.emType);
 				game.S_allBlockCount = 0;
 				Assert.True(DropUntil(() => UnityEngine.Object.FindObjectOfType<Popup_KaKaoRelay>() != null, 4));
 				CFileManger.mcd_userInfo.lUser_ruby = 30;
-				Run("tap Popup_KaKaoRelay.Click_RelayButton", "wait 30");
+				TestHost.Run("tap Popup_KaKaoRelay.Click_RelayButton", "wait 30");
 				Assert.Equal(1, game.nContinueGameCount);
 				Assert.InRange(game.S_allBlockCount, 1, SingletonNotCreate<CFileManger>.Instance.mcd_itemmoveInfo.iContinueMove1_num);
 				Assert.True(CFileManger.mcd_userInfo.lUser_ruby < 30);
@@ -94,7 +85,7 @@ namespace Game.Tests
 
 				// A brush bought in play (none owned: its button's buy popup), then the game left from its menu (a fail):
 				// the fail's 10013 keeps the continue (the server's first price, 6) and the brush (6), the HUD too.
-				Run("tap CUIButtonExit.OnClickItemColorChage", "wait 60", "tap CPopupItemBuy.Click_BuyButton", "wait 60",
+				TestHost.Run("tap CUIButtonExit.OnClickItemColorChage", "wait 60", "tap CPopupItemBuy.Click_BuyButton", "wait 60",
 					"tap CUIButtonExit.OnClickMenu", "wait 60", "tap CUIButtonExit.OnClickExit", "wait 60", "tap CExitManager.OnYesClick", "wait 120");
 				Assert.NotNull(UnityEngine.Object.FindObjectOfType<CPopupResultFail>());
 				player = GameServer.PlayerStore.All()[0];
@@ -117,7 +108,7 @@ namespace Game.Tests
 					"tap Map_StageButton_3 CMapStageButtonManager.OnPress false", "wait 90", "tap CPopupReadyStage.OnStartClick", "wait GameScene", "wait 200",
 					"tap CTBotManager.OnGetReplayInfo {\"runId\":\"1\",\"resultId\":\"1\",\"gameServer\":\"\",\"userNo\":\"1001\",\"playKey\":\"1\"}" });
 				for (int i = 0; i < 10 && UnityEngine.Object.FindObjectOfType<CPopupResultClear>() == null; i++)
-					Run("wait 300", "tap CToastManager.OnClickOk");
+					TestHost.Run("wait 300", "tap CToastManager.OnClickOk");
 				Assert.NotNull(UnityEngine.Object.FindObjectOfType<CPopupResultClear>());
 				Assert.True(SingletonNotCreate<CTBotManager>.Instance.m_bIsTBOTReplayStart);
 			});

@@ -139,31 +139,21 @@ public class SettingsTests
 		TestHost.Fresh();
 		TestHost.WithServer(() =>
 		{
-			Program.Run(1500, new List<string>());
 			foreach (int[] arrBook in new[] { new[] { 45, 1 }, new[] { 75, 2 } })
 			{
-				JsonObject player = GameServer.PlayerStore.All()[0];
-				player["mapMax"] = arrBook[0];
-				player["mapCurrent"] = arrBook[0];
-				player["heart"] = 5;
-				JsonObject episodes = new JsonObject();
-				for (int nEpisode = 2; nEpisode <= arrBook[0] / 15; nEpisode++)
-					episodes[nEpisode.ToString()] = new JsonObject { ["status"] = "1", ["method"] = "1", ["ruby"] = 10, ["openTime"] = "2026-12-01 00:00:00" };
-				player["episodes"] = episodes;
-				GameServer.PlayerStore.Save(player);
-				EngineHost.Reset();
-				Program.Run(60, new List<string> { "wait MapScene" });
-				EngineHost.Reset();
-				TestHost.SeedRandom(17);
-				Program.Run(60, new List<string> { "wait MapScene", "wait 60", "tap Map_StageButton_" + arrBook[0] + " CMapStageButtonManager.OnPress true",
-					"tap Map_StageButton_" + arrBook[0] + " CMapStageButtonManager.OnPress false", "wait 60", "tap CPopupReadyStage.Click_BossDifficult 0", "wait GameScene",
-					"wait 200", "tap CTalkManager.Click_SkipButton", "wait 60" });
-				TestHost.PlayToTheClear(SingletonNotCreate<CBossController>.Instance);
-				foreach (string strCommand in new[] { "tap CPopupResultClear.OnCloseClick", "wait MapScene", "wait 300", "tap CNewEpisodeManager.Click_ButtonOk", "wait 300" })
-					Commands.Run(strCommand);
+				TestHost.Returning(player =>
+				{
+					player["mapMax"] = arrBook[0];
+					player["mapCurrent"] = arrBook[0];
+					player["heart"] = 5;
+					JsonObject episodes = new JsonObject();
+					for (int nEpisode = 2; nEpisode <= arrBook[0] / 15; nEpisode++)
+						episodes[nEpisode.ToString()] = new JsonObject { ["status"] = "1", ["method"] = "1", ["ruby"] = 10, ["openTime"] = "2026-12-01 00:00:00" };
+					player["episodes"] = episodes;
+				});
+				TestHost.PlayBossToTheMap(arrBook[0]);
 				Assert.Equal("Story book " + arrBook[1] + ", page 1 (placeholder).", Object.FindObjectOfType<CPopupStoryBookManager>().m_UITextStoryBook.text);
-				foreach (string strCommand in new[] { "tap CPopupStoryBookManager.Click_Button", "wait 40", "tap CPopupStoryBookManager.Click_Button", "wait 5", "tap CPopupStoryBookManager.Click_Button", "wait 40" })
-					Commands.Run(strCommand);
+				TestHost.Run("tap CPopupStoryBookManager.Click_Button", "wait 40", "tap CPopupStoryBookManager.Click_Button", "wait 5", "tap CPopupStoryBookManager.Click_Button", "wait 40");
 				Assert.Null(Object.FindObjectOfType<CPopupStoryBookManager>());
 			}
 			Commands.Run("tap CTalkManager.Start_Talk 40000");
@@ -186,9 +176,8 @@ public class SettingsTests
 				"tap Map_StageButton_1 CMapStageButtonManager.OnPress false", "wait 60", "tap CPopupReadyStage.OnStartClick", "wait GameScene", "wait 200",
 				"swipe 500 640 200 640", "wait 60" });
 			float fBefore = SingletonNotCreate<CGameManager>.Instance.standardY;
-			foreach (string strCommand in new[] { "tap CUIButtonExit.OnClickMenu", "wait 60", "tap CUIButtonExit.OnClickSetting", "wait 60",
-				"tap _slider UnityEngine.UI.Slider.set_value 0.9", "tap Popup_KaKaoInGameSetting.OnCheck_Control", "tap Popup_KaKaoInGameSetting.Click_CloseButton", "wait 60" })
-				Commands.Run(strCommand);
+			TestHost.Run("tap CUIButtonExit.OnClickMenu", "wait 60", "tap CUIButtonExit.OnClickSetting", "wait 60",
+				"tap _slider UnityEngine.UI.Slider.set_value 0.9", "tap Popup_KaKaoInGameSetting.OnCheck_Control", "tap Popup_KaKaoInGameSetting.Click_CloseButton", "wait 60");
 			Assert.Equal(0.9f, PlayerPrefs.GetFloat("SetupControl"));
 			Assert.True(SingletonNotCreate<CGameManager>.Instance.standardY < fBefore);
 		});

@@ -1,4 +1,3 @@
-using System.Reflection;
 using System.Text.Json.Nodes;
 using UnityEngine;
 using Xunit;
@@ -8,26 +7,10 @@ namespace Game.Tests
 	// Issue 19: the mailbox, achievements, rankings and friends, online against the server stand-in.
 	public class SocialTests
 	{
+		// A start with no commands: the new user's taps for nFrames frames.
 		static void RunStart(int nFrames)
 		{
-			MethodInfo main = Assembly.Load("Player").GetType("Program").GetMethod("Main", BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public);
-			main.Invoke(null, new object[] { new[] { nFrames.ToString() } });
-		}
-
-		static void Steps(int n)
-		{
-			for (int i = 0; i < n; i++)
-				EngineHost.Step();
-		}
-
-		// A returning player on the map (the new user's first run goes on to stage 1 by itself).
-		static JsonObject ReturningPlayer()
-		{
-			RunStart(2000);
-			EngineHost.Reset();
-			RunStart(1500);
-			Assert.Equal("MapScene", Application.loadedLevelName);
-			return GameServer.PlayerStore.All()[0];
+			Program.Run(nFrames, new System.Collections.Generic.List<string>());
 		}
 
 		// A player signed up by a first start (a new user's first run goes on to stage 1 by itself), whose server
@@ -44,6 +27,31 @@ namespace Game.Tests
 				GameServer.PlayerStore.Save(player);
 				body(player);
 			});
+		}
+
+		// A returning player on the map (AfterSignUp's player's next start); the body goes on with its uid.
+		static void OnTheMap(System.Action<JsonObject> seed, System.Action<string> body)
+		{
+			AfterSignUp(seed, player =>
+			{
+				RunStart(1500);
+				Assert.Equal("MapScene", Application.loadedLevelName);
+				body((string)player["uid"]);
+			});
+		}
+
+		// A start on the next day (the server's day moved on).
+		static void RunNextDay()
+		{
+			System.Environment.SetEnvironmentVariable("GAME_SERVER_DAYS", "1");
+			try
+			{
+				RunStart(1500);
+			}
+			finally
+			{
+				System.Environment.SetEnvironmentVariable("GAME_SERVER_DAYS", null);
+			}
 		}
 
 		// A social player (jobs/social-newuser.txt: the title's Facebook button) with a friend kept by the server;
@@ -63,8 +71,7 @@ namespace Game.Tests
 				}
 				finally
 				{
-					typeof(StatusManager).GetField("_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
-					typeof(NMSession).GetField("s_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+					TestHost.NewSdkSession();
 				}
 			});
 		}
@@ -77,27 +84,16 @@ namespace Game.Tests
 		[Fact]
 		public void NextDaysLoginOpensTheStartUpQueueAndTheMailBadge()
 		{
-			TestHost.Fresh();
-			TestHost.WithServer(() =>
+			AfterSignUp(p => { }, player =>
 			{
-				RunStart(2000);
-				EngineHost.Reset();
-				System.Environment.SetEnvironmentVariable("GAME_SERVER_DAYS", "1");
-				try
-				{
-					RunStart(1500);
-				}
-				finally
-				{
-					System.Environment.SetEnvironmentVariable("GAME_SERVER_DAYS", null);
-				}
-				JsonObject player = GameServer.PlayerStore.All()[0];
+				RunNextDay();
+				player = GameServer.PlayerStore.All()[0];
 				Assert.Equal(2, GameServer.Handlers.Num(player, "attendCount"));
 				Assert.Equal(player["mail"].AsArray().Count.ToString(), SingletonNotCreate<CMapUIManager>.Instance.Text_MailCount.text);
 				CPopupAttend attend = Object.FindObjectOfType<CPopupAttend>();
 				Assert.NotNull(attend);
 				attend.SendMessage("OnClickOkButton");
-				Steps(60);
+				EngineHost.Run(60);
 				Assert.Null(Object.FindObjectOfType<CPopupAttend>());
 				Assert.NotNull(Object.FindObjectOfType<CPopupMainEvent>());
 			});
@@ -111,23 +107,15 @@ namespace Game.Tests
 			AfterSignUp(p => p["monthlyPackage"] = JsonNode.Parse("{\"day\":1,\"days\":30,\"items\":[[501,3],[503,2]]}"), player =>
 			{
 				long nRuby = GameServer.Handlers.Num(player, "ruby");
-				System.Environment.SetEnvironmentVariable("GAME_SERVER_DAYS", "1");
-				try
-				{
-					RunStart(1500);
-				}
-				finally
-				{
-					System.Environment.SetEnvironmentVariable("GAME_SERVER_DAYS", null);
-				}
+				RunNextDay();
 				player = GameServer.PlayerStore.All()[0];
 				Assert.Equal(nRuby + 3, GameServer.Handlers.Num(player, "ruby"));
 				Object.FindObjectOfType<CPopupAttend>().SendMessage("OnClickOkButton");
-				Steps(60);
+				EngineHost.Run(60);
 				Object.FindObjectOfType<CPopupMainEvent>().SendMessage("Click_CloseButton");
-				Steps(120);
+				EngineHost.Run(120);
 				Object.FindObjectOfType<CPopupKakaoRanking>().SendMessage("Click_CloseButton");
-				Steps(60);
+				EngineHost.Run(60);
 				Assert.NotNull(Object.FindObjectOfType<CPopupEventItemReward>());
 				Assert.Equal(2, CFileManger.Instance.m_nPackageDay);
 			});
@@ -150,8 +138,7 @@ namespace Game.Tests
 					Commands.Run("swipe 360 900 360 300");
 					Commands.Run("wait 240");
 				}
-				foreach (string strCommand in new[] { "wait 300", "tap CPopupResultClear.OnNextStartClick", "wait MapScene", "wait 120" })
-					Commands.Run(strCommand);
+				TestHost.Run("wait 300", "tap CPopupResultClear.OnNextStartClick", "wait MapScene", "wait 120");
 				Assert.NotNull(Object.FindObjectOfType<CPopupBoast>());
 				Commands.Run("tap CPopupBoast.Click_ButtonClose");
 				Commands.Run("wait 60");
@@ -176,15 +163,13 @@ namespace Game.Tests
 				Program.Run(30, listCommand);
 				System.IO.File.Delete(strPeople);
 				Assert.Equal(2, System.Array.FindAll(Object.FindObjectsOfType<KaKaoSocialItem>(), i => i.name.EndsWith("(Clone)")).Length);
-				foreach (string strCommand in new[] { "tap m_PrefabSocialItem(Clone)#0 KaKaoSocialItem.Click_SendButton", "wait 60", "tap ReceiveItem.Click_ButtonOK", "wait 90" })
-					Commands.Run(strCommand);
+				TestHost.Run("tap m_PrefabSocialItem(Clone)#0 KaKaoSocialItem.Click_SendButton", "wait 60", "tap ReceiveItem.Click_ButtonOK", "wait 90");
 				Assert.NotNull(GameServer.PlayerStore.All().Find(p => (string)p["uid"] != "9001")["invited"]["7000000001"]);
 				Commands.Run("tap Popup_KaKaoSocial.Click_TabList");
 				Commands.Run("wait 30");
 				Assert.Equal(2, System.Array.FindAll(Object.FindObjectsOfType<KaKaoSocialItem>(), i => i.name.EndsWith("(Clone)")).Length);
 				// the ready popup's row of the friend's score (10011) opens their profile
-				foreach (string strCommand in new[] { "tap Popup_KaKaoSocial.Click_CloseButton", "wait 60", "tap verticalScrollerFriend/itemPrefab(Clone) FriendInfo.Click_UserInfo", "wait 60" })
-					Commands.Run(strCommand);
+				TestHost.Run("tap Popup_KaKaoSocial.Click_CloseButton", "wait 60", "tap verticalScrollerFriend/itemPrefab(Clone) FriendInfo.Click_UserInfo", "wait 60");
 				Assert.Equal("Friend", Object.FindObjectOfType<CPopupUserInfoManager>().m_TextName.text);
 			});
 		}
@@ -210,11 +195,8 @@ namespace Game.Tests
 		[Fact]
 		public void AReturnAfterDaysAwayGivesThePushReward()
 		{
-			TestHost.Fresh();
-			TestHost.WithServer(() =>
+			AfterSignUp(p => { }, player =>
 			{
-				RunStart(2000);
-				EngineHost.Reset();
 				long nNow = (long)(System.DateTime.UtcNow - new System.DateTime(1970, 1, 1)).TotalSeconds;
 				CEncPlayerPreData.SetEncString("LocalPushTime", (nNow - 4 * 86400).ToString());
 				long nHeart = GameServer.Handlers.Num(GameServer.PlayerStore.All()[0], "heart");
@@ -243,22 +225,19 @@ namespace Game.Tests
 		[Fact]
 		public void RankingListsThePlayersAndAChangedGradeOpensTheMyGradePopup()
 		{
-			TestHost.Fresh();
-			TestHost.WithServer(() =>
+			OnTheMap(p => GameServer.PlayerStore.Save(JsonNode.Parse("{\"uid\":\"9001\",\"nick\":\"Friend\",\"stages\":{\"1\":{\"score\":100,\"star\":1,\"clearCount\":1}}}").AsObject()), strUid =>
 			{
-				GameServer.PlayerStore.Save(JsonNode.Parse("{\"uid\":\"9001\",\"nick\":\"Friend\",\"stages\":{\"1\":{\"score\":100,\"star\":1,\"clearCount\":1}}}").AsObject());
-				ReturningPlayer();
 				SingletonNotCreate<CMapUIManager>.Instance.SendMessage("Click_RankingButton");
-				Steps(90);
+				EngineHost.Run(90);
 				Assert.Equal(2, System.Array.FindAll(Object.FindObjectsOfType<CRankingListItem>(), i => i.name.EndsWith("(Clone)")).Length);
 				Assert.Null(Object.FindObjectOfType<CPopupMyGrade>());
 				Object.FindObjectOfType<CPopupKakaoRanking>().SendMessage("Click_CloseButton");
-				Steps(60);
-				JsonObject player = GameServer.PlayerStore.All().Find(p => (string)p["uid"] != "9001");
+				EngineHost.Run(60);
+				JsonObject player = GameServer.PlayerStore.Find(strUid);
 				player["stages"] = JsonNode.Parse("{\"1\":{\"score\":90000,\"star\":1,\"clearCount\":1}}");
 				GameServer.PlayerStore.Save(player);
 				SingletonNotCreate<CMapUIManager>.Instance.SendMessage("Click_RankingButton");
-				Steps(90);
+				EngineHost.Run(90);
 				Assert.NotNull(Object.FindObjectOfType<CPopupMyGrade>());
 			});
 		}
@@ -294,12 +273,10 @@ namespace Game.Tests
 		[Fact]
 		public void MailboxListsTheWelcomeGiftsAndATakenGiftGoesToThePlayer()
 		{
-			TestHost.Fresh();
-			TestHost.WithServer(() =>
+			OnTheMap(p => { }, strUid =>
 			{
-				string strUid = (string)ReturningPlayer()["uid"];
 				SingletonNotCreate<CMapUIManager>.Instance.SendMessage("Click_MailButton");
-				Steps(60);
+				EngineHost.Run(60);
 				CMessageListItemManagerKakao[] arrRow = Object.FindObjectsOfType<CMessageListItemManagerKakao>();
 				Assert.Equal(2, arrRow.Length);
 				Assert.Equal(2, SingletonNotCreate<CFileManger>.Instance.listGiftMail.Count);
@@ -309,7 +286,7 @@ namespace Game.Tests
 				// count them, one row is left.
 				int nRubyRow = SingletonNotCreate<CFileManger>.Instance.listGiftMail.FindIndex(m => m.iItem_Type == 501);
 				arrRow[nRubyRow].SendMessage("Click_Button");
-				Steps(60);
+				EngineHost.Run(60);
 				Assert.Equal(nRuby + 10, CFileManger.mcd_userInfo.lUser_ruby);
 				Assert.Equal(nRuby + 10, GameServer.Handlers.Num(GameServer.PlayerStore.Find(strUid), "ruby"));
 				Assert.Single(SingletonNotCreate<CFileManger>.Instance.listGiftMail);
@@ -320,12 +297,10 @@ namespace Game.Tests
 		[Fact]
 		public void AnAchievementDoneGivesItsRewardOnceAsMail()
 		{
-			TestHost.Fresh();
-			TestHost.WithServer(() =>
+			OnTheMap(p => { }, strUid =>
 			{
-				string strUid = (string)ReturningPlayer()["uid"];
 				SingletonNotCreate<CMapUIManager>.Instance.SendMessage("Click_AchievementButton");
-				Steps(60);
+				EngineHost.Run(60);
 				CListAchievementItem[] arrRow = Object.FindObjectsOfType<CListAchievementItem>();
 				Assert.Equal(3, arrRow.Length);
 				int nMail = GameServer.PlayerStore.Find(strUid)["mail"].AsArray().Count;
@@ -334,13 +309,13 @@ namespace Game.Tests
 				CFileManger.mcd_KakaoAchievement visit = SingletonNotCreate<CFileManger>.Instance.m_ListKakaoAchievementDaily[0];
 				Assert.Equal((int)emKakaoAchiRewardState.Done, visit.nAchi_Status);
 				arrRow[0].SendMessage("OnClickReceive");
-				Steps(60);
+				EngineHost.Run(60);
 				Assert.Equal((int)emKakaoAchiRewardState.Rewarded, visit.nAchi_Status);
 				Assert.Equal(nMail + 1, GameServer.PlayerStore.Find(strUid)["mail"].AsArray().Count);
 
 				// Taken again (a second tap the server refuses): nothing more.
 				arrRow[0].SendMessage("OnClickReceive");
-				Steps(60);
+				EngineHost.Run(60);
 				Assert.Equal(nMail + 1, GameServer.PlayerStore.Find(strUid)["mail"].AsArray().Count);
 			});
 		}

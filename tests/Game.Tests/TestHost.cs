@@ -102,13 +102,30 @@ namespace Game.Tests
 			typeof(Well512).GetField("index", flags).SetValue(null, 0u);
 		}
 
+		public static void Run(params string[] arrCommands)
+		{
+			foreach (string strCommand in arrCommands)
+				Commands.Run(strCommand);
+		}
+
+		// A boss stage from the map (the easy difficulty) played to its clear with the seed the README's boss jobs
+		// run with, then back on the map past the episode's complete popup.
+		public static void PlayBossToTheMap(int nStage)
+		{
+			SeedRandom(17);
+			Program.Run(60, new List<string> { "wait MapScene", "wait 60", "tap Map_StageButton_" + nStage + " CMapStageButtonManager.OnPress true",
+				"tap Map_StageButton_" + nStage + " CMapStageButtonManager.OnPress false", "wait 60", "tap CPopupReadyStage.Click_BossDifficult 0", "wait GameScene",
+				"wait 200", "tap CTalkManager.Click_SkipButton", "wait 60" });
+			PlayToTheClear(SingletonNotCreate<CBossController>.Instance);
+			Run("tap CPopupResultClear.OnCloseClick", "wait MapScene", "wait 300", "tap CNewEpisodeManager.Click_ButtonOk", "wait 300");
+		}
+
 		// As jobs/episode.txt plays a boss: pieces to the left wall (six), then to the right wall, each dropped there,
 		// until the boss is beaten; its closing talk skipped, the clear.
 		public static void PlayToTheClear(CBossController boss)
 		{
 			for (int i = 0; i < 20 && boss.S_hp > 0; i++)
-				foreach (string strCommand in new[] { i < 6 ? "swipe 500 640 200 640" : "swipe 30 640 690 640", "wait 20", "swipe 360 900 360 300", "wait 300" })
-					Commands.Run(strCommand);
+				Run(i < 6 ? "swipe 500 640 200 640" : "swipe 30 640 690 640", "wait 20", "swipe 360 900 360 300", "wait 300");
 			Commands.Run("tap CTalkManager.Click_SkipButton");
 			Commands.Run("wait 600");
 		}
