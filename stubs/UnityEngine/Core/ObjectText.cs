@@ -2,12 +2,7 @@
 // are not in the repository (not a Unity type). One parser for the prefab files (Resources/<path>.prefab.txt,
 // one root: the prefab) and the Player's scene files (Player/Scenes/<Scene>.txt, roots headed [Name]).
 // One entry a line; paths are names separated by '/' below the root, made when missing (the blank object
-// that fills a serialized reference is the child named after its field):
-//   # a comment
-//   [Name]                   (scene files) a new root object named Name; the lines below are about it
-//   Type                     a component on the root
-//   path:Type                a component on the child at path ("BG", "Label340/ButtonText"); if the child
-//                            has Type already (a field's blank), its own references are filled instead
+// that fills a serialized reference is the child named after its field; the other entries: README, "Object text format"):
 //   [path/]field[N][:Type]   a serialized array sized N: children field0.. with Type, or blanks of the
 //                            element type; [path/]field.sub[N]: in each element of that array (a
 //                            [Serializable] class), its array sub sized N with blanks
