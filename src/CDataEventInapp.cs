@@ -6,27 +6,21 @@ using UnityEngine;
 /// </summary>
 public class CDataEventInapp
 {
-	public int m_nEventCode;
 	public int m_nBuyType;
-	public string m_strProductID;
 	public string m_strStartTime;
 	public string m_strEndTime;
 	public string m_strUrl;
 	public string m_strFileName;
-	public emPayEventType m_emPayEventType;
 
 	// 내려받은 배너
 	public Texture2D m_tex2D;
 
 	public CDataEventInapp(int nEventCode, int nBuyType, string strProductID, string strStartTime, string strEndTime, string strUrl, string strFileName, emPayEventType emType)
 	{
-		m_nEventCode = nEventCode;
 		m_nBuyType = nBuyType;
-		m_strProductID = strProductID;
 		m_strStartTime = strStartTime;
 		m_strEndTime = strEndTime;
 		m_strUrl = strUrl;
 		m_strFileName = strFileName;
-		m_emPayEventType = emType;
 	}
 }

@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
@@ -7,14 +6,8 @@ using UnityEngine;
 /// </summary>
 public class CEventItemManager : Singleton<CEventItemManager>
 {
-	// 진행 중인 이벤트가 있는지
-	public bool m_bItemEvent = false;
-
 	public void CheckItemEvent()
 	{
-		Dictionary<int, CDataEventInapp> dicEvent = Singleton<MyGameInfo>.Instance.m_dicEventInapp;
-		m_bItemEvent = dicEvent != null && dicEvent.Count > 0;
-
 		if (SingletonNotCreate<CMapUIManager>.Instance != null)
 			SingletonNotCreate<CMapUIManager>.Instance.Check_ItemEvent();
 	}

@@ -6,7 +6,6 @@ using UnityEngine;
 /// </summary>
 public class FontProperty
 {
-	private Transform m_Trans;
 	private UGUI_CustomText m_CustomText;
 
 	public UGUI_CustomText CustomText
@@ -16,7 +15,6 @@ public class FontProperty
 
 	public FontProperty(Transform trans)
 	{
-		m_Trans = trans;
 		if (trans != null)
 		{
 			m_CustomText = trans.GetComponent<UGUI_CustomText>();

@@ -22,7 +22,6 @@ public class UGUI_CustomText : Text
 
 	// 현재 언어의 일반/굵은 폰트
 	public TMPro.TextMeshProFont m_Font;
-	public TMPro.TextMeshProFont m_FontB;
 
 	public float m_AutoSizeOption_Min = 10f;
 	public float m_AutoSizeOption_Max = 100f;
@@ -80,6 +79,5 @@ public class UGUI_CustomText : Text
 	public void SetFont(TMPro.TextMeshProFont font, TMPro.TextMeshProFont fontB)
 	{
 		m_Font = font;
-		m_FontB = fontB;
 	}
 }

@@ -58,7 +58,7 @@ namespace EnhancedUI
 				if (item == null) break;
 				item.gameObject.SetActive(true);
 				item.transform.localPosition = new Vector3(0f, -i * cellSize, 0f);
-				item.SetScroller(this, i);
+				item.SetScroller(this);
 				item.SetData(m_listData[i]);
 			}
 			// Rows left over from a longer list are hidden.
@@ -147,12 +147,9 @@ namespace EnhancedUI
 	public class ListItemBase : MonoBehaviour
 	{
 		private EnhancedScroller m_Scroller;
-		private int m_nDataIndex;
-		private object m_objData;
 
 		public virtual void SetData(object objectData)
 		{
-			m_objData = objectData;
 		}
 
 		public virtual void ChangeCheck(bool isCheck)
@@ -164,10 +161,9 @@ namespace EnhancedUI
 			if (m_Scroller != null) m_Scroller.OnItemSelected(this);
 		}
 
-		internal void SetScroller(EnhancedScroller scroller, int nDataIndex)
+		internal void SetScroller(EnhancedScroller scroller)
 		{
 			m_Scroller = scroller;
-			m_nDataIndex = nDataIndex;
 		}
 	}
 }

@@ -9,13 +9,8 @@ namespace DraveLio.IAP
 	/// </summary>
 	public class ConsumeData
 	{
-		bool m_bPurchase;
-		string m_strResponse;
-
 		public ConsumeData(bool isPurchase, string strResponse)
 		{
-			m_bPurchase = isPurchase;
-			m_strResponse = strResponse;
 		}
 	}
 }

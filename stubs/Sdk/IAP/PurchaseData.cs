@@ -8,21 +8,15 @@ namespace DraveLio.IAP
 	/// </summary>
 	public class PurchaseData
 	{
-		string m_strAccountSeq;
-		string m_strPlatformCode;
 		string m_strResponse;
-		string m_strAccessToken = string.Empty;
 
 		public PurchaseData(string strAccountSeq, string strPlatformCode, string strResponse)
 		{
-			m_strAccountSeq = strAccountSeq;
-			m_strPlatformCode = strPlatformCode;
 			m_strResponse = strResponse;
 		}
 
 		public void setAccessToken(string strAccessToken)
 		{
-			m_strAccessToken = strAccessToken;
 		}
 
 		internal string Response

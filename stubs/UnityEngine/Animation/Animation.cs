@@ -11,7 +11,6 @@ namespace UnityEngine
 		internal string m_strName;
 		internal int m_nNameHash;
 		internal float m_fLength;
-		internal float m_fNormalizedTime;
 
 		public bool IsName(string name)
 		{
@@ -34,10 +33,6 @@ namespace UnityEngine
 	public class Animator : Behaviour
 	{
 		public const float DEFAULT_CLIP_LENGTH = 1f;
-
-		private readonly Dictionary<string, bool> m_dicBools = new Dictionary<string, bool>();
-		private readonly Dictionary<string, int> m_dicInts = new Dictionary<string, int>();
-		private readonly HashSet<string> m_setTriggers = new HashSet<string>();
 
 		[SerializeField]
 		private float m_fSpeed = 1f;
@@ -119,23 +114,20 @@ namespace UnityEngine
 			info.m_strName = m_strState;
 			info.m_nNameHash = StringToHash("Base Layer." + m_strState);
 			info.m_fLength = DEFAULT_CLIP_LENGTH;
-			info.m_fNormalizedTime = StateNormalizedTime;
 			return info;
 		}
 
+		// No controller here: a parameter drives no transition.
 		public void SetTrigger(string name)
 		{
-			m_setTriggers.Add(name);
 		}
 
 		public void SetBool(string name, bool value)
 		{
-			m_dicBools[name] = value;
 		}
 
 		public void SetInteger(string name, int value)
 		{
-			m_dicInts[name] = value;
 		}
 	}
 

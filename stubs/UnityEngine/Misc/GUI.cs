@@ -37,14 +37,6 @@ namespace UnityEngine
 
 	public sealed class GUILayoutOption
 	{
-		internal readonly string m_strKind;
-		internal readonly float m_fValue;
-
-		internal GUILayoutOption(string strKind, float fValue)
-		{
-			m_strKind = strKind;
-			m_fValue = fValue;
-		}
 	}
 
 	public class GUI
@@ -135,12 +127,12 @@ namespace UnityEngine
 
 		public static GUILayoutOption Width(float width)
 		{
-			return new GUILayoutOption("Width", width);
+			return new GUILayoutOption();
 		}
 
 		public static GUILayoutOption Height(float height)
 		{
-			return new GUILayoutOption("Height", height);
+			return new GUILayoutOption();
 		}
 	}
 

@@ -205,8 +205,6 @@ namespace UnityEngine
 		private bool m_bIsKinematic = false;
 		[SerializeField]
 		private Vector2 m_vVelocity = Vector2.zero;
-		[SerializeField]
-		private float m_fAngularVelocity = 0f;
 
 		public bool isKinematic
 		{
@@ -220,11 +218,9 @@ namespace UnityEngine
 			set { m_vVelocity = value; }
 		}
 
-		// A torque with no simulation only adds to the spin that is kept (unit inertia).
+		// A torque with no simulation turns nothing.
 		public void AddTorque(float torque)
 		{
-			if (!m_bIsKinematic)
-				m_fAngularVelocity += torque;
 		}
 	}
 }

@@ -233,12 +233,10 @@ namespace UnityEngine
 	// This machine has no camera: devices is empty and a camera texture never gets a frame.
 	public sealed class WebCamTexture : Texture
 	{
-		private string m_strDeviceName;
 		private bool m_bPlaying;
 
 		public WebCamTexture(string deviceName, int requestedWidth, int requestedHeight, int requestedFPS)
 		{
-			m_strDeviceName = deviceName;
 			this.requestedWidth = requestedWidth;
 			this.requestedHeight = requestedHeight;
 			this.requestedFPS = requestedFPS;
