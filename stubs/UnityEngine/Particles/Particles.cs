@@ -6,7 +6,6 @@ namespace UnityEngine
 {
 	public sealed class ParticleSystem : Component
 	{
-		private bool m_bPlaying = false;
 		private bool m_bEmission = true;
 
 		public bool enableEmission
@@ -17,7 +16,6 @@ namespace UnityEngine
 
 		public void Play()
 		{
-			m_bPlaying = true;
 		}
 	}
 

@@ -233,13 +233,10 @@ namespace UnityEngine
 	// This machine has no camera: devices is empty and a camera texture never gets a frame.
 	public sealed class WebCamTexture : Texture
 	{
-		private bool m_bPlaying;
-
 		public WebCamTexture(string deviceName, int requestedWidth, int requestedHeight, int requestedFPS)
 		{
 			this.requestedWidth = requestedWidth;
 			this.requestedHeight = requestedHeight;
-			this.requestedFPS = requestedFPS;
 			m_nWidth = 16;
 			m_nHeight = 16;
 		}
@@ -251,7 +248,6 @@ namespace UnityEngine
 
 		public int requestedWidth { get; set; }
 		public int requestedHeight { get; set; }
-		public float requestedFPS { get; set; }
 
 		public int videoRotationAngle
 		{
@@ -260,17 +256,14 @@ namespace UnityEngine
 
 		public void Play()
 		{
-			m_bPlaying = true;
 		}
 
 		public void Pause()
 		{
-			m_bPlaying = false;
 		}
 
 		public void Stop()
 		{
-			m_bPlaying = false;
 		}
 	}
 
