@@ -118,20 +118,9 @@ namespace Spine
 		internal bool loop;
 		internal float delay, time, lastTime = -1, endTime, timeScale = 1;
 
-		public event AnimationState.StartEndDelegate Start;
-		public event AnimationState.StartEndDelegate End;
-		public event AnimationState.EventDelegate Event;
-		public event AnimationState.CompleteDelegate Complete;
-
 		public Animation Animation { get { return animation; } }
-		public float Time { get { return time; } set { time = value; } }
 		public float EndTime { get { return endTime; } set { endTime = value; } }
 		public float TimeScale { get { return timeScale; } set { timeScale = value; } }
-
-		internal void OnStart(AnimationState state, int index) { if (Start != null) Start(state, index); }
-		internal void OnEnd(AnimationState state, int index) { if (End != null) End(state, index); }
-		internal void OnEvent(AnimationState state, int index, Event e) { if (Event != null) Event(state, index, e); }
-		internal void OnComplete(AnimationState state, int index, int loopCount) { if (Complete != null) Complete(state, index, loopCount); }
 
 		public override string ToString() { return animation == null ? "<none>" : animation.name; }
 	}
@@ -206,7 +195,6 @@ namespace Spine
 				List<Event> fired = new List<Event>(events);
 				for (int ii = 0; ii < fired.Count; ii++)
 				{
-					current.OnEvent(this, i, fired[ii]);
 					if (Event != null) Event(this, i, fired[ii]);
 				}
 
@@ -217,7 +205,6 @@ namespace Spine
 				if (bComplete)
 				{
 					int count = (endTime > 0) ? (int)(time / endTime) : 1;
-					current.OnComplete(this, i, count);
 					if (Complete != null) Complete(this, i, count);
 				}
 
@@ -231,7 +218,6 @@ namespace Spine
 			TrackEntry current = tracks[trackIndex];
 			if (current == null) return;
 
-			current.OnEnd(this, trackIndex);
 			if (End != null) End(this, trackIndex);
 
 			tracks[trackIndex] = null;
@@ -250,13 +236,11 @@ namespace Spine
 			TrackEntry current = ExpandToIndex(index);
 			if (current != null)
 			{
-				current.OnEnd(this, index);
 				if (End != null) End(this, index);
 			}
 
 			tracks[index] = entry;
 
-			entry.OnStart(this, index);
 			if (Start != null) Start(this, index);
 		}
 
