@@ -2,7 +2,7 @@
 // Animation, AnimationState, TrackEntry, Event, EventData, AtlasPage; called members only.
 // src/Spine/ holds Atlas.cs, AttachmentType.cs and Timeline.cs of the same runtime.
 // Nothing is drawn and no bones move. The state really keeps the entry of each track, its loop
-// flag and its time, and on Update/Apply it raises Start, End, Complete and the events of the
+// flag and its time, and on Update/Apply it raises End, Complete and the events of the
 // animation's timelines as spine-csharp 2.x does. Without skeleton data an animation asked for by
 // name is made on the spot with a duration of 1 second (DefaultDuration) and no timelines.
 using System.Collections.Generic;
@@ -131,7 +131,6 @@ namespace Spine
 		public delegate void EventDelegate(AnimationState state, int trackIndex, Event e);
 		public delegate void CompleteDelegate(AnimationState state, int trackIndex, int loopCount);
 
-		public event StartEndDelegate Start;
 		public event StartEndDelegate End;
 		public event EventDelegate Event;
 		public event CompleteDelegate Complete;
@@ -240,8 +239,6 @@ namespace Spine
 			}
 
 			tracks[index] = entry;
-
-			if (Start != null) Start(this, index);
 		}
 
 		public TrackEntry SetAnimation(int trackIndex, string animationName, bool loop)

@@ -4,7 +4,7 @@
 // them without `using Spine.Unity;` compile; the namespaces Spine.Unity and Spine.Unity.Modules
 // are declared (empty) for the scripts that import them.
 // Nothing is drawn. SkeletonAnimation keeps a real Spine.AnimationState and moves it on every
-// frame by Time.deltaTime * timeScale, raising Start, End, Complete and the named events.
+// frame by Time.deltaTime * timeScale, raising End, Complete and the named events.
 using System;
 using UnityEngine;
 using Spine;
