@@ -2,7 +2,7 @@
 // Animation, AnimationState, TrackEntry, Event, EventData, AtlasPage; called members only.
 // src/Spine/ holds Atlas.cs, AttachmentType.cs and Timeline.cs of the same runtime.
 // Nothing is drawn and no bones move. The state really keeps the entry of each track, its loop
-// flag and its time, and on Update/Apply it raises Start, End, Complete and the events of the
+// flag and its time, and on Update/Apply it raises End, Complete and the events of the
 // animation's timelines as spine-csharp 2.x does. Without skeleton data an animation asked for by
 // name is made on the spot with a duration of 1 second (DefaultDuration) and no timelines.
 using System.Collections.Generic;
@@ -118,20 +118,9 @@ namespace Spine
 		internal bool loop;
 		internal float delay, time, lastTime = -1, endTime, timeScale = 1;
 
-		public event AnimationState.StartEndDelegate Start;
-		public event AnimationState.StartEndDelegate End;
-		public event AnimationState.EventDelegate Event;
-		public event AnimationState.CompleteDelegate Complete;
-
 		public Animation Animation { get { return animation; } }
-		public float Time { get { return time; } set { time = value; } }
 		public float EndTime { get { return endTime; } set { endTime = value; } }
 		public float TimeScale { get { return timeScale; } set { timeScale = value; } }
-
-		internal void OnStart(AnimationState state, int index) { if (Start != null) Start(state, index); }
-		internal void OnEnd(AnimationState state, int index) { if (End != null) End(state, index); }
-		internal void OnEvent(AnimationState state, int index, Event e) { if (Event != null) Event(state, index, e); }
-		internal void OnComplete(AnimationState state, int index, int loopCount) { if (Complete != null) Complete(state, index, loopCount); }
 
 		public override string ToString() { return animation == null ? "<none>" : animation.name; }
 	}
@@ -142,7 +131,6 @@ namespace Spine
 		public delegate void EventDelegate(AnimationState state, int trackIndex, Event e);
 		public delegate void CompleteDelegate(AnimationState state, int trackIndex, int loopCount);
 
-		public event StartEndDelegate Start;
 		public event StartEndDelegate End;
 		public event EventDelegate Event;
 		public event CompleteDelegate Complete;
@@ -206,7 +194,6 @@ namespace Spine
 				List<Event> fired = new List<Event>(events);
 				for (int ii = 0; ii < fired.Count; ii++)
 				{
-					current.OnEvent(this, i, fired[ii]);
 					if (Event != null) Event(this, i, fired[ii]);
 				}
 
@@ -217,7 +204,6 @@ namespace Spine
 				if (bComplete)
 				{
 					int count = (endTime > 0) ? (int)(time / endTime) : 1;
-					current.OnComplete(this, i, count);
 					if (Complete != null) Complete(this, i, count);
 				}
 
@@ -231,7 +217,6 @@ namespace Spine
 			TrackEntry current = tracks[trackIndex];
 			if (current == null) return;
 
-			current.OnEnd(this, trackIndex);
 			if (End != null) End(this, trackIndex);
 
 			tracks[trackIndex] = null;
@@ -250,14 +235,10 @@ namespace Spine
 			TrackEntry current = ExpandToIndex(index);
 			if (current != null)
 			{
-				current.OnEnd(this, index);
 				if (End != null) End(this, index);
 			}
 
 			tracks[index] = entry;
-
-			entry.OnStart(this, index);
-			if (Start != null) Start(this, index);
 		}
 
 		public TrackEntry SetAnimation(int trackIndex, string animationName, bool loop)
