@@ -17,6 +17,12 @@ public static class Well512
 		int nSeed;
 		if (int.TryParse(Environment.GetEnvironmentVariable("GAME_RANDOM_SEED"), out nSeed))
 			seed = (uint)nSeed;
+		Seed(seed);
+	}
+
+	private static void Seed(uint seed)
+	{
+		index = 0;
 		for (int i = 0; i < 16; i++)
 		{
 			// SplitMix32 로 상태를 채운다 (모두 0 이 되지 않게).

@@ -88,18 +88,7 @@ namespace Game.Tests
 		public static void SeedRandom(int nSeed)
 		{
 			Environment.SetEnvironmentVariable("GAME_RANDOM_SEED", nSeed.ToString());
-			System.Reflection.BindingFlags flags = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static;
-			uint[] arrState = (uint[])typeof(Well512).GetField("state", flags).GetValue(null);
-			uint seed = (uint)nSeed;
-			for (int i = 0; i < 16; i++)
-			{
-				seed += 0x9E3779B9u;
-				uint z = seed;
-				z = (z ^ (z >> 16)) * 0x85EBCA6Bu;
-				z = (z ^ (z >> 13)) * 0xC2B2AE35u;
-				arrState[i] = z ^ (z >> 16);
-			}
-			typeof(Well512).GetField("index", flags).SetValue(null, 0u);
+			typeof(Well512).GetMethod("Seed", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).Invoke(null, new object[] { (uint)nSeed });
 		}
 
 		public static void Run(params string[] arrCommands)
