@@ -29,7 +29,7 @@ public partial class CDataManager : Singleton<CDataManager>
             mcdGameEndInfo.strContinueItem = SingletonNotCreate<CGameManager>.Instance.strContinueItem;
             mcdGameEndInfo.iItmeType = 4;
             mcdGameEndInfo.strPlayTime = SingletonNotCreate<CMainSceneManager>.Instance.m_nStagePlayTime.ToString();
-            mcdGameEndInfo.strScore = SingletonNotCreate<CFileManger>.Instance.mcd_gameResultnew.strPlay_score + SingletonNotCreate<CFileManger>.Instance.mcd_gameResultnew.iBonus_score;
+            mcdGameEndInfo.strScore = string.Empty + (SingletonNotCreate<CFileManger>.Instance.mcd_gameResultnew.iPlay_score + SingletonNotCreate<CFileManger>.Instance.mcd_gameResultnew.iBonus_score);
             mcdGameEndInfo.strLeftTurn = string.Empty + SingletonNotCreate<CGameManager>.Instance.m_nTmpLeftBlock;
             // Used turns are the starting block count minus the blocks left, e.g. 25 at start and
             // 7 left gives "18".
