@@ -29,6 +29,9 @@ namespace Game.Tests
 			{
 				// A new user: the map starts stage 1 by itself; a sideways swipe starts play and moves the piece
 				// a column for each 92 px (GameScene.txt's objStandardPos), from its start (-1.08) to the left wall.
+				List<string> listEndLogs = new List<string>();
+				Application.LogCallback onLog = (strLog, strTrace, eType) => { if (strLog.StartsWith("[NMLog] SendGameLog 300/2")) listEndLogs.Add(strLog); };
+				Application.logMessageReceived += onLog;
 				Program.Run(30, new List<string> { "wait GameScene", "wait 200", "swipe 500 640 200 640", "wait 60" });
 				Assert.Equal(-3.24, SingletonNotCreate<CGameManager>.Instance.ListNewBlock.Min(block => block.transform.position.x), 2);
 				Assert.Equal("MapScene", Application.loadedLevelName);
@@ -45,6 +48,13 @@ namespace Game.Tests
 				Assert.True((long)stage1["score"] > 0);
 				Assert.InRange((long)stage1["star"], 1, 3);
 				Assert.Equal(2, (long)player["mapMax"]);
+				// the game-end log carries the score the server keeps (play and bonus added)
+				Application.logMessageReceived -= onLog;
+				Assert.Contains(" PlayScore=" + (long)stage1["score"] + " ", Assert.Single(listEndLogs));
+
+				// The result closed to the map: the map's build after a game closes it.
+				TestHost.Run("tap CPopupResultClear.OnCloseClick", "wait MapScene", "wait 120");
+				Assert.Null(UnityEngine.Object.FindObjectOfType<CPopupResultClear>());
 			});
 		}
 
@@ -92,6 +102,10 @@ namespace Game.Tests
 				Assert.Equal(18L, (long)player["ruby"]);
 				Assert.Equal(1L, (long)player["items"]["2"]);
 				Assert.Equal(18L, CFileManger.mcd_userInfo.lUser_ruby);
+
+				// The fail closed to the map: the map's build after a game closes it (CMapManager.SetMapCharacterPos).
+				TestHost.Run("tap CPopupResultFail.OnCloseClick", "wait MapScene", "wait 120");
+				Assert.Null(UnityEngine.Object.FindObjectOfType<CPopupResultFail>());
 			});
 		}
 

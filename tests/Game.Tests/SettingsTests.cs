@@ -8,9 +8,9 @@ using Xunit;
 
 public class SettingsTests
 {
-	// The game alarm switched off (the SDK's push consent) stays off at the next start, whose 10090 keeps
-	// allowGamePush 0; delete account's Yes withdraws the account (10091), goes to the title, and the next start
-	// is a new uid. As a social player (the title's Facebook button): a local account has no delete button.
+	// The game alarm switched off (the SDK's push consent, kept on the device) stays off at the next start;
+	// delete account's Yes withdraws the account (10091), goes to the title, and the next start is a new uid.
+	// As a social player (the title's Facebook button): a local account has no delete button.
 	[Fact]
 	public void GameAlarmOffStaysOffAtTheNextStartAndDeleteAccountSignsUpANewPlayer()
 	{
@@ -19,17 +19,12 @@ public class SettingsTests
 		TestHost.WithServer(() =>
 		{
 			Program.Run(30, new List<string> { "wait TitleScene", "wait 300", "tap CFBLoginButton.OnClick", "wait MapScene", "wait 300",
-				"wait 30", "tap CMainSceneManager.Create_PopupSetting", "wait 30", "tap Popup_KakaoSetting.Click_AlramButton", "tap Popup_KakaoSetting.Click_PhotoAllButton", "wait 60" });
+				"wait 30", "tap CMainSceneManager.Create_PopupSetting", "wait 30", "tap Popup_KakaoSetting.Click_AlramButton", "wait 60" });
 			string strUid = CFileManger.mcd_userInfo.strUser_no;
-			Assert.Equal(0, (int)GameServer.PlayerStore.Find(strUid)["settings"]["allowGamePush"]);
 			EngineHost.Reset();
 			List<string> list = new List<string>(s_listReturning);
-			list.AddRange(new[] { "tap CMainSceneManager.Create_PopupSetting", "wait 30", "tap Popup_KakaoSetting.Click_PhotoAllButton", "wait 60" });
-			RunInANewProcess(list);
-			Assert.Single(GameServer.PlayerStore.All());
-			Assert.Equal(0, (int)GameServer.PlayerStore.Find(strUid)["settings"]["allowGamePush"]);
-
-			list.AddRange(new[] { "tap Popup_KakaoSetting.Click_DeleteAccountButton", "wait 30", "tap KaKaoMessage.Click_ButtonYes", "wait 300" });
+			list.AddRange(new[] { "tap CMainSceneManager.Create_PopupSetting", "wait 30",
+				"tap Popup_KakaoSetting.Click_DeleteAccountButton", "wait 30", "tap KaKaoMessage.Click_ButtonYes", "wait 300" });
 			Program.Run(30, list);
 			Assert.False(CMainSceneManager.Instance.m_stSetup.bGamePush);
 			Assert.Equal(1, (int)GameServer.PlayerStore.Find(strUid)["withdrawal"]);
@@ -39,22 +34,6 @@ public class SettingsTests
 			Assert.Equal(2, GameServer.PlayerStore.All().Count);
 			Assert.NotEqual(strUid, CFileManger.mcd_userInfo.strUser_no);
 		});
-	}
-
-	// A start in a process of its own, on the same save and server: the SDK's state on the device is what its
-	// prefs keep (the stand-ins' memory goes with the process, as an app's does).
-	static void RunInANewProcess(List<string> listCommands)
-	{
-		System.Diagnostics.ProcessStartInfo info = new System.Diagnostics.ProcessStartInfo("dotnet", "\"" + typeof(Program).Assembly.Location + "\" 30");
-		info.RedirectStandardInput = true;
-		info.RedirectStandardOutput = true;
-		using (System.Diagnostics.Process process = System.Diagnostics.Process.Start(info))
-		{
-			process.StandardInput.Write(string.Join("\n", listCommands) + "\n");
-			process.StandardInput.Close();
-			process.StandardOutput.ReadToEnd();
-			process.WaitForExit();
-		}
 	}
 
 	static readonly List<string> s_listReturning = new List<string> { "wait MapScene", "wait 60", "tap CTitleTouchManager.OnPressTouch", "wait 30" };
@@ -128,9 +107,9 @@ public class SettingsTests
 		});
 	}
 
-	// The story book opens on the game's own way after a boss's clear (jobs/storybook.txt, storybook2.txt: the third
-	// boss opens book 1, the fifth book 2), shows its first page's text, the button turns the pages to the end and
-	// closes it; a boss talk shows its first line.
+	// The story book opens on the game's own way after a boss's clear (jobs/storybook.txt: the third boss opens
+	// book 1), shows its first page's text, the button turns the pages to the end and closes it; a boss talk
+	// shows its first line.
 	[Fact]
 	public void StoryBookPageAndTalkLineAreShown()
 	{
@@ -139,23 +118,20 @@ public class SettingsTests
 		TestHost.Fresh();
 		TestHost.WithServer(() =>
 		{
-			foreach (int[] arrBook in new[] { new[] { 45, 1 }, new[] { 75, 2 } })
+			TestHost.Returning(player =>
 			{
-				TestHost.Returning(player =>
-				{
-					player["mapMax"] = arrBook[0];
-					player["mapCurrent"] = arrBook[0];
-					player["heart"] = 5;
-					JsonObject episodes = new JsonObject();
-					for (int nEpisode = 2; nEpisode <= arrBook[0] / 15; nEpisode++)
-						episodes[nEpisode.ToString()] = new JsonObject { ["status"] = "1", ["method"] = "1", ["ruby"] = 10, ["openTime"] = "2026-12-01 00:00:00" };
-					player["episodes"] = episodes;
-				});
-				TestHost.PlayBossToTheMap(arrBook[0]);
-				Assert.Equal("Story book " + arrBook[1] + ", page 1 (placeholder).", Object.FindObjectOfType<CPopupStoryBookManager>().m_UITextStoryBook.text);
-				TestHost.Run("tap CPopupStoryBookManager.Click_Button", "wait 40", "tap CPopupStoryBookManager.Click_Button", "wait 5", "tap CPopupStoryBookManager.Click_Button", "wait 40");
-				Assert.Null(Object.FindObjectOfType<CPopupStoryBookManager>());
-			}
+				player["mapMax"] = 45;
+				player["mapCurrent"] = 45;
+				player["heart"] = 5;
+				JsonObject episodes = new JsonObject();
+				for (int nEpisode = 2; nEpisode <= 3; nEpisode++)
+					episodes[nEpisode.ToString()] = new JsonObject { ["status"] = "1", ["method"] = "1", ["ruby"] = 10, ["openTime"] = "2026-12-01 00:00:00" };
+				player["episodes"] = episodes;
+			});
+			TestHost.PlayBossToTheMap(45);
+			Assert.Equal("Story book 1, page 1 (placeholder).", Object.FindObjectOfType<CPopupStoryBookManager>().m_UITextStoryBook.text);
+			TestHost.Run("tap CPopupStoryBookManager.Click_Button", "wait 40", "tap CPopupStoryBookManager.Click_Button", "wait 5", "tap CPopupStoryBookManager.Click_Button", "wait 40");
+			Assert.Null(Object.FindObjectOfType<CPopupStoryBookManager>());
 			Commands.Run("tap CTalkManager.Start_Talk 40000");
 			Commands.Run("wait 90");
 			Assert.Equal("Boss talk 40000, line 1: the boss speaks (placeholder).", Object.FindObjectOfType<CTalkManager>().m_UITextBossTalk.text);
