@@ -316,6 +316,21 @@ public class CMapUIManager : SingletonNotCreate<CMapUIManager>
 		StartCoroutine(Singleton<CDataManager>.Instance.setKakaoIndunInfoToGameServer());
 	}
 
+	// 구글 플레이 로그인 / 로그아웃. 수동 로그인이 끝나면 버튼 판이 열린다.
+	public void Click_GooglePlayButton()
+	{
+		CCommonSoundManager.instance.PlayOneShot(CCommonSoundManager.EFFECT_SOUND.CommonButton_Click);
+		if (SingletonNotCreate<CMainSceneManager>.Instance.m_bGameCenterLogin)
+		{
+			Singleton<CGameCenterManager>.Instance.SignOut();
+		}
+		else
+		{
+			SingletonNotCreate<CMainSceneManager>.Instance.m_nPushGoogleLogin = true;
+			Singleton<CGameCenterManager>.Instance.ConnectToGameCenter();
+		}
+	}
+
 	// 구글 버튼 판의 업적, 리더보드 버튼
 	public void Click_GoogleAchievementsButton()
 	{

@@ -28,6 +28,12 @@ public class CPopupSnapShot : MonoBehaviour
 		SingletonNotCreate<CSnapShotSceneManager>.Instance.OnDecorateButton();
 	}
 
+	public void Click_CancelButton()
+	{
+		CCommonSoundManager.instance.PlayOneShot(CCommonSoundManager.EFFECT_SOUND.Button_Close);
+		SingletonNotCreate<CSnapShotSceneManager>.Instance.PopupCanceled();
+	}
+
 	void Save_Picture(emSNSLogType emType)
 	{
 		CSnapShotWebcamManager webcam = SingletonNotCreate<CSnapShotWebcamManager>.Instance;

@@ -158,6 +158,12 @@ public class Popup_KaKaoSocial : CBasePopup
 		Change_Tab("List");
 	}
 
+	public void Click_TabInvite()
+	{
+		CCommonSoundManager.instance.PlayOneShot(CCommonSoundManager.EFFECT_SOUND.CommonButton_Click);
+		Change_Tab("Invite");
+	}
+
 	public void Click_CloseButton()
 	{
 		CCommonSoundManager.instance.PlayOneShot(CCommonSoundManager.EFFECT_SOUND.Button_Close);
