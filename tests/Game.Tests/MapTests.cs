@@ -37,6 +37,28 @@ namespace Game.Tests
 			return button.m_ObjMapStar[i].GetComponent<UISprite>().spriteName;
 		}
 
+		// The HUD's Google Play button: the map's first build signed in; a press signs out, the next signs in by hand
+		// and opens the Google button panel (Call_J_O_GameCenterLogin reads the press's flag).
+		[Fact]
+		public void GooglePlayButtonSignsOutThenInByHandAndOpensItsPanel()
+		{
+			TestHost.Fresh();
+			TestHost.WithServer(() =>
+			{
+				TestHost.Returning(player => { });
+				Program.Run(60, new List<string> { "wait MapScene", "wait 60" });
+				CMapUIManager ui = SingletonNotCreate<CMapUIManager>.Instance;
+				Assert.Equal("Sign out", ui.Text_GoogleButton.text);
+				TestHost.Run("tap CMapUIManager.Click_GooglePlayButton", "wait 10");
+				Assert.False(CMainSceneManager.Instance.m_bGameCenterLogin);
+				Assert.Equal("Sign in", ui.Text_GoogleButton.text);
+				TestHost.Run("tap CMapUIManager.Click_GooglePlayButton", "wait 60");
+				Assert.True(CMainSceneManager.Instance.m_bGameCenterLogin);
+				Assert.Equal("Sign out", ui.Text_GoogleButton.text);
+				Assert.Equal(ui.m_vecGoogleOpen, ui.m_ObjGoogleButton.transform.localPosition);
+			});
+		}
+
 		[Fact]
 		public void MapShowsOpenStagesWithTheirStarsAndLockedOnesRefuseATap()
 		{
