@@ -34,14 +34,15 @@ namespace GameServer
 			reply["showoffStage"] = 0;
 			reply["achieveStage"] = 0;
 			reply["lang"] = new JsonArray();
-			// Stage data goes to a client whose stored stage version is older than the server's.
+			// Stage data (each stage of the map, Stage.cs FindStage) goes to a client whose stored stage version is
+			// older than the server's.
 			int nVersion = (int)Num(stages, "stageVersion");
 			reply["stageVersion"] = nVersion;
 			JsonArray listInfo = new JsonArray();
 			if (FieldInt(form, "stageVersion", 0) < nVersion)
 			{
-				foreach (JsonNode stage in stages["stages"].AsArray())
-					listInfo.Add(stage.DeepClone());
+				foreach (JsonNode row in stages["map"].AsArray())
+					listInfo.Add(FindStage((int)row[0]).DeepClone());
 			}
 			reply["stageCount"] = listInfo.Count;
 			reply["stageInfo"] = listInfo;

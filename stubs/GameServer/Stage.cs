@@ -177,14 +177,23 @@ namespace GameServer
 			return stages[nStage.ToString()] as JsonObject;
 		}
 
+		// A stage of the map with no entry of its own plays as a copy of stage 45's (a boss: bossType in its map
+		// row) or 31's, with its own number.
 		public static JsonObject FindStage(int nStage)
 		{
-			foreach (JsonNode stage in ServerData.Read("stages")["stages"].AsArray())
+			JsonObject stages = ServerData.Read("stages").AsObject();
+			foreach (JsonNode stage in stages["stages"].AsArray())
 			{
 				if ((int)stage["stageInfo"][0] == nStage)
 					return stage.AsObject();
 			}
-			return null;
+			if (nStage < 1 || nStage > stages["map"].AsArray().Count)
+				return null;
+			int nCopy = (int)stages["map"][nStage - 1][4] > 0 ? 45 : 31;
+			JsonObject copy = FindStage(nCopy);
+			copy["stageInfo"][0] = nStage;
+			copy["mission"] = JsonNode.Parse(copy["mission"].ToJsonString().Replace("Stage " + nCopy + ":", "Stage " + nStage + ":"));
+			return copy;
 		}
 
 		// The last entry of a "/"-separated log ("/0/1" -> 1), or the number itself.
