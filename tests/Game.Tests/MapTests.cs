@@ -59,6 +59,34 @@ namespace Game.Tests
 			});
 		}
 
+		// A stage of the map with no data of its own (59, the boss at 60) opens its ready popup with the data the
+		// server serves for its kind: a plain stage's, a boss's with the difficulties' gold.
+		[Fact]
+		public void StagesWithNoDataOfTheirOwnOpenTheirReadyPopupAsTheirKind()
+		{
+			TestHost.Fresh();
+			TestHost.WithServer(() =>
+			{
+				TestHost.Returning(player =>
+				{
+					player["mapMax"] = 60;
+					player["mapCurrent"] = 60;
+					JsonObject episodes = new JsonObject();
+					for (int nEpisode = 2; nEpisode <= 4; nEpisode++)
+						episodes[nEpisode.ToString()] = new JsonObject { ["status"] = "1", ["method"] = "1", ["ruby"] = 10, ["openTime"] = "2026-12-01 00:00:00" };
+					player["episodes"] = episodes;
+				});
+				Program.Run(60, new List<string> { "wait MapScene", "wait 60", "tap Map_StageButton_59 CMapStageButtonManager.OnPress true",
+					"tap Map_StageButton_59 CMapStageButtonManager.OnPress false", "wait 60" });
+				Assert.NotNull(Object.FindObjectOfType<CPopupReadyStage>());
+				Assert.Equal(0, SingletonNotCreate<CFileManger>.Instance.mcd_stageInfo.iBossItem1);
+				TestHost.Run("tap CPopupReadyStage.OnCloseClick", "wait 60", "tap Map_StageButton_60 CMapStageButtonManager.OnPress true",
+					"tap Map_StageButton_60 CMapStageButtonManager.OnPress false", "wait 60");
+				Assert.NotNull(Object.FindObjectOfType<CPopupReadyStage>());
+				Assert.Equal(300, SingletonNotCreate<CFileManger>.Instance.mcd_stageInfo.iBossItem1);
+			});
+		}
+
 		[Fact]
 		public void MapShowsOpenStagesWithTheirStarsAndLockedOnesRefuseATap()
 		{
