@@ -64,10 +64,8 @@ namespace Game.Tests
 			{
 				TestHost.Returning(p =>
 				{
-					p["mapMax"] = 30;
-					p["mapCurrent"] = 30;
+					TestHost.OnStage(p, 30);
 					p["ruby"] = 30;
-					p["episodes"] = JsonNode.Parse("{\"2\":{\"status\":\"1\",\"method\":\"1\",\"ruby\":10,\"openTime\":\"2026-12-01 00:00:00\"}}");
 				});
 				TestHost.PlayBossToTheMap(30);
 				TestHost.Run("tap CPopupTicket.Click_ButtonBuyOpen", "wait 100", "tap CPopupBuyEpisode.Click_BuyEpisodeButton", "wait 300");

@@ -67,15 +67,7 @@ namespace Game.Tests
 			TestHost.Fresh();
 			TestHost.WithServer(() =>
 			{
-				TestHost.Returning(player =>
-				{
-					player["mapMax"] = 60;
-					player["mapCurrent"] = 60;
-					JsonObject episodes = new JsonObject();
-					for (int nEpisode = 2; nEpisode <= 4; nEpisode++)
-						episodes[nEpisode.ToString()] = new JsonObject { ["status"] = "1", ["method"] = "1", ["ruby"] = 10, ["openTime"] = "2026-12-01 00:00:00" };
-					player["episodes"] = episodes;
-				});
+				TestHost.Returning(player => TestHost.OnStage(player, 60));
 				Program.Run(60, new List<string> { "wait MapScene", "wait 60", "tap Map_StageButton_59 CMapStageButtonManager.OnPress true",
 					"tap Map_StageButton_59 CMapStageButtonManager.OnPress false", "wait 60" });
 				Assert.NotNull(Object.FindObjectOfType<CPopupReadyStage>());

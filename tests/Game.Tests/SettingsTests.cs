@@ -1,7 +1,6 @@
 // Settings, photo, prologue and story (issue 20): the rules the jobs rest on.
 using System.Collections.Generic;
 using System.IO;
-using System.Text.Json.Nodes;
 using Game.Tests;
 using UnityEngine;
 using Xunit;
@@ -120,13 +119,8 @@ public class SettingsTests
 		{
 			TestHost.Returning(player =>
 			{
-				player["mapMax"] = 45;
-				player["mapCurrent"] = 45;
+				TestHost.OnStage(player, 45);
 				player["heart"] = 5;
-				JsonObject episodes = new JsonObject();
-				for (int nEpisode = 2; nEpisode <= 3; nEpisode++)
-					episodes[nEpisode.ToString()] = new JsonObject { ["status"] = "1", ["method"] = "1", ["ruby"] = 10, ["openTime"] = "2026-12-01 00:00:00" };
-				player["episodes"] = episodes;
 			});
 			TestHost.PlayBossToTheMap(45);
 			Assert.Equal("Story book 1, page 1 (placeholder).", Object.FindObjectOfType<CPopupStoryBookManager>().m_UITextStoryBook.text);

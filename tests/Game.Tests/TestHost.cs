@@ -83,6 +83,18 @@ namespace Game.Tests
 			EngineHost.Reset();
 		}
 
+		// A player on stage nStage of the map (mapMax and mapCurrent) who has opened the episodes up to its own with
+		// rubies, as the README's boss jobs seed one (episodes={"2":$E,...}).
+		public static void OnStage(JsonObject player, int nStage)
+		{
+			player["mapMax"] = nStage;
+			player["mapCurrent"] = nStage;
+			JsonObject episodes = new JsonObject();
+			for (int nEpisode = 2; nEpisode <= nStage / 15; nEpisode++)
+				episodes[nEpisode.ToString()] = new JsonObject { ["status"] = "1", ["method"] = "1", ["ruby"] = 10, ["openTime"] = "2026-12-01 00:00:00" };
+			player["episodes"] = episodes;
+		}
+
 		// A job's start with GAME_RANDOM_SEED set: UnityEngine.Random is seeded again by each EngineHost.Reset, the game's
 		// Well512 only once a process, so earlier tests leave it elsewhere; put back as its static constructor seeds it.
 		public static void SeedRandom(int nSeed)
