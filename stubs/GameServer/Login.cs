@@ -42,7 +42,7 @@ namespace GameServer
 			if (FieldInt(form, "stageVersion", 0) < nVersion)
 			{
 				foreach (JsonNode row in stages["map"].AsArray())
-					listInfo.Add(FindStage((int)row[0]).DeepClone());
+					listInfo.Add(FindStage(stages, (int)row[0]));
 			}
 			reply["stageCount"] = listInfo.Count;
 			reply["stageInfo"] = listInfo;

@@ -177,20 +177,24 @@ namespace GameServer
 			return stages[nStage.ToString()] as JsonObject;
 		}
 
-		// A stage of the map with no entry of its own plays as a copy of stage 45's (a boss: bossType in its map
-		// row) or 31's, with its own number.
 		public static JsonObject FindStage(int nStage)
 		{
-			JsonObject stages = ServerData.Read("stages").AsObject();
+			return FindStage(ServerData.Read("stages").AsObject(), nStage);
+		}
+
+		// A stage's entry of stages.json (a copy of its own); a stage of the map with no entry of its own plays as a
+		// copy of stage 45's (a boss: bossType in its map row) or 31's, with its own number.
+		public static JsonObject FindStage(JsonObject stages, int nStage)
+		{
 			foreach (JsonNode stage in stages["stages"].AsArray())
 			{
 				if ((int)stage["stageInfo"][0] == nStage)
-					return stage.AsObject();
+					return stage.DeepClone().AsObject();
 			}
 			if (nStage < 1 || nStage > stages["map"].AsArray().Count)
 				return null;
 			int nCopy = (int)stages["map"][nStage - 1][4] > 0 ? 45 : 31;
-			JsonObject copy = FindStage(nCopy);
+			JsonObject copy = FindStage(stages, nCopy);
 			copy["stageInfo"][0] = nStage;
 			copy["mission"] = JsonNode.Parse(copy["mission"].ToJsonString().Replace("Stage " + nCopy + ":", "Stage " + nStage + ":"));
 			return copy;
