@@ -29,17 +29,17 @@ namespace Game.Tests
 			{
 				// A new user: the map starts stage 1 by itself; a sideways swipe starts play and moves the piece
 				// a column for each 92 px (GameScene.txt's objStandardPos), from its start (-1.08) to the left wall.
-				List<string> listEndLogs = new List<string>();
-				Application.LogCallback onLog = (strLog, strTrace, eType) => { if (strLog.StartsWith("[NMLog] SendGameLog 300/2")) listEndLogs.Add(strLog); };
-				Application.logMessageReceived += onLog;
-				Program.Run(30, new List<string> { "wait GameScene", "wait 200", "swipe 500 640 200 640", "wait 60" });
-				Assert.Equal(-3.24, SingletonNotCreate<CGameManager>.Instance.ListNewBlock.Min(block => block.transform.position.x), 2);
-				Assert.Equal("MapScene", Application.loadedLevelName);
-				Assert.Equal(CSceneChageManager.emSceneType.MapToGameScene, SingletonNotCreate<CSceneChageManager>.Instance.emType);
-				Assert.True(SingletonNotCreate<CGameManager>.Instance.canTouch);
+				List<string> listEndLogs = TestHost.LogsDuring("[NMLog] SendGameLog 300/2", delegate
+				{
+					Program.Run(30, new List<string> { "wait GameScene", "wait 200", "swipe 500 640 200 640", "wait 60" });
+					Assert.Equal(-3.24, SingletonNotCreate<CGameManager>.Instance.ListNewBlock.Min(block => block.transform.position.x), 2);
+					Assert.Equal("MapScene", Application.loadedLevelName);
+					Assert.Equal(CSceneChageManager.emSceneType.MapToGameScene, SingletonNotCreate<CSceneChageManager>.Instance.emType);
+					Assert.True(SingletonNotCreate<CGameManager>.Instance.canTouch);
 
-				Assert.True(DropUntil(() => UnityEngine.Object.FindObjectOfType<CPopupTutorialReward>() != null, 4));
-				TestHost.Run("tap CPopupTutorialReward.Click_OkButton", "wait 200");
+					Assert.True(DropUntil(() => UnityEngine.Object.FindObjectOfType<CPopupTutorialReward>() != null, 4));
+					TestHost.Run("tap CPopupTutorialReward.Click_OkButton", "wait 200");
+				});
 				Assert.NotNull(SingletonNotCreate<CMainSceneManager>.Instance.ObjectPopupResult.GetComponent<CPopupResultClear>());
 
 				// 10013 carried the clear: the server keeps the score and stars and opens stage 2.
@@ -49,7 +49,6 @@ namespace Game.Tests
 				Assert.InRange((long)stage1["star"], 1, 3);
 				Assert.Equal(2, (long)player["mapMax"]);
 				// the game-end log carries the score the server keeps (play and bonus added)
-				Application.logMessageReceived -= onLog;
 				Assert.Contains(" PlayScore=" + (long)stage1["score"] + " ", Assert.Single(listEndLogs));
 
 				// The result closed to the map: the map's build after a game closes it.

@@ -250,21 +250,8 @@ namespace Game.Tests
 		{
 			AfterSignUp(p => p["heart"] = 3, player =>
 			{
-				System.Collections.Generic.List<string> listSet = new System.Collections.Generic.List<string>();
-				Application.LogCallback onLog = (strLog, strTrace, eType) =>
-				{
-					if (strLog.StartsWith("[NMPush] SetLocalNotification"))
-						listSet.Add(strLog);
-				};
-				Application.logMessageReceived += onLog;
-				try
-				{
-					Program.Run(30, new System.Collections.Generic.List<string> { "wait MapScene", "wait 300", "key Escape", "wait 60", "tap CExitManager.OnYesClick" });
-				}
-				finally
-				{
-					Application.logMessageReceived -= onLog;
-				}
+				System.Collections.Generic.List<string> listSet = TestHost.LogsDuring("[NMPush] SetLocalNotification", () =>
+					Program.Run(30, new System.Collections.Generic.List<string> { "wait MapScene", "wait 300", "key Escape", "wait 60", "tap CExitManager.OnYesClick" }));
 				Assert.Contains(listSet, s => s.Contains("ID_LocalPush_SaveFriend"));
 				Assert.Contains(listSet, s => s.Contains("ID_LocalPush_LifeFull"));
 			});

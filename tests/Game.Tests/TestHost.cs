@@ -103,6 +103,27 @@ namespace Game.Tests
 			typeof(Well512).GetMethod("Seed", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).Invoke(null, new object[] { (uint)nSeed });
 		}
 
+		// The log lines starting with strStart that the body logs.
+		public static List<string> LogsDuring(string strStart, Action body)
+		{
+			List<string> listLogs = new List<string>();
+			Application.LogCallback onLog = (strLog, strTrace, eType) =>
+			{
+				if (strLog.StartsWith(strStart))
+					listLogs.Add(strLog);
+			};
+			Application.logMessageReceived += onLog;
+			try
+			{
+				body();
+			}
+			finally
+			{
+				Application.logMessageReceived -= onLog;
+			}
+			return listLogs;
+		}
+
 		public static void Run(params string[] arrCommands)
 		{
 			foreach (string strCommand in arrCommands)
