@@ -148,8 +148,7 @@ namespace Game.Tests
 		{
 			for (int i = 0; i < 20 && boss.S_hp > 0; i++)
 				Run(i < 6 ? "swipe 500 640 200 640" : "swipe 30 640 690 640", "wait 20", "swipe 360 900 360 300", "wait 300");
-			Commands.Run("tap CTalkManager.Click_SkipButton");
-			Commands.Run("wait 600");
+			Run("tap CTalkManager.Click_SkipButton", "wait 600");
 		}
 	}
 }
