@@ -632,7 +632,7 @@ public partial class CDataManager : Singleton<CDataManager>
 					mGetUserInfo.iHeart = jsonData["heart"].AsInt;
 					mGetUserInfo.strUser_gold = (string)jsonData["gold"];
 					mGetUserInfo.strUser_ruby = (string)jsonData["ruby"];
-					mGetUserInfo.strUser_no = (string)jsonData["mapMax"];
+					mGetUserInfo.strStage_max = (string)jsonData["mapMax"];
 					string text2 = (string)jsonData["locale"];
 					// A missing locale becomes "-1", and that value routes to the same branch as a
 					// locale index of -1.

@@ -51,12 +51,16 @@ public class GameManager
 	public MailBox Mail = new MailBox();
 
 	/// <summary>
-	/// 깬 스테이지 수: the highest open stage less the one not yet cleared.
+	/// 깬 스테이지 수: the highest open stage less the one not yet cleared; before the login has filled
+	/// the player's info (the title's welcome-back popup), the saved file's.
 	/// </summary>
 	public int GetTotalSuccessStage()
 	{
-		if (CFileManger.mcd_userInfo == null)
+		CFileManger.mcd_UserInfoNew info = CFileManger.mcd_userInfo;
+		if (info == null || string.IsNullOrEmpty(info.strStage_max))
+			info = CFileManger.Instance.LoadUserInfoFileGetData();
+		if (info == null || string.IsNullOrEmpty(info.strStage_max))
 			return 0;
-		return Mathf.Max(0, CFileManger.mcd_userInfo.iStage_max - 1);
+		return Mathf.Max(0, info.iStage_max - 1);
 	}
 }

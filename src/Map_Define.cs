@@ -336,6 +336,7 @@ public class Map_Define
     {
         emAlertPopupType_DataSync = 0,
         emAlertPopupType_DataSyncSucess = emAlertPopupType_DataSync,
+        emAlertPopupType_MultiGoogle = emAlertPopupType_DataSync,
         emAlertPopupType_DataSyncFailed,
         emAlertPopupType_ServerConnectFailed,
         emAlertPopupType_ServerPossible,
@@ -346,7 +347,6 @@ public class Map_Define
         emAlertPopupType_DeletePrevServer,
         emAlertPopupType_DeletePrevDevice,
         emAlertPopupType_MultiDevice,
-        emAlertPopupType_MultiGoogle = emAlertPopupType_MultiDevice,
         emAlertPopupType_DeleteMultiDeviceServer,
         emAlertPopupType_DeleteMultiDeviceDevice,
         emAlertPopupType_DataError,

@@ -56,6 +56,7 @@ namespace GameServer
 			if (player == null)
 				player = PlayerStore.Create(strPid);
 			// The channel id (the SNS account signed in with; -1 for none) names the player to friends (10042 targetCid).
+			KeepAccount(form, player);
 			if (Field(form, "cid", "-1") != "-1")
 				player["cid"] = Field(form, "cid");
 			JsonObject shop = ServerData.Read("shop").AsObject();

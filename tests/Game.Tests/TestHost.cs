@@ -67,6 +67,8 @@ namespace Game.Tests
 			EngineHost.Reset();
 			PlayerPrefs.DeleteAll();
 			PlayerPrefs.Save();
+			// the SDK stand-in keeps its ids apart from the prefs
+			File.Delete(Path.Combine(Application.persistentDataPath, "NMSession.txt"));
 			Directory.Delete(CPathManger.getBasePath(), true);
 		}
 

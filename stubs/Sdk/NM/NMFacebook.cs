@@ -10,7 +10,8 @@ using UnityEngine;
 /// other local accounts connected to Facebook beside it: the save folders next to this one
 /// (Application.persistentDataPath's parent) share a list of them (facebook-accounts.txt, one
 /// "player id, Facebook id" a line), which stands in for Facebook's friend graph; its friends who
-/// do not play are listed beside it (facebook-people.txt, FriendsNotPlayingJson). Without a
+/// do not play are listed beside it (facebook-people.txt, FriendsNotPlayingJson); an account is held
+/// by one player, whose line a channel connection's Update rewrites (MoveAccount). Without a
 /// connected Facebook channel the calls fail as the SDK does with no access token.
 /// </summary>
 public static class NMFacebook
@@ -98,6 +99,31 @@ public static class NMFacebook
 		}
 		nCount = listFriend.Count;
 		return "{\"data\":[" + string.Join(",", listFriend.ToArray()) + "]}";
+	}
+
+	// The player who holds a Facebook account (facebook-accounts.txt), or empty.
+	internal static string HolderOf(string strFacebookID)
+	{
+		foreach (KeyValuePair<string, string> pair in ReadAccounts())
+		{
+			if (pair.Value == strFacebookID)
+				return pair.Key;
+		}
+		return string.Empty;
+	}
+
+	// The channel connection's Update: the Facebook account is this player's now, no other's.
+	internal static void MoveAccount(string strPlayerID, string strFacebookID)
+	{
+		List<string> listLine = new List<string>();
+		foreach (KeyValuePair<string, string> pair in ReadAccounts())
+		{
+			if (pair.Key != strPlayerID && pair.Value != strFacebookID)
+				listLine.Add(pair.Key + "," + pair.Value);
+		}
+		listLine.Add(strPlayerID + "," + strFacebookID);
+		File.WriteAllLines(AccountsFile(), listLine.ToArray());
+		Debug.Log("[NMFacebook] account " + strFacebookID + " moved to player " + strPlayerID);
 	}
 
 	static string AccountsFile()

@@ -2,15 +2,22 @@
 using System;
 using System.Collections.Generic;
 using System.Globalization;
+using System.IO;
 using UnityEngine;
 
 /// <summary>
 /// Plays the SDK's session for a plain local account on this device: sign-in makes (or reloads)
 /// one player id, and connecting a channel (Facebook, Kakao ...) gives that account a channel id.
-/// Nothing is sent anywhere. The ids are kept in PlayerPrefs as the SDK keeps its own, so the
-/// same device signs in as the same player next time. With no network, sign-in and channel
-/// connections fail (TakeNetworkResult). Every answer goes through the callback on a later frame
-/// (SdkCallbackRunner).
+/// Nothing is sent anywhere. The ids are kept apart from the game's PlayerPrefs, in a file of the
+/// SDK's own under Application.persistentDataPath (NMSession.txt), so the same device signs in as
+/// the same player next time, even after the game clears its prefs. With no network, sign-in and
+/// channel connections fail (TakeNetworkResult). Every answer goes through the callback on a later
+/// frame (SdkCallbackRunner).
+/// The Facebook account this device connects is a new number, or the Facebook id that
+/// GAME_FACEBOOK_ACCOUNT names (an account that a save beside this one holds, as
+/// facebook-accounts.txt lists them, NMFacebook). Connecting an account that another player holds
+/// answers NMRESULT_CODE_NEED_UPDATE_CHANNEL_CONNECTION with Load (that player), Update, Create and
+/// Cancel; a Facebook account that another player has taken since is no longer this player's.
 /// </summary>
 public class NMSession
 {
@@ -31,6 +38,7 @@ public class NMSession
 
 	const string KEY_PLAYER_ID = "NMSession.PlayerID";
 	const string KEY_CHANNEL_ID = "NMSession.ChannelID.";
+	const string FILE_NAME = "NMSession.txt";
 
 	static NMSession s_instance;
 
@@ -113,25 +121,38 @@ public class NMSession
 	{
 		NMResult result = TakeNetworkResult();
 		List<NMChannelConnectOption> listOption;
+		string strHolder = string.Empty;
 		if (result.IsSuccess())
 		{
 			SignInLocal();
-			SetChannelID(channel, GetOrMakeChannelID(channel));
-			listOption = new List<NMChannelConnectOption>();
+			string strID = GetOrMakeChannelID(channel);
+			if (channel == NMChannel.Facebook)
+				strHolder = NMFacebook.HolderOf(strID);
+			if (strHolder.Length > 0 && strHolder != m_strPlayerID)
+			{
+				result = new NMResult(NMResult.NMRESULT_CODE_NEED_UPDATE_CHANNEL_CONNECTION, "Channel account connected to another player");
+				listOption = MakeOptions(channel, strHolder);
+			}
+			else
+			{
+				SetChannelID(channel, strID);
+				listOption = new List<NMChannelConnectOption>();
+			}
 		}
 		else
 		{
 			listOption = MakeOptions(channel);
 		}
 
-		Debug.Log("[NMSession] ConnectToChannel " + channel + " : " + result);
+		Debug.Log("[NMSession] ConnectToChannel " + channel + " : " + result + (strHolder.Length > 0 ? ", held by player " + strHolder : string.Empty));
 		if (onConnect != null)
 			SdkCallbackRunner.Post(delegate { onConnect(result, listOption); });
 	}
 
 	/// <summary>
 	/// Cancel keeps the account as it is; the other choices connect the option's channel account
-	/// to the player, Load switching to the option's player.
+	/// to the player, Load switching to the option's player; Update moves a Facebook account to
+	/// this player (facebook-accounts.txt follows).
 	/// </summary>
 	public void SelectChannelConnectOption(NMChannelConnectOption option, SelectChannelConnectOptionDelegate onSelect)
 	{
@@ -144,11 +165,12 @@ public class NMSession
 				if (option.Type == NMChannelConnectOptionType.LoadChannelConnection && !string.IsNullOrEmpty(option.PlayerID))
 				{
 					m_strPlayerID = option.PlayerID;
-					PlayerPrefs.SetString(KEY_PLAYER_ID, m_strPlayerID);
-					PlayerPrefs.Save();
+					Keep(KEY_PLAYER_ID, m_strPlayerID);
 				}
 				if (option.Channel != NMChannel.EveryFenreto && !string.IsNullOrEmpty(option.ChannelID))
 					SetChannelID(option.Channel, option.ChannelID);
+				if (option.Type == NMChannelConnectOptionType.UpdateChannelConnection && option.Channel == NMChannel.Facebook)
+					NMFacebook.MoveAccount(m_strPlayerID, option.ChannelID);
 			}
 		}
 
@@ -163,8 +185,7 @@ public class NMSession
 		if (result.IsSuccess())
 		{
 			m_dicChannelID.Remove(channel);
-			PlayerPrefs.DeleteKey(KEY_CHANNEL_ID + (int)channel);
-			PlayerPrefs.Save();
+			Keep(KEY_CHANNEL_ID + (int)channel, null);
 		}
 
 		Debug.Log("[NMSession] DisconnectFromChannel " + channel + " : " + result);
@@ -194,10 +215,7 @@ public class NMSession
 	/// </summary>
 	internal void ForgetAccount()
 	{
-		foreach (NMChannel channel in Enum.GetValues(typeof(NMChannel)))
-			PlayerPrefs.DeleteKey(KEY_CHANNEL_ID + (int)channel);
-		PlayerPrefs.DeleteKey(KEY_PLAYER_ID);
-		PlayerPrefs.Save();
+		File.Delete(KeptFile());
 
 		m_dicChannelID.Clear();
 		m_strPlayerID = string.Empty;
@@ -250,20 +268,28 @@ public class NMSession
 		if (m_bSignedIn)
 			return;
 
-		m_strPlayerID = PlayerPrefs.GetString(KEY_PLAYER_ID, string.Empty);
+		m_strPlayerID = Kept(KEY_PLAYER_ID);
 		if (string.IsNullOrEmpty(m_strPlayerID))
 		{
 			m_strPlayerID = Guid.NewGuid().ToString("N").ToUpperInvariant();
-			PlayerPrefs.SetString(KEY_PLAYER_ID, m_strPlayerID);
-			PlayerPrefs.Save();
+			Keep(KEY_PLAYER_ID, m_strPlayerID);
 		}
 
 		m_dicChannelID.Clear();
 		foreach (NMChannel channel in Enum.GetValues(typeof(NMChannel)))
 		{
-			string strID = PlayerPrefs.GetString(KEY_CHANNEL_ID + (int)channel, string.Empty);
+			string strID = Kept(KEY_CHANNEL_ID + (int)channel);
 			if (!string.IsNullOrEmpty(strID))
 				m_dicChannelID[channel] = strID;
+		}
+
+		// A Facebook account that another player has taken since (its Update) is not this player's any more.
+		string strFacebookID;
+		string strHolder = m_dicChannelID.TryGetValue(NMChannel.Facebook, out strFacebookID) ? NMFacebook.HolderOf(strFacebookID) : string.Empty;
+		if (strHolder.Length > 0 && strHolder != m_strPlayerID)
+		{
+			m_dicChannelID.Remove(NMChannel.Facebook);
+			Keep(KEY_CHANNEL_ID + (int)NMChannel.Facebook, null);
 		}
 
 		m_strGameToken = Guid.NewGuid().ToString("N");
@@ -273,17 +299,59 @@ public class NMSession
 	void SetChannelID(NMChannel channel, string strID)
 	{
 		m_dicChannelID[channel] = strID;
-		PlayerPrefs.SetString(KEY_CHANNEL_ID + (int)channel, strID);
-		PlayerPrefs.Save();
+		Keep(KEY_CHANNEL_ID + (int)channel, strID);
+	}
+
+	static string KeptFile()
+	{
+		return Path.Combine(Application.persistentDataPath, FILE_NAME);
+	}
+
+	// A value of the SDK's file ("key=value" a line), or empty.
+	static string Kept(string strKey)
+	{
+		string strFile = KeptFile();
+		if (File.Exists(strFile))
+		{
+			foreach (string strLine in File.ReadAllLines(strFile))
+			{
+				if (strLine.StartsWith(strKey + "="))
+					return strLine.Substring(strKey.Length + 1);
+			}
+		}
+		return string.Empty;
+	}
+
+	// Sets a value of the SDK's file; null removes it.
+	static void Keep(string strKey, string strValue)
+	{
+		string strFile = KeptFile();
+		List<string> listLine = new List<string>();
+		if (File.Exists(strFile))
+		{
+			foreach (string strLine in File.ReadAllLines(strFile))
+			{
+				if (!strLine.StartsWith(strKey + "="))
+					listLine.Add(strLine);
+			}
+		}
+		if (strValue != null)
+			listLine.Add(strKey + "=" + strValue);
+		Directory.CreateDirectory(Application.persistentDataPath);
+		File.WriteAllLines(strFile, listLine.ToArray());
 	}
 
 	/// <summary>
-	/// The channel account id of this player: the one already connected, or a new number.
+	/// The channel account id of this player: the one already connected, the Facebook account that
+	/// GAME_FACEBOOK_ACCOUNT names, or a new number.
 	/// </summary>
 	string GetOrMakeChannelID(NMChannel channel)
 	{
 		string strID;
 		if (m_dicChannelID.TryGetValue(channel, out strID))
+			return strID;
+		strID = Environment.GetEnvironmentVariable("GAME_FACEBOOK_ACCOUNT");
+		if (channel == NMChannel.Facebook && !string.IsNullOrEmpty(strID))
 			return strID;
 
 		byte[] bytes = Guid.NewGuid().ToByteArray();
@@ -293,11 +361,12 @@ public class NMSession
 
 	/// <summary>
 	/// The choices the SDK offers when a sign-in or connection needs a decision: one of each type,
-	/// all about this device's account.
+	/// all about this device's account but Load, about strLoadPlayerID's when given (the player who
+	/// holds the channel account).
 	/// </summary>
-	List<NMChannelConnectOption> MakeOptions(NMChannel channel)
+	List<NMChannelConnectOption> MakeOptions(NMChannel channel, string strLoadPlayerID = null)
 	{
-		string strPlayerID = PlayerPrefs.GetString(KEY_PLAYER_ID, string.Empty);
+		string strPlayerID = Kept(KEY_PLAYER_ID);
 		if (m_bSignedIn)
 			strPlayerID = m_strPlayerID;
 		string strChannelID = channel == NMChannel.EveryFenreto ? strPlayerID : GetOrMakeChannelID(channel);
@@ -305,7 +374,7 @@ public class NMSession
 		List<NMChannelConnectOption> listOption = new List<NMChannelConnectOption>();
 		listOption.Add(new NMChannelConnectOption(NMChannelConnectOptionType.Cancel, channel, strPlayerID, strChannelID));
 		listOption.Add(new NMChannelConnectOption(NMChannelConnectOptionType.UpdateChannelConnection, channel, strPlayerID, strChannelID));
-		listOption.Add(new NMChannelConnectOption(NMChannelConnectOptionType.LoadChannelConnection, channel, strPlayerID, strChannelID));
+		listOption.Add(new NMChannelConnectOption(NMChannelConnectOptionType.LoadChannelConnection, channel, strLoadPlayerID ?? strPlayerID, strChannelID));
 		listOption.Add(new NMChannelConnectOption(NMChannelConnectOptionType.CreateChannelConnection, channel, strPlayerID, strChannelID));
 		return listOption;
 	}

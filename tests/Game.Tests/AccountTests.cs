@@ -1,0 +1,88 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Text.Json.Nodes;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+	// Issue 37: a Facebook account that another player holds, signed in with on this device (the title's
+	// Facebook button, GAME_FACEBOOK_ACCOUNT): the SDK's NEED_UPDATE_CHANNEL_CONNECTION, 10102, the load or the
+	// welcome-back popup.
+	public class AccountTests
+	{
+		const string FACEBOOK_ID = "7000000037";
+		const string HOLDER_PID = "HOLDER37";
+
+		// The account's player on the server (stage 2 open, 100 gold) and in the SDK's list of accounts beside the
+		// save; the body runs as a new device that signs in with that account. The list and the setting put back.
+		static void WithAccountOfAnotherPlayer(Action body)
+		{
+			TestHost.Fresh();
+			TestHost.NewSdkSession();
+			string strAccounts = Path.Combine(Path.GetDirectoryName(Application.persistentDataPath), "facebook-accounts.txt");
+			string strKept = File.Exists(strAccounts) ? File.ReadAllText(strAccounts) : null;
+			TestHost.WithServer(() =>
+			{
+				GameServer.PlayerStore.Save(JsonNode.Parse("{\"uid\":\"1001\",\"pid\":\"" + HOLDER_PID + "\",\"cid\":\"" + FACEBOOK_ID + "\",\"nick\":\"Player 1001\",\"heart\":5,\"gold\":100,\"ruby\":3,\"mapMax\":2,\"mapCurrent\":2,\"items\":{\"0\":0,\"1\":0,\"2\":0,\"3\":0},\"stages\":{\"1\":{\"score\":3000,\"star\":2,\"clearCount\":1}},\"mail\":[],\"settings\":{}}").AsObject());
+				File.AppendAllText(strAccounts, HOLDER_PID + "," + FACEBOOK_ID + "\n");
+				Environment.SetEnvironmentVariable("GAME_FACEBOOK_ACCOUNT", FACEBOOK_ID);
+				try
+				{
+					body();
+				}
+				finally
+				{
+					Environment.SetEnvironmentVariable("GAME_FACEBOOK_ACCOUNT", null);
+					if (strKept == null)
+						File.Delete(strAccounts);
+					else
+						File.WriteAllText(strAccounts, strKept);
+					TestHost.NewSdkSession();
+				}
+			});
+		}
+
+		// A fresh device (jobs/facebook-load.txt): 10102 finds the account's player, the device has not played, so
+		// the SDK's Load switches it to that player: its uid, no sign-up, its gold on the map.
+		[Fact]
+		public void FreshDeviceLoadsTheAccountsPlayer()
+		{
+			WithAccountOfAnotherPlayer(() =>
+			{
+				Program.Run(30, new List<string> { "wait TitleScene", "wait 800", "tap CFBLoginButton.OnClick", "wait MapScene", "wait 300" });
+				Assert.Equal(HOLDER_PID, StatusManager.Instance.PlayerID);
+				Assert.Equal(FACEBOOK_ID, StatusManager.Instance.FacebookID);
+				Assert.Single(GameServer.PlayerStore.All());
+				Assert.Equal("1001", CFileManger.mcd_userInfo.strUser_no);
+				Assert.Equal("100", SingletonNotCreate<CMapUIManager>.Instance.Text_Gold.text);
+			});
+		}
+
+		// A device that last signed in with the account and has played (its prefs as such a start leaves them): the
+		// welcome-back popup shows the account's player's stage (10102's mapMax); Device, then the alert's OK, moves
+		// the account to this device's player (the SDK's Update, then 10002).
+		[Fact]
+		public void WelcomeBackDeviceChoiceMovesTheAccountToThisPlayer()
+		{
+			WithAccountOfAnotherPlayer(() =>
+			{
+				CEncPlayerPreData.SetEncString("keyBeforLoginChFB", FACEBOOK_ID);
+				CEncPlayerPreData.SetEncInt("ShowPrologNew", 0);
+				CEncPlayerPreData.SetEncInt("PlayGameStartNew", 1);
+				PlayerPrefs.Save();
+				Program.Run(30, new List<string> { "wait TitleScene", "wait 800", "tap CFBLoginButton.OnClick", "wait 300" });
+				CWelcomeManager welcome = UnityEngine.Object.FindObjectOfType<CWelcomeManager>();
+				Assert.NotNull(welcome);
+				Assert.Equal("2", welcome.m_UITextLevel2.text);
+
+				TestHost.Run("tap CWelcomeManager.Click_ButtonDevice", "wait 60", "tap KaKaoAlertMessage.Click_DownButton", "wait MapScene", "wait 300");
+				Assert.NotEqual(HOLDER_PID, StatusManager.Instance.PlayerID);
+				Assert.Equal(FACEBOOK_ID, StatusManager.Instance.FacebookID);
+				Assert.Null(GameServer.PlayerStore.FindByPid(HOLDER_PID)["cid"]);
+				Assert.Equal(FACEBOOK_ID, (string)GameServer.PlayerStore.FindByPid(StatusManager.Instance.PlayerID)["cid"]);
+			});
+		}
+	}
+}
