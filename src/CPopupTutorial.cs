@@ -154,7 +154,7 @@ public class CPopupTutorial : CBasePopup
 		// The file is loaded before the append so the save below keeps earlier entries.
 		SingletonNotCreate<CLogFileManager>.Instance.LoadTutorialInfoFile();
 		string nowTime = SingletonNotCreate<CNewLogDataManager>.Instance.GetNowTime();
-		CLogFileManager.mcd_TutorialInfo mcd_TutorialInfo = default(CLogFileManager.mcd_TutorialInfo);
+		CLogFileManager.mcd_TutorialInfo mcd_TutorialInfo = new CLogFileManager.mcd_TutorialInfo();
 		mcd_TutorialInfo.strNow_Time = nowTime;
 		mcd_TutorialInfo.strLanguage_Code = CEncPlayerPreData.GetEncString(Singleton<MyGameInfo>.Instance.keyLanguageCD, Singleton<MyGameInfo>.Instance.m_LanguageDefalut);
 		mcd_TutorialInfo.iLogin_OS = Singleton<MyInfo>.Instance.myOS;

@@ -24,14 +24,16 @@ namespace Game.Tests
 			EngineHost.Reset();
 		}
 
-		// In play (a new user's stage 1, after the title's touch) the back key opens the game's exit popup:
-		// its Yes leaves the stage for the fail popup instead of quitting the app.
+		// In play (a new user's stage 1, after the title's touch, its guided tutorial marked done: the back key is off
+		// during it) the back key opens the game's exit popup: its Yes leaves the stage for the fail popup instead of
+		// quitting the app.
 		[Fact]
 		public void BackKeyInPlayOpensTheGameExitPopupAndYesLeavesTheStage()
 		{
 			TestHost.Fresh();
 			TestHost.WithServer(() =>
 			{
+				CEncPlayerPreData.SetEncInt(CNewTutorialManager.KEY_IS_TUTORIAL_FIRST, 0);
 				Program.Run(0, new List<string> { "wait GameScene", "tap CTitleTouchManager.OnPressTouch", "wait 200", "key Escape", "wait 60" });
 				Assert.NotNull(Object.FindObjectOfType<CExitManager>());
 				Commands.Run("tap CExitManager.OnYesClick");

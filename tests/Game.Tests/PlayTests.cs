@@ -21,23 +21,30 @@ namespace Game.Tests
 			return done();
 		}
 
+		// Issue 38: a new user's stage 1 runs its guided tutorial (stage 1's data names tutorial 1), step by step to its
+		// end, which clears the stage.
 		[Fact]
-		public void StageOneClearsInsideTheMapSceneAndTheServerKeepsItsResult()
+		public void StageOneRunsItsGuidedTutorialToItsClearAndTheServerKeepsItsResult()
 		{
 			TestHost.Fresh();
 			TestHost.WithServer(delegate
 			{
-				// A new user: the map starts stage 1 by itself; a sideways swipe starts play and moves the piece
-				// a column for each 92 px (GameScene.txt's objStandardPos), from its start (-1.08) to the left wall.
+				// A new user: the map starts stage 1 by itself, inside the map scene; the tutorial's first step shows its
+				// talk line and waits for its next button, the game's own touch off.
 				List<string> listEndLogs = TestHost.LogsDuring("[NMLog] SendGameLog 300/2", delegate
 				{
-					Program.Run(30, new List<string> { "wait GameScene", "wait 200", "swipe 500 640 200 640", "wait 60" });
-					Assert.Equal(-3.24, SingletonNotCreate<CGameManager>.Instance.ListNewBlock.Min(block => block.transform.position.x), 2);
+					Program.Run(30, new List<string> { "wait GameScene", "wait 200" });
 					Assert.Equal("MapScene", Application.loadedLevelName);
 					Assert.Equal(CSceneChageManager.emSceneType.MapToGameScene, SingletonNotCreate<CSceneChageManager>.Instance.emType);
-					Assert.True(SingletonNotCreate<CGameManager>.Instance.canTouch);
+					CNewTutorialManager tutorial = SingletonNotCreate<CNewTutorialManager>.Instance;
+					Assert.Equal("Tutorial 1, line 0 (placeholder).", tutorial.LabelTutorialEx.text);
+					Assert.False(SingletonNotCreate<CGameManager>.Instance.canTouch);
 
-					Assert.True(DropUntil(() => UnityEngine.Object.FindObjectOfType<CPopupTutorialReward>() != null, 4));
+					TestHost.PlayStageOneTutorial();
+					Assert.Equal("Tutorial 1, line 15 (placeholder).", tutorial.LabelTutorialEx.text);
+					Assert.True(tutorial.isEnd);
+					Assert.Equal(0, CEncPlayerPreData.GetEncInt(CNewTutorialManager.KEY_IS_TUTORIAL_FIRST, 1));
+					Assert.NotNull(UnityEngine.Object.FindObjectOfType<CPopupTutorialReward>());
 					TestHost.Run("tap CPopupTutorialReward.Click_OkButton", "wait 200");
 				});
 				Assert.NotNull(SingletonNotCreate<CMainSceneManager>.Instance.ObjectPopupResult.GetComponent<CPopupResultClear>());
@@ -54,6 +61,38 @@ namespace Game.Tests
 				// The result closed to the map: the map's build after a game closes it.
 				TestHost.Run("tap CPopupResultClear.OnCloseClick", "wait MapScene", "wait 120");
 				Assert.Null(UnityEngine.Object.FindObjectOfType<CPopupResultClear>());
+			});
+		}
+
+		// Issue 38: a stage whose data names a tutorial popup (stage 16's "5,6") opens it at its start: its button steps
+		// the pages, its close returns to play and keeps the pref, so the stage's next start (the retry) opens none.
+		[Fact]
+		public void StageTutorialPopupStepsItsPagesAndOpensOnlyUntilClosed()
+		{
+			TestHost.Fresh();
+			TestHost.WithServer(delegate
+			{
+				TestHost.Returning(p => TestHost.OnStage(p, 16));
+				Program.Run(30, new List<string> { "wait MapScene", "wait 60", "tap Map_StageButton_16 CMapStageButtonManager.OnPress true",
+					"tap Map_StageButton_16 CMapStageButtonManager.OnPress false", "wait 60", "tap CPopupReadyStage.OnStartClick", "wait GameScene", "wait 200" });
+				CPopupTutorial popup = UnityEngine.Object.FindObjectOfType<CPopupTutorial>();
+				Assert.StartsWith("Connect 6~7 blocks!", popup.m_UITextDesc.text);
+				TestHost.Run("tap CPopupTutorial.Click_Ok", "wait 90");
+				Assert.StartsWith("Connect 8 or more blocks!", popup.m_UITextDesc.text);
+				Assert.Equal("Play (placeholder)", popup.m_UITextButton.text);
+
+				CGameManager game = SingletonNotCreate<CGameManager>.Instance;
+				int nMoves = game.S_allBlockCount;
+				TestHost.Run("tap CPopupTutorial.Click_CloseButton", "wait 200", DROP, "wait 300");
+				Assert.Null(SingletonNotCreate<CMainSceneManager>.Instance.m_ObjPopupTutorial);
+				Assert.Equal(nMoves - 1, game.S_allBlockCount);
+				Assert.Equal(1, CEncPlayerPreData.GetEncInt(Singleton<MyGameInfo>.Instance.keyNewTutorial + "5_" + NMSession.GetInstance().GetPlayerID(), 0));
+
+				// Left from the menu, the fail popup's retry starts it again: no popup.
+				TestHost.Run("tap CUIButtonExit.OnClickMenu", "wait 60", "tap CUIButtonExit.OnClickExit", "wait 60", "tap CExitManager.OnYesClick", "wait 120",
+					"tap CPopupResultFail.OnReStartClick", "wait 120", "tap CPopupAchievementFinish.Click_CloseButton", "wait 120", "tap CPopupReadyStage.OnStartClick", "wait 400");
+				Assert.Equal(CSceneChageManager.emSceneType.GameToGameScene, SingletonNotCreate<CSceneChageManager>.Instance.emType);
+				Assert.Null(UnityEngine.Object.FindObjectOfType<CPopupTutorial>());
 			});
 		}
 

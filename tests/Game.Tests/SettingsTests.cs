@@ -133,14 +133,16 @@ public class SettingsTests
 		System.Environment.SetEnvironmentVariable("GAME_RANDOM_SEED", null);
 	}
 
-	// The in-game settings popup (from the game's menu): its control slider is kept in the prefs, and its close
-	// sets the piece's control again, so the same short swipe down that rotated the piece now drops it.
+	// The in-game settings popup (from the game's menu, off during stage 1's guided tutorial: marked done here): its
+	// control slider is kept in the prefs, and its close sets the piece's control again, so the same short swipe down
+	// that rotated the piece now drops it.
 	[Fact]
 	public void InGameControlSliderChangesThePieceControl()
 	{
 		TestHost.Fresh();
 		TestHost.WithServer(() =>
 		{
+			CEncPlayerPreData.SetEncInt(CNewTutorialManager.KEY_IS_TUTORIAL_FIRST, 0);
 			Program.Run(60, new List<string> { "wait MapScene", "wait 300", "tap CPopupAttend.OnClickOkButton", "wait 60", "tap CPopupMainEvent.Click_CloseButton",
 				"wait 120", "tap CPopupKakaoRanking.Click_CloseButton", "wait 60", "tap Map_StageButton_1 CMapStageButtonManager.OnPress true",
 				"tap Map_StageButton_1 CMapStageButtonManager.OnPress false", "wait 60", "tap CPopupReadyStage.OnStartClick", "wait GameScene", "wait 200",

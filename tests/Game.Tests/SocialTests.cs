@@ -129,16 +129,12 @@ namespace Game.Tests
 		{
 			WithSocialPlayer("{\"uid\":\"9001\",\"nick\":\"Friend\",\"mapMax\":1,\"stages\":{\"1\":{\"score\":100,\"star\":1,\"clearCount\":1}}}", () =>
 			{
-				// jobs/boast.txt's way to stage 1 from the map (its 10011 brings the rows)
+				// jobs/boast.txt's way to stage 1 from the map (its 10011 brings the rows), its guided tutorial to the clear
 				System.Collections.Generic.List<string> listCommand = new System.Collections.Generic.List<string>(s_arrToStageReady);
-				listCommand.AddRange(new[] { "tap CPopupReadyStage.OnStartClick", "wait GameScene", "wait 200", "swipe 500 640 200 640", "wait 60" });
+				listCommand.AddRange(new[] { "tap CPopupReadyStage.OnStartClick", "wait GameScene", "wait 200" });
 				Program.Run(30, listCommand);
-				for (int i = 0; i < 4 && SingletonNotCreate<CMainSceneManager>.Instance.ObjectPopupResult == null; i++)
-				{
-					Commands.Run("swipe 360 900 360 300");
-					Commands.Run("wait 240");
-				}
-				TestHost.Run("wait 300", "tap CPopupResultClear.OnNextStartClick", "wait MapScene", "wait 120");
+				TestHost.PlayStageOneTutorial();
+				TestHost.Run("tap CPopupResultClear.OnNextStartClick", "wait MapScene", "wait 120");
 				Assert.NotNull(Object.FindObjectOfType<CPopupBoast>());
 				Commands.Run("tap CPopupBoast.Click_ButtonClose");
 				Commands.Run("wait 60");

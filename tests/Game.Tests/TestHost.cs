@@ -142,6 +142,17 @@ namespace Game.Tests
 			Run("tap CPopupResultClear.OnCloseClick", "wait MapScene", "wait 300", "tap CNewEpisodeManager.Click_ButtonOk", "wait 300");
 		}
 
+		// Stage 1's guided tutorial from its first step to its end, as jobs/tutorial.txt plays it: its next button, a drop,
+		// the piece to the left wall and dropped, next, to the right wall and dropped, next, a turn, next, three turns, the
+		// last drop (stage 1 clears).
+		public static void PlayStageOneTutorial()
+		{
+			const string NEXT = "tap CNewTutorialManager.OnClickTutorialNextButton", DROP = "swipe 360 900 360 300", TURN = "touch 200 640";
+			Run(NEXT, "wait 30", DROP, "wait 300", NEXT, "wait 30", "swipe 500 640 30 640", "wait 30", DROP, "wait 300", NEXT, "wait 30",
+				"swipe 30 640 690 640", "wait 30", DROP, "wait 300", NEXT, "wait 30", TURN, "wait 30", NEXT, "wait 30", TURN, "wait 30", TURN, "wait 30",
+				TURN, "wait 30", DROP, "wait 600");
+		}
+
 		// As jobs/episode.txt plays a boss: pieces to the left wall (six), then to the right wall, each dropped there,
 		// until the boss is beaten; its closing talk skipped, the clear.
 		public static void PlayToTheClear(CBossController boss)
