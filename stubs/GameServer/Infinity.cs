@@ -160,9 +160,7 @@ namespace GameServer
 			reply["indunSecond"] = IndunSecondsLeft(player).ToString();
 			reply["indunUnlimited"] = (int)data["indunUnlimited"];
 			reply["rankScore"] = Num(player, "indunTotalScore").ToString();
-			reply["episodeTicket1"] = "-1";
-			reply["episodeTicket2"] = "-1";
-			reply["episodeTicket3"] = "-1";
+			AddTicketKeys(reply, player);
 			reply["achieveBadge"] = 0;
 			reply["itemList"] = data["itemList"].DeepClone();
 			SyncReply(player, reply);

@@ -79,9 +79,7 @@ namespace GameServer
 			reply["openTime"] = "0";
 			reply["episodeNew"] = 0;
 			// a friend-ticket slot with no ticket holds "-1", as the client resets it (CPopupBuyEpisode.Init_Popup counts the others)
-			reply["episodeTicket1"] = "-1";
-			reply["episodeTicket2"] = "-1";
-			reply["episodeTicket3"] = "-1";
+			AddTicketKeys(reply, player);
 			reply["mailCount"] = new JsonArray(0, 0);
 			AddIndunLoginKeys(reply, player);
 			reply["joinReward"] = new JsonArray(0, 0);
@@ -121,9 +119,9 @@ namespace GameServer
 					row[10] = (int)Num(result, "star");
 				}
 				row[11] = nStage <= nMax ? 1 : 0;
-				// episodeOpen as the client reads it: 0 for an open episode (the first, or one the player
-				// opened: Map.cs keeps it), else closed, which a cleared last stage before it meets with the ticket
-				row[12] = (int)row[2] == 1 || (player != null && player["episodes"] is JsonObject episodes && episodes[row[2].ToString()] != null) ? 0 : 1;
+				// episodeOpen as the client reads it: 0 for an open episode (Map.cs), else closed; an episode's last
+				// stage (its boss) tells of the next episode, which its clear opens, or meets with the ticket
+				row[12] = EpisodeOpen(player, (int)row[2] + (int)row[3]) ? 0 : 1;
 				map.Add(row);
 			}
 			return map;

@@ -78,7 +78,8 @@ namespace GameServer
 			return reply;
 		}
 
-		// What a taken mail gives: a gift to its owner; a message answered sends the asker a heart or a key.
+		// What a taken mail gives: a gift to its owner; a message answered sends the asker a heart or a key (a key
+		// also fills a place on the asker's ticket, Map.cs).
 		private static void TakeMail(JsonObject player, JsonObject mail)
 		{
 			int nItem = (int)Num(mail, "item");
@@ -100,6 +101,8 @@ namespace GameServer
 				if (asker != null)
 				{
 					AddMail(asker, "gift", (string)player["uid"], (string)player["nick"], nItem == 513 ? 503 : 505, 1);
+					if (nItem == 515)
+						AddTicket(asker, ChannelId(player));
 					PlayerStore.Save(asker);
 				}
 			}

@@ -1,8 +1,8 @@
 // Stand-in for the game's server (see Server.cs): what the world map's episodes need. An episode that
 // the client opens (with rubies, friends' keys or its timer) arrives as a row of 10013's body
 // "episode": [no, status, method, ruby, openTime, ticket1, ticket2, ticket3]. The player's state keeps
-// each row under "episodes" (episode no -> row), takes the rubies, and keeps the client's mapMax
-// (raised by the opening), so later replies show the opened episode. The stage-ready booster bought
+// each row under "episodes" (episode no -> row), takes the rubies, and opens the episode's first stage
+// (mapMax), so later replies show the opened episode. The stage-ready booster bought
 // with rubies arrives as an "itemBuy" row of the same body.
 using System;
 using System.Collections.Generic;
@@ -12,6 +12,13 @@ namespace GameServer
 {
 	public static partial class Handlers
 	{
+		// The first two episodes are open (the first boss's clear opens the second with no ticket), a later one
+		// once the player opens it (kept above).
+		public static bool EpisodeOpen(JsonObject player, int nEpisode)
+		{
+			return nEpisode <= 2 || (player != null && player["episodes"] is JsonObject episodes && episodes[nEpisode.ToString()] != null);
+		}
+
 		// Called by 10013 with its parsed body; answers how many episode rows were kept.
 		public static int KeepEpisodeRows(Dictionary<string, string> form, JsonNode body, JsonObject player)
 		{
@@ -32,10 +39,46 @@ namespace GameServer
 				long nRuby = long.Parse(arr[3].ToString());
 				episodes[strNo] = new JsonObject { ["status"] = arr[1].ToString(), ["method"] = arr[2].ToString(), ["ruby"] = nRuby, ["openTime"] = arr[4].ToString() };
 				player["ruby"] = Num(player, "ruby") - nRuby;
+				player.Remove("tickets");
+				// its first stage opens (the friends' opening sends the client's mapMax before it raises it)
+				foreach (JsonNode stage in ServerData.Read("stages")["map"].AsArray())
+				{
+					if (stage[2].ToString() == strNo)
+					{
+						player["mapMax"] = Math.Max(Num(player, "mapMax"), (int)stage[0]);
+						break;
+					}
+				}
 				Server.Log("episode " + strNo + " opened (method " + arr[2] + ") for " + nRuby + " rubies");
 			}
 			player["mapMax"] = Math.Max(Num(player, "mapMax"), FieldInt(form, "clientMapMax"));
 			return rows.Count;
+		}
+
+		// The friends' places on the ticket of the episode not yet open ("tickets": three channel ids, "-1" a free
+		// place), as the replies carry them (episodeTicket1-3): a key sent back for an ask (Mail.cs) fills the next
+		// free place with the friend's channel id; an episode opened (above) empties them.
+		public static void AddTicketKeys(JsonObject reply, JsonObject player)
+		{
+			JsonArray arrTicket = player["tickets"] as JsonArray;
+			for (int i = 0; i < 3; i++)
+				reply["episodeTicket" + (i + 1)] = arrTicket == null ? "-1" : arrTicket[i].ToString();
+		}
+
+		public static void AddTicket(JsonObject player, string strCid)
+		{
+			if (!(player["tickets"] is JsonArray))
+				player["tickets"] = new JsonArray("-1", "-1", "-1");
+			JsonArray arrTicket = player["tickets"].AsArray();
+			for (int i = 0; i < 3; i++)
+			{
+				if (arrTicket[i].ToString() == "-1")
+				{
+					arrTicket[i] = strCid;
+					Server.Log("ticket of " + (string)player["uid"] + ": place " + (i + 1) + " filled by " + strCid);
+					return;
+				}
+			}
 		}
 
 		// "itemBuy" rows [time, stage, price, no, count, ruby, gold, heart] of the stage-ready booster

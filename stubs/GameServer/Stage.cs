@@ -86,7 +86,8 @@ namespace GameServer
 				result["star"] = Math.Max(Num(result, "star"), nStar);
 				nGetStar = nStar;
 				nGetScore = nScore;
-				if (nStage >= Num(player, "mapCurrent", 1) && nStage < nStageCount)
+				// the next stage opens, but not into an episode not yet open (the ticket's, Map.cs)
+				if (nStage >= Num(player, "mapCurrent", 1) && nStage < nStageCount && EpisodeOpen(player, (int)ServerData.Read("stages")["map"][nStage][2]))
 				{
 					player["mapMax"] = Math.Max(Num(player, "mapMax", 1), nStage + 1);
 					player["mapCurrent"] = nStage + 1;
@@ -115,9 +116,7 @@ namespace GameServer
 			reply["getStar"] = nGetStar;
 			reply["getPlayScore"] = nGetScore;
 			reply["getBonusScore"] = 0;
-			reply["episodeTicket1"] = "-1";
-			reply["episodeTicket2"] = "-1";
-			reply["episodeTicket3"] = "-1";
+			AddTicketKeys(reply, player);
 			reply["openTime"] = "0";
 			reply["achieveName"] = "";
 			AchieveResultReply(player, reply);

@@ -306,5 +306,46 @@ namespace Game.Tests
 				Assert.Equal(nMail + 1, GameServer.PlayerStore.Find(strUid)["mail"].AsArray().Count);
 			});
 		}
+
+		// Issue 36: a Facebook player with three friends who play (the Facebook stand-in's accounts beside it, players of the
+		// server) asks them for a key at episode 3's ticket after the second boss's clear (10042: an ask in each one's
+		// mailbox); each friend's answer on their own device (10041) sends a key back, and the asker's next start finds
+		// the three in the ticket's places: the map opens the ticket popup with its key.
+		[Fact]
+		public void FriendsAnswersToAnAskForAKeyFillTheTicket()
+		{
+			WithSocialPlayer("{\"uid\":\"9001\",\"nick\":\"Friend\",\"cid\":\"7000000001\"}", () =>
+			{
+				JsonObject me = GameServer.PlayerStore.All().Find(p => (string)p["uid"] != "9001");
+				string strAccounts = System.IO.Path.Combine(System.IO.Path.GetDirectoryName(Application.persistentDataPath), "facebook-accounts.txt");
+				string[] arrFriend = { "9001", "8002", "8003" };
+				for (int i = 0; i < 3; i++)
+				{
+					GameServer.PlayerStore.Save(JsonNode.Parse("{\"uid\":\"" + arrFriend[i] + "\",\"nick\":\"Friend\",\"cid\":\"700000000" + (i + 1) + "\"}").AsObject());
+					System.IO.File.AppendAllText(strAccounts, "friend-" + i + ",700000000" + (i + 1) + "\n");
+				}
+				TestHost.OnStage(me, 30);
+				me["heart"] = 5;
+				GameServer.PlayerStore.Save(me);
+				Program.Run(60, new System.Collections.Generic.List<string> { "wait MapScene", "wait 300" });
+				System.Environment.SetEnvironmentVariable("GAME_RANDOM_SEED", "17");
+				EngineHost.Reset();
+				TestHost.PlayBossToTheMap(30);
+				System.Environment.SetEnvironmentVariable("GAME_RANDOM_SEED", null);
+				TestHost.Run("tap CPopupTicket.Click_ButtonRequest", "wait 90", "tap CPopupRequestKey.Click_FriendAllSend", "wait 90");
+				foreach (string strFriend in arrFriend)
+				{
+					JsonObject friend = GameServer.PlayerStore.Find(strFriend);
+					JsonNode ask = System.Linq.Enumerable.Single(friend["mail"].AsArray(), m => (int)m["item"] == 515);
+					GameServer.Handlers.T10041(new System.Collections.Generic.Dictionary<string, string> { { "ids", ask["id"].ToString() } }, friend);
+					GameServer.PlayerStore.Save(friend);
+				}
+				EngineHost.Reset();
+				Program.Run(60, new System.Collections.Generic.List<string> { "wait MapScene", "wait 300" });
+				CFileManger.mcd_EpisodeInfo ticket = CFileManger.Instance.mcd_episodeInfo;
+				Assert.Equal(new[] { "7000000001", "7000000002", "7000000003" }, new[] { ticket.strTicketFriend1, ticket.strTicketFriend2, ticket.strTicketFriend3 });
+				Assert.True(Object.FindObjectOfType<CPopupTicket>().m_ObjLargeKey.activeSelf);
+			});
+		}
 	}
 }

@@ -52,6 +52,9 @@ namespace Game.Tests
 			Commands.Run("tap Map_StageButton_1 CMapStageButtonManager.OnPress false");
 			Commands.Run("wait 60");
 			Assert.NotNull(UnityEngine.Object.FindObjectOfType<CPopupReadyStage>());
+			// offline, the shop's ruby pack opens the offline notice (issue 36)
+			TestHost.Run("tap CGameUITopManager.Click_Menu_RubyBar", "wait 60", "tap m_ObjListItem0 CashShopItemController.Click_ButtonBuy", "wait 60");
+			Assert.NotNull(UnityEngine.Object.FindObjectOfType<CPopupOffline>());
 
 			// A new user with no connection stays at the connection alert, which shows Retry alone (the new
 			// user's taps press no hidden button); Retry fails again, close opens the exit popup.
