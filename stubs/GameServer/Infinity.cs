@@ -1,6 +1,6 @@
 // Stand-in for the game's server (not the real product): the endless mode's types. 10111 serves the run's
-// tables (data/infinity.json) with the player's best score and time left; 10112 starts a run (a heart, the
-// items bought with gold); 10023 buys an item with rubies on the ready popup; 10024 uses an item; 10027 buys
+// tables (data/infinity.json) with the player's best score and time left; 10112 starts a run (refused with no
+// heart; the items bought with gold); 10023 buys an item with rubies on the ready popup; 10024 uses an item; 10027 buys
 // items with rubies inside a run; 10113 keeps the result (best score, total score, play count). Player keys of
 // its own: indunScore, indunTotalScore, indunPlayCount, indunStart (unix seconds of the first look; the season
 // lasts data's indunSeconds, or GAME_INDUN_SECONDS), indunPlay {playKey, bought {itemNo: count}}.
@@ -41,8 +41,9 @@ namespace GameServer
 			return reply;
 		}
 
-		// A run starts: one heart (none when the hearts are unlimited), and gold for each item bought
-		// (itemBuy "161,162,"), kept for the run under its play key.
+		// A run starts: refused with no heart (unless the hearts are unlimited); the client takes the run's heart
+		// itself and sends it with its next purse. Gold for each item bought (itemBuy "161,162,"), kept for the
+		// run under its play key.
 		static JsonObject T10112(Dictionary<string, string> form, JsonObject player)
 		{
 			JsonObject play = new JsonObject();
@@ -65,8 +66,6 @@ namespace GameServer
 			if (lHeart <= 0 && Num(player, "heartUnlimited") == 0)
 				return IndunError(player, "no heart");
 			player["gold"] = lGold;
-			if (Num(player, "heartUnlimited") == 0)
-				player["heart"] = lHeart - 1;
 			player["indunPlay"] = play;
 			JsonObject reply = new JsonObject();
 			SyncReply(player, reply);

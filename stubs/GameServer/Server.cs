@@ -182,12 +182,14 @@ namespace GameServer
 
 			MethodInfo method = typeof(Handlers).GetMethod("T" + strType, BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic);
 			Log("POST type=" + strType + (player != null ? " uid=" + (string)player["uid"] : "") + (method == null ? " (no handler: {})" : ""));
-			if (method == null)
-				return new JsonObject();
-			JsonObject reply;
+			// The purse the client sends (SendUserDataSyc) is kept before anything answers from the player.
+			if (player != null)
+				Handlers.ApplyClientSync(form, player);
+			JsonObject reply = null;
 			try
 			{
-				reply = (JsonObject)method.Invoke(null, new object[] { form, player });
+				if (method != null)
+					reply = (JsonObject)method.Invoke(null, new object[] { form, player });
 			}
 			catch (TargetInvocationException e)
 			{

@@ -32,6 +32,7 @@ namespace Game.Tests
 				TestHost.Returning(player =>
 				{
 					player["mapMax"] = 6;
+					player["heart"] = 5;
 					player["gold"] = 1000;
 					player["ruby"] = 10;
 				});
@@ -55,6 +56,8 @@ namespace Game.Tests
 				Assert.Equal(1L, (long)Player()["items"]["5"]);
 
 				Do("tap CPopupInfinityReady.Click_BuySlot2", "tap CPopupInfinityReady.Click_StartButton", "wait InfinityScene");
+				// The start (10112) answers the hearts the phone sent; the phone takes the run's heart itself.
+				Assert.Equal(4, CFileManger.mcd_userInfo.iHeart);
 				Assert.True(EngineHost.RunUntil(() => main.ObjectPopupInfinityResult != null, 20000));
 				long lFirst = CInBlockGame.Instance.m_Record.m_Point;
 				Assert.True(lFirst > 0);

@@ -70,8 +70,8 @@ namespace Game.Tests
 				TestHost.Returning(player => TestHost.OnStage(player, 60));
 				Program.Run(60, new List<string> { "wait MapScene", "wait 60", "tap Map_StageButton_59 CMapStageButtonManager.OnPress true",
 					"tap Map_StageButton_59 CMapStageButtonManager.OnPress false", "wait 60" });
-				Assert.NotNull(Object.FindObjectOfType<CPopupReadyStage>());
-				Assert.Equal(0, SingletonNotCreate<CFileManger>.Instance.mcd_stageInfo.iBossItem1);
+				// Stage 31's data under 59's own number: its mission count (22 blocks).
+				Assert.Equal("22", Object.FindObjectOfType<CPopupReadyStage>().m_UITextMissionCount.text);
 				TestHost.Run("tap CPopupReadyStage.OnCloseClick", "wait 60", "tap Map_StageButton_60 CMapStageButtonManager.OnPress true",
 					"tap Map_StageButton_60 CMapStageButtonManager.OnPress false", "wait 60");
 				Assert.NotNull(Object.FindObjectOfType<CPopupReadyStage>());

@@ -51,7 +51,9 @@ namespace Game.Tests
 				// the game-end log carries the score the server keeps (play and bonus added)
 				Assert.Contains(" PlayScore=" + (long)stage1["score"] + " ", Assert.Single(listEndLogs));
 
-				// The result closed to the map: the map's build after a game closes it.
+				// The result closed to the map: none left. The map's build after a game closes it (CMapManager.SetMapCharacterPos),
+				// and after a first clear the marker's move to stage 2 opens its ready popup, which closes it too: the fail
+				// test below is the one that needs the map's close.
 				TestHost.Run("tap CPopupResultClear.OnCloseClick", "wait MapScene", "wait 120");
 				Assert.Null(UnityEngine.Object.FindObjectOfType<CPopupResultClear>());
 			});

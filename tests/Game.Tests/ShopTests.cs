@@ -38,7 +38,7 @@ namespace Game.Tests
 					JsonObject social = PlayerStore.Find(CFileManger.mcd_userInfo.strUser_no);
 					social["heart"] = 2;
 					social["heartTime"] = DateTimeOffset.UtcNow.ToUnixTimeSeconds() + 120;
-					PlayerStore.Save(social);
+					TestHost.Seed(social);
 					EngineHost.Reset();
 					Program.Run(60, new List<string> { "wait MapScene" });
 					Assert.True(SingletonNotCreate<CLoginWrapper>.Instance.isFBLogin);
@@ -65,7 +65,7 @@ namespace Game.Tests
 			Program.Run(60, new List<string> { "wait MapScene" });
 			JsonObject player = PlayerStore.All()[0];
 			change(player);
-			PlayerStore.Save(player);
+			TestHost.Seed(player);
 			EngineHost.Reset();
 			return player;
 		}
@@ -86,6 +86,27 @@ namespace Game.Tests
 				Assert.Equal(1, (long)player["heart"]);
 				Assert.Equal(4, CFileManger.mcd_userInfo.lUser_ruby);
 				Assert.Equal("1", CMapUIManager.Instance.Text_HeartCount.text);
+			});
+		}
+
+		// The server's file behind the phone's clock (4 hearts, the next due a minute ago, while the phone has refilled
+		// it and shows 5): the mailbox keeps the phone's heart, as 10040 carries its purse, kept before the answer.
+		[Fact]
+		public void TheMailboxKeepsTheHeartThePhoneRefilled()
+		{
+			TestHost.Fresh();
+			TestHost.WithServer(() =>
+			{
+				JsonObject player = SignUpThen(p => { });
+				Program.Run(60, new List<string> { "wait MapScene", "wait 60" });
+				Assert.Equal(5, CFileManger.mcd_userInfo.iHeart);
+				player = PlayerStore.Find((string)player["uid"]);
+				player["heart"] = 4;
+				player["heartTime"] = DateTimeOffset.UtcNow.ToUnixTimeSeconds() - 60;
+				PlayerStore.Save(player);
+				TestHost.Run("tap CMapUIManager.Click_MailButton", "wait 60");
+				Assert.Equal(5, CFileManger.mcd_userInfo.iHeart);
+				Assert.Equal(5, (long)PlayerStore.Find((string)player["uid"])["heart"]);
 			});
 		}
 

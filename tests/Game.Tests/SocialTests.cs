@@ -24,7 +24,7 @@ namespace Game.Tests
 				EngineHost.Reset();
 				JsonObject player = GameServer.PlayerStore.All()[0];
 				seed(player);
-				GameServer.PlayerStore.Save(player);
+				TestHost.Seed(player);
 				body(player);
 			});
 		}

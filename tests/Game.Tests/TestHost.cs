@@ -7,12 +7,22 @@ using Xunit;
 
 // The engine stand-in keeps its state in statics: the tests run one at a time.
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
+[assembly: Game.Tests.TestHost.RemoveSaveFolder]
 
 namespace Game.Tests
 {
 	// Puts the save folder in a temporary folder of its own and starts each test from an empty engine.
 	static class TestHost
 	{
+		// The game's save folder (/data/data/game-tests-<id>) goes when each test ends (WithServer removes the server's).
+		public sealed class RemoveSaveFolder : Xunit.Sdk.BeforeAfterTestAttribute
+		{
+			public override void After(System.Reflection.MethodInfo methodUnderTest)
+			{
+				Directory.Delete(CPathManger.getBasePath(), true);
+			}
+		}
+
 		static TestHost()
 		{
 			// The game keeps its save files in /data/data/<the part after "data/"> (CPathManger).
@@ -77,10 +87,18 @@ namespace Game.Tests
 			Program.Run(60, new List<string> { "wait MapScene" });
 			JsonObject player = GameServer.PlayerStore.All()[0];
 			seed(player);
-			GameServer.PlayerStore.Save(player);
+			Seed(player);
 			EngineHost.Reset();
 			Program.Run(60, new List<string> { "wait MapScene" });
 			EngineHost.Reset();
+		}
+
+		// The player's file kept as the seed changed it, and the game's saved purse removed as map-player.py does: the
+		// next login sends none (-1) and takes the server's.
+		public static void Seed(JsonObject player)
+		{
+			GameServer.PlayerStore.Save(player);
+			File.Delete(Path.Combine(CPathManger.getBasePath(), "fUserInfoGlobal.dat"));
 		}
 
 		// A player on stage nStage of the map (mapMax and mapCurrent) who has opened the episodes up to its own with

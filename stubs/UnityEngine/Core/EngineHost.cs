@@ -151,11 +151,12 @@ namespace UnityEngine
 			s_ePhase = Phase.Idle;
 		}
 
-		// Presses the immediate-mode (OnGUI) button with that label in the next frame; false if no
-		// OnGUI pass drew it.
-		public static bool PressGuiButton(string strLabel)
+		// Presses the immediate-mode (OnGUI) button with that label (the nAt-th of several, 0 the first) in the
+		// next frame; false if no OnGUI pass drew it.
+		public static bool PressGuiButton(string strLabel, int nAt = 0)
 		{
 			GUI.s_strPressed = strLabel;
+			GUI.s_nPressedAt = nAt;
 			Step();
 			bool bPressed = GUI.s_strPressed == null;
 			GUI.s_strPressed = null;

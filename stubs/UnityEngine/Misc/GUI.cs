@@ -1,6 +1,6 @@
 // Stand-in for Unity 5 (engine): immediate-mode GUI (GUI, GUILayout, GUILayoutOption, GUIStyle, GUISkin),
 // Gizmos and TextAnchor, called members only. Nothing is drawn; the host presses a button by its label
-// (EngineHost.PressGuiButton: the button with that text returns true once in the next OnGUI pass).
+// (EngineHost.PressGuiButton: the button with that text, or its k-th, returns true once in the next OnGUI pass).
 using System;
 using System.Collections.Generic;
 
@@ -61,15 +61,16 @@ namespace UnityEngine
 			set { s_Color = value; }
 		}
 
-		// The label the host presses in the next OnGUI pass (null once pressed), and the buttons the last
-		// pass drew.
+		// The label the host presses in the next OnGUI pass (null once pressed), which of the buttons of that
+		// label (0 the first), and the buttons the last pass drew.
 		internal static string s_strPressed;
+		internal static int s_nPressedAt;
 		internal static List<string> s_listDrawn = new List<string>();
 
 		internal static bool Pressed(string text)
 		{
 			s_listDrawn.Add(text);
-			if (s_strPressed == null || text != s_strPressed)
+			if (s_strPressed == null || text != s_strPressed || s_nPressedAt-- > 0)
 				return false;
 			s_strPressed = null;
 			return true;
