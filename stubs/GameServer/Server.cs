@@ -182,8 +182,11 @@ namespace GameServer
 
 			MethodInfo method = typeof(Handlers).GetMethod("T" + strType, BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic);
 			Log("POST type=" + strType + (player != null ? " uid=" + (string)player["uid"] : "") + (method == null ? " (no handler: {})" : ""));
-			// The purse the client sends (SendUserDataSyc) is kept before anything answers from the player.
-			if (player != null)
+			// The purse the client sends (SendUserDataSyc) is kept before anything answers from the player; not
+			// on the login that loads an account on this device (auth "4444", CLoginGlobal.OnSelectChannelConnectOption):
+			// the purse it sends is the device's previous account's.
+			string strAuth;
+			if (player != null && !(form.TryGetValue("auth", out strAuth) && strAuth == "4444"))
 				Handlers.ApplyClientSync(form, player);
 			JsonObject reply = null;
 			try
