@@ -73,6 +73,9 @@ namespace Game.Tests
 				Assert.NotNull(player["episodes"]["3"]);
 				Assert.Equal(20, (long)player["ruby"]);
 				Assert.NotNull(Object.FindObjectOfType<CNewEpisodeManager>());
+				// The buy reads the map's row after its new last stage: the last episode that a boss's clear offers, 6, is
+				// whole on the map (issue 36).
+				Assert.Equal(15, SingletonNotCreate<CFileManger>.Instance.listStageMapInfo.FindAll(info => info.iEpisode_Number == 6).Count);
 			});
 			System.Environment.SetEnvironmentVariable("GAME_RANDOM_SEED", null);
 		}

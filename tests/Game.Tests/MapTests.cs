@@ -59,21 +59,23 @@ namespace Game.Tests
 			});
 		}
 
-		// A stage of the map with no data of its own (59, the boss at 60) opens its ready popup with the data the
-		// server serves for its kind: a plain stage's, a boss's with the difficulties' gold.
+		// A stage of the map with no data of its own (89, the boss at 90) opens its ready popup with the data the
+		// server serves for its kind: a plain stage's, a boss's with the difficulties' gold. The map there is past
+		// slice 17, where it puts up its sky effect (issue 36).
 		[Fact]
 		public void StagesWithNoDataOfTheirOwnOpenTheirReadyPopupAsTheirKind()
 		{
 			TestHost.Fresh();
 			TestHost.WithServer(() =>
 			{
-				TestHost.Returning(player => TestHost.OnStage(player, 60));
-				Program.Run(60, new List<string> { "wait MapScene", "wait 60", "tap Map_StageButton_59 CMapStageButtonManager.OnPress true",
-					"tap Map_StageButton_59 CMapStageButtonManager.OnPress false", "wait 60" });
+				TestHost.Returning(player => TestHost.OnStage(player, 90));
+				Program.Run(60, new List<string> { "wait MapScene", "wait 60", "tap Map_StageButton_89 CMapStageButtonManager.OnPress true",
+					"tap Map_StageButton_89 CMapStageButtonManager.OnPress false", "wait 60" });
+				Assert.NotNull(GameObject.Find("MapSkyEffect(Clone)"));
 				Assert.NotNull(Object.FindObjectOfType<CPopupReadyStage>());
 				Assert.Equal(0, SingletonNotCreate<CFileManger>.Instance.mcd_stageInfo.iBossItem1);
-				TestHost.Run("tap CPopupReadyStage.OnCloseClick", "wait 60", "tap Map_StageButton_60 CMapStageButtonManager.OnPress true",
-					"tap Map_StageButton_60 CMapStageButtonManager.OnPress false", "wait 60");
+				TestHost.Run("tap CPopupReadyStage.OnCloseClick", "wait 60", "tap Map_StageButton_90 CMapStageButtonManager.OnPress true",
+					"tap Map_StageButton_90 CMapStageButtonManager.OnPress false", "wait 60");
 				Assert.NotNull(Object.FindObjectOfType<CPopupReadyStage>());
 				Assert.Equal(300, SingletonNotCreate<CFileManger>.Instance.mcd_stageInfo.iBossItem1);
 			});

@@ -17,7 +17,7 @@ public class SettingsTests
 		TestHost.NewSdkSession();
 		TestHost.WithServer(() =>
 		{
-			Program.Run(30, new List<string> { "wait TitleScene", "wait 800", "tap CFBLoginButton.OnClick", "wait MapScene", "wait 300",
+			Program.Run(30, new List<string> { "wait TitleScene", "wait 900", "tap CFBLoginButton.OnClick", "wait MapScene", "wait 300",
 				"wait 30", "tap CMainSceneManager.Create_PopupSetting", "wait 30", "tap Popup_KakaoSetting.Click_AlramButton", "wait 60" });
 			string strUid = CFileManger.mcd_userInfo.strUser_no;
 			EngineHost.Reset();

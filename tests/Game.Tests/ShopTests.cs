@@ -34,7 +34,7 @@ namespace Game.Tests
 				TestHost.NewSdkSession();
 				try
 				{
-					Program.Run(30, new List<string> { "wait TitleScene", "wait 800", "tap CFBLoginButton.OnClick", "wait MapScene", "wait 300" });
+					Program.Run(30, new List<string> { "wait TitleScene", "wait 900", "tap CFBLoginButton.OnClick", "wait MapScene", "wait 300" });
 					JsonObject social = PlayerStore.Find(CFileManger.mcd_userInfo.strUser_no);
 					social["heart"] = 2;
 					social["heartTime"] = DateTimeOffset.UtcNow.ToUnixTimeSeconds() + 120;

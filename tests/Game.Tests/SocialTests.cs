@@ -63,7 +63,7 @@ namespace Game.Tests
 			TestHost.WithServer(() =>
 			{
 				GameServer.PlayerStore.Save(JsonNode.Parse(strFriend).AsObject());
-				Program.Run(30, new System.Collections.Generic.List<string> { "wait TitleScene", "wait 800", "tap CFBLoginButton.OnClick", "wait MapScene", "wait 300" });
+				Program.Run(30, new System.Collections.Generic.List<string> { "wait TitleScene", "wait 900", "tap CFBLoginButton.OnClick", "wait MapScene", "wait 300" });
 				EngineHost.Reset();
 				try
 				{
