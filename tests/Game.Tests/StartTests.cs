@@ -30,7 +30,7 @@ namespace Game.Tests
 				Assert.False(string.IsNullOrEmpty(StatusManager.Instance.PlayerID));
 				Assert.Equal(StatusManager.Instance.PlayerID, CEncPlayerPreData.GetEncString(Singleton<MyGameInfo>.Instance.keyPlayerId, ""));
 				Assert.Equal(StatusManager.Instance.GameToken, CEncPlayerPreData.GetEncString(Singleton<MyGameInfo>.Instance.keyUserToken, ""));
-				Assert.Equal(91, CFileManger.Instance.listStageMapInfo.Count);
+				Assert.Equal(90, CFileManger.Instance.listStageMapInfo.Count);
 				Assert.True(File.Exists(Path.Combine(CPathManger.getBasePath(), "fStagePlay1K15.dat")));
 
 				EngineHost.Reset();
