@@ -64,7 +64,8 @@ namespace GameServer
 			KeepItemBuyRows(form, body, player);
 			JsonArray plays = body != null && body["play"] is JsonArray ? (JsonArray)body["play"] : new JsonArray();
 			KeepPlayBuys(plays, player);
-			int nStageCount = ServerData.Read("stages")["map"].AsArray().Count;
+			JsonArray map = ServerData.Read("stages")["map"].AsArray();
+			int nStageCount = map.Count;
 			long nGetGold = 0, nGetStar = 0, nGetScore = 0;
 			JsonArray mapRow = null;
 			foreach (JsonNode node in plays)
@@ -87,12 +88,12 @@ namespace GameServer
 				nGetStar = nStar;
 				nGetScore = nScore;
 				// the next stage opens, but not into an episode not yet open (the ticket's, Map.cs)
-				if (nStage >= Num(player, "mapCurrent", 1) && nStage < nStageCount && EpisodeOpen(player, (int)ServerData.Read("stages")["map"][nStage][2]))
+				if (nStage >= Num(player, "mapCurrent", 1) && nStage < nStageCount && EpisodeOpen(player, (int)map[nStage][2]))
 				{
 					player["mapMax"] = Math.Max(Num(player, "mapMax", 1), nStage + 1);
 					player["mapCurrent"] = nStage + 1;
 				}
-				mapRow = ServerData.Read("stages")["map"].AsArray()[nStage - 1].AsArray();
+				mapRow = map[nStage - 1].AsArray();
 			}
 			// After the rows: the items bought in them, then used, and their gold are in the client's purse.
 			ApplyClientSync(form, player);
