@@ -2,8 +2,9 @@
 // the client opens (with rubies, friends' keys or its timer) arrives as a row of 10013's body
 // "episode": [no, status, method, ruby, openTime, ticket1, ticket2, ticket3]. The player's state keeps
 // each row under "episodes" (episode no -> row), takes the rubies, and opens the episode's first stage
-// (mapMax), so later replies show the opened episode. The stage-ready booster bought
-// with rubies arrives as an "itemBuy" row of the same body.
+// (mapMax), so later replies show the opened episode; the opening's own reply answers the client's mapMax
+// (Stage.cs), as the client raises it itself after it sends the friends' or the timer's opening. The
+// stage-ready booster bought with rubies arrives as an "itemBuy" row of the same body.
 using System;
 using System.Collections.Generic;
 using System.Text.Json.Nodes;
@@ -28,6 +29,7 @@ namespace GameServer
 			JsonObject episodes = player["episodes"] as JsonObject;
 			if (episodes == null)
 				player["episodes"] = episodes = new JsonObject();
+			int nKept = 0;
 			foreach (JsonNode row in rows)
 			{
 				JsonArray arr = row as JsonArray;
@@ -50,14 +52,16 @@ namespace GameServer
 					}
 				}
 				Server.Log("episode " + strNo + " opened (method " + arr[2] + ") for " + nRuby + " rubies");
+				nKept++;
 			}
 			player["mapMax"] = Math.Max(Num(player, "mapMax"), FieldInt(form, "clientMapMax"));
-			return rows.Count;
+			return nKept;
 		}
 
 		// The friends' places on the ticket of the episode not yet open ("tickets": three channel ids, "-1" a free
 		// place), as the replies carry them (episodeTicket1-3): a key sent back for an ask (Mail.cs) fills the next
-		// free place with the friend's channel id; an episode opened (above) empties them.
+		// free place with the friend's channel id (none if the friend holds a place); an episode opened (above)
+		// empties them.
 		public static void AddTicketKeys(JsonObject reply, JsonObject player)
 		{
 			JsonArray arrTicket = player["tickets"] as JsonArray;
@@ -72,6 +76,8 @@ namespace GameServer
 			JsonArray arrTicket = player["tickets"].AsArray();
 			for (int i = 0; i < 3; i++)
 			{
+				if (arrTicket[i].ToString() == strCid)
+					return;
 				if (arrTicket[i].ToString() == "-1")
 				{
 					arrTicket[i] = strCid;

@@ -59,7 +59,7 @@ namespace GameServer
 			catch (Exception)
 			{
 			}
-			KeepEpisodeRows(form, body, player);
+			int nOpened = KeepEpisodeRows(form, body, player);
 			KeepBoosterRows(body, player);
 			KeepItemBuyRows(form, body, player);
 			JsonArray plays = body != null && body["play"] is JsonArray ? (JsonArray)body["play"] : new JsonArray();
@@ -106,7 +106,7 @@ namespace GameServer
 			reply["success"] = 1;
 			reply["storeSuccess"] = 1;
 			reply["episodeSuccess"] = 1;
-			reply["stageMax"] = Num(player, "mapMax", 1);
+			reply["stageMax"] = nOpened > 0 ? FieldInt(form, "clientMapMax") : Num(player, "mapMax", 1);
 			reply["totalScore"] = nTotalScore;
 			reply["totalStar"] = nTotalStar;
 			reply["mailCount"] = MailCount(player);

@@ -306,7 +306,8 @@ namespace Game.Tests
 		// Issue 36: a Facebook player with three friends who play (the Facebook stand-in's accounts beside it, players of the
 		// server) asks them for a key at episode 3's ticket after the second boss's clear (10042: an ask in each one's
 		// mailbox); each friend's answer on their own device (10041) sends a key back, and the asker's next start finds
-		// the three in the ticket's places: the map opens the ticket popup with its key.
+		// the three in the ticket's places (the first friend, asked again and answering again, holds one place): the map
+		// opens the ticket popup with its key, whose next opens the episode at its first stage (issue 42).
 		[Fact]
 		public void FriendsAnswersToAnAskForAKeyFillTheTicket()
 		{
@@ -329,10 +330,13 @@ namespace Game.Tests
 				TestHost.PlayBossToTheMap(30);
 				System.Environment.SetEnvironmentVariable("GAME_RANDOM_SEED", null);
 				TestHost.Run("tap CPopupTicket.Click_ButtonRequest", "wait 90", "tap CPopupRequestKey.Click_FriendAllSend", "wait 90");
-				foreach (string strFriend in arrFriend)
+				JsonObject first = GameServer.PlayerStore.Find("9001");
+				GameServer.Handlers.AddMail(first, "message", (string)me["uid"], (string)me["nick"], 515, 1);
+				GameServer.PlayerStore.Save(first);
+				foreach (string strFriend in new[] { "9001", "9001", "8002", "8003" })
 				{
 					JsonObject friend = GameServer.PlayerStore.Find(strFriend);
-					JsonNode ask = System.Linq.Enumerable.Single(friend["mail"].AsArray(), m => (int)m["item"] == 515);
+					JsonNode ask = System.Linq.Enumerable.First(friend["mail"].AsArray(), m => (int)m["item"] == 515);
 					GameServer.Handlers.T10041(new System.Collections.Generic.Dictionary<string, string> { { "ids", ask["id"].ToString() } }, friend);
 					GameServer.PlayerStore.Save(friend);
 				}
@@ -341,6 +345,8 @@ namespace Game.Tests
 				CFileManger.mcd_EpisodeInfo ticket = CFileManger.Instance.mcd_episodeInfo;
 				Assert.Equal(new[] { "7000000001", "7000000002", "7000000003" }, new[] { ticket.strTicketFriend1, ticket.strTicketFriend2, ticket.strTicketFriend3 });
 				Assert.True(Object.FindObjectOfType<CPopupTicket>().m_ObjLargeKey.activeSelf);
+				TestHost.Run("tap CPopupTicket.Click_ButtonNext", "wait 120", "tap CNewEpisodeManager.Click_ButtonOk", "wait 300", "tap CPopupAchievementFinish.Click_CloseButton", "wait 120");
+				Assert.EndsWith("  31", Object.FindObjectOfType<CPopupReadyStage>().m_UITextLevelText.text);
 			});
 		}
 	}
