@@ -253,13 +253,17 @@ namespace Game.Tests
 			});
 		}
 
+		// jobs/mail.txt, as a social player: the mailbox opens on its message tab (no messages: no rows), the gift tab
+		// lists the welcome gifts.
 		[Fact]
 		public void MailboxListsTheWelcomeGiftsAndATakenGiftGoesToThePlayer()
 		{
-			OnTheMap(p => { }, strUid =>
+			WithSocialPlayer("{\"uid\":\"9001\",\"nick\":\"Friend\"}", () =>
 			{
-				SingletonNotCreate<CMapUIManager>.Instance.SendMessage("Click_MailButton");
-				EngineHost.Run(60);
+				string strUid = (string)GameServer.PlayerStore.All().Find(p => (string)p["uid"] != "9001")["uid"];
+				Program.Run(30, new System.Collections.Generic.List<string> { "wait MapScene", "wait 60", "tap CMapUIManager.Click_MailButton", "wait 60" });
+				Assert.Empty(Object.FindObjectsOfType<CMessageListItemManagerKakao>());
+				TestHost.Run("tap CPopupMailManagerKakao.Click_GiftTab", "wait 30");
 				CMessageListItemManagerKakao[] arrRow = Object.FindObjectsOfType<CMessageListItemManagerKakao>();
 				Assert.Equal(2, arrRow.Length);
 				Assert.Equal(2, SingletonNotCreate<CFileManger>.Instance.listGiftMail.Count);
