@@ -27,9 +27,20 @@ namespace Game.Tests
 				CUIButtonExit buttons = SingletonNotCreate<CUIButtonExit>.Instance;
 				Assert.Equal(new[] { emMissonType.emMissonType_allBlockDestory }, Array.FindAll(game.missonTypes, t => t != emMissonType.emMissonType_Empty));
 
-				// Each drop spends one move; the pieces, turned and dropped where they start, pop nothing.
+				// Each drop spends one move; the pieces pop nothing. The first, turned, dropped where it starts; the next,
+				// unturned, moved one column right: it lands there, its right column on the board's bottom row (y -3.24), and
+				// the next piece comes within a few dozen frames, the next-piece box (CGameManager.traMiniZone) being out of
+				// the board's columns (issue 42).
 				int nMoves = game.S_allBlockCount;
-				TestHost.Run("swipe 360 900 360 300", "wait 240", "touch 200 640", "wait 20", "swipe 360 900 360 300", "wait 240");
+				TestHost.Run("swipe 360 900 360 300", "wait 240");
+				List<CBlock> listMoved = new List<CBlock>(game.ListNewBlock);
+				float fX = listMoved[0].transform.position.x;
+				TestHost.Run("swipe 200 640 300 640", "wait 20", "swipe 360 900 360 300", "wait 60");
+				Assert.Equal(fX + 0.72f, listMoved[0].transform.position.x, 2);
+				Assert.Equal(-3.24f, listMoved[2].transform.position.y, 2);
+				Assert.All(listMoved, b => Assert.Equal("block", b.tag));
+				Assert.Equal(4, game.ListNewBlock.Count);
+				Assert.All(listMoved, b => Assert.DoesNotContain(b, game.ListNewBlock));
 				Assert.Equal(nMoves - 2, game.S_allBlockCount);
 				Assert.Equal(0, game.numExplosionTotalBlocks);
 
