@@ -60,6 +60,25 @@ namespace Game.Tests
 			});
 		}
 
+		// A device with guest progress (the README's j37g: a first start stopped in stage 1, its result unsent): its last
+		// channel is the guest's "", so the code loads the account at once, no 10102; the guest's result goes first, as
+		// the guest's (its hearts on the server, not the holder's).
+		[Fact]
+		public void GuestWithProgressLoadsTheAccountAtOnceAndSendsItsResultAsTheGuests()
+		{
+			WithAccountOfAnotherPlayer(() =>
+			{
+				Program.Run(1500, new List<string>());
+				string strGuest = CFileManger.mcd_userInfo.strUser_no;
+				EngineHost.Reset();
+				Program.Run(30, new List<string> { "wait TitleScene", "wait 800", "tap CFBLoginButton.OnClick", "wait MapScene", "wait 300" });
+				Assert.Equal(HOLDER_PID, NMSession.GetInstance().GetPlayerID());
+				Assert.Equal("1001", CFileManger.mcd_userInfo.strUser_no);
+				Assert.Equal(4L, (long)GameServer.PlayerStore.Find(strGuest)["heart"]);
+				Assert.Equal(5L, (long)GameServer.PlayerStore.Find("1001")["heart"]);
+			});
+		}
+
 		// A device that last signed in with the account and has played (its prefs as such a start leaves them): the
 		// welcome-back popup shows the account's player's stage (10102's mapMax); Device, then the alert's OK, moves
 		// the account to this device's player (the SDK's Update, then 10002).
@@ -76,6 +95,11 @@ namespace Game.Tests
 				CWelcomeManager welcome = UnityEngine.Object.FindObjectOfType<CWelcomeManager>();
 				Assert.NotNull(welcome);
 				Assert.Equal("2", welcome.m_UITextLevel2.text);
+				// the device's column: its saved file's stage and gold (a new device's default) and, from the popup's
+				// Start, the stages it has cleared
+				Assert.Equal("1", welcome.m_UITextLevel1.text);
+				Assert.Equal("0", welcome.m_UITextGold1.text);
+				Assert.Equal("0", welcome.transform.Find("Label235").GetComponent<UnityEngine.UI.Text>().text);
 
 				TestHost.Run("tap CWelcomeManager.Click_ButtonDevice", "wait 60", "tap KaKaoAlertMessage.Click_DownButton", "wait MapScene", "wait 300");
 				Assert.NotEqual(HOLDER_PID, StatusManager.Instance.PlayerID);

@@ -75,8 +75,13 @@ namespace Game.Tests
 			TestHost.WithServer(delegate
 			{
 				TestHost.Returning(p => TestHost.OnStage(p, 16));
-				Program.Run(30, new List<string> { "wait MapScene", "wait 60", "tap Map_StageButton_16 CMapStageButtonManager.OnPress true",
-					"tap Map_StageButton_16 CMapStageButtonManager.OnPress false", "wait 60", "tap CPopupReadyStage.OnStartClick", "wait GameScene", "wait 200" });
+				List<string> listStartLogs = TestHost.LogsDuring("[NMLog] SendGameLog 300/3", delegate
+				{
+					Program.Run(30, new List<string> { "wait MapScene", "wait 60", "tap Map_StageButton_16 CMapStageButtonManager.OnPress true",
+						"tap Map_StageButton_16 CMapStageButtonManager.OnPress false", "wait 60", "tap CPopupReadyStage.OnStartClick", "wait GameScene", "wait 200" });
+				});
+				// the popup's tutorial log record (CPopupTutorial.Init_Popup), sent
+				Assert.Contains(" PlayStageNo=16", Assert.Single(listStartLogs));
 				CPopupTutorial popup = UnityEngine.Object.FindObjectOfType<CPopupTutorial>();
 				Assert.StartsWith("Connect 6~7 blocks!", popup.m_UITextDesc.text);
 				TestHost.Run("tap CPopupTutorial.Click_Ok", "wait 90");

@@ -14,30 +14,33 @@ namespace Game.Tests
 	// Puts the save folder in a temporary folder of its own and starts each test from an empty engine.
 	static class TestHost
 	{
-		// The game's save folder (/data/data/game-tests-<id>) goes when each test ends (WithServer removes the server's).
+		// The game's save folder (/data/data/game-tests-<id>) and the temporary folder (game-tests-<id>, the prefs'
+		// and the SDK's) go when each test ends (WithServer removes the server's); the prefs' folder is made again
+		// before each, as the engine makes it only once.
 		public sealed class RemoveSaveFolder : Xunit.Sdk.BeforeAfterTestAttribute
 		{
+			public override void Before(System.Reflection.MethodInfo methodUnderTest)
+			{
+				Directory.CreateDirectory(s_strDataPath);
+			}
+
 			public override void After(System.Reflection.MethodInfo methodUnderTest)
 			{
 				Directory.Delete(CPathManger.getBasePath(), true);
+				Directory.Delete(s_strTempFolder, true);
 			}
 		}
+
+		static readonly string s_strTempFolder, s_strDataPath;
 
 		static TestHost()
 		{
 			// The game keeps its save files in /data/data/<the part after "data/"> (CPathManger).
 			string strName = "game-tests-" + Guid.NewGuid().ToString("N");
-			Environment.SetEnvironmentVariable("GAME_DATA_PATH", Path.Combine(Path.GetTempPath(), strName, "data", strName));
+			s_strTempFolder = Path.Combine(Path.GetTempPath(), strName);
+			s_strDataPath = Path.Combine(s_strTempFolder, "data", strName);
+			Environment.SetEnvironmentVariable("GAME_DATA_PATH", s_strDataPath);
 			Environment.SetEnvironmentVariable("GAME_WEB_BASE", null);
-			// Both folders go when the test run ends.
-			AppDomain.CurrentDomain.ProcessExit += delegate
-			{
-				foreach (string strDir in new[] { Path.Combine(Path.GetTempPath(), strName), CPathManger.getBasePath() })
-				{
-					if (Directory.Exists(strDir))
-						Directory.Delete(strDir, true);
-				}
-			};
 		}
 
 		// Runs the body against the server stand-in, started in-process on a free port with a data folder
