@@ -69,5 +69,21 @@ namespace Game.Tests
 			Commands.Run("wait 30");
 			Assert.NotNull(UnityEngine.Object.FindObjectOfType<CExitManager>());
 		}
+
+		// Issue 42: the title's touch screen is hidden until the login shows it; a tap before then finds nothing to
+		// answer it, throws nothing and does not move to the map.
+		[Fact]
+		public void TheTitlesTouchBeforeTheLoginAnswersNothing()
+		{
+			TestHost.Fresh();
+			TestHost.WithServer(() =>
+			{
+				Program.Run(60, new List<string> { "wait 68", "tap CNewPrologManager.Click_SkipButton Button_Skip", "wait TitleScene" });
+				List<string> listLogs = TestHost.LogsDuring("", () => TestHost.Run("tap CTitleTouchManager.OnPressTouch", "wait 30"));
+				Assert.Null(UnityEngine.Object.FindObjectOfType<CTitleTouchManager>());
+				Assert.DoesNotContain(listLogs, strLog => strLog.Contains("Exception"));
+				Assert.False(Singleton<MyInfo>.Instance.m_bTitleTouch);
+			});
+		}
 	}
 }
