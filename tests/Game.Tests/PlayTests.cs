@@ -43,8 +43,9 @@ namespace Game.Tests
 					TestHost.PlayStageOneTutorial();
 					Assert.Equal("Tutorial 1, line 15 (placeholder).", tutorial.LabelTutorialEx.text);
 					Assert.True(tutorial.isEnd);
-					// the talk line goes with the tutorial's UI, off the reward and result popups
+					// the talk line and the next button's caption go with the tutorial's UI, off the reward and result popups
 					Assert.False(tutorial.LabelTutorialEx.gameObject.activeInHierarchy);
+					Assert.False(tutorial.LabelTutorialNextButton.gameObject.activeInHierarchy);
 					Assert.Equal(0, CEncPlayerPreData.GetEncInt(CNewTutorialManager.KEY_IS_TUTORIAL_FIRST, 1));
 					Assert.NotNull(UnityEngine.Object.FindObjectOfType<CPopupTutorialReward>());
 					TestHost.Run("tap CPopupTutorialReward.Click_OkButton", "wait 200");

@@ -227,6 +227,10 @@ namespace Game.Tests
 				EngineHost.Run(90);
 				Assert.Equal(2, System.Array.FindAll(Object.FindObjectsOfType<CRankingListItem>(), i => i.name.EndsWith("(Clone)")).Length);
 				Assert.Null(Object.FindObjectOfType<CPopupMyGrade>());
+				// the friend tab lists its own rows: the game tab's panel, with its rows, hidden
+				Object.FindObjectOfType<CPopupKakaoRanking>().SendMessage("Click_TabFriendButton");
+				EngineHost.Run(90);
+				Assert.All(Object.FindObjectsOfType<CRankingListItem>(), i => Assert.Equal(emListRankingType.FRIEND, i.m_EmListRankingType));
 				Object.FindObjectOfType<CPopupKakaoRanking>().SendMessage("Click_CloseButton");
 				EngineHost.Run(60);
 				JsonObject player = GameServer.PlayerStore.Find(strUid);
@@ -304,6 +308,11 @@ namespace Game.Tests
 				arrRow[0].SendMessage("OnClickReceive");
 				EngineHost.Run(60);
 				Assert.Equal(nMail + 1, GameServer.PlayerStore.Find(strUid)["mail"].AsArray().Count);
+
+				// The main tab lists its own rows: the daily panel, with its rows, hidden.
+				Object.FindObjectOfType<CPopupAchievement>().SendMessage("OnClickTabMain");
+				EngineHost.Run(30);
+				Assert.Equal(3, Object.FindObjectsOfType<CListAchievementItem>().Length);
 			});
 		}
 
