@@ -53,8 +53,15 @@ namespace GameServer
 		public static JsonObject T10002(Dictionary<string, string> form, JsonObject player)
 		{
 			string strPid = Field(form, "pid");
+			// A sign-up of the device's own player that 10102 checked against the account (beforePid: the
+			// welcome-back's Device, or Close) keeps the map and purse its login sends (-1 on a first login);
+			// a deleted account's next start names no such player.
 			if (player == null)
+			{
 				player = PlayerStore.Create(strPid);
+				if (Field(form, "beforePid") == strPid)
+					ApplyClientSync(form, player, true);
+			}
 			// The channel id (the SNS account signed in with; -1 for none) names the player to friends (10042 targetCid).
 			KeepAccount(form, player);
 			if (Field(form, "cid", "-1") != "-1")

@@ -133,8 +133,9 @@ namespace GameServer
 
 		// What the client reports of its purse (clientHeart, clientItem*, clientGold...; -1 = nothing to
 		// report): hearts and their clock run on the client, items and gold it can only have spent (a boss
-		// difficulty's gold is told by nothing else).
-		public static void ApplyClientSync(Dictionary<string, string> form, JsonObject player)
+		// difficulty's gold is told by nothing else). A sign-up (bSignUp) takes them as they are, with the rubies and
+		// the map.
+		public static void ApplyClientSync(Dictionary<string, string> form, JsonObject player, bool bSignUp = false)
 		{
 			long nValue;
 			if (long.TryParse(Field(form, "clientHeart"), out nValue) && nValue >= 0)
@@ -142,13 +143,19 @@ namespace GameServer
 			if (long.TryParse(Field(form, "clientHeartTime"), out nValue) && nValue >= 0)
 				player["heartTime"] = nValue;
 			if (long.TryParse(Field(form, "clientGold"), out nValue) && nValue >= 0)
-				player["gold"] = Math.Min(Num(player, "gold"), nValue);
+				player["gold"] = bSignUp ? nValue : Math.Min(Num(player, "gold"), nValue);
 			string[,] arrItems = { { "clientItemBrush", "2" }, { "clientItemWand", "3" }, { "clientItemHammer", "1" }, { "clientItemMove3", "0" } };
 			JsonObject items = player["items"].AsObject();
 			for (int i = 0; i < arrItems.GetLength(0); i++)
 			{
 				if (long.TryParse(Field(form, arrItems[i, 0]), out nValue) && nValue >= 0)
-					items[arrItems[i, 1]] = Math.Min(Num(items, arrItems[i, 1]), nValue);
+					items[arrItems[i, 1]] = bSignUp ? nValue : Math.Min(Num(items, arrItems[i, 1]), nValue);
+			}
+			string[,] arrSignUp = { { "clientRuby", "ruby" }, { "clientMapCurrent", "mapCurrent" }, { "clientMapMax", "mapMax" } };
+			for (int i = 0; bSignUp && i < arrSignUp.GetLength(0); i++)
+			{
+				if (long.TryParse(Field(form, arrSignUp[i, 0]), out nValue) && nValue > 0)
+					player[arrSignUp[i, 1]] = nValue;
 			}
 		}
 

@@ -79,14 +79,26 @@ namespace Game.Tests
 			});
 		}
 
-		// A device that last signed in with the account and has played (its prefs as such a start leaves them): the
-		// welcome-back popup shows the account's player's stage (10102's mapMax); Device, then the alert's OK, moves
-		// the account to this device's player (the SDK's Update, then 10002).
+		// A device that last signed in with the account and has played (its prefs as such a start leaves them; its save
+		// a player's at stage 3 with 250 gold, the SDK's sign-in then lost): the welcome-back popup shows the device's
+		// numbers and the account's player's stage (10102's mapMax); Device, then the alert's OK, moves the account to
+		// this device's player (the SDK's Update, then 10002: a sign-up that keeps the device's map and gold).
 		[Fact]
 		public void WelcomeBackDeviceChoiceMovesTheAccountToThisPlayer()
 		{
 			WithAccountOfAnotherPlayer(() =>
 			{
+				Program.Run(60, new List<string> { "wait MapScene" });
+				JsonObject device = GameServer.PlayerStore.Find(CFileManger.mcd_userInfo.strUser_no);
+				device["mapMax"] = 3;
+				device["mapCurrent"] = 3;
+				device["gold"] = 250;
+				TestHost.Seed(device);
+				EngineHost.Reset();
+				Program.Run(60, new List<string> { "wait MapScene" });
+				EngineHost.Reset();
+				File.Delete(Path.Combine(Application.persistentDataPath, "NMSession.txt"));
+				TestHost.NewSdkSession();
 				CEncPlayerPreData.SetEncString("keyBeforLoginChFB", FACEBOOK_ID);
 				CEncPlayerPreData.SetEncInt("ShowPrologNew", 0);
 				CEncPlayerPreData.SetEncInt("PlayGameStartNew", 1);
@@ -95,17 +107,19 @@ namespace Game.Tests
 				CWelcomeManager welcome = UnityEngine.Object.FindObjectOfType<CWelcomeManager>();
 				Assert.NotNull(welcome);
 				Assert.Equal("2", welcome.m_UITextLevel2.text);
-				// the device's column: its saved file's stage and gold (a new device's default) and, from the popup's
-				// Start, the stages it has cleared
-				Assert.Equal("1", welcome.m_UITextLevel1.text);
-				Assert.Equal("0", welcome.m_UITextGold1.text);
-				Assert.Equal("0", welcome.transform.Find("Label235").GetComponent<UnityEngine.UI.Text>().text);
+				// the device's column: its saved file's stage and gold and, from the popup's Start, the stages it has cleared
+				Assert.Equal("3", welcome.m_UITextLevel1.text);
+				Assert.Equal("250", welcome.m_UITextGold1.text);
+				Assert.Equal("2", welcome.transform.Find("Label235").GetComponent<UnityEngine.UI.Text>().text);
 
 				TestHost.Run("tap CWelcomeManager.Click_ButtonDevice", "wait 60", "tap KaKaoAlertMessage.Click_DownButton", "wait MapScene", "wait 300");
 				Assert.NotEqual(HOLDER_PID, StatusManager.Instance.PlayerID);
 				Assert.Equal(FACEBOOK_ID, StatusManager.Instance.FacebookID);
 				Assert.Null(GameServer.PlayerStore.FindByPid(HOLDER_PID)["cid"]);
-				Assert.Equal(FACEBOOK_ID, (string)GameServer.PlayerStore.FindByPid(StatusManager.Instance.PlayerID)["cid"]);
+				JsonObject player = GameServer.PlayerStore.FindByPid(StatusManager.Instance.PlayerID);
+				Assert.Equal(FACEBOOK_ID, (string)player["cid"]);
+				Assert.Equal(3L, (long)player["mapMax"]);
+				Assert.Equal("250", SingletonNotCreate<CMapUIManager>.Instance.Text_Gold.text);
 			});
 		}
 	}
