@@ -77,7 +77,7 @@ namespace GameServer
 			reply["serverVersion"] = "1";
 			// [episodeNo, wait seconds, ruby price] a row, as the ticket popup and its timer read them
 			reply["episodeList"] = ServerData.Read("stages")["episodes"].DeepClone();
-			reply["openTime"] = "0";
+			reply["openTime"] = OpenTime(player);
 			reply["episodeNew"] = 0;
 			// a friend-ticket slot with no ticket holds "-1", as the client resets it (CPopupBuyEpisode.Init_Popup counts the others)
 			AddTicketKeys(reply, player);
@@ -97,7 +97,7 @@ namespace GameServer
 		{
 			JsonObject reply = new JsonObject();
 			reply["stageMap"] = StageMap(player);
-			reply["openTime"] = "0";
+			reply["openTime"] = OpenTime(player);
 			return reply;
 		}
 

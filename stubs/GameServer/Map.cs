@@ -42,6 +42,7 @@ namespace GameServer
 				episodes[strNo] = new JsonObject { ["status"] = arr[1].ToString(), ["method"] = arr[2].ToString(), ["ruby"] = nRuby, ["openTime"] = arr[4].ToString() };
 				player["ruby"] = Num(player, "ruby") - nRuby;
 				player.Remove("tickets");
+				player.Remove("openTime");
 				// its first stage opens (the friends' opening sends the client's mapMax before it raises it)
 				foreach (JsonNode stage in ServerData.Read("stages")["map"].AsArray())
 				{
@@ -56,6 +57,13 @@ namespace GameServer
 			}
 			player["mapMax"] = Math.Max(Num(player, "mapMax"), FieldInt(form, "clientMapMax"));
 			return nKept;
+		}
+
+		// The end of the ticket's wait for the closed episode (Unix seconds, as the client reads 10002's, 10010's and
+		// 10013's openTime; "0" for none): kept by 10013 at the clear that meets the episode closed, dropped above.
+		public static string OpenTime(JsonObject player)
+		{
+			return player == null || player["openTime"] == null ? "0" : player["openTime"].ToString();
 		}
 
 		// The friends' places on the ticket of the episode not yet open ("tickets": three channel ids, "-1" a free

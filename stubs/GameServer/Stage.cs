@@ -93,6 +93,17 @@ namespace GameServer
 					player["mapMax"] = Math.Max(Num(player, "mapMax", 1), nStage + 1);
 					player["mapCurrent"] = nStage + 1;
 				}
+				// an episode's last stage cleared with the next episode closed: the ticket's wait ends at now + that
+				// episode's wait seconds (stages.json episodes), kept as the first clear set it until it opens (Map.cs)
+				int nNext = nStage < nStageCount ? (int)map[nStage][2] : 0;
+				if (nNext > 0 && (int)map[nStage - 1][3] == 1 && !EpisodeOpen(player, nNext) && player["openTime"] == null)
+				{
+					foreach (JsonNode episode in ServerData.Read("stages")["episodes"].AsArray())
+					{
+						if ((int)episode[0] == nNext)
+							player["openTime"] = PlayerStore.Now() + (long)episode[1];
+					}
+				}
 				mapRow = map[nStage - 1].AsArray();
 			}
 			// After the rows: the items bought in them, then used, and their gold are in the client's purse.
@@ -118,7 +129,7 @@ namespace GameServer
 			reply["getPlayScore"] = nGetScore;
 			reply["getBonusScore"] = 0;
 			AddTicketKeys(reply, player);
-			reply["openTime"] = "0";
+			reply["openTime"] = OpenTime(player);
 			reply["achieveName"] = "";
 			AchieveResultReply(player, reply);
 			if (mapRow != null)

@@ -79,5 +79,40 @@ namespace Game.Tests
 			});
 			System.Environment.SetEnvironmentVariable("GAME_RANDOM_SEED", null);
 		}
+
+		// Issue 48, the ticket's timer (jobs/ticket-wait.txt, ticket-timer.txt): the clear of stage 30 meets episode 3 closed,
+		// so the server keeps the end of its wait, a day on; with the popup closed, the map built again (log out and in) gets
+		// the end back and opens nothing. The end in the player's file passed stands for the day gone by: the map built again
+		// gets it, the next one opens the ticket run out, whose next opens the episode by the timer (method 3) on stage 31.
+		[Fact]
+		public void TheTicketsWaitKeptByTheServerRunsOutAndItsNextOpensTheEpisode()
+		{
+			System.Environment.SetEnvironmentVariable("GAME_RANDOM_SEED", "17");
+			TestHost.Fresh();
+			TestHost.WithServer(delegate
+			{
+				TestHost.Returning(p => TestHost.OnStage(p, 30));
+				TestHost.PlayBossToTheMap(30);
+				JsonObject player = GameServer.PlayerStore.All()[0];
+				Assert.InRange((long)player["openTime"] - GameServer.PlayerStore.Now(), 86000, 86400);
+				string[] arrLogOutAndIn = { "tap CTitleTouchManager.OnPressTouch", "wait 30", "tap CMainSceneManager.Create_PopupSetting", "wait 30",
+					"tap Popup_KakaoSetting.Click_LogOutButton", "wait TitleScene", "wait 120", "wait MapScene", "wait 300" };
+				TestHost.Run("tap CPopupTicket.Click_ButtonClose", "wait 60");
+				TestHost.Run(arrLogOutAndIn);
+				Assert.Null(Object.FindObjectOfType<CPopupTicket>());
+				Assert.Equal((long)player["openTime"], CFileManger.mcd_userInfo.lTicketTime);
+				player["openTime"] = GameServer.PlayerStore.Now() - 60;
+				GameServer.PlayerStore.Save(player);
+				TestHost.Run(arrLogOutAndIn);
+				TestHost.Run(arrLogOutAndIn);
+				Assert.Equal("00 : 00 : 00", Object.FindObjectOfType<CPopupTicket>().Get_LabelTime().text);
+				TestHost.Run("tap CPopupTicket.Click_ButtonNext", "wait 120", "tap CNewEpisodeManager.Click_ButtonOk", "wait 300", "tap CPopupAchievementFinish.Click_CloseButton", "wait 120");
+				player = GameServer.PlayerStore.All()[0];
+				Assert.Equal("3", (string)player["episodes"]["3"]["method"]);
+				Assert.Null(player["openTime"]);
+				Assert.EndsWith("  31", Object.FindObjectOfType<CPopupReadyStage>().m_UITextLevelText.text);
+			});
+			System.Environment.SetEnvironmentVariable("GAME_RANDOM_SEED", null);
+		}
 	}
 }
