@@ -64,7 +64,8 @@ namespace GameServer
 			KeepItemBuyRows(form, body, player);
 			JsonArray plays = body != null && body["play"] is JsonArray ? (JsonArray)body["play"] : new JsonArray();
 			KeepPlayBuys(plays, player);
-			JsonArray map = ServerData.Read("stages")["map"].AsArray();
+			JsonNode stages = ServerData.Read("stages");
+			JsonArray map = stages["map"].AsArray();
 			int nStageCount = map.Count;
 			long nGetGold = 0, nGetStar = 0, nGetScore = 0;
 			JsonArray mapRow = null;
@@ -98,7 +99,7 @@ namespace GameServer
 				int nNext = nStage < nStageCount ? (int)map[nStage][2] : 0;
 				if (nNext > 0 && (int)map[nStage - 1][3] == 1 && !EpisodeOpen(player, nNext) && player["openTime"] == null)
 				{
-					foreach (JsonNode episode in ServerData.Read("stages")["episodes"].AsArray())
+					foreach (JsonNode episode in stages["episodes"].AsArray())
 					{
 						if ((int)episode[0] == nNext)
 							player["openTime"] = PlayerStore.Now() + (long)episode[1];
