@@ -154,7 +154,12 @@ namespace UnityEngine
 		{
 			int nWait = (int)(fStep * 1000f - s_FrameClock.Elapsed.TotalMilliseconds);
 			if (Volatile.Read(ref s_nInFlight) > 0 && nWait > 0)
+			{
 				Thread.Sleep(nWait);
+				// under faketime (./play's GAME_CLOCK) a timed wait returns at once: the rest of the step is spun out
+				while (s_FrameClock.Elapsed.TotalMilliseconds < fStep * 1000f)
+					Thread.Yield();
+			}
 			s_FrameClock.Restart();
 		}
 
