@@ -94,10 +94,12 @@ namespace GameServer
 					player["mapMax"] = Math.Max(Num(player, "mapMax", 1), nStage + 1);
 					player["mapCurrent"] = nStage + 1;
 				}
-				// an episode's last stage cleared with the next episode closed: the ticket's wait ends at now + that
-				// episode's wait seconds (stages.json episodes), kept as the first clear set it until it opens (Map.cs)
-				int nNext = nStage < nStageCount ? (int)map[nStage][2] : 0;
-				if (nNext > 0 && (int)map[nStage - 1][3] == 1 && !EpisodeOpen(player, nNext) && player["openTime"] == null)
+				mapRow = map[nStage - 1].AsArray();
+				// an episode's last stage cleared with the next episode closed (the episode it tells of, as StageMap
+				// reads it): the ticket's wait ends at now + that episode's wait seconds (stages.json episodes; the
+				// map's end has none), kept as the first clear set it until it opens (Map.cs)
+				int nNext = (int)mapRow[2] + (int)mapRow[3];
+				if ((int)mapRow[3] == 1 && !EpisodeOpen(player, nNext) && player["openTime"] == null)
 				{
 					foreach (JsonNode episode in stages["episodes"].AsArray())
 					{
@@ -105,7 +107,6 @@ namespace GameServer
 							player["openTime"] = PlayerStore.Now() + (long)episode[1];
 					}
 				}
-				mapRow = map[nStage - 1].AsArray();
 			}
 			// After the rows: the items bought in them, then used, and their gold are in the client's purse.
 			ApplyClientSync(form, player);
