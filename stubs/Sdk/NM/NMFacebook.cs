@@ -115,15 +115,28 @@ public static class NMFacebook
 	// The channel connection's Update: the Facebook account is this player's now, no other's.
 	internal static void MoveAccount(string strPlayerID, string strFacebookID)
 	{
+		List<string> listLine = LinesOfOthers(strPlayerID, strFacebookID);
+		listLine.Add(strPlayerID + "," + strFacebookID);
+		File.WriteAllLines(AccountsFile(), listLine.ToArray());
+		Debug.Log("[NMFacebook] account " + strFacebookID + " moved to player " + strPlayerID);
+	}
+
+	// The withdrawal: the player's line goes, so its Facebook account's next sign-in, on any device, is a new player.
+	internal static void DropAccount(string strPlayerID)
+	{
+		File.WriteAllLines(AccountsFile(), LinesOfOthers(strPlayerID, null).ToArray());
+	}
+
+	// The lines of facebook-accounts.txt but the player's and the account's.
+	static List<string> LinesOfOthers(string strPlayerID, string strFacebookID)
+	{
 		List<string> listLine = new List<string>();
 		foreach (KeyValuePair<string, string> pair in ReadAccounts())
 		{
 			if (pair.Key != strPlayerID && pair.Value != strFacebookID)
 				listLine.Add(pair.Key + "," + pair.Value);
 		}
-		listLine.Add(strPlayerID + "," + strFacebookID);
-		File.WriteAllLines(AccountsFile(), listLine.ToArray());
-		Debug.Log("[NMFacebook] account " + strFacebookID + " moved to player " + strPlayerID);
+		return listLine;
 	}
 
 	static string AccountsFile()

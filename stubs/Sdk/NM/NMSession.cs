@@ -210,12 +210,13 @@ public class NMSession
 	}
 
 	/// <summary>
-	/// Withdrawal: the account and its channel connections are forgotten on this device; the next
-	/// sign-in makes a new player.
+	/// Withdrawal: the account and its channel connections are forgotten on this device, and its Facebook
+	/// account is no player's (facebook-accounts.txt); the next sign-in makes a new player.
 	/// </summary>
 	internal void ForgetAccount()
 	{
 		File.Delete(KeptFile());
+		NMFacebook.DropAccount(m_strPlayerID);
 
 		m_dicChannelID.Clear();
 		m_strPlayerID = string.Empty;
