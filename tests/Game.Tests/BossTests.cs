@@ -83,7 +83,8 @@ namespace Game.Tests
 		// Issue 48, the ticket's timer (jobs/ticket-wait.txt, ticket-timer.txt): the clear of stage 30 meets episode 3 closed,
 		// so the server keeps the end of its wait, a day on; with the popup closed, the map built again (log out and in) gets
 		// the end back and opens nothing. The end in the player's file passed stands for the day gone by: the map built again
-		// gets it, the next one opens the ticket run out, whose next opens the episode by the timer (method 3) on stage 31.
+		// gets it, the next one opens the ticket run out, whose next opens the episode by the timer (method 3) on stage 31,
+		// which the server opens too (the player file's mapMax).
 		[Fact]
 		public void TheTicketsWaitKeptByTheServerRunsOutAndItsNextOpensTheEpisode()
 		{
@@ -101,6 +102,8 @@ namespace Game.Tests
 				TestHost.Run(arrLogOutAndIn);
 				Assert.Null(Object.FindObjectOfType<CPopupTicket>());
 				Assert.Equal((long)player["openTime"], CFileManger.mcd_userInfo.lTicketTime);
+				// read again: the log-ins stored the player since
+				player = GameServer.PlayerStore.All()[0];
 				player["openTime"] = GameServer.PlayerStore.Now() - 60;
 				GameServer.PlayerStore.Save(player);
 				TestHost.Run(arrLogOutAndIn);
@@ -110,6 +113,7 @@ namespace Game.Tests
 				player = GameServer.PlayerStore.All()[0];
 				Assert.Equal("3", (string)player["episodes"]["3"]["method"]);
 				Assert.Null(player["openTime"]);
+				Assert.Equal(31L, (long)player["mapMax"]);
 				Assert.EndsWith("  31", Object.FindObjectOfType<CPopupReadyStage>().m_UITextLevelText.text);
 			});
 			System.Environment.SetEnvironmentVariable("GAME_RANDOM_SEED", null);

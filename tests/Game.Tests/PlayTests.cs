@@ -30,7 +30,7 @@ namespace Game.Tests
 			TestHost.WithServer(delegate
 			{
 				// A new user: the map starts stage 1 by itself, inside the map scene; the tutorial's first step shows its
-				// talk line and waits for its next button, the game's own touch off.
+				// talk line and waits for its next button, the game's own touch off; the tips' OK button hidden, no tip shown.
 				List<string> listEndLogs = TestHost.LogsDuring("[NMLog] SendGameLog 300/2", delegate
 				{
 					Program.Run(30, new List<string> { "wait GameScene", "wait 200" });
@@ -39,6 +39,7 @@ namespace Game.Tests
 					CNewTutorialManager tutorial = SingletonNotCreate<CNewTutorialManager>.Instance;
 					Assert.Equal("Tutorial 1, line 0 (placeholder).", tutorial.LabelTutorialEx.text);
 					Assert.False(SingletonNotCreate<CGameManager>.Instance.canTouch);
+					Assert.False(SingletonNotCreate<CToastManager>.Instance.m_labelNButton.transform.parent.gameObject.activeSelf);
 
 					TestHost.PlayStageOneTutorial();
 					Assert.Equal("Tutorial 1, line 15 (placeholder).", tutorial.LabelTutorialEx.text);
