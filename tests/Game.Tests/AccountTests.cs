@@ -21,7 +21,7 @@ namespace Game.Tests
 		{
 			TestHost.Fresh();
 			TestHost.NewSdkSession();
-			string strAccounts = Path.Combine(Path.GetDirectoryName(Application.persistentDataPath), "facebook-accounts.txt");
+			string strAccounts = TestHost.FacebookAccountsFile();
 			string strKept = File.Exists(strAccounts) ? File.ReadAllText(strAccounts) : null;
 			TestHost.WithServer(() =>
 			{

@@ -23,7 +23,7 @@ namespace Game.Tests
 					"wait 30", "tap CMainSceneManager.Create_PopupSetting", "wait 30", "tap Popup_KakaoSetting.Click_AlramButton", "wait 60" });
 				string strUid = CFileManger.mcd_userInfo.strUser_no;
 				string strFacebookID = StatusManager.Instance.FacebookID;
-				string strAccounts = Path.Combine(Path.GetDirectoryName(Application.persistentDataPath), "facebook-accounts.txt");
+				string strAccounts = TestHost.FacebookAccountsFile();
 				EngineHost.Reset();
 				List<string> list = new List<string>(s_listReturning);
 				list.AddRange(new[] { "tap CMainSceneManager.Create_PopupSetting", "wait 30",

@@ -327,7 +327,7 @@ namespace Game.Tests
 			WithSocialPlayer("{\"uid\":\"9001\",\"nick\":\"Friend\",\"cid\":\"7000000001\"}", () =>
 			{
 				JsonObject me = GameServer.PlayerStore.All().Find(p => (string)p["uid"] != "9001");
-				string strAccounts = System.IO.Path.Combine(System.IO.Path.GetDirectoryName(Application.persistentDataPath), "facebook-accounts.txt");
+				string strAccounts = TestHost.FacebookAccountsFile();
 				string[] arrFriend = { "9001", "8002", "8003" };
 				for (int i = 0; i < 3; i++)
 				{

@@ -75,6 +75,12 @@ namespace Game.Tests
 			typeof(NMSession).GetField("s_instance", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
 		}
 
+		// The SDK stand-in's list of the Facebook accounts that the saves beside this one hold (NMFacebook).
+		public static string FacebookAccountsFile()
+		{
+			return Path.Combine(Path.GetDirectoryName(Application.persistentDataPath), "facebook-accounts.txt");
+		}
+
 		public static void Fresh()
 		{
 			EngineHost.Reset();
