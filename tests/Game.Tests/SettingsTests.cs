@@ -138,9 +138,10 @@ namespace Game.Tests
 			System.Environment.SetEnvironmentVariable("GAME_RANDOM_SEED", null);
 		}
 
-		// The in-game settings popup (from the game's menu, off during stage 1's guided tutorial: marked done here): its
-		// control slider is kept in the prefs, and its close sets the piece's control again, so the same short swipe down
-		// that rotated the piece (jobs/pause.txt's 46 px) now drops it: a move spent.
+		// The in-game settings popup (from the game's menu, off during stage 1's guided tutorial: marked done here): a swipe
+		// under the open menu moves nothing (its black box takes the finger); its control slider is kept in the prefs, and
+		// its close sets the piece's control again, so the same short swipe down that rotated the piece (jobs/pause.txt's
+		// 46 px) now drops it: a move spent.
 		[Fact]
 		public void InGameControlSliderChangesThePieceControl()
 		{
@@ -153,7 +154,11 @@ namespace Game.Tests
 					"tap Map_StageButton_1 CMapStageButtonManager.OnPress false", "wait 60", "tap CPopupReadyStage.OnStartClick", "wait GameScene", "wait 200",
 					"swipe 500 640 200 640", "wait 60" });
 				float fBefore = SingletonNotCreate<CGameManager>.Instance.standardY;
-				TestHost.Run("tap CUIButtonExit.OnClickMenu", "wait 60", "tap CUIButtonExit.OnClickSetting", "wait 60",
+				// a swipe under the open menu lands on its black box: the piece stays
+				float fPieceX = SingletonNotCreate<CGameManager>.Instance.ListNewBlock[0].transform.position.x;
+				TestHost.Run("tap CUIButtonExit.OnClickMenu", "wait 60", "swipe 250 640 350 640", "wait 60");
+				Assert.Equal(fPieceX, SingletonNotCreate<CGameManager>.Instance.ListNewBlock[0].transform.position.x);
+				TestHost.Run("tap CUIButtonExit.OnClickSetting", "wait 60",
 					"tap _slider UnityEngine.UI.Slider.set_value 0.9", "tap Popup_KaKaoInGameSetting.OnCheck_Control", "tap Popup_KaKaoInGameSetting.Click_CloseButton", "wait 60");
 				Assert.Equal(0.9f, PlayerPrefs.GetFloat("SetupControl"));
 				Assert.True(SingletonNotCreate<CGameManager>.Instance.standardY < fBefore);
