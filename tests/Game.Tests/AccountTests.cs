@@ -57,6 +57,17 @@ namespace Game.Tests
 				Assert.Single(GameServer.PlayerStore.All());
 				Assert.Equal("1001", CFileManger.mcd_userInfo.strUser_no);
 				Assert.Equal("100", SingletonNotCreate<CMapUIManager>.Instance.Text_Gold.text);
+
+				// The account's first device withdraws it (the SDK signed in as its player, as this one is since the Load), this
+				// device keeps its SDK's ids: its next start signs up a new player (issue 58).
+				string strSession = Path.Combine(Application.persistentDataPath, "NMSession.txt");
+				string strKept = File.ReadAllText(strSession);
+				NMKakao.Unregister(null);
+				File.WriteAllText(strSession, strKept);
+				EngineHost.Reset();
+				TestHost.NewSdkSession();
+				Program.Run(30, new List<string> { "wait MapScene" });
+				Assert.NotEqual("1001", CFileManger.mcd_userInfo.strUser_no);
 			});
 		}
 

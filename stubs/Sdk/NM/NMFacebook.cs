@@ -11,8 +11,9 @@ using UnityEngine;
 /// (Application.persistentDataPath's parent) share a list of them (facebook-accounts.txt, one
 /// "player id, Facebook id" a line), which stands in for Facebook's friend graph; its friends who
 /// do not play are listed beside it (facebook-people.txt, FriendsNotPlayingJson); an account is held
-/// by one player, whose line a channel connection's Update rewrites (MoveAccount). Without a
-/// connected Facebook channel the calls fail as the SDK does with no access token.
+/// by one player, whose line a channel connection's Update rewrites (MoveAccount) and the player's
+/// withdrawal drops (DropAccount). Without a connected Facebook channel the calls fail as the SDK
+/// does with no access token.
 /// </summary>
 public static class NMFacebook
 {
@@ -139,7 +140,7 @@ public static class NMFacebook
 		return listLine;
 	}
 
-	static string AccountsFile()
+	internal static string AccountsFile()
 	{
 		return Path.Combine(Path.GetDirectoryName(Path.GetFullPath(Application.persistentDataPath).TrimEnd('/', '\\')), "facebook-accounts.txt");
 	}

@@ -18,6 +18,9 @@ using UnityEngine;
 /// facebook-accounts.txt lists them, NMFacebook). Connecting an account that another player holds
 /// answers NMRESULT_CODE_NEED_UPDATE_CHANNEL_CONNECTION with Load (that player), Update, Create and
 /// Cancel; a Facebook account that another player has taken since is no longer this player's.
+/// A withdrawn player is no account on any device: the withdrawal is kept beside
+/// facebook-accounts.txt (withdrawn-players.txt, one player id a line), and a device whose kept
+/// player id is listed there drops its kept ids and signs in as a new player.
 /// </summary>
 public class NMSession
 {
@@ -210,13 +213,16 @@ public class NMSession
 	}
 
 	/// <summary>
-	/// Withdrawal: the account and its channel connections are forgotten on this device, and its Facebook
-	/// account is no player's (facebook-accounts.txt); the next sign-in makes a new player.
+	/// Withdrawal: the account and its channel connections are forgotten on this device, its Facebook
+	/// account is no player's (facebook-accounts.txt), and the player id is listed as withdrawn for the
+	/// devices beside this one (withdrawn-players.txt); the next sign-in, on any device that kept it,
+	/// makes a new player.
 	/// </summary>
 	internal void ForgetAccount()
 	{
 		File.Delete(KeptFile());
 		NMFacebook.DropAccount(m_strPlayerID);
+		File.AppendAllText(WithdrawnFile(), m_strPlayerID + "\n");
 
 		m_dicChannelID.Clear();
 		m_strPlayerID = string.Empty;
@@ -270,6 +276,13 @@ public class NMSession
 			return;
 
 		m_strPlayerID = Kept(KEY_PLAYER_ID);
+		// A player withdrawn on another device is no account here either: its kept ids go.
+		if (File.Exists(WithdrawnFile()) && Array.IndexOf(File.ReadAllLines(WithdrawnFile()), m_strPlayerID) >= 0)
+		{
+			Debug.Log("[NMSession] player " + m_strPlayerID + " withdrawn : a new player signs in");
+			File.Delete(KeptFile());
+			m_strPlayerID = string.Empty;
+		}
 		if (string.IsNullOrEmpty(m_strPlayerID))
 		{
 			m_strPlayerID = Guid.NewGuid().ToString("N").ToUpperInvariant();
@@ -306,6 +319,12 @@ public class NMSession
 	static string KeptFile()
 	{
 		return Path.Combine(Application.persistentDataPath, FILE_NAME);
+	}
+
+	// The withdrawn player ids, one a line, beside facebook-accounts.txt: the SDK's server, which every device sees.
+	static string WithdrawnFile()
+	{
+		return Path.Combine(Path.GetDirectoryName(NMFacebook.AccountsFile()), "withdrawn-players.txt");
 	}
 
 	// A value of the SDK's file ("key=value" a line), or empty.
