@@ -1,7 +1,7 @@
 // Stand-in for the game's server (see Server.cs): a Facebook account that a player already holds, signed in
 // on another device. 10102 answers the player of `pid` (the SDK's player who holds the account) as the
-// client shows and compares it (uid "-1" when there is none); 10103 says whether a player holds the
-// channel id `cid` (result 1) or none (0). A login (10002) with a channel id takes it from any other player
+// client shows and compares it (uid "-1" when there is none); 10103 says whether a player (not withdrawn)
+// holds the channel id `cid` (result 1) or none (0). A login (10002) with a channel id takes it from any other player
 // who held it (after the SDK's Update the account is this player's). Keys kept: `cid` (StartUp.cs), `locale`
 // (the login's).
 using System.Collections.Generic;
@@ -51,7 +51,7 @@ namespace GameServer
 
 		private static bool ChannelHeld(string strCid)
 		{
-			foreach (JsonObject other in PlayerStore.All())
+			foreach (JsonObject other in PlayerStore.Listed())
 			{
 				if ((string)other["cid"] == strCid)
 					return true;

@@ -27,6 +27,12 @@ namespace GameServer
 			return list;
 		}
 
+		// The players that others see (friends, rankings, stage rows, channels): a withdrawn one (10091) is left out.
+		public static List<JsonObject> Listed()
+		{
+			return All().FindAll(p => (int?)p["withdrawal"] != 1);
+		}
+
 		public static JsonObject Find(string strUid)
 		{
 			long nUid;

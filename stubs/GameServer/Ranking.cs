@@ -1,5 +1,5 @@
 // Stand-in for the game's server (see Server.cs): the rankings. A player's score is the sum of the best
-// scores of its stages; the friend ranking is the player and its friends, the game ranking every player;
+// scores of its stages; the friend ranking is the player and its friends, the game ranking every player but the withdrawn;
 // the grade (data/grades.json: percent bands of the game ranking) is 100 while the player has no score.
 // Key kept: `rankLast` {friend, game}, the ranks the last reply showed (for the change arrows).
 // 10017 friend ranking, 10018 one player's ranking profile, 10019 game ranking with the grades.
@@ -22,10 +22,10 @@ namespace GameServer
 			return list;
 		}
 
-		// 1-based rank of player among every player.
+		// 1-based rank of player among every player but the withdrawn.
 		public static int GameRank(JsonObject player)
 		{
-			List<JsonObject> list = RankOrder(PlayerStore.All());
+			List<JsonObject> list = RankOrder(PlayerStore.Listed());
 			return list.FindIndex(p => (string)p["uid"] == (string)player["uid"]) + 1;
 		}
 
@@ -33,7 +33,7 @@ namespace GameServer
 		{
 			if (StageSum(player, "score") <= 0)
 				return 100;
-			int nAll = PlayerStore.All().Count;
+			int nAll = PlayerStore.Listed().Count;
 			double fPercent = Math.Ceiling(GameRank(player) * 100.0 / Math.Max(1, nAll));
 			foreach (JsonNode grade in ServerData.Read("grades").AsArray())
 			{
@@ -106,7 +106,7 @@ namespace GameServer
 		{
 			if (player == null)
 				return new JsonObject();
-			List<JsonObject> list = RankOrder(PlayerStore.All());
+			List<JsonObject> list = RankOrder(PlayerStore.Listed());
 			int nStart = FieldInt(form, "startRank", -1);
 			int nListType = FieldInt(form, "listType", -1);
 			int nFrom = 0;

@@ -1,5 +1,5 @@
 // Stand-in for the game's server (see Server.cs): friends and invitations. A player's friends are the
-// other players this server keeps (a second player from another save folder makes one). Keys read:
+// other players this server keeps but the withdrawn (a second player from another save folder makes one). Keys read:
 // `cid` (the social channel id), `heartSent` (channel id -> when a heart was given, Hearts.cs) and
 // `heartStatus` (0: refuses hearts); kept: `invited` (channel ids invited, with the time).
 // 10004 lists the friends, 10006 sends an invitation (messages and hearts, 10042, are in Hearts.cs).
@@ -23,7 +23,7 @@ namespace GameServer
 		public static List<JsonObject> FriendsOf(JsonObject player)
 		{
 			List<JsonObject> list = new List<JsonObject>();
-			foreach (JsonObject other in PlayerStore.All())
+			foreach (JsonObject other in PlayerStore.Listed())
 			{
 				if ((string)other["uid"] != (string)player["uid"])
 					list.Add(other);

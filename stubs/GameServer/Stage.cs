@@ -21,7 +21,7 @@ namespace GameServer
 			reply["score"] = result == null ? 0 : Num(result, "score");
 			// [db, score, nick, photoUrl, channelId (as the friend rows name it)], best first
 			List<JsonObject> listRank = new List<JsonObject>();
-			foreach (JsonObject other in PlayerStore.All())
+			foreach (JsonObject other in PlayerStore.Listed())
 			{
 				JsonObject otherResult = StageResult(other, nStage, false);
 				if (otherResult != null && Num(otherResult, "score") > 0)

@@ -34,9 +34,14 @@ namespace Game.Tests
 				Assert.DoesNotContain(File.ReadAllLines(strAccounts), strLine => strLine.EndsWith("," + strFacebookID));
 				Assert.Equal("TitleScene", Application.loadedLevelName);
 				EngineHost.Reset();
-				Program.Run(30, new List<string> { "wait MapScene" });
+				Program.Run(30, new List<string> { "wait MapScene", "wait 60", "tap CMapUIManager.Click_RankingButton", "wait 90" });
 				Assert.Equal(2, GameServer.PlayerStore.All().Count);
 				Assert.NotEqual(strUid, CFileManger.mcd_userInfo.strUser_no);
+				// the withdrawn player is on neither tab of the new player's ranking (10019, 10017): its own row alone
+				System.Func<string> row = () => Assert.Single(System.Array.FindAll(Object.FindObjectsOfType<CRankingListItem>(), i => i.name.EndsWith("(Clone)"))).m_TextName.text;
+				Assert.Equal("Player " + CFileManger.mcd_userInfo.strUser_no, row());
+				TestHost.Run("tap CPopupKakaoRanking.Click_TabFriendButton", "wait 90");
+				Assert.Equal("Player " + CFileManger.mcd_userInfo.strUser_no, row());
 			});
 		}
 
