@@ -140,5 +140,21 @@ namespace Game.Tests
 				Assert.Equal(24, (long)GameServer.PlayerStore.Find(CFileManger.mcd_userInfo.strUser_no)["ruby"]);
 			});
 		}
+
+		// No heart left (the next one due in 10 minutes, as jobs/nolives.txt's player): start opens the no-more-lives
+		// popup and loads no game.
+		[Fact]
+		public void StartWithNoHeartOpensNoMoreLivesAndLoadsNoGame()
+		{
+			TestHost.Fresh();
+			TestHost.WithServer(() =>
+			{
+				TestHost.Returning(player => { player["heart"] = 0; player["heartTime"] = GameServer.PlayerStore.Now() + 600; });
+				Program.Run(60, new List<string> { "wait MapScene", "wait 60", "tap Map_StageButton_1 CMapStageButtonManager.OnPress true",
+					"tap Map_StageButton_1 CMapStageButtonManager.OnPress false", "wait 60", "tap CPopupReadyStage.OnStartClick", "wait 300" });
+				Assert.NotNull(Object.FindObjectOfType<CPopupNoMoreHeart>());
+				Assert.Null(Object.FindObjectOfType<CGameManager>());
+			});
+		}
 	}
 }

@@ -56,11 +56,14 @@ namespace Game.Tests
 				// 10013 carried the clear: the server keeps the score and stars and opens stage 2.
 				JsonObject player = GameServer.PlayerStore.All()[0];
 				JsonObject stage1 = player["stages"]["1"].AsObject();
-				Assert.True((long)stage1["score"] > 0);
-				Assert.InRange((long)stage1["star"], 1, 3);
+				long nScore = (long)stage1["score"];
+				Assert.True(nScore > 0);
+				// the stars its score earns: one for each of stage 1's thresholds it reaches (the map row's star1-star3)
+				JsonArray row = GameServer.ServerData.Read("stages")["map"][0].AsArray();
+				Assert.Equal(new[] { 16, 17, 18 }.Count(i => nScore >= (long)row[i]), (long)stage1["star"]);
 				Assert.Equal(2, (long)player["mapMax"]);
 				// the game-end log carries the score the server keeps (play and bonus added)
-				Assert.Contains(" PlayScore=" + (long)stage1["score"] + " ", Assert.Single(listEndLogs));
+				Assert.Contains(" PlayScore=" + nScore + " ", Assert.Single(listEndLogs));
 
 				// The result closed to the map: none left. The map's build after a game closes it (CMapManager.SetMapCharacterPos),
 				// and after a first clear the marker's move to stage 2 opens its ready popup, which closes it too: the fail

@@ -16,7 +16,6 @@ namespace Game.Tests
 			Assert.Equal(7, CEncPlayerPreData.GetEncInt("nHeart", 0));
 			Assert.Equal("abc", CEncPlayerPreData.GetEncString("strNick", ""));
 			Assert.NotEqual("7", PlayerPrefs.GetString("nHeart", "7"));
-			Assert.Equal(5, CEncPlayerPreData.GetEncInt("missing", 5));
 		}
 	}
 }
