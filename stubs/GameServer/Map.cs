@@ -97,8 +97,10 @@ namespace GameServer
 
 		// "itemBuy" rows [time, stage, price, no, count, ruby, gold, heart] of the stage-ready booster
 		// (no 1, no hearts): the item list's ruby price (its discount price when set), one move booster
-		// (item 0). Answers how many rows were kept.
-		public static int KeepBoosterRows(JsonNode body, JsonObject player)
+		// (item 0) each, less those the "play" rows started with (start item 101 in the "/"-separated log): 10013
+		// calls it after the device's count (the sync, Stage.cs), which a login's reply may have set without them.
+		// Answers how many rows were kept.
+		public static int KeepBoosterRows(JsonNode body, JsonArray plays, JsonObject player)
 		{
 			JsonArray rows = body == null ? null : body["itemBuy"] as JsonArray;
 			if (rows == null || player == null)
@@ -111,10 +113,13 @@ namespace GameServer
 				if (!(row is JsonArray) || row.AsArray().Count < 5 || row[3].ToString() != "1" || row[4].ToString() != "0" || Num(player, "ruby") < nPrice)
 					continue;
 				player["ruby"] = Num(player, "ruby") - nPrice;
-				player["items"]["0"] = Num(player["items"].AsObject(), "0") + 1;
 				nKept++;
 				Server.Log("stage ready: move booster, -" + nPrice + " ruby");
 			}
+			int nStarted = 0;
+			foreach (JsonNode play in plays)
+				nStarted += play is JsonArray && play.AsArray().Count > 14 ? Array.FindAll(play[14].ToString().Split('/'), s => s == "101").Length : 0;
+			player["items"]["0"] = Num(player["items"].AsObject(), "0") + Math.Max(0, nKept - nStarted);
 			return nKept;
 		}
 	}

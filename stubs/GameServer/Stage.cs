@@ -60,7 +60,6 @@ namespace GameServer
 			{
 			}
 			int nOpened = KeepEpisodeRows(form, body, player);
-			KeepBoosterRows(body, player);
 			KeepItemBuyRows(form, body, player);
 			JsonArray plays = body != null && body["play"] is JsonArray ? (JsonArray)body["play"] : new JsonArray();
 			KeepPlayBuys(plays, player);
@@ -108,8 +107,10 @@ namespace GameServer
 					}
 				}
 			}
-			// After the rows: the items bought in them, then used, and their gold are in the client's purse.
+			// After the rows: the items bought in them, then used, and their gold are in the client's purse; the stage-ready
+			// boosters (Map.cs) after it: a login's reply, before the login's 10013 that carries them, set the device's count without them.
 			ApplyClientSync(form, player);
+			KeepBoosterRows(body, plays, player);
 			long nTotalScore = 0, nTotalStar = 0;
 			foreach (KeyValuePair<string, JsonNode> pair in player["stages"].AsObject())
 			{

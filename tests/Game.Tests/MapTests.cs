@@ -114,7 +114,7 @@ namespace Game.Tests
 
 		// Stage ready: stage 1's popup lists the friend's better score from 10011, the booster is bought
 		// with rubies (the item list's price), start spends a heart and goes to the game; the next
-		// login's 10013 carries the purchase and the server keeps the rubies spent.
+		// login's 10013 carries the purchase and the server keeps the rubies spent, no booster left (the start used it).
 		[Fact]
 		public void StageReadyBuysTheBoosterAndStartSpendsAHeart()
 		{
@@ -137,7 +137,28 @@ namespace Game.Tests
 				EngineHost.Reset();
 
 				Program.Run(60, new List<string> { "wait MapScene" });
-				Assert.Equal(24, (long)GameServer.PlayerStore.Find(CFileManger.mcd_userInfo.strUser_no)["ruby"]);
+				JsonObject player = GameServer.PlayerStore.Find(CFileManger.mcd_userInfo.strUser_no);
+				Assert.Equal(new long[] { 24, 0 }, new[] { (long)player["ruby"], (long)player["items"]["0"] });
+			});
+		}
+
+		// A booster bought and not played (stage ready closed) is the player's after the next start, whose login's
+		// reply sets the device's count before 10013 carries the purchase: the server's item and the device's count 1.
+		[Fact]
+		public void StageReadyBoosterBoughtAndNotPlayedIsKeptAfterTheNextStart()
+		{
+			TestHost.Fresh();
+			TestHost.WithServer(() =>
+			{
+				SignUpWithStageOneCleared();
+				Program.Run(60, new List<string> { "wait MapScene", "tap Map_StageButton_1 CMapStageButtonManager.OnPress true",
+					"tap Map_StageButton_1 CMapStageButtonManager.OnPress false", "wait 60", "tap CPopupReadyStage.OnBuyItemClick", "wait 30",
+					"tap CPopupItemBuy.Click_BuyButton", "wait 60", "tap CPopupReadyStage.OnCloseClick", "wait 60" });
+				EngineHost.Reset();
+
+				Program.Run(60, new List<string> { "wait MapScene" });
+				JsonObject player = GameServer.PlayerStore.Find(CFileManger.mcd_userInfo.strUser_no);
+				Assert.Equal(new long[] { 24, 1, 1 }, new[] { (long)player["ruby"], (long)player["items"]["0"], CFileManger.mcd_userInfo.iItem_block });
 			});
 		}
 	}
