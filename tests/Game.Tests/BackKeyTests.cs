@@ -25,8 +25,8 @@ namespace Game.Tests
 		}
 
 		// In play (a new user's stage 1, after the title's touch, its guided tutorial marked done: the back key is off
-		// during it) the back key opens the game's exit popup: its Yes leaves the stage for the fail popup instead of
-		// quitting the app.
+		// during it) the back key opens the game's exit popup: a swipe under it moves nothing (it takes the finger); its Yes
+		// leaves the stage for the fail popup instead of quitting the app.
 		[Fact]
 		public void BackKeyInPlayOpensTheGameExitPopupAndYesLeavesTheStage()
 		{
@@ -36,6 +36,9 @@ namespace Game.Tests
 				CEncPlayerPreData.SetEncInt(CNewTutorialManager.KEY_IS_TUTORIAL_FIRST, 0);
 				Program.Run(0, new List<string> { "wait GameScene", "tap CTitleTouchManager.OnPressTouch", "wait 200", "key Escape", "wait 60" });
 				Assert.NotNull(Object.FindObjectOfType<CExitManager>());
+				float fPieceX = SingletonNotCreate<CGameManager>.Instance.ListNewBlock[0].transform.position.x;
+				TestHost.Run("swipe 250 640 350 640", "wait 60");
+				Assert.Equal(fPieceX, SingletonNotCreate<CGameManager>.Instance.ListNewBlock[0].transform.position.x);
 				Commands.Run("tap CExitManager.OnYesClick");
 				Commands.Run("wait 120");
 				Assert.False(EngineHost.QuitRequested);
