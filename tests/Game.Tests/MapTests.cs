@@ -112,6 +112,11 @@ namespace Game.Tests
 			});
 		}
 
+		// Stage 1's ready popup from the map, its booster bought.
+		static readonly string[] s_arrBuyBooster = { "wait MapScene", "tap Map_StageButton_1 CMapStageButtonManager.OnPress true",
+			"tap Map_StageButton_1 CMapStageButtonManager.OnPress false", "wait 60", "tap CPopupReadyStage.OnBuyItemClick", "wait 30",
+			"tap CPopupItemBuy.Click_BuyButton", "wait 60" };
+
 		// Stage ready: stage 1's popup lists the friend's better score from 10011, the booster is bought
 		// with rubies (the item list's price), start spends a heart and goes to the game; the next
 		// login's 10013 carries the purchase and the server keeps the rubies spent, no booster left (the start used it).
@@ -122,9 +127,7 @@ namespace Game.Tests
 			TestHost.WithServer(() =>
 			{
 				SignUpWithStageOneCleared();
-				Program.Run(60, new List<string> { "wait MapScene", "tap Map_StageButton_1 CMapStageButtonManager.OnPress true",
-					"tap Map_StageButton_1 CMapStageButtonManager.OnPress false", "wait 60", "tap CPopupReadyStage.OnBuyItemClick", "wait 30",
-					"tap CPopupItemBuy.Click_BuyButton", "wait 60" });
+				Program.Run(60, new List<string>(s_arrBuyBooster));
 				List<CFileManger.mcd_StageInfoFriend> listFriend = SingletonNotCreate<CFileManger>.Instance.listStageInfoFriend;
 				Assert.Equal(new object[] { "Friend", 3400f, 1 }, new object[] { listFriend[0].strNick_Name, listFriend[0].fScore, listFriend[0].iRanking });
 				Assert.Equal(24, CFileManger.mcd_userInfo.lUser_ruby);
@@ -151,9 +154,7 @@ namespace Game.Tests
 			TestHost.WithServer(() =>
 			{
 				SignUpWithStageOneCleared();
-				Program.Run(60, new List<string> { "wait MapScene", "tap Map_StageButton_1 CMapStageButtonManager.OnPress true",
-					"tap Map_StageButton_1 CMapStageButtonManager.OnPress false", "wait 60", "tap CPopupReadyStage.OnBuyItemClick", "wait 30",
-					"tap CPopupItemBuy.Click_BuyButton", "wait 60", "tap CPopupReadyStage.OnCloseClick", "wait 60" });
+				Program.Run(60, new List<string>(s_arrBuyBooster) { "tap CPopupReadyStage.OnCloseClick", "wait 60" });
 				EngineHost.Reset();
 
 				Program.Run(60, new List<string> { "wait MapScene" });
