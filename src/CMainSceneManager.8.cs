@@ -163,6 +163,8 @@ public partial class CMainSceneManager : SingletonNotCreate<CMainSceneManager> {
 		if(m_ObjPopupExit != null && b_return == false)
 		{
 			b_return = true;
+			if(SingletonNotCreate<CUIButtonExit>.Instance != null)
+				SingletonNotCreate<CUIButtonExit>.Instance.isExitClick = false;
 			m_ObjPopupExit.GetComponent<CExitManager>().Move_LargeBoard(true);
 		}
 		if(m_ObjPopupTextMessage != null && b_return == false)

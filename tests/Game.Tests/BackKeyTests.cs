@@ -25,8 +25,9 @@ namespace Game.Tests
 		}
 
 		// In play (a new user's stage 1, after the title's touch, its guided tutorial marked done: the back key is off
-		// during it) the back key opens the game's exit popup: a swipe under it moves nothing (it takes the finger); its Yes
-		// leaves the stage for the fail popup instead of quitting the app.
+		// during it) the back key that closes the menu's exit popup leaves the menu working; the back key opens the game's
+		// exit popup: a swipe under it moves nothing (it takes the finger); its Yes leaves the stage for the fail popup
+		// instead of quitting the app.
 		[Fact]
 		public void BackKeyInPlayOpensTheGameExitPopupAndYesLeavesTheStage()
 		{
@@ -34,7 +35,10 @@ namespace Game.Tests
 			TestHost.WithServer(() =>
 			{
 				CEncPlayerPreData.SetEncInt(CNewTutorialManager.KEY_IS_TUTORIAL_FIRST, 0);
-				Program.Run(0, new List<string> { "wait GameScene", "tap CTitleTouchManager.OnPressTouch", "wait 200", "key Escape", "wait 60" });
+				Program.Run(0, new List<string> { "wait GameScene", "tap CTitleTouchManager.OnPressTouch", "wait 200", "tap CUIButtonExit.OnClickMenu", "wait 60",
+					"tap CUIButtonExit.OnClickExit", "wait 60", "key Escape", "wait 60", "tap CUIButtonExit.OnClickMenu", "wait 60" });
+				Assert.True(SingletonNotCreate<CUIButtonExit>.Instance.isOpen);
+				TestHost.Run("key Escape", "wait 60");
 				Assert.NotNull(Object.FindObjectOfType<CExitManager>());
 				float fPieceX = SingletonNotCreate<CGameManager>.Instance.ListNewBlock[0].transform.position.x;
 				TestHost.Run("swipe 250 640 350 640", "wait 60");
