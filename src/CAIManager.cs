@@ -351,7 +351,7 @@ public class CAIManager : SingletonNotCreate<CAIManager>
     IEnumerator CorAIHelperColorJoker()
     {
 
-        if (listCheckBlockColor.Count < 4)
+        if (nBlockColorKindInThisGame < 3)
         {
             yield break;
         }
@@ -1103,10 +1103,10 @@ public class CAIManager : SingletonNotCreate<CAIManager>
                     else
                     {
                         bCheck = true;
-                        // This reads row j - 1. It is reached only after an occupied row, and the
-                        // first occupied row returns before it, so j is at least 1 here.
-                        CSlot slotUpper = SingletonNotCreate<CSlotManager>.Instance.m_slots[i, j - 1];
-                        if (slotUpper.m_scrBgLayer1 != null)
+                        // This reads row j - 1 when there is one. In row 0 nothing lies above, so
+                        // the block is treated as open from the top.
+                        CSlot slotUpper = j > 0 ? SingletonNotCreate<CSlotManager>.Instance.m_slots[i, j - 1] : null;
+                        if (slotUpper != null && slotUpper.m_scrBgLayer1 != null)
                         {
                             if ((IsRoofCheckBlockSide(i - 1, j) || SingletonNotCreate<CSlotManager>.Instance.m_slots[i - 1, j].m_scrBgLayer1 != null) &&
                                 (IsRoofCheckBlockSide(i + 1, j) || SingletonNotCreate<CSlotManager>.Instance.m_slots[i + 1, j].m_scrBgLayer1 != null))
