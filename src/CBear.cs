@@ -61,8 +61,8 @@ public class CBear : CSlotBase
             }
             else
             {
-                m_skBear_P.gameObject.SetActive(true);
-                m_skBear_L.gameObject.SetActive(true);
+                m_skBear_P.gameObject.SetActive(nTypeLand != 1);
+                m_skBear_L.gameObject.SetActive(nTypeLand == 1);
             }
         }
 
@@ -121,9 +121,9 @@ public class CBear : CSlotBase
 
     private void CheckDisplayBear()
     {   //곰이 보이는지 체크 증발판 위에만 있어야 한다.
-        // Bottom row of the bear: top row plus its height from m_vecBearInfo. A 2x4 bear at m_nY =
-        // -3 has bottom row 1 and counts as visible.
-        int nY = m_nY + (int)CGameManager.Instance.m_scrBearController.m_vecBearInfo[(int)m_emBearType].y; //곰의 마지막 Y
+        // Bottom row of the bear: top row plus its height from m_vecBearInfo, minus one. A 2x4 bear at
+        // m_nY = -3 has bottom row 0 and counts as visible.
+        int nY = m_nY + (int)CGameManager.Instance.m_scrBearController.m_vecBearInfo[(int)m_emBearType].y - 1; //곰의 마지막 Y
         if (m_nX >= 0 && m_nX < MyGameInfo.mcd_playInfo.m_nBaseX && nY >= 0 && m_nY < MyGameInfo.mcd_playInfo.m_nBaseY)
             m_bDisplayBear = true;
         else
