@@ -173,7 +173,8 @@ public class CBearController : MonoBehaviour
                                 RemoveDataBear(tmp.m_nX, tmp.m_nY, (int)tmp.m_emBearType);
 
 
-                                CSlotManager.Instance.m_listCBear.Remove(tmp);
+                                CSlotManager.Instance.RemoveDataSlotBase(tmp);
+                                Destroy(tmp.gameObject);
                                 nLeftBearCount++;
                                 // Only one bear is taken back per pass.
                                 break;
