@@ -128,7 +128,7 @@ public class CBoom : MonoBehaviour
 				    if(scriptBlock != null)
 				    {                           
 				        // 물론 있으면.. 나는 빼야죵 (이걸 안하면 죽음)             
-				        if(!scriptBlock.isLastBoom && scriptBlock != myTrans.parent)
+				        if(!scriptBlock.isLastBoom && scriptBlock.transform != myTrans.parent)
 				        {
 				        	// Ball blocks and last-bomb blocks are never destroyed by a blast.
 				        	if ( !scriptBlock.IsBall )
