@@ -6,9 +6,16 @@ using System.Collections;
 /// </summary>
 public class CBossDamgeBlockEffect : MonoBehaviour {
 
+	bool started;
+
 	// Use this for initialization
 	IEnumerator Start () {
+		started = true;
 		yield return new WaitForSeconds(0.25f);
 		CPoolManager.Instance.Destroy(PoolType.CBossDamageBlockEffect, gameObject);
+	}
+
+	void OnEnable () {
+		if (started) StartCoroutine(Start());
 	}
 }
