@@ -133,12 +133,12 @@ public class CBoxTimeManager : Singleton<CBoxTimeManager>
 
 			int gapnow = now - before;
 
-			// Elapsed time is taken modulo 3600. Example: 4000 seconds away subtracts 400.
-			int nextgap = (gapnow % m_nMaxTime);
+			// The whole elapsed time is subtracted. Example: 4000 seconds away subtracts 4000.
+			int nextgap = gapnow;
 
-			// A gap larger than the time left changes nothing here; Update then counts down from
-			// the stored value.
-			if (( nextgap <= totalSec )) {
+			// A gap larger than the time left drops the total to zero or below; Update then
+			// finishes the countdown.
+			if (( totalSec > 0 )) {
 				totalSec = totalSec - nextgap;
 			}
 		}
