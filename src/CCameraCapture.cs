@@ -41,6 +41,7 @@ public class CCameraCapture : MonoBehaviour
     {
         RenderTexture mRenderTexture = new RenderTexture(screenWidth, screenHeight, 30);
         GetComponent<Camera>().targetTexture = mRenderTexture;
+        GetComponent<Camera>().Render();
         Texture2D mCaputreTexture = new Texture2D(screenWidth, screenHeight, TextureFormat.RGB24, false);
         // ReadPixels copies from the active render texture, so it must be set first.
         RenderTexture.active = mRenderTexture;
