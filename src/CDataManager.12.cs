@@ -113,6 +113,7 @@ public partial class CDataManager : Singleton<CDataManager>
                             stageInfoFriend.strNick_Name = SingletonNotCreate<CFileManger>.Instance.mcd_MyFacebookInfo.strNick_Name;
                             _nResultErrorLine = 37;
                             stageInfoFriend.strProfile_URL = SingletonNotCreate<CFileManger>.Instance.mcd_MyFacebookInfo.strProfile_URL;
+                            stageInfoFriend.strChannel_ID = strChannel_ID;
                             _nResultErrorLine = 38;
                             stageInfoFriend.iPossible_Heart = 0;
                             _nResultErrorLine = 39;
@@ -355,6 +356,7 @@ public partial class CDataManager : Singleton<CDataManager>
                         stageInfoFriend.strNick_Name = SingletonNotCreate<CFileManger>.Instance.mcd_MyFacebookInfo.strNick_Name;
                         _nResultErrorLine = 113;
                         stageInfoFriend.strProfile_URL = SingletonNotCreate<CFileManger>.Instance.mcd_MyFacebookInfo.strProfile_URL;
+                        stageInfoFriend.strChannel_ID = SingletonNotCreate<CFileManger>.Instance.mcd_MyFacebookInfo.strChannel_ID;
                         _nResultErrorLine = 114;
                         stageInfoFriend.iPossible_Heart = 0;
                         _nResultErrorLine = 115;
