@@ -95,7 +95,7 @@ public partial class CDataManager : Singleton<CDataManager>
                                 SingletonNotCreate<CAssetBundleManager>.Instance.m_bThemeDownLoad = true;
                                 ++SingletonNotCreate<CAssetBundleManager>.Instance.m_nAllUpdateCount;
                             }
-                            else if (tempPrevBundleVerNum > SingletonNotCreate<CFileManger>.Instance.listThemeBundle[i].iVer)
+                            else if (tempPrevBundleVerNum < SingletonNotCreate<CFileManger>.Instance.listThemeBundle[i].iVer)
                             {
                                 SingletonNotCreate<CAssetBundleManager>.Instance.m_bThemeDownLoad = true;
                                 SingletonNotCreate<CFileManger>.Instance.listThemeBundle[i].iDownLoad = 0;
@@ -217,7 +217,7 @@ public partial class CDataManager : Singleton<CDataManager>
                                 SingletonNotCreate<CAssetBundleManager>.Instance.m_bStoryDownLoad = true;
                                 ++SingletonNotCreate<CAssetBundleManager>.Instance.m_nAllUpdateCount;
                             }
-                            else if (tempPrevBundleVerNum > SingletonNotCreate<CFileManger>.Instance.listStoryBundle[i].iVer)
+                            else if (tempPrevBundleVerNum < SingletonNotCreate<CFileManger>.Instance.listStoryBundle[i].iVer)
                             {
                                 SingletonNotCreate<CAssetBundleManager>.Instance.m_bStoryDownLoad = true;
                                 SingletonNotCreate<CFileManger>.Instance.listStoryBundle[i].iDownLoad = 0;
@@ -266,7 +266,7 @@ public partial class CDataManager : Singleton<CDataManager>
                                 SingletonNotCreate<CAssetBundleManager>.Instance.m_bBossFaceDownLoad = true;
                                 ++SingletonNotCreate<CAssetBundleManager>.Instance.m_nAllUpdateCount;
                             }
-                            else if (tempPrevBundleVerNum > SingletonNotCreate<CFileManger>.Instance.listBossFaceBundle[i].iVer)
+                            else if (tempPrevBundleVerNum < SingletonNotCreate<CFileManger>.Instance.listBossFaceBundle[i].iVer)
                             {
                                 SingletonNotCreate<CAssetBundleManager>.Instance.m_bBossFaceDownLoad = true;
                                 SingletonNotCreate<CFileManger>.Instance.listBossFaceBundle[i].iDownLoad = 0;
@@ -316,7 +316,7 @@ public partial class CDataManager : Singleton<CDataManager>
                                 SingletonNotCreate<CAssetBundleManager>.Instance.m_bCharacterDownLoad = true;
                                 ++SingletonNotCreate<CAssetBundleManager>.Instance.m_nAllUpdateCount;
                             }
-                            else if (tempPrevBundleVerNum > SingletonNotCreate<CFileManger>.Instance.listCharacterBundle[i].iVer)
+                            else if (tempPrevBundleVerNum < SingletonNotCreate<CFileManger>.Instance.listCharacterBundle[i].iVer)
                             {
                                 SingletonNotCreate<CAssetBundleManager>.Instance.m_bCharacterDownLoad = true;
                                 SingletonNotCreate<CFileManger>.Instance.listCharacterBundle[i].iDownLoad = 0;
