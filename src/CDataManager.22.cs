@@ -307,7 +307,7 @@ public partial class CDataManager : Singleton< CDataManager >
 	/// <summary>
 	/// Reports invites to the server, logs one invite record per pending unplayed friend, and
 	/// refreshes the mail counts. A failure offers a retry. Note the early return when there is no
-	/// user info: the break flag stays set and the indicator stays shown.
+	/// user info: the break flag is lowered and the indicator is hidden.
 	/// </summary>
 	public IEnumerator SendKakaoInviteToServer(string strReceives)
 	{
@@ -318,6 +318,8 @@ public partial class CDataManager : Singleton< CDataManager >
 
 		if(CFileManger.mcd_userInfo == null)
 		{
+			isBreakSendKakaoInviteToServer = false;
+			SingletonNotCreate<CMainSceneManager>.Instance.Show_Indicator(false, false);
 			yield break;
 		}
 
@@ -453,7 +455,7 @@ public partial class CDataManager : Singleton< CDataManager >
 
 	/// <summary>
 	/// Sends a single invite sync by KakaoID. It has the same flag, indicator and retry pattern as
-	/// SendKakaoInviteToServer, and the same early return that leaves the flag set.
+	/// SendKakaoInviteToServer, and the same early return that lowers the flag.
 	/// </summary>
 	public IEnumerator SendKakaoInviteSyncToServer(NMKakaoProfile mKakaoProfile)
 	{
@@ -464,6 +466,8 @@ public partial class CDataManager : Singleton< CDataManager >
 
 		if(CFileManger.mcd_userInfo == null)
 		{
+			isBreakSendKakaoInviteSyncToServer = false;
+			SingletonNotCreate<CMainSceneManager>.Instance.Show_Indicator(false, false);
 			yield break;
 		}
 		
