@@ -20,7 +20,10 @@ public partial class CDataManager : Singleton<CDataManager>
         SingletonNotCreate<CMainSceneManager>.Instance.Show_Indicator(true);
 
         if (CFileManger.mcd_userInfo == null)
+        {
+            SingletonNotCreate<CMainSceneManager>.Instance.Show_Indicator(false);
             yield break;
+        }
 
         int nHeartOn = 0;
 
@@ -150,6 +153,10 @@ public partial class CDataManager : Singleton<CDataManager>
             }
             else
             {
+                if (!isLogin)
+                {
+                    SingletonNotCreate<CMainSceneManager>.Instance.Show_Indicator(false);
+                }
                 Singleton<MyInfo>.Instance.isOnline = false;
                 isBreakKakaoGetStageMapListEP = false;
             }
