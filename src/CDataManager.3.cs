@@ -33,6 +33,7 @@ public partial class CDataManager : Singleton<CDataManager>
 
             
             //안드/아이폰
+            string strPrevUserHashKey = CEncPlayerPreData.GetEncString(Singleton<MyGameInfo>.Instance.keyUserHashKey, "-1");
             CEncPlayerPreData.SetEncString(Singleton<MyGameInfo>.Instance.keyUserHashKey, (string)jsonData[Singleton<MyGameInfo>.Instance.mcd_jsonKeys.strKey_UserInfo_user_hashkey]);
             // The hash key is stored first and then read back here, so auth carries the value just
             // received, or "-1" if nothing is stored. dataChoice later in this method may
@@ -1093,9 +1094,8 @@ public partial class CDataManager : Singleton<CDataManager>
                 // Stops the login flow.
                 SingletonNotCreate<CLoginWrapper>.Instance.IsBreak = true;//강제로 초기화창 호출처리
 
-                // The current key is saved as the previous key before it is replaced, so this
-                // order matters.
-                CEncPlayerPreData.SetEncString(Singleton<MyGameInfo>.Instance.keyBeforeUserHashKey, CEncPlayerPreData.GetEncString(Singleton<MyGameInfo>.Instance.keyUserHashKey, "-1"));
+                // The key stored before this reply arrived is saved as the previous key.
+                CEncPlayerPreData.SetEncString(Singleton<MyGameInfo>.Instance.keyBeforeUserHashKey, strPrevUserHashKey);
                 // Stores the new key.
                 CEncPlayerPreData.SetEncString(Singleton<MyGameInfo>.Instance.keyUserHashKey, (string)jsonData[Singleton<MyGameInfo>.Instance.mcd_jsonKeys.strKey_UserInfo_user_hashkey]);
             }
