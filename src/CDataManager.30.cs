@@ -20,10 +20,13 @@ public partial class CDataManager : Singleton<CDataManager>
         isBreakSendMessageToSever = true;
         SingletonNotCreate<CMainSceneManager>.Instance.Show_Indicator(true, false);
 
-        // Exits with the flag still raised and the indicator still shown; nothing in this method
-        // hides the indicator on this path.
+        // Exits early after hiding the indicator and lowering the flag.
         if(CFileManger.mcd_userInfo == null)
+        {
+            isBreakSendMessageToSever = false;
+            SingletonNotCreate<CMainSceneManager>.Instance.Show_Indicator(false, false);
             yield break;
+        }
 
         int nIndex = (int)emRequest;
 
