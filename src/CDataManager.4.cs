@@ -35,6 +35,8 @@ public partial class CDataManager : Singleton<CDataManager>
 	
 	public IEnumerator CorStageDownload()
 	{
+		bool bRetryStarted = false;
+		
 		yield return StartCoroutine(Singleton<MyInfo>.Instance.CorStage(
 		     delegate(int result) {
 				
@@ -65,15 +67,16 @@ public partial class CDataManager : Singleton<CDataManager>
 					{
 						// This retry is not awaited. The caller instead waits on
 						// isBreakStageDownload.
+						bRetryStarted = true;
 						StartCoroutine(CorStageDownload());
 					}
 				}
 			}
 		));
 		
-		// Each finished sync removes one entry from the login check queue. An empty queue is left
-		// alone.
-		if( SingletonNotCreate<CLoginWrapper>.Instance.listCheckLogin.Count > 0 )
+		// Each finished sync removes one entry from the login check queue, left to the last
+		// attempt when a retry was started. An empty queue is left alone.
+		if( !bRetryStarted && SingletonNotCreate<CLoginWrapper>.Instance.listCheckLogin.Count > 0 )
 		{
 			SingletonNotCreate<CLoginWrapper>.Instance.listCheckLogin.RemoveAt(0);
 		}
@@ -193,8 +196,8 @@ public partial class CDataManager : Singleton<CDataManager>
 
         int iCount = 0;
 
-        // Themes are fetched one at a time from 1 to m_nThemeIndex, each waiting for its success
-        // flag before the next starts.
+        // Themes are fetched one at a time from 1 to m_nThemeIndex, each waiting until its flag
+        // is cleared before the next starts.
         while (iCount < SingletonNotCreate<CMainSceneManager>.Instance.m_nThemeIndex)
         {
             isBreakThemeDownload = true;
@@ -216,6 +219,8 @@ public partial class CDataManager : Singleton<CDataManager>
         }
     }
 
+	private int n_ThemeRetryCount = 0;
+
 	/***해당 테마가 없을경우 서버와 연동하여 다운로드 한다***/
     //새로 다운받아야 하는 Theme이 있는지 서버와 통신하여 확인
     public IEnumerator cor_ThemeDownLoad(int nIndex)
@@ -224,14 +229,25 @@ public partial class CDataManager : Singleton<CDataManager>
         {
             if (result == 1)
             {
+                n_ThemeRetryCount = 0;
                 isBreakThemeDownload = false;
             }
                 //서버와 연결은 되어있는데 다운로드가 안됬을때
             else if (result == 0)
             {
-                // Result 0 starts a new request for the same theme with no limit on the count.
-                // Only result 1 releases the wait in setThemeDownload.
-                StartCoroutine(cor_ThemeDownLoad(nIndex));
+                // Result 0 starts a new request for the same theme until the retries run out,
+                // which then releases the wait in setThemeDownload.
+                n_ThemeRetryCount++;
+
+                if (n_ThemeRetryCount > 3)
+                {
+                    n_ThemeRetryCount = 0;
+                    isBreakThemeDownload = false;
+                }
+                else
+                {
+                    StartCoroutine(cor_ThemeDownLoad(nIndex));
+                }
             }
         }));
         
