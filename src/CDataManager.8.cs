@@ -15,6 +15,7 @@ public partial class CDataManager : Singleton<CDataManager>
 
 		if (CFileManger.mcd_userInfo == null)
 		{
+			SingletonNotCreate<CMainSceneManager>.Instance.Show_Indicator(false, false);
 			yield break;
 		}
 
