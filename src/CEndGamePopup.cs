@@ -5,6 +5,8 @@ public class CEndGamePopup : SingletonNotCreate<CEndGamePopup>
 {
 	public bool m_bStopLoadingTimer;
 	
+	private Coroutine m_corAfterGame;
+	
 	public CEndGamePopup(){}
 	
 	/// <summary>
@@ -30,7 +32,7 @@ public class CEndGamePopup : SingletonNotCreate<CEndGamePopup>
 			else
 			{
 				// Reached only if Check_Continue returns false, which the shown code never does.
-				StartCoroutine( Check_AfterGame( false ) );
+				m_corAfterGame = StartCoroutine( Check_AfterGame( false ) );
 			}
 		}
 		else
@@ -41,7 +43,7 @@ public class CEndGamePopup : SingletonNotCreate<CEndGamePopup>
 			}
 			else
 			{
-				StartCoroutine( Check_AfterGame( false ) );
+				m_corAfterGame = StartCoroutine( Check_AfterGame( false ) );
 			}
 		}
 	}
@@ -53,9 +55,13 @@ public class CEndGamePopup : SingletonNotCreate<CEndGamePopup>
 	
 	public void Check_GameAfter()
 	{
-		// Stops the wait loop and any other coroutine on this object before the result popup
-		// starts, so none of them runs a second end sequence.
-		StopAllCoroutines();
+		// Stops the wait loop before the result popup starts, so it does not run a second end
+		// sequence; the result upload keeps running.
+		if ( m_corAfterGame != null )
+		{
+			StopCoroutine( m_corAfterGame );
+			m_corAfterGame = null;
+		}
 		StartCoroutine( SingletonNotCreate< CMainSceneManager >.Instance.Show_ResultPopup() );
 	}
 	
