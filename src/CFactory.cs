@@ -151,9 +151,9 @@ public class CFactory : CSlotBase
 
     public void ShowFctory()
     {
-        // The tens digit shows only when both the maximum and the current turn have two digits.
-        // Otherwise it stays hidden after a hide/show cycle.
-        if (S_MaxTurn >= 10 && S_currentTurn >= 10)
+        // The tens renderer is re-enabled whenever the maximum has two digits. Whether it is
+        // visible is then decided by its GameObject's active state, which the label code sets.
+        if (S_MaxTurn >= 10)
         {
             srSprLabelTurn_10.enabled = true;
         }
