@@ -48,9 +48,9 @@ public class CFactoryManager : Singleton<CFactoryManager>
                 }
             }
 
-            // This runs even when scripteFactory is null, and then reading S_currentTurn would
-            // throw; the flag makes the stage-26 tutorial show only once per manager.
-            if (Singleton<CTutorialManager>.Instance.index == 12 && scripteFactory.S_currentTurn == 1 &&
+            // This is skipped when scripteFactory is null or destroyed; the flag makes the
+            // stage-26 tutorial show only once per manager.
+            if (Singleton<CTutorialManager>.Instance.index == 12 && scripteFactory != null && scripteFactory.S_currentTurn == 1 &&
                 showTutorialStage26 == false)
             {
                 showTutorialStage26 = true;
