@@ -101,9 +101,11 @@ public class CFileIOManager <T>
 			if( File.Exists(readPath))
 			{
 				BinaryFormatter bf = new BinaryFormatter();
-				FileStream file = File.Open(readPath, FileMode.Open);
-				retValue = (T)bf.Deserialize(file);
-				file.Close();
+				using (FileStream file = File.Open(readPath, FileMode.Open))
+				{
+					retValue = (T)bf.Deserialize(file);
+					file.Close();
+				}
 				return retValue;
 			}
 			else
@@ -157,9 +159,11 @@ public class CFileIOManager <T>
 			if(File.Exists(readPath))
 			{
 				BinaryFormatter bf = new BinaryFormatter();
-				FileStream file = File.Open(readPath, FileMode.Open);
-				retValue = (T)bf.Deserialize(file);
-				file.Close();
+				using (FileStream file = File.Open(readPath, FileMode.Open))
+				{
+					retValue = (T)bf.Deserialize(file);
+					file.Close();
+				}
 				return retValue;
 			}
 			else
@@ -266,9 +270,11 @@ public class CFileIOManager <T>
 			if( File.Exists(readPath))
 			{
 				BinaryFormatter bf = new BinaryFormatter();
-				FileStream file = File.Open(readPath, FileMode.Open);
-				retValue = (List<T>)bf.Deserialize(file);
-				file.Close();
+				using (FileStream file = File.Open(readPath, FileMode.Open))
+				{
+					retValue = (List<T>)bf.Deserialize(file);
+					file.Close();
+				}
 			}
 			else
 			{
@@ -325,9 +331,11 @@ public class CFileIOManager <T>
 			if( File.Exists(readPath))
 			{
 				BinaryFormatter bf = new BinaryFormatter();
-				FileStream file = File.Open(readPath, FileMode.Open);
-				retValue = (List<T>)bf.Deserialize(file);
-				file.Close();
+				using (FileStream file = File.Open(readPath, FileMode.Open))
+				{
+					retValue = (List<T>)bf.Deserialize(file);
+					file.Close();
+				}
 			}
 			else
 			{
