@@ -97,11 +97,10 @@ public partial class CFileManger : SingletonNotCreate<CFileManger>
 	/// <returns>The stage map info.</returns>
 	public mcd_StageMapInfoNew CurrentStageMapInfo()
 	{
-		// Clamps the current stage to Count, which is itself out of range, so a save past the last
-		// stage gets null from the check below instead of the last entry. Example: Count 10 and
-		// stage 12 gives index 10, which returns null.
+		// Clamps the current stage to the last index, so a save past the last stage gets the last
+		// entry. Example: Count 10 and stage 12 gives index 9.
 		int ibIndex = mcd_userInfo.iStage_current >= SingletonNotCreate<CFileManger>.Instance.listStageMapInfo.Count ?
-					SingletonNotCreate<CFileManger>.Instance.listStageMapInfo.Count : mcd_userInfo.iStage_current;
+					SingletonNotCreate<CFileManger>.Instance.listStageMapInfo.Count - 1 : mcd_userInfo.iStage_current;
 
 		if (CRule.OutOfRange (ibIndex, listStageMapInfo))
 			return null;
@@ -169,10 +168,10 @@ public partial class CFileManger : SingletonNotCreate<CFileManger>
 	/// <returns>The stage map info.</returns>
 	public mcd_StageMapInfo CurrentStageMapInfoBefore()
 	{
-		// Same clamp as CurrentStageMapInfo: a stage at or past Count gives index Count, which is
-		// logged and returns null rather than wrapping to the last entry.
+		// Same clamp as CurrentStageMapInfo: a stage at or past Count gives the last index, so the
+		// last entry is returned.
 		int ibIndex = mcd_userInfo.iStage_current >= SingletonNotCreate<CFileManger>.Instance.listStageMapInfoBefore.Count ?
-			SingletonNotCreate<CFileManger>.Instance.listStageMapInfoBefore.Count : mcd_userInfo.iStage_current;
+			SingletonNotCreate<CFileManger>.Instance.listStageMapInfoBefore.Count - 1 : mcd_userInfo.iStage_current;
 
 		if (CRule.OutOfRange (ibIndex, listStageMapInfoBefore))
 		{
