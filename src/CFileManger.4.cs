@@ -517,7 +517,7 @@ public partial class CFileManger : SingletonNotCreate<CFileManger>
         {
             // The list is replaced whether or not the file exists, so the result depends only on
             // LoadFileList returning non-null.
-            listItemInfo.Clear();
+            if (listItemInfo != null) listItemInfo.Clear();
             listItemInfo = null;
             listItemInfo = FIOM_ItemInfo.LoadFileList(mcd_fileNameInfo.fileItemInfo);
 
@@ -532,7 +532,7 @@ public partial class CFileManger : SingletonNotCreate<CFileManger>
         }
         else
         {
-            listItemInfo.Clear();
+            if (listItemInfo != null) listItemInfo.Clear();
             listItemInfo = null;
             listItemInfo = FIOM_ItemInfo.LoadFileList(mcd_fileNameInfo.fileItemInfo);
             if (listItemInfo != null)
@@ -655,6 +655,12 @@ public partial class CFileManger : SingletonNotCreate<CFileManger>
             string strTemp = m_cDataAI._strStageProbabilityAI;
             // Loaded without the MD5 check that LoadFile uses elsewhere.
             m_cDataAI = _cFileIOCDataAI.LoadFileNoMD5(mcd_fileNameInfo.fileDataAI);
+            if (m_cDataAI == null)
+            {
+                m_cDataAI = new CDataAI();
+                m_cDataAI.m_nUserStress = 0;
+                m_cDataAI.m_nStageProbabilityAI = 0;
+            }
             m_cDataAI._strStageProbabilityAI = strTemp;
         }
         else
@@ -707,7 +713,7 @@ public partial class CFileManger : SingletonNotCreate<CFileManger>
 
         // An array with zero or one element is treated as unset, and the built-in default array is
         // used instead.
-        if (arrayjson.Count <= 1)
+        if (arrayjson != null && arrayjson.Count <= 1)
         {
             arrayjson = SimpleJSON.JSONNode.Parse(m_cDataGameInfo_stagePerGold._strJsonArrayStagePerGoldHardDefaultValue).AsArray;
         }
