@@ -1293,7 +1293,7 @@ public partial class CFileManger : SingletonNotCreate<CFileManger>
         {
             get
             {
-                return (iDressIndex <= 1001 || iDressIndex <= 1002) && !(iSpineVer > 0);
+                return (iDressIndex == 1001 || iDressIndex == 1002) && !(iSpineVer > 0);
             }
         }
 
