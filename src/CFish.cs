@@ -606,8 +606,8 @@ public class CFish : MonoBehaviour
         }
 
         // A bear honey is pre-picked here, but it becomes the target only on the two honey
-        // branches below. If a higher-priority block wins, scrTagetHoneyBlock still holds this
-        // value, and CorAction and CorBoom will treat it as the target.
+        // branches below. If a block wins instead, scrTagetHoneyBlock is reset to that block's
+        // own honey before returning.
         if (tmplistHoneyInBear.Count > 0)
         {
             scrTagetHoneyBlock                  = tmplistHoneyInBear[UnityEngine.Random.Range(0, tmplistHoneyInBear.Count)];
@@ -675,6 +675,7 @@ public class CFish : MonoBehaviour
         
         if (scrTagetBlock != null)
         {
+            scrTagetHoneyBlock                  = scrTagetBlock.m_scrSlot.m_scrHoneyBlock;
             return scrTagetBlock.getCenterPos();
         }
         else
