@@ -462,11 +462,12 @@ public class CFly : CSlotBase
                 break;
 
             // Reached only when the block was destroyed mid-flight. The factory supplies a new
-            // target, so factory must be non-null here. The crosses spawned for the final boss
-            // pass null.
+            // target; a piece with no factory (the boss's, the stage's own and the crosses spawned
+            // for the final boss, which pass null) takes one from CFactoryManager instead.
             if (block == null)
             {
-                currentCBlock = factory.guessToVec_bubble();
+                currentCBlock = factory != null ? factory.guessToVec_bubble() : Singleton<CFactoryManager>.Instance.guessToVec_Factory(1)[0];
+                block = currentCBlock;
                 toVec = currentCBlock.myTrans.position;
             }
 
@@ -661,7 +662,7 @@ public class CFly : CSlotBase
             myAni.SetInteger(Singleton<MyGameInfo>.Instance.aniState, (int)emAniState.GhotstFly);
         }
 
-        // The replacement-target path needs a non-null factory, same as in CorFly.
+        // The replacement-target path needs a non-null factory; every ghost has one.
         if (block == null)
         {
             currentCBlock = factory.guessToVec_bubble();
@@ -830,6 +831,7 @@ public class CFly : CSlotBase
 
         myAni.SetInteger(Singleton<MyGameInfo>.Instance.aniState, (int)emAniState.RedDestroyBySkill);
         yield return new WaitForSeconds(0.3f);
+        SingletonNotCreate<CSlotManager>.Instance.m_listCSlotBase.Remove(this);
         Destroy(gameObject);
     }
     /// <summary>
