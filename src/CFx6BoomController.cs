@@ -121,11 +121,11 @@ public class CFx6BoomController : MonoBehaviour
 			if(tranDown.gameObject != null)
 				tranDown.gameObject.SetActive(true);
 						
-			// In cross mode the left-right scan runs at the same time and is not awaited. Only the
-			// up-down scan decides when scoring starts, so blocks the horizontal rays reach later
-			// are not counted.
-			StartCoroutine(ActionLeftRight(startRay));
+			// In cross mode the left-right scan runs at the same time as the up-down scan, and
+			// scoring starts only after both have finished.
+			Coroutine coLeftRight = StartCoroutine(ActionLeftRight(startRay));
 			yield return StartCoroutine(ActionUpDown(startRay));
+			yield return coLeftRight;
 			break;
 		}
 		// The score position is the centre of the box around all collected blocks. It is pushed up
