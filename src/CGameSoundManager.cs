@@ -215,6 +215,7 @@ public class CGameSoundManager : MonoBehaviour
     [HideInInspector]
 	public BGM BGM_Current = BGM.NoBGM;
 	private BGM m_PlayBGM = BGM.NoBGM;
+    private Coroutine m_LoopBgm = null;
 
     public bool isWaterLanding = true;
     public bool isBlockCrush = true;
@@ -480,9 +481,13 @@ public class CGameSoundManager : MonoBehaviour
         {
 
             case BGM.NoBGM:
-                // Stopping all coroutines ends the playlist loop, and also any repeat-gate
-                // coroutine of this component that is waiting at that moment.
-                this.StopAllCoroutines();
+                // Stopping the playlist coroutine ends the playlist loop; repeat-gate
+                // coroutines of this component keep running.
+                if (this.m_LoopBgm != null)
+                {
+                    this.StopCoroutine(this.m_LoopBgm);
+                    this.m_LoopBgm = null;
+                }
                 this.SoundSourceBGM.clip = null;
                 SoundSourceBGM.Play();
                 break;
@@ -490,9 +495,14 @@ public class CGameSoundManager : MonoBehaviour
             case BGM.Game1:
                 this.SoundSourceBGM.clip = this.BGM_Game1;
                 this.BGM_Current = nIndex;
-                // Game1 starts the playlist coroutine. BGM_Game1 is set first but is replaced by a
-                // BGM_Games entry once the source is not playing.
-                StartCoroutine(this.CorLoopBgmThree());
+                // Game1 starts the playlist coroutine, ending one that an earlier Game1 left running.
+                // BGM_Game1 is set first but is replaced by a BGM_Games entry once the source is not
+                // playing.
+                if (this.m_LoopBgm != null)
+                {
+                    this.StopCoroutine(this.m_LoopBgm);
+                }
+                this.m_LoopBgm = StartCoroutine(this.CorLoopBgmThree());
                 break;
 
             case BGM.GameBoss:
