@@ -716,12 +716,12 @@ public class CHeartManager : SingletonNotCreate<CHeartManager>
 
 								long calcTime = 0;
 								
-								// Delay is in milliseconds; note that the multi-life branch also
-								// multiplies _nMaxTime by 60.
+								// Delay is in milliseconds; totalSec and _nMaxTime are both in
+								// seconds.
 								if(_nDown == 1) 
 									calcTime = (long)(totalSec * 1000);
 								else
-									calcTime = (long)((totalSec + (_nDown - 1) * _nMaxTime * 60) * 1000);
+									calcTime = (long)((totalSec + (_nDown - 1) * _nMaxTime) * 1000);
 
 
 								if(CFileManger.mcd_userInfo.iHeart_unlimited <= 0 || CFileManger.mcd_userInfo.iHeart_unlimited == -999) 
