@@ -189,10 +189,11 @@ public class CHelpBox : SingletonNotCreate<CHelpBox> {
 
     public void ShowCatHelpBox()
     {
-        // A new IEnumerator instance is never the running one, so this StopCoroutine call stops
-        // nothing. StopEx2LabelWarring does the actual reset and deactivates the object, which is
+        // Stops a blink still running on StaticCoroutine from the previous dismissal.
+        // StopEx2LabelWarring does the actual reset and deactivates the object, which is
         // why SetActive(true) must come after it.
-        StopCoroutine(Ex2LabelWarring());
+        if (_ienEx2Warring != null)
+            SingletonNotCreate<StaticCoroutine>.Instance.StopCoroutine(_ienEx2Warring);
         StopEx2LabelWarring();
 
         gameObject.SetActive(true);
@@ -275,7 +276,8 @@ public class CHelpBox : SingletonNotCreate<CHelpBox> {
         {
             // This runs on StaticCoroutine because this object is deactivated after flyTime, and
             // that would kill a coroutine running here. The blink lasts 0.4 + 5 × 0.8 = 4.4 s.
-            SingletonNotCreate<StaticCoroutine>.Instance.StartCoroutine(Ex2LabelWarring());
+            _ienEx2Warring = Ex2LabelWarring();
+            SingletonNotCreate<StaticCoroutine>.Instance.StartCoroutine(_ienEx2Warring);
         }
 
         // Started before the slide-out tween. isFlyEnd keeps the icons from launching twice per
@@ -340,6 +342,7 @@ public class CHelpBox : SingletonNotCreate<CHelpBox> {
 
     Vector3 vecMyLocal = Vector3.zero;
     Vector3 vecMyScale = Vector3.one;
+    IEnumerator _ienEx2Warring = null;
 
     bool isDownLock = false;
 
