@@ -228,7 +228,10 @@ public class CHoneyBlock : CSlotBase
         // The block stays in HpDowning for 0.1 s after the redraw, so a normal match in that
         // window is ignored.
         yield return new WaitForSeconds(0.1f);
-        emState = emLayerState.emLayerState_Idle;
+        if (emState == emLayerState.emLayerState_HpDowning)
+        {
+            emState = emLayerState.emLayerState_Idle;
+        }
     }
 
 }
