@@ -64,7 +64,7 @@ public class CInBlockOneTon : MonoBehaviour
         m_vecNew = m_vecMod + m_vecNew;
 
         //충돌체크 영역
-        SetBoundary(transform.position);
+        SetBoundary(m_vecNew);
         CInBlockManager.Instance.ForceNextPangIsCollision(m_Boundary);
 
     }
