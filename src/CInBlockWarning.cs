@@ -19,6 +19,7 @@ public class CInBlockWarning : MonoBehaviour
         m_Pos = this.transform.position;
         m_Pos.y = height;
         this.transform.position = m_Pos;
+        this.gameObject.SetActive(true);
         m_CurrentCoroutine = StartCoroutine(CorRunWarning());
     }
     IEnumerator CorRunWarning()
