@@ -96,6 +96,7 @@ public class CInfinitySoundManager : SingletonNotCreate<CInfinitySoundManager>
     public GameObject ObjBGM;
     //--------Private--------
     BGM m_PlayBGM = BGM.NoBGM;
+    Coroutine m_BgmLoop;
     bool isPlay = true;
     [HideInInspector]
     public BGM BGM_Current = BGM.NoBGM;
@@ -214,7 +215,11 @@ public class CInfinitySoundManager : SingletonNotCreate<CInfinitySoundManager>
             // NoBGM stops the looping coroutine first; otherwise it would restart a clip on the
             // next 0.1 s check.
             case BGM.NoBGM:
-                StopAllCoroutines();
+                if (m_BgmLoop != null)
+                {
+                    StopCoroutine(m_BgmLoop);
+                    m_BgmLoop = null;
+                }
                 SoundSourceBGM.clip = null;
                 SoundSourceBGM.Play();
                 break;
@@ -223,7 +228,7 @@ public class CInfinitySoundManager : SingletonNotCreate<CInfinitySoundManager>
                 // Only Game1 updates BGM_Current, so after NoBGM it still names the last game
                 // track.
                 BGM_Current = nIndex;
-                StartCoroutine(CorLoopBgmThree());
+                m_BgmLoop = StartCoroutine(CorLoopBgmThree());
                 break;
         }
 
