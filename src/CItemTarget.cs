@@ -177,9 +177,9 @@ public class CItemTarget : MonoBehaviour
 	private IEnumerator CorLoopLineEffect(int nIndex, int nStartPos)
 	{
 		int nNextPos = 0;
-		// A new TweenPosition is added every time the loop starts, so repeated init calls stack
-		// tween components on the same object.
-		TweenPosition tweenMove = m_traLineFx[nIndex].gameObject.AddComponent<TweenPosition>();
+		// The TweenPosition is added once and reused whenever the loop starts again.
+		TweenPosition tweenMove = m_traLineFx[nIndex].gameObject.GetComponent<TweenPosition>();
+		if(tweenMove == null) tweenMove = m_traLineFx[nIndex].gameObject.AddComponent<TweenPosition>();
 		while(true)
 		{
 			// Walks corners backwards, 2→1→0→3→2, wrapping to nMaxCount=3. The corner positions
