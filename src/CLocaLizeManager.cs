@@ -219,9 +219,9 @@ public class CLocalizeManager : Singleton<CLocalizeManager>
         // load the dynamic font here. Every other language loads the dynamic font and leaves the
         // bitmap fonts as they were.
         if (nSettingLan == (int)emLocationInfo.KO || nSettingLan == (int)emLocationInfo.EN) {
-            m_BMFont_Level = (UIFont)Resources.Load(GetFontPathKO() + "FontLevel" + ".prefab");
-            m_BMFont_Shop = (UIFont)Resources.Load(GetFontPathKO() + "FontShop" + ".prefab");
-            m_BMFont_Stage = (UIFont)Resources.Load(GetFontPathKO() + "StageFont" + ".prefab");
+            m_BMFont_Level = LoadUIFontKO("FontLevel");
+            m_BMFont_Shop = LoadUIFontKO("FontShop");
+            m_BMFont_Stage = LoadUIFontKO("StageFont");
             m_TextMeshFont = (TMPro.TextMeshProFont)Resources.Load(GetFontAssetPath(nSettingLan) + "Language");
             m_TextMeshFontB = (TMPro.TextMeshProFont)Resources.Load(GetFontAssetPath(nSettingLan) + "LanguageB");
         }
@@ -239,6 +239,11 @@ public class CLocalizeManager : Singleton<CLocalizeManager>
     private string GetFontPathKO() {
         // With LOCALIZE_PATH this gives the path "Localize/KO/Bundle_FontData_ko/".
         return CUtil.GetString(new string[]{LOCALIZE_PATH, "KO/", "Bundle_FontData_ko" + "/"});
+    }
+
+    private UIFont LoadUIFontKO(string strName) {
+        GameObject goFont = Resources.Load(GetFontPathKO() + strName) as GameObject;
+        return (goFont != null) ? goFont.GetComponent<UIFont>() : null;
     }
 
     private string GetFontPathKAKAO() {
