@@ -303,7 +303,8 @@ public class CLogDataManager : Singleton<CLogDataManager> {
         TempListLoginInfo = new List<CLogFileManager.mcd_LoginInfo>();
         CLogFileManager.mcd_LoginInfo InLoginInfo = null;
         // The count is read once, so entries added while the batch runs are not sent in this pass.
-        // The Clear below also drops those entries without sending them.
+        // They stay in the queue for a later batch.
+        List<CLogFileManager.mcd_LoginInfo> SentLoginInfo = new List<CLogFileManager.mcd_LoginInfo>();
         int listCount = SingletonNotCreate<CLogFileManager>.Instance.listLoginInfo.Count;
         for ( int i = 0 ; i < listCount ; ++i ) 
         {
@@ -317,6 +318,7 @@ public class CLogDataManager : Singleton<CLogDataManager> {
             }
 
             if (InLoginInfo == null) continue;
+            SentLoginInfo.Add(InLoginInfo);
             yield return StartCoroutine(Log_SendLoginToServer(InLoginInfo));
             // Pauses 1 second after sends number 6, 11, 16 and so on (nCount 5, 10, 15), to
             // rate-limit long backlogs. The first five sends go without a pause.
@@ -324,9 +326,17 @@ public class CLogDataManager : Singleton<CLogDataManager> {
             nCount++;
         }
 
-        // The queue is cleared only after every send has finished, then refilled from the
-        // failures. Entries that failed are kept, and entries that succeeded are dropped.
-        SingletonNotCreate<CLogFileManager>.Instance.listLoginInfo.Clear();
+        // Only the entries sent in this pass are removed, after every send has finished, then the
+        // failures are added back. Entries that failed are kept, and entries that succeeded are
+        // dropped. An entry no longer in the queue is not added back, since the queue already
+        // holds its reloaded copy.
+        foreach ( CLogFileManager.mcd_LoginInfo SentInfo in SentLoginInfo )
+        {
+            if (!SingletonNotCreate<CLogFileManager>.Instance.listLoginInfo.Remove(SentInfo))
+            {
+                TempListLoginInfo.Remove(SentInfo);
+            }
+        }
 
         //로그 전송이 완료 되고 Send실패 로그를 다시 저장합니다.
         foreach ( CLogFileManager.mcd_LoginInfo FailedLoginInfo in TempListLoginInfo )
