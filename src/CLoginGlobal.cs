@@ -2604,6 +2604,12 @@ public class CLoginGlobal : SingletonNotCreate<CLoginGlobal>
         }
     }
   
+    // Open graph posts only record the result. They do not depend on m_FriendType.
+    private void OnPostOpenGraphUpdate(NMResult result)
+    {
+        StatusManager.Instance.LastResult = result;
+    }
+
     // 에피소드 클리어.
     public IEnumerator Send_OpenGraphEpisodeClear(string strStage)
     {
@@ -2707,7 +2713,7 @@ public class CLoginGlobal : SingletonNotCreate<CLoginGlobal>
             }
         }
 
-        NMFacebook.PostStatusUpdate(strMessage, "Magic Cat Story", strPic, strLink, "Magic Cat Story", strDesc, OnPostStatusUpdate);
+        NMFacebook.PostStatusUpdate(strMessage, "Magic Cat Story", strPic, strLink, "Magic Cat Story", strDesc, OnPostOpenGraphUpdate);
 
         yield return 0;
     }
@@ -2785,7 +2791,7 @@ public class CLoginGlobal : SingletonNotCreate<CLoginGlobal>
                 }
             }
 
-            NMFacebook.PostStatusUpdate(strMessage, "Magic Cat Story", strPic, strLink, "Magic Cat Story", strDesc, OnPostStatusUpdate);
+            NMFacebook.PostStatusUpdate(strMessage, "Magic Cat Story", strPic, strLink, "Magic Cat Story", strDesc, OnPostOpenGraphUpdate);
 
         }
         catch (ArgumentNullException ex)
@@ -2846,7 +2852,7 @@ public class CLoginGlobal : SingletonNotCreate<CLoginGlobal>
             }
         }
 
-        NMFacebook.PostStatusUpdate(strMessage, "Magic Cat Story", strPic, strLink, "Magic Cat Story", strDesc, OnPostStatusUpdate);
+        NMFacebook.PostStatusUpdate(strMessage, "Magic Cat Story", strPic, strLink, "Magic Cat Story", strDesc, OnPostOpenGraphUpdate);
 
         yield return 0;
     }
@@ -2913,7 +2919,7 @@ public class CLoginGlobal : SingletonNotCreate<CLoginGlobal>
             }
         }
 
-        NMFacebook.PostStatusUpdate(strMessage, "Magic Cat Story", strPic, strLink, "Magic Cat Story", strDesc, OnPostStatusUpdate);
+        NMFacebook.PostStatusUpdate(strMessage, "Magic Cat Story", strPic, strLink, "Magic Cat Story", strDesc, OnPostOpenGraphUpdate);
 
         yield return 0;
     }
@@ -2969,7 +2975,7 @@ public class CLoginGlobal : SingletonNotCreate<CLoginGlobal>
             }
         }
 
-        NMFacebook.PostStatusUpdate(strMessage, "Magic Cat Story", strPic, strLink, "Magic Cat Story", strDesc, OnPostStatusUpdate);
+        NMFacebook.PostStatusUpdate(strMessage, "Magic Cat Story", strPic, strLink, "Magic Cat Story", strDesc, OnPostOpenGraphUpdate);
 
         yield return 0;
     }
