@@ -543,6 +543,7 @@ public class CLoginKaKao : SingletonNotCreate<CLoginKaKao>
 	public void ReLoginKakao()
 	{
 		StopAllCoroutines();
+		SingletonNotCreate<CLoginWrapper>.Instance.listCheckLogin.Clear();
 
 		SingletonNotCreate<CLoginWrapper>.Instance.IsBreak = false;
 		SingletonNotCreate<CLoginWrapper>.Instance.isFBLogin = true;
