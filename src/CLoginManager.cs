@@ -1207,7 +1207,7 @@ public class CLoginManager : SingletonNotCreate<CLoginManager>
 		{
 			currectTime					+= Time.deltaTime;
 			if (currectTime > timeOut){
-				Call_J_O_ComplatedGetAPKToken(String.Empty);
+				isComplatedGetInviters	= true;
 				break;
 			}
 			yield return 0;
