@@ -345,8 +345,9 @@ public class CMapCharacterManager : SingletonNotCreate<CMapCharacterManager>
             return;
         }
 
-        // A false result means this was not the first load since enabling. The skeleton then
-        // arrives asynchronously, and SetHuman runs when the coroutine finishes.
+        // A false result means this was not the first load since enabling, or that the first
+        // load found no skeleton data. The skeleton then arrives asynchronously, and SetHuman
+        // runs when the coroutine finishes, unless another index is shown by then.
         if (!bCheckResoruce)
         {            
 			StartCoroutine(CorSetSpine(nIndex, bHuman, strName, emType));
@@ -396,6 +397,11 @@ public class CMapCharacterManager : SingletonNotCreate<CMapCharacterManager>
                     if (_TmpSkeSpine != null)
                     {
                         _skeChaSpine[nSpineIndex] = _TmpSkeSpine;
+                    }
+
+                    if (_nCurrentChaSpine != nSpineIndex)
+                    {
+                        yield break;
                     }
                 }
             }
@@ -507,7 +513,8 @@ public class CMapCharacterManager : SingletonNotCreate<CMapCharacterManager>
     }
 
     /// <summary>
-    /// Returns true only on the first call since enabling, when the spine is set up here directly.
+    /// Returns true only on the first call since enabling, when the spine is set up here directly
+    /// from skeleton data at hand.
     /// The box collider is updated on every call either way.
     /// </summary>
     public bool SetCharacter(int nIndex, string strName, bool bHuman, Map_Define.emSpineMapAnimalType emType, Vector3 vecCenter, Vector3 vecSize)
@@ -517,11 +524,11 @@ public class CMapCharacterManager : SingletonNotCreate<CMapCharacterManager>
         bCheckLoaded = false;
         if(!bFirstLoaded)
         {   // 최초로 load하는 경우
-            // SetSpine may leave the slot null. In that case the assignment below writes null into
-            // an empty skeleton slot.
+            // SetSpine may leave the slot null. In that case false is returned so the skeleton
+            // loads asynchronously instead.
             SetSpine(nIndex);
 
-            bCheckLoaded = true;
+            bCheckLoaded = _skeChaSpine[nIndex] != null || m_NpcAni[nIndex].skeletonDataAsset != null;
             bFirstLoaded = true;
         }
 
