@@ -74,9 +74,9 @@ public class CMapFriendPhotoManager : MonoBehaviour
 
 		int layer = 1 << LayerMask.NameToLayer( Singleton<MyGameInfo>.Instance.layerStrUGUILayer );
 
-		Vector3 vecTouchPos = Vector3.zero;
-		// Casts from screen point zero, not from the touch, and rejects the press if any object on
-		// the UI layer is hit there.
+		Vector3 vecTouchPos = Input.touchCount > 0 ? (Vector3)Input.GetTouch(0).position : Input.mousePosition;
+		// Casts from the touch point and rejects the press if any object on the UI layer is hit
+		// there.
 		hitUI = Physics.RaycastAll( _MapUICamera.GetComponent<Camera>().ScreenPointToRay( vecTouchPos ), 10000.0f, layer );
 		if( hitUI.Length > 0 )
 		{
