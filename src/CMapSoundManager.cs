@@ -71,6 +71,8 @@ public class CMapSoundManager : MonoBehaviour
 	private float[] _fEffectSoundTime;
 
 	private bool _bInit;
+	private bool _bEffectOff;
+	private bool _bFadeOut;
 
 	private BGM m_PlayBGM = BGM.NoBGM;
 
@@ -143,9 +145,12 @@ public class CMapSoundManager : MonoBehaviour
 
 	public void StopSound()
 	{
+		_bEffectOff = true;
 		SoundSource.Stop();
 		SoundSourceBGM.Stop();
 		SoundSourceEffect.Stop();
+		Resources.UnloadAsset (SoundSourceEffect.clip);
+		SoundSourceEffect.clip = null;
 
 		m_PlayBGM = BGM.NoBGM;
 	}
@@ -162,6 +167,7 @@ public class CMapSoundManager : MonoBehaviour
 		switch(nIndex)
 		{
 		case BGM.NoBGM:
+			_bEffectOff = true;
 			SoundSourceEffect.Stop ();
 			Resources.UnloadAsset (SoundSourceEffect.clip);
 			SoundSourceEffect.clip = null;
@@ -170,6 +176,7 @@ public class CMapSoundManager : MonoBehaviour
 		case BGM.Game:
 			// Ambience is restarted only after the delayed init has run, so an early PlayBGM call
 			// does not cut the two-second wait short.
+			_bEffectOff = false;
 			if (_bInit)
 			{
 				PlayMapEffectSound(_nEffectEpisode);
@@ -290,7 +297,10 @@ public class CMapSoundManager : MonoBehaviour
 	{
 		yield return new WaitForSeconds(2f);
 		_bInit = true;
-		PlayMapEffectSound(nEpisode);
+		if (!_bEffectOff)
+		{
+			PlayMapEffectSound(nEpisode);
+		}
 	}
 
 	public void PlayMapEffectSound(int nEpisode)
@@ -305,6 +315,8 @@ public class CMapSoundManager : MonoBehaviour
 		// Cancels any running fade or load so two fades never change the volume at once; this also
 		// cancels the pending delayed init.
 		StopAllCoroutines ();
+		_bEffectOff = false;
+		_bFadeOut = false;
 
 		SoundSourceEffect.volume = 0f;
 		SoundSourceEffect.Stop ();
@@ -341,6 +353,7 @@ public class CMapSoundManager : MonoBehaviour
 			return;
 		}
 		
+		_bFadeOut = true;
 		StartCoroutine (CorVolumeUp(false));
 	}
 
@@ -350,6 +363,11 @@ public class CMapSoundManager : MonoBehaviour
 		// "Sound/MapScene/Effect/Episode_3".
 		ResourceRequest request = Resources.LoadAsync ("Sound/MapScene/Effect/Episode_" + _nEffectEpisode, typeof(AudioClip));
 		yield return request;
+
+		if (_bEffectOff)
+		{
+			yield break;
+		}
 
 		SoundSourceEffect.clip = request.asset as AudioClip;
 	}
@@ -380,6 +398,11 @@ public class CMapSoundManager : MonoBehaviour
 			// volume to full.
 			for (int i = 0; i < 5; i++) 
 			{
+				if (_bFadeOut)
+				{
+					yield break;
+				}
+
 				if( SoundSourceEffect.volume >= 1f )
 				{
 					break;
