@@ -199,8 +199,8 @@ public class CMapStageButtonManager : MonoBehaviour
 		bool bTouch 			= true;
 		int 	layerMask 		= 1 << LayerMask.NameToLayer(Singleton<MyGameInfo>.Instance.layerStrUGUILayer);
 		
-		Vector3 pos = Vector3.zero;
-		// The ray is cast from screen point (0,0), not from the touch position.
+		Vector3 pos = Input.touches[0].position;
+		// The ray is cast from the touch position on screen.
 		hitUI = Physics.RaycastAll(_MapUICamera.GetComponent<Camera>().ScreenPointToRay( pos ), 10000f, layerMask);
 		if (hitUI.Length > 0)
 		{
