@@ -144,8 +144,10 @@ public class CMapTouchManager : MonoBehaviour
 					return;
 				}
 
-				// Only touches that start inside the touch field set a new start point. Otherwise
-				// the stale start from an earlier drag is reused.
+				// Every touch sets a new start point. Only touches that start inside the touch
+				// field close the button and stop the glide.
+				m_vec3StartPos = RitopRight;
+				m_vec3PreMovePos = m_vec3StartPos;
 				if (bo.Contains(topRight))
 				{
 					if((null != SingletonNotCreate<CMapUIManager>.Instance))
@@ -153,8 +155,6 @@ public class CMapTouchManager : MonoBehaviour
 
 					m_bSomeMoveCamera = false;
 					m_fMovePower = 0.0f;
-					m_vec3StartPos = RitopRight;
-					m_vec3PreMovePos = m_vec3StartPos;
 				}
 
 			}
@@ -311,8 +311,8 @@ public class CMapTouchManager : MonoBehaviour
 		int layermask20 = 1 << LayerMask.NameToLayer(Singleton<MyGameInfo>.Instance.layerStrUGUILayer);
 		layermask = layermask20;
 
-		Vector3 o = Vector3.zero;
-		// The ray is cast from the screen origin, not from the touch position.
+		Vector3 o = Input.touches[0].position;
+		// The ray is cast from the touch position.
 		hitUI = Physics.RaycastAll(camNUI.GetComponent<Camera>().ScreenPointToRay(o), 10000f, layermask);
 
 		if (hitUI.Length > 0)
