@@ -317,6 +317,11 @@ public class CMessageListItemManager : UIReuseScrollViewCell
 				m_Loading.SetActive( false );
 			}
 		}		
+		else
+		{
+		    m_TextureUserPhoto.gameObject.SetActive( false );
+			m_Loading.SetActive( false );
+		}
 	}
 
 	IEnumerator FriendPicture()
@@ -373,6 +378,9 @@ public class CMessageListItemManager : UIReuseScrollViewCell
 
 	void RenewalLocalizeReward( int rewardType )
 	{
+		// Cleared first, so a type that matches no case leaves the mail text empty.
+		m_LabelMailText.mText = string.Empty;
+
 		switch( (emRewardType)rewardType )
 		{
 		case emRewardType.Normal:
@@ -437,8 +445,5 @@ public class CMessageListItemManager : UIReuseScrollViewCell
 			break;
 		}
 
-		// This runs after every case, so whatever label the switch set is cleared again and the
-		// mail text always ends empty.
-		m_LabelMailText.mText = string.Empty;
 	}
 }
