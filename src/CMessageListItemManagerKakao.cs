@@ -155,6 +155,7 @@ public class CMessageListItemManagerKakao : UIReuseScrollViewCell
 
         // m_bNoFriend becomes false only once the sender is matched or has DB number "0".
         m_bNoFriend = true;
+        m_FriendInfo = null;
 
         m_TextureUserPhoto.gameObject.SetActive(true);
         // The photo is re-enabled here for every mail. Later branches hide it again when there is
@@ -479,7 +480,7 @@ public class CMessageListItemManagerKakao : UIReuseScrollViewCell
                     }
                     else
                     {
-                        if (m_FriendInfo.iFriend_State == (int)Map_Define.emFriendState.emFriendState_Mutual)
+                        if (m_bNoFriend == false && m_FriendInfo.iFriend_State == (int)Map_Define.emFriendState.emFriendState_Mutual)
                         {
                             m_bReceiveAndSend = true;
                             m_ObjButtonReceive.SetActive(true);
@@ -668,6 +669,9 @@ public class CMessageListItemManagerKakao : UIReuseScrollViewCell
     /// </summary>
     void RenewalLocalizeReward(int rewardType)
     {
+        // Cleared first, so a type that matches no case leaves the mail text empty.
+        GetMailText().mText = string.Empty;
+
         switch ((emRewardType)rewardType)
         {
             case emRewardType.Normal:
@@ -731,7 +735,5 @@ public class CMessageListItemManagerKakao : UIReuseScrollViewCell
                 }
                 break;
         }
-
-        GetMailText().mText = string.Empty;
     }
 }
