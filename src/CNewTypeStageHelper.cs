@@ -311,12 +311,12 @@ public class CNewTypeStageHelper : MonoBehaviour {
 
         m_scrRail.PlayWheelAnimation(false);
         // Slots that slid past the left edge are removed after the move finishes. listDownSlotBase
-        // is never cleared in this class, so entries from earlier shifts are passed to DownDestroy
-        // again.
+        // is cleared afterwards, so each slot is passed to DownDestroy only once.
         for (int i = 0; i < listDownSlotBase.Count; i++)
         {
             listDownSlotBase[i].DownDestroy();
         }
+        listDownSlotBase.Clear();
         // nStart is the index of the first new column in the slide data. nOffset pulls the new
         // columns back so they appear just right of the board. Example: 10 slide columns, 6 moved
         // in total, 2 this turn gives nStart 4 and offset 4, so columns 4 and 5 are placed at x
@@ -400,7 +400,8 @@ public class CNewTypeStageHelper : MonoBehaviour {
 
     /// <summary>
     /// Moves the board contents left by nMoveX cells, 9 by default, at stage start. Without
-    /// animation it moves them at once.
+    /// animation it moves them right by nMoveX at once instead, off the board, so that the animated
+    /// calls of CorHoldUntilGameStartOk slide them back in.
     /// </summary>
     public IEnumerator CorMoveRailXWhenFirstStart(bool bAni = false, int nMoveX = 9)
     {
