@@ -103,6 +103,7 @@ public abstract class CPopupBaseReward : MonoBehaviour
     {
         OnScreenChange(CUtil.GetOrientationType());
         _objTouch.SetActive(false);
+        _bIsTouch = false;
         NGUITools.SetActive(_objLoading, true);
         NGUITools.SetActive(_objRewardButton, false);
         NGUITools.SetActive(_objTitle, false);
@@ -124,6 +125,10 @@ public abstract class CPopupBaseReward : MonoBehaviour
         NGUITools.SetActive(_objLoading, false);
         // Only the skeleton for the selected box stays active, and all the others are hidden.
         foreach (SkeletonAnimation skel in _skelRewardBoxs) NGUITools.SetActive(skel.gameObject, skel.Equals(curSkeletonBox));
+        // EndSpine is attached once before Start plays, and it only acts when the state text
+        // equals "Start".
+        curSkeletonBox.state.End -= EndSpine;
+        curSkeletonBox.state.End += EndSpine;
         curSkeletonBox.state.SetAnimation(0, "Start", false);
         // This 0.6 second delay has to roughly cover the Start animation so that the box is not
         // tapped mid-entry.
@@ -138,9 +143,6 @@ public abstract class CPopupBaseReward : MonoBehaviour
     {
         curSkeletonBox.Reset();
         curSkeletonBox.state.ClearTrack(0);
-        // EndSpine is added on every open and never removed, and it only acts when the state text
-        // equals "Start".
-        curSkeletonBox.state.End += EndSpine;
         curSkeletonBox.state.SetAnimation(0, "Last", false);
         Invoke("EndSoundPlay", 0.5f);
 
