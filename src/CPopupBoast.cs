@@ -292,7 +292,7 @@ public class CPopupBoast : CBasePopup
 
 	public void Show_Photo1( CFileManger.mcd_FacebookUserInfo Userinfo )
 	{
-		StartCoroutine( m_strCorMyPicture, Userinfo );
+		StartCoroutine( CorMyPicture( Userinfo ) );
 	}
 
 	private IEnumerator CorMyPicture( CFileManger.mcd_FacebookUserInfo Userinfo )
@@ -334,7 +334,7 @@ public class CPopupBoast : CBasePopup
 
 	public void Show_Photo2( CFileManger.mcd_FacebookUserInfo Userinfo )
 	{
-		StartCoroutine( m_strCorFriendPicture, Userinfo );
+		StartCoroutine( CorFriendPicture( Userinfo ) );
 	}
 
 	private IEnumerator CorFriendPicture( CFileManger.mcd_FacebookUserInfo Userinfo )
