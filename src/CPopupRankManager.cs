@@ -13,6 +13,7 @@ public class CPopupRankManager : MonoBehaviour {
 
 	public UIPanel m_RankListPanel;
 
+	[SerializeField]
 	GameObject Prefab_RankListItem;
 
 	// 등수 관련 변수
