@@ -199,6 +199,8 @@ public class CPopupRequestKey : CBasePopup
 
         for (int i = 0; i < itemCount; ++i)
         {
+            SingletonNotCreate<CFileManger>.Instance.ListFacebookPlayedFriendInfo[i].m_bCheck = false;
+
             if (str_myChannelID.Equals(SingletonNotCreate<CFileManger>.Instance.ListFacebookPlayedFriendInfo[i].strChannel_ID))
             {
                 continue;
