@@ -64,8 +64,8 @@ public class CPopupStageBase : CBasePopup
 		if(transform.Find("MainBoard/InfoBoard/StageReadyBoard") != null)
 		{
 			m_bStageReadyPopup = true;
-			// Two mission slots, while SetMissionInfoNotBoss can add up to three missions; a third
-			// active mission would index past m_objMission.
+			// Two mission slots, while SetMissionInfoNotBoss can find up to three missions; a third
+			// active mission is skipped once both slots are filled.
 			int missionCnt = 2;
 			m_missionType = new List<emMissonType>();
 
@@ -286,7 +286,7 @@ public class CPopupStageBase : CBasePopup
 			
 		}
 
-		if(MyGameInfo.mcd_playInfo.m_nBearCount > 0)
+		if(MyGameInfo.mcd_playInfo.m_nBearCount > 0 && m_missionCnt < m_objMission.Length)
 		{
 			m_objMission[m_missionCnt].GetComponent<PackerSpriteChanger>().SpriteName = "in_mission_b2";
 			m_missionType.Add(emMissonType.emMissonType_Bear);
