@@ -210,8 +210,8 @@ public class CPopupStoryBookManager : SingletonNotCreate<CPopupStoryBookManager>
 	}
 
 	/// <summary>
-	/// Uses the arrow object's name as the state instead of _strButtonName; there is no end-of-list
-	/// check before indexing tmplist here.
+	/// Uses the arrow object's name as the state instead of _strButtonName; moving past the last
+	/// row closes the pop-up.
 	/// </summary>
 	public IEnumerator Click_SkipButton(GameObject mObj)
 	{
@@ -225,6 +225,13 @@ public class CPopupStoryBookManager : SingletonNotCreate<CPopupStoryBookManager>
 		else if (mObj.name.Equals("Button_Next"))
 		{
 			SingletonNotCreate<CMainSceneManager>.Instance.storyBook_Index++;
+			if (tmplist.Count <= SingletonNotCreate<CMainSceneManager>.Instance.storyBook_Index)
+			{
+				tmplist.Clear();
+				CCommonSoundManager.instance.PlayOneShot(CCommonSoundManager.EFFECT_SOUND.Button_Close);
+				Move_LargeBoard(true);
+				yield break;
+			}
 			if (tmplist[SingletonNotCreate<CMainSceneManager>.Instance.storyBook_Index].StoryBookObjectType == 0)
 			{
 				is_Skip = false;
