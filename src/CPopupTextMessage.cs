@@ -105,6 +105,7 @@ public class CPopupTextMessage : MonoBehaviour {
 		}
 		else if (m_PopupType == Map_Define.emTextPopupType.emTextPopupType_EventSuccess)
 		{	
+			CPopupManager.StartPopup ();
 			this.Move_LargeBoard (true);
 		}
 		else
