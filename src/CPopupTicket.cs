@@ -161,10 +161,12 @@ public class CPopupTicket : CBasePopup
             // (method 3). In any other state a tap does nothing.
             if ( (!StrFriend1.Equals("-1") && !StrFriend2.Equals("-1") && !StrFriend3.Equals("-1") ) )
             {//3친구 다 요청했을때.
+                m_bTouchNext = false;
                 StartCoroutine(SaveData(false));
             }
             else if (Singleton<CTicketTimeManager>.Instance.Get_EpisodeOpen())
             {
+                m_bTouchNext = false;
                 StartCoroutine(SaveData(true));
             }
         }
