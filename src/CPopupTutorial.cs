@@ -244,7 +244,7 @@ public class CPopupTutorial : CBasePopup
 		// References to the skeleton data are dropped and a frame passes before
 		// UnloadUnusedAssets, so the assets can be released.
 		this.m_skaTutorial.skeletonDataAsset = null;
-		for (int i = 0; i < this.skaAniDatas.Length; i++)
+		for (int i = 0; this.skaAniDatas != null && i < this.skaAniDatas.Length; i++)
 		{
 			this.skaAniDatas[i] = null;
 		}
