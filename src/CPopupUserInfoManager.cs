@@ -233,9 +233,9 @@ public partial class CPopupUserInfoManager : CBasePopup
         }
         if (!this.m_bAllRank)
         {
-            // If no cached friend matches, m_UserInfo becomes null and the reads below throw.
+            // If no cached friend matches, the record passed in is kept.
             CFileManger.mcd_FacebookUserInfo mcdFacebookUserInfo = CFileManger.Instance.ListFacebookPlayedFriendInfo.Find((CFileManger.mcd_FacebookUserInfo data) => data.strChannel_ID.Equals(mInfo.strChannel_ID));
-            this.m_UserInfo = mcdFacebookUserInfo;
+            this.m_UserInfo = mcdFacebookUserInfo ?? mInfo;
         }
         this._objMainBoard.transform.localPosition = new Vector3(0f, 2000f, 0f);
         if (!this.m_bAllRank)
