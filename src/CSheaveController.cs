@@ -271,12 +271,12 @@ public class CSheaveController : MonoBehaviour {
 		
 		
 		// Long moves (more than 10 rows) get a speed that covers the distance in m_fAniMoveTime
-		// seconds; shorter ones use the fixed speed 4. That speed is signed, taken from the y gap.
+		// seconds; shorter ones use the fixed speed 4. That speed is the size of the y gap per second.
 		if (Mathf.Abs(_nMoveDistance) > 10)
 		{
 			Vector3 toNextVec = new Vector3(_traSheave.position.x, (float)System.Math.Round((float)_traSheave.position.y + (_nMoveDistance * SingletonNotCreate<CGameManager>.Instance.BlockMoveSize), 2), 0);
                     
-            _fMoveSpeed = (toNextVec.y - _traSheave.position.y) / m_fAniMoveTime;
+            _fMoveSpeed = Mathf.Abs(toNextVec.y - _traSheave.position.y) / m_fAniMoveTime;
 		}
 		else
 		{
