@@ -864,7 +864,10 @@ public class CSlotManager : SingletonNotCreate<CSlotManager>
         switch (slotBase.m_emSlotType)
         {
             case emSlotType.emSlotTypeCBlock:
-                slotBase.m_scrSlot.m_scrBlock = null;
+                if (slotBase.m_scrSlot.m_scrBlock == slotBase)
+                {
+                    slotBase.m_scrSlot.m_scrBlock = null;
+                }
                 break;
 
             case emSlotType.emSlotTypeCLayer:
