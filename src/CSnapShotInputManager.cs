@@ -7,7 +7,15 @@ public class CSnapShotInputManager
     {
         try
         {
-            Touch t = Input.GetTouch(CSnapShotInputManager.GetTouchID());
+            int id = CSnapShotInputManager.GetTouchID();
+            foreach (Touch touch in Input.touches)
+            {
+                if (touch.fingerId == id)
+                {
+                    return touch.position;
+                }
+            }
+            Touch t = Input.GetTouch(0);
             return t.position;
         }
         catch(Exception e)
