@@ -26,7 +26,7 @@ public class CSnapShotTutorialTarget : MonoBehaviour
 		{
 			// GetComponentInChildren skips inactive objects by default, so the object is activated
 			// for the search and then set back to its earlier state.
-			bool	bActive	= this.gameObject.activeInHierarchy;
+			bool	bActive	= this.gameObject.activeSelf;
 			if(false == bActive)
 				this.gameObject.SetActive(true);
 
