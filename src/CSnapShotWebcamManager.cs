@@ -294,9 +294,9 @@ public class CSnapShotWebcamManager : SingletonNotCreate< CSnapShotWebcamManager
 	IEnumerator CorFitWebCamTextureToScreen()
 	{
 		float	delay	= 0.0f;
-		// Waits while the requested size is square and both sides are under 320, for about 3
+		// Waits while the delivered size is square and both sides are under 320, for about 3
 		// seconds of real time at most. After that it falls back to 640x480.
-		while( _wct.requestedWidth == _wct.requestedHeight && _wct.requestedWidth < 320 && _wct.requestedHeight < 320 && delay < 3)
+		while( _wct.width == _wct.height && _wct.width < 320 && _wct.height < 320 && delay < 3)
 		{
 			delay	+= RealTime.deltaTime;
 			yield return null;
@@ -308,8 +308,8 @@ public class CSnapShotWebcamManager : SingletonNotCreate< CSnapShotWebcamManager
 			_wct.requestedHeight= 480;
 		}
 		
-		_texture.width	= _wct.requestedWidth;
-		_texture.height	= _wct.requestedHeight;
+		_texture.width	= delay > 3 ? _wct.requestedWidth : _wct.width;
+		_texture.height	= delay > 3 ? _wct.requestedHeight : _wct.height;
 
 		// The ratio is always short side over long side, so it is at most 1. For example 640x480
 		// gives 0.75, and the preview becomes 1280x960.
