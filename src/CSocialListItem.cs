@@ -375,6 +375,9 @@ public class CSocialListItem : EnhancedUI.ListItemBase {
             if (m_ObjBlock != null) {
                 m_ObjBlock.SetActive(false);
             }
+            // A wait that ran out while off screen moves to its possible state first, so the switch
+            // styles that state instead of a 00:00:00 wait.
+            GetEventTime(data.fFriend_StateTime);
             switch ((emFriendState)data.iFriend_State) {
                 case emFriendState.MESSAGEBLOCK:
                     _EmPopupType = emCommonPopupType.emBlock;
@@ -527,7 +530,10 @@ public class CSocialListItem : EnhancedUI.ListItemBase {
     /// </summary>
     private void CheckFeedTime() {
         data.fFriend_StateTime = data.fFriend_StateTime - Time.deltaTime;
-        CLocalizeManager.LocalizeLabel(this.m_UITextButton, "ID_PopupFriendFeed_RemainingTime", GetEventTime(data.fFriend_StateTime));
+        string strTime = GetEventTime(data.fFriend_StateTime);
+        if (data.iFriend_State == (int)emFriendState.HEARTWAIT || data.iFriend_State == (int)emFriendState.WAKEUPWAIT) {
+            CLocalizeManager.LocalizeLabel(this.m_UITextButton, "ID_PopupFriendFeed_RemainingTime", strTime);
+        }
     }
 
     /// <summary>
