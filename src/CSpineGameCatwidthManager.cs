@@ -402,10 +402,13 @@ public class CSpineGameCatwidthManager : MonoBehaviour
 		// The flag is raised before the first yield, so it is already true when StartCoroutine
 		// returns to the caller.
 		SingletonNotCreate<CGameManager>.Instance.isDisplayCatFont = true;
-		// This waits one length of the Animator state current when the coroutine starts, plus 0.02
-		// s; for example, a 1.5 s clip holds the text for 1.52 s. Resetting the parameter to
-		// emCatFontAniNameNone (0) then hides the text, and the flag drops with it.
-		yield return new WaitForSeconds(_aniCatFont.GetCurrentAnimatorStateInfo(0).length + 0.02f);
+		// After one frame, so the Animator has applied the new parameter, this waits one length of
+		// the font state, plus 0.02 s; for example, a 1.5 s clip holds the text for 1.52 s.
+		// Resetting the parameter to emCatFontAniNameNone (0) then hides the text, and the flag
+		// drops with it.
+		yield return null;
+		AnimatorStateInfo fontStateInfo = _aniCatFont.IsInTransition(0) ? _aniCatFont.GetNextAnimatorStateInfo(0) : _aniCatFont.GetCurrentAnimatorStateInfo(0);
+		yield return new WaitForSeconds(fontStateInfo.length + 0.02f);
 		_aniCatFont.SetInteger(Singleton<MyGameInfo>.Instance.aniState, (int)emCatFontAniName.emCatFontAniNameNone);
 		SingletonNotCreate<CGameManager>.Instance.isDisplayCatFont = false;
 	}

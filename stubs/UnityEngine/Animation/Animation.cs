@@ -117,6 +117,17 @@ namespace UnityEngine
 			return info;
 		}
 
+		// No controller here: a parameter drives no transition, so no transition is ever under way.
+		public bool IsInTransition(int layerIndex)
+		{
+			return false;
+		}
+
+		public AnimatorStateInfo GetNextAnimatorStateInfo(int layerIndex)
+		{
+			return new AnimatorStateInfo();
+		}
+
 		// No controller here: a parameter drives no transition.
 		public void SetTrigger(string name)
 		{
