@@ -60,6 +60,7 @@ public class CSpineHumanManager : MonoBehaviour
 
 	private void OnDisable()
 	{
+		m_PlayAni = false;
 	}
 	
 	public void Event(Spine.AnimationState state, int trackIndex, Spine.Event e)
