@@ -68,6 +68,7 @@ public class CSpineMapAnimalManager : MonoBehaviour
 
 	private void OnDisable()
 	{
+		m_PlayAni = false;
 	}
 	
 	public void Event(Spine.AnimationState state, int trackIndex, Spine.Event e)
