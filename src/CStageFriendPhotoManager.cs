@@ -64,9 +64,9 @@ public class CStageFriendPhotoManager : MonoBehaviour
 		bool _result = true;
 
 		int LayerIndex          = 1 << LayerMask.NameToLayer( Singleton<MyGameInfo>.Instance.layerStrUGUILayer );
-		Vector3 vec             = Vector3.zero;
+		Vector3 vec             = Input.mousePosition;
 
-		// Casts a ray through screen point (0,0) of the map UI camera, on the UGUI layer only. Any
+		// Casts a ray through the current touch point of the map UI camera, on the UGUI layer only. Any
 		// hit counts as blocked.
 		hitUI                   = Physics.RaycastAll( this._MapUICamera.GetComponent<Camera>().ScreenPointToRay( vec ), 10000f, LayerIndex );
 		if( hitUI.Length > 0 ) 
@@ -431,7 +431,7 @@ public class CStageFriendPhotoManager : MonoBehaviour
 		this.m_PanelIndex	= nPanelIdnex;
 
 		// The stage comes from the first entry before it is reordered, and is clamped below to at
-		// least 1.
+		// least 1 and, after the side is chosen, to the map's last stage.
 		int iStage	                    = mList[0].iStage_MaxNum;
 
 		bool _FindMe	                = false;
@@ -449,6 +449,11 @@ public class CStageFriendPhotoManager : MonoBehaviour
 		}
 
 		this.m_bGetRight	= this.Get_ScreenRight( iStage );
+
+		if( iStage > SingletonNotCreate<CFileManger>.Instance.listStageMapInfo.Count )
+		{
+			iStage = SingletonNotCreate<CFileManger>.Instance.listStageMapInfo.Count;
+		}
 
 		//내가 있으면 체크 해둔다.
 		if( mList.Count > 0 )
