@@ -780,10 +780,10 @@ public class CStageManger : SingletonNotCreate<CStageManger> {
                 if(_bLayerBgDraw)
                     StartCoroutine(CorCreateBlockAndLayer(scriptSlot, lastX, lastY, nIndex, x, y, true, emBlockAndLayerMakeType.BgLayer));
                 
-                // Line3 arrays start at 0, so the base board's cell count is subtracted. On a 9x9
-                // board, cell 81 becomes Line3 cell 0.
+                // Line3 arrays start at 0, so rows are counted from the first Line3 row at the
+                // Line3 width. On a 9x9 board, the first cell of row 9 becomes Line3 cell 0.
                 if(tmpType == emBlockAndLayerMakeType.Line3)
-					nIndex -= (nCountBaseX * nCountBaseY);
+					nIndex = (y - nCountBaseY) * nCountX + x;
 
                 StartCoroutine(CorCreateBlockAndLayer(scriptSlot, lastX, lastY, nIndex, x, y, true, tmpType));
                 
