@@ -266,10 +266,9 @@ public class CStatue : CSlotBase
                     if (tmpSlot.m_scrStatue != null)
                     {
                         tmpSlot.m_scrStatue.tag = MyGameInfo.Instance.tagNewBlock;
-                        // Another statue above is started as an outside call, which restarts this
-                        // statue's own CorDowningStart. The outer DownStart(false) below then
-                        // returns early, because State is already DownStart.
-                        DownStart(true);
+                        // Another statue above is started as an outside call, which restarts that
+                        // statue's CorDowningStart so its target is taken after this one moves.
+                        tmpSlot.m_scrStatue.DownStart(true);
                     }
                 }
             }
