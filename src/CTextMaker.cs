@@ -148,8 +148,8 @@ public class CTextMaker : MonoBehaviour
                     // never half-typed.
                     NGUIText.ParseSymbol(this.mText, ref this.mOffset);
                     mNextChar = RealTime.time + val;
-                   // Adds one to mOffset and shows everything up to it.
-                   mUGUI_Text.mText = mText.Substring(0, mOffset += 1);
+                   // Adds one to mOffset, capped at the text length, and shows everything up to it.
+                   mUGUI_Text.mText = mText.Substring(0, mOffset = Mathf.Min(mOffset + 1, mText.Length));
                 }
             }
             else
