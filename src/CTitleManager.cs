@@ -124,9 +124,13 @@ public partial class CTitleManager : SingletonNotCreate<CTitleManager>
 		if (!SingletonNotCreate<CMainSceneManager>.Instance.m_bTitleFinish)
 		{
 			string operatingSystem = SystemInfo.operatingSystem;
-			// Reads one character at index 11 of the OS string as the major version; a shorter
-			// string throws here.
-			string versionDigit = operatingSystem.Substring(11, 1);
+			// Reads the digits starting at index 11 of the OS string as the major version; a shorter
+			// string gives an empty version.
+			string versionDigit = string.Empty;
+			for (int i = 11; i < operatingSystem.Length && char.IsDigit(operatingSystem[i]); i++)
+			{
+				versionDigit += operatingSystem[i];
+			}
 			Debug.Log("devtest _strPlayFileName = " + this._strPlayFileName);
 			if (!string.IsNullOrEmpty(versionDigit))
 			{
