@@ -63,8 +63,8 @@ public class CTouchMasking : MonoBehaviour
 		float up	= col.size.y * 0.5f;
 		float down	= col.size.y * 0.5f;
 
-		SetMaskPosition(-left - col.center.x, right + col.center.x,
-					    up + col.center.y, -down - col.center.y);
+		SetMaskPosition(-left + col.center.x, right + col.center.x,
+					    up + col.center.y, -down + col.center.y);
 	}
 
 	void SetMaskPosition(float left, float right, float up, float down)
