@@ -336,6 +336,10 @@ public class CTutorialManager : Singleton<CTutorialManager>
 				SingletonNotCreate<CGameManager>.Instance.canTouch = true;
 			}
 		}
+		else
+		{
+			SingletonNotCreate<CGameManager>.Instance.canTouch = true;
+		}
 		yield return 0;
 	}
 
@@ -593,13 +597,17 @@ public class CTutorialManager : Singleton<CTutorialManager>
 					}
 				}
 			}
-			// Waits here until IsGoNext or CorDelayDown sets isNext. If the player never performs
-			// the step, this coroutine never finishes.
-			while (!isNext)
+			// Waits here until IsGoNext or CorDelayDown sets isNext, or until TutorialEnd sets
+			// isEnd. If neither happens, this coroutine never finishes.
+			while (!isNext && !isEnd)
 			{
 				yield return 0;
 			}
 			yield return new WaitForSeconds(0.1f);
+			if (isEnd)
+			{
+				yield break;
+			}
 			isNext = false;
 			activeIndex = -1;
 			blackOPos = -1;
