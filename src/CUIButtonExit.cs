@@ -253,7 +253,7 @@ public class CUIButtonExit : SingletonNotCreate<CUIButtonExit>
             // In live play each use is logged with its item, target position and block
             // coordinates. Replay mode reads the same values back above, so these two paths must
             // stay in step.
-            CTBotManager.Instance.AddLogItem((int)currentItem, tranTargetSpray.position, scripteHit.m_nX, scripteHit.m_nY);
+            CTBotManager.Instance.AddLogItem((int)currentItem, tranTargetSpray.position, scripteHit != null ? scripteHit.m_nX : 0, scripteHit != null ? scripteHit.m_nY : 0);
         }
         
         switch (currentItem)
