@@ -470,7 +470,7 @@ public class CUtil
         // 하위도 체크
         foreach(Transform k in target)
         {
-            k.gameObject.SetActiveRecursively(enabled);
+            SetEnableColliderDownward(k, enabled);
         }
     }
 
@@ -651,6 +651,7 @@ public class CUtil
         go.transform.localPosition = startPos;
 
         TweenPosition tween = TweenPosition.Begin(go, duration, endPos);
+        tween.delay = deley;
         tween.method = method;
         tween.style = style;
         tween.SetOnFinished(onfinished);
@@ -664,6 +665,7 @@ public class CUtil
         go.transform.localScale = startScale;
 
         TweenScale tween = TweenScale.Begin(go, duration, endScale);
+        tween.delay = deley;
         tween.method = method;
         tween.style = style;
         tween.SetOnFinished(onfinished);
@@ -675,6 +677,7 @@ public class CUtil
         go.transform.localRotation = startQuat;
 
         TweenRotation tween = TweenRotation.Begin(go, duration, endQuat);
+        tween.delay = deley;
         tween.method = method;
         tween.style = style;
         tween.animationCurve = curve;
