@@ -177,11 +177,11 @@ public class ComboBomManager : Singleton<ComboBomManager> {
 
 		SingletonNotCreate<CGameManager>.Instance.isFlyComboBoom = true;
 		if(m_nComboBomCount >0){
-			if(SingletonNotCreate<CGameManager>.Instance.ListNewBlockCount() == 0){
+			if(SingletonNotCreate<CGameManager>.Instance.ListNewBlockCount() < 4){
 				SingletonNotCreate<CGameManager>.Instance.isFlyComboBoom = false;
 				yield break;
 			}
-			// The bomb always targets ListNewBlock[3]; the count check above does not guarantee
+			// The bomb always targets ListNewBlock[3]; the count check above guarantees
 			// four entries.
 			CBlock scripteBlock =  SingletonNotCreate<CGameManager>.Instance.ListNewBlock[3];
 			// A block that already carries an effect or is still moving is not targeted, and the
