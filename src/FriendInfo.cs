@@ -84,16 +84,18 @@ public class FriendInfo : ListItemBase
     }
 
     /// <summary>
-    /// Fills the row from _Info, but the channel id is read from data, which only SetData assigns.
+    /// Fills the row from _Info, including the channel id used for the league frame lookup.
     /// </summary>
     public void Init(CFileManger.mcd_StageInfoFriend _Info)
     {
         _UserInfo = _Info;
+        // FriendPicture reads data, so the row's data is this friend's here as in SetData.
+        data = _Info;
 
         m_RawUserImage.texture = null;
         
-        // If SetData has not run yet, data is null and this line throws.
-        string strMykakao = data.strChannel_ID;
+        // The channel id comes from _Info, so this works before SetData and on recycled rows.
+        string strMykakao = _Info.strChannel_ID;
         _mChannelUserInfo = SingletonNotCreate<CFileManger>.Instance.ListFacebookPlayedFriendInfo.Find(delegate(CFileManger.mcd_FacebookUserInfo frienddata)
         {
             return frienddata.strChannel_ID.Equals(strMykakao);
@@ -110,7 +112,7 @@ public class FriendInfo : ListItemBase
             // "-1" marks a friend with no photo, so the image is hidden instead of downloaded.
             if (!_Info.strProfile_URL.Equals("-1"))
             {
-                StartCoroutine(FriendPicture());
+                StartCoroutine(_strCorDownLoadPhoto);
             }
             else
             {
