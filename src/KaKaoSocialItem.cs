@@ -68,7 +68,12 @@ public class KaKaoSocialItem : MonoBehaviour
         // over to any other view of the same record.
         m_Friend_Info.fFriend_StateTime -= Time.deltaTime;
         
-        CLocalizeManager.LocalizeLabel(m_UITextButton, "ID_PopupFriendFeed_RemainingTime", GetEventTime(m_Friend_Info.fFriend_StateTime));
+        string strTime = GetEventTime(m_Friend_Info.fFriend_StateTime);
+
+        if(m_Friend_Info.iFriend_State == 1 || m_Friend_Info.iFriend_State == 11)
+        {
+            CLocalizeManager.LocalizeLabel(m_UITextButton, "ID_PopupFriendFeed_RemainingTime", strTime);
+        }
     }
 
     /// <summary>
