@@ -155,9 +155,8 @@ public class MyProbSelector : Singleton<MyProbSelector>
 
 
             int weight = 0;
-            // Unity's int Range excludes its upper bound, so the draw runs from 0 to maxex100
-            // inclusive.
-            weight = UnityEngine.Random.Range(0, maxex100 + 1);
+            // Unity's int Range excludes its upper bound, so the draw runs from 0 to maxex100 - 1.
+            weight = UnityEngine.Random.Range(0, maxex100);
             for (int i = 0; i < weights.Length; i++)
             {
                 sum += weights[i];
