@@ -247,9 +247,9 @@ public class Popup_KaKaoShop : CBasePopup
             LoadDataEventGoodList(SingletonNotCreate<CFileManger>.Instance.ListKakaoEventGoodInfo.Count);
             _bAlready_List = true;
         }
-        // Runs after every branch, so the description object ends hidden even when the Ruby or
-        // Event branch has just shown it.
-        m_ObjShopDesc.SetActive(false);
+        // Runs after every branch, so the description object stays shown only for the Ruby or
+        // Event tab.
+        m_ObjShopDesc.SetActive(mShopItem == Map_Define.emShopItem.emShopItem_Ruby || mShopItem == Map_Define.emShopItem.emShopItem_Event);
 	}
 
     public void Click_ShopDesc()
