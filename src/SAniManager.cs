@@ -40,7 +40,8 @@ public class SAniManager : SingletonNotCreate<SAniManager>
 	
 	public void Reset_MissionFont()
 	{
-		GameObject.Destroy(_aniMissionFont);
+		if(_aniMissionFont != null)
+			GameObject.Destroy(_aniMissionFont.gameObject);
 		_aniMissionFont = null;
 		
 		GameObject missionFont = Singleton<MyInfo>.Instance.GetSpineBundleGameObject("preMissionFont_fb");
