@@ -548,7 +548,7 @@ public enum emDraveLio : int
     emDraveLio_NO_ACCOUNTS,
     emDraveLio_TIMEOUT,
     emDraveLio_NETWORK_ERROR,
-    emDraveLio_SIZE = 7,
+    emDraveLio_SIZE,
 }
 
 public enum emSNSLogType : int
