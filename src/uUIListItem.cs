@@ -16,7 +16,7 @@ public class uUIListItem : MonoBehaviour
 	// Responds to the event when item is selected
 	// Set the button's OnClick event to call this function
 	// Pass name of button for the name value
-	void SelectThisItem()
+	public void SelectThisItem()
 	{
 		// Passes this object's name to SetSelection. SendMessage logs an error if nothing on the
 		// controller receives it.
