@@ -80,7 +80,7 @@ public class KaKaoTextMessage : CBasePopup
 		}
 		CCommonSoundManager.instance.PlayOneShot(CCommonSoundManager.EFFECT_SOUND.CommonButton_Click);
 		// Only NoRuby and NoHeart lead to the shop. Every other type, NoGold included, just slides
-		// out.
+		// out; EventSuccess first starts the next queued popup check, as the close button does.
 		if(m_PopupType == emTextPopupType.emTextPopupType_NoRuby)
 		{
 			ClosePopup_GoShop();
@@ -95,6 +95,7 @@ public class KaKaoTextMessage : CBasePopup
 		}
 		else if(m_PopupType == emTextPopupType.emTextPopupType_EventSuccess)
 		{
+			CPopupManager.StartPopup();
 			Move_LargeBoard(true);
 		}
 		else
