@@ -17,6 +17,7 @@ public partial class CDataManager : Singleton <CDataManager>
 		SingletonNotCreate<CMainSceneManager>.Instance.Show_Indicator (true);
 
 		if (CFileManger.mcd_userInfo == null){
+			SingletonNotCreate<CMainSceneManager>.Instance.Show_Indicator (false);
 			yield break;
 		}
 
@@ -456,6 +457,7 @@ public partial class CDataManager : Singleton <CDataManager>
 		SingletonNotCreate<CMainSceneManager>.Instance.Show_Indicator (true);
 		
 		if (CFileManger.mcd_userInfo == null){
+			SingletonNotCreate<CMainSceneManager>.Instance.Show_Indicator (false);
 			yield break;
 		}
 		
