@@ -14,11 +14,12 @@ public partial class CDataManager : Singleton<CDataManager>
 	public IEnumerator SendKakaoMailBoxToServer()
 	{
 		// The flag is raised before the null check, so if there is no user info the coroutine
-		// exits with the flag still true and the indicator still showing.
+		// exits with the flag still true; the indicator is hidden again.
 		isBreakKakaoMailBoxToServer = true;
 		SingletonNotCreate<CMainSceneManager>.Instance.Show_Indicator(true, false);
 		if (CFileManger.mcd_userInfo == null)
 		{
+			SingletonNotCreate<CMainSceneManager>.Instance.Show_Indicator(false, false);
 			yield break;
 		}
 		// Request type 10040 carries the base post data plus the current user data sync string, so
@@ -141,6 +142,7 @@ public partial class CDataManager : Singleton<CDataManager>
 		SingletonNotCreate<CMainSceneManager>.Instance.Show_Indicator(true, false);
 		if (CFileManger.mcd_userInfo == null)
 		{
+			SingletonNotCreate<CMainSceneManager>.Instance.Show_Indicator(false, false);
 			yield break;
 		}
 		// The server gets allView 1 with ids -1 for claim-all, or allView 0 with the single mail
