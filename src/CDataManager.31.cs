@@ -19,6 +19,7 @@ public partial class CDataManager : Singleton<CDataManager>
 		SingletonNotCreate<CMainSceneManager>.Instance.Show_Indicator(true);
 		if (CFileManger.mcd_userInfo == null)
 		{
+			SingletonNotCreate<CMainSceneManager>.Instance.Show_Indicator(false);
 			yield break;
 		}
 		
@@ -380,6 +381,7 @@ public partial class CDataManager : Singleton<CDataManager>
 		
 		if (CFileManger.mcd_userInfo == null)
 		{
+			SingletonNotCreate<CMainSceneManager>.Instance.Show_Indicator(false);
 			yield break;
 		}
 		
