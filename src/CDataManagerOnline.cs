@@ -344,6 +344,7 @@ public partial class CDataManager : Singleton<CDataManager>
 
         if (CFileManger.mcd_userInfo == null)
         {
+            CMainSceneManager.Instance.Show_Indicator(false, false);
             yield break;
         }
 
@@ -466,6 +467,7 @@ public partial class CDataManager : Singleton<CDataManager>
 
         if (CFileManger.mcd_userInfo == null)
         {
+            CMainSceneManager.Instance.Show_Indicator(false, false);
             yield break;
         }
 
@@ -574,6 +576,7 @@ public partial class CDataManager : Singleton<CDataManager>
 
         if (CFileManger.mcd_userInfo == null)
         {
+            CMainSceneManager.Instance.Show_Indicator(false, false);
             yield break;
         }
 
@@ -673,6 +676,8 @@ public partial class CDataManager : Singleton<CDataManager>
 
         if (CFileManger.mcd_userInfo == null)
         {
+            if (bWithdrawal)
+                CMainSceneManager.Instance.Show_Indicator(false, false);
             yield break;
         }
 
