@@ -240,7 +240,8 @@ public class CNewLogDataManager : SingletonNotCreate<CNewLogDataManager> {
         }
     }
     /// <summary>
-    /// This is the shared flush pattern used by every AllInfo coroutine below.
+    /// This is the shared flush pattern used by every AllInfo coroutine below, except that those
+    /// empty their whole queue after the loop, while this one removes only the records it sent.
     /// </summary>
     public IEnumerator Log_SendLoginAllInfo() {
         int nCount = 0;
@@ -249,7 +250,8 @@ public class CNewLogDataManager : SingletonNotCreate<CNewLogDataManager> {
 
         CLogFileManager.mcd_LoginInfo InLoginInfo = null;
         // The count is read once. Records appended while this coroutine is waiting are not
-        // visited, and the Clear after the loop removes them as well.
+        // visited; they stay in the queue for a later batch.
+        List<CLogFileManager.mcd_LoginInfo> SentLoginInfo = new List<CLogFileManager.mcd_LoginInfo>();
         int listCount = SingletonNotCreate<CLogFileManager>.Instance.listLoginInfo.Count;
         for (int i = 0; i < listCount; i++ )
         {
@@ -273,6 +275,7 @@ public class CNewLogDataManager : SingletonNotCreate<CNewLogDataManager> {
             }
 
             // Each send finishes before the next starts, so records leave in queue order.
+            SentLoginInfo.Add(InLoginInfo);
             yield return StartCoroutine(Log_SendLoginToServer(InLoginInfo));
 
             // nCount counts the sends already made minus one, so the pause follows the 6th, 11th,
@@ -286,9 +289,13 @@ public class CNewLogDataManager : SingletonNotCreate<CNewLogDataManager> {
             nCount++;
         }
 
-        // The queue is emptied whether or not each SendGameLog call delivered its record.
-        // Rebuilding from the empty Temp list and saving then leaves an empty queue on disk too.
-        SingletonNotCreate<CLogFileManager>.Instance.listLoginInfo.Clear();
+        // The records sent in this pass leave the queue whether or not each SendGameLog call
+        // delivered its record. Adding back the empty Temp list and saving then leaves on disk
+        // only the records appended meanwhile.
+        foreach (CLogFileManager.mcd_LoginInfo SentInfo in SentLoginInfo)
+        {
+            SingletonNotCreate<CLogFileManager>.Instance.listLoginInfo.Remove(SentInfo);
+        }
         foreach (CLogFileManager.mcd_LoginInfo TempInfo in TempListLoginInfo )
         {
             SingletonNotCreate<CLogFileManager>.Instance.listLoginInfo.Add(TempInfo);
