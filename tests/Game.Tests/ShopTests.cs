@@ -111,7 +111,8 @@ namespace Game.Tests
 		}
 
 		// A ruby pack: the store stand-in answers unpaid, the game shows its failure message and the
-		// server's order stays ungranted, no rubies added.
+		// server's order stays ungranted, no rubies added. The shop opened on its ruby tab shows the
+		// description button.
 		[Fact]
 		public void ARefusedStorePurchaseGrantsNothing()
 		{
@@ -120,6 +121,7 @@ namespace Game.Tests
 			{
 				JsonObject player = BuyUnpaid("tap m_ObjListItem0 CashShopItemController.Click_ButtonBuy", "wait 40", "tap KaKaoCheckBuyItem.Click_Buy", "wait 90");
 				Assert.Equal((long)player["ruby"], CFileManger.mcd_userInfo.lUser_ruby);
+				Assert.True(CMainSceneManager.Instance.ObjectPopupShop.GetComponent<Popup_KaKaoShop>().m_ObjShopDesc.activeSelf);
 			});
 		}
 
