@@ -244,7 +244,7 @@ namespace Game.Tests
 
 		// The local reminders through the push stand-in (Set_LocalPush, UnSet_LocalPush): a returning player's map
 		// sets the return reminders again; a quit from the map (jobs/backkey-map.txt's Yes) with hearts missing
-		// leaves the lives-full one.
+		// leaves the lives-full one, due once the two missing hearts are back (the login's refresh time, seconds).
 		[Fact]
 		public void TheMapSetsTheReturnRemindersAndAQuitWithHeartsMissingTheLivesFullOne()
 		{
@@ -254,6 +254,9 @@ namespace Game.Tests
 					Program.Run(30, new System.Collections.Generic.List<string> { "wait MapScene", "wait 300", "key Escape", "wait 60", "tap CExitManager.OnYesClick" }));
 				Assert.Contains(listSet, s => s.Contains("ID_LocalPush_SaveFriend"));
 				Assert.Contains(listSet, s => s.Contains("ID_LocalPush_LifeFull"));
+				string strLifeFull = listSet.FindLast(s => s.Contains("ID_LocalPush_LifeFull"));
+				long nDelay = long.Parse(System.Text.RegularExpressions.Regex.Match(strLifeFull, " in (\\d+)s").Groups[1].Value);
+				Assert.InRange(nDelay, 1, 2 * CFileManger.mcd_userInfo.iHeart_refreshTime);
 			});
 		}
 
