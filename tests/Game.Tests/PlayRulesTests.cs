@@ -1,5 +1,7 @@
 using System;
 using System.Collections.Generic;
+using System.Reflection;
+using System.Text.Json.Nodes;
 using UnityEngine;
 using Xunit;
 
@@ -15,6 +17,26 @@ namespace Game.Tests
 			CEncPlayerPreData.SetEncInt(CNewTutorialManager.KEY_IS_TUTORIAL_FIRST, 0);
 			Program.Run(30, new List<string> { "wait GameScene", "wait 200", "touch 200 640", "wait 60" });
 			return SingletonNotCreate<CGameManager>.Instance;
+		}
+
+		// Runs the body with the server's stage data changed: stage 1's pieces in two colours (the third's rate, stageInfo[59],
+		// 0) and a mission of 100 blocks (stageInfo[12]), so that play goes on; stages.json's data again after.
+		static void WithTwoColourStageOne(Action body)
+		{
+			Dictionary<string, JsonNode> dicCache = (Dictionary<string, JsonNode>)typeof(GameServer.ServerData).GetField("s_dicCache", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+			JsonNode stages = GameServer.ServerData.Read("stages");
+			JsonNode saved = dicCache["stages"];
+			stages["stages"][0]["stageInfo"][12] = 100;
+			stages["stages"][0]["stageInfo"][59] = 0;
+			dicCache["stages"] = stages;
+			try
+			{
+				body();
+			}
+			finally
+			{
+				dicCache["stages"] = saved;
+			}
 		}
 
 		[Fact]
@@ -60,6 +82,37 @@ namespace Game.Tests
 				Assert.True(game.numExplosionTotalBlocks >= MyGameInfo.mcd_playInfo.S_nCloseTotalDelete);
 				Assert.True(game.isClear);
 			});
+		}
+
+		// A stage whose pieces take two colours: the helper's colour choice (CAIManager, on from the first piece) pairs
+		// them with no third colour to turn to, and each drop still brings a new piece of four, nothing thrown.
+		[Fact]
+		public void PiecesOfTwoColoursKeepComingDropAfterDrop()
+		{
+			TestHost.Fresh();
+			TestHost.WithServer(delegate
+			{
+				WithTwoColourStageOne(delegate
+				{
+					TestHost.SeedRandom(17);
+					CGameManager game = StartStageOne();
+					Assert.Equal(new[] { 30, 30, 0 }, new[] { MyGameInfo.mcd_playInfo.npNextBlockRate[0], MyGameInfo.mcd_playInfo.npNextBlockRate[1], MyGameInfo.mcd_playInfo.npNextBlockRate[2] });
+					List<string> listLogs = TestHost.LogsDuring("", delegate
+					{
+						for (int i = 0; i < 6; i++)
+						{
+							List<CBlock> listDropped = new List<CBlock>(game.ListNewBlock);
+							TestHost.Run("swipe 360 900 360 300", "wait 240");
+							Assert.Equal(4, game.ListNewBlock.Count);
+							Assert.Equal(4, game.ListNextBlock.Count);
+							Assert.All(listDropped, b => Assert.DoesNotContain(b, game.ListNewBlock));
+						}
+					});
+					Assert.False(game.isClear);
+					Assert.DoesNotContain(listLogs, strLog => strLog.Contains("Exception"));
+				});
+			});
+			Environment.SetEnvironmentVariable("GAME_RANDOM_SEED", null);
 		}
 
 		[Fact]
