@@ -71,7 +71,7 @@ namespace GameServer
 		}
 
 		// The rows carry the player's own too, as the client reads them: the map's friend boards count it once
-		// (CMapManager.Create_Map) and a result's level boast compares it with the next row (CDataManager.26.cs).
+		// (CMapManager.Create_Map) and a result's level boast compares it with the next row (CDataManager.KakaoGameData.cs).
 		public static JsonArray FriendRows(JsonObject player)
 		{
 			JsonArray arr = new JsonArray();

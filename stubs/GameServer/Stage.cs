@@ -124,7 +124,7 @@ namespace GameServer
 			reply["totalScore"] = nTotalScore;
 			reply["totalStar"] = nTotalStar;
 			reply["mailCount"] = MailCount(player);
-			// The sync after the login reads the main event shown again (CDataManager.26.cs).
+			// The sync after the login reads the main event shown again (CDataManager.KakaoGameData.cs).
 			reply["eventPrtView"] = ServerData.Read("events")["eventPrtView"].DeepClone();
 			reply["friend"] = FriendRows(player);
 			reply["getGold"] = nGetGold.ToString();

@@ -1,4 +1,4 @@
-// Stand-in for Unity 5 (engine): namespace UnityEngine.Assertions. CFileManger.6.cs imports it
+// Stand-in for Unity 5 (engine): namespace UnityEngine.Assertions. CFileManger.StageInfoData.cs imports it
 // but calls nothing in it; Assert only gives the namespace a member.
 using System;
 

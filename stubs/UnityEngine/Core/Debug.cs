@@ -58,7 +58,7 @@ namespace UnityEngine
 			Write("Error: ", message, LogType.Error);
 		}
 
-		// The project's own "show this error" log (CFileManger.3.cs); on this console it is an error line.
+		// The project's own "show this error" log (CFileManger.StageFiles.cs); on this console it is an error line.
 		public static void LogErrorShow(object message)
 		{
 			Write("Error: ", message, LogType.Error);
