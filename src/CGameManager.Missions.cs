@@ -161,8 +161,8 @@ public partial class CGameManager : SingletonNotCreate<CGameManager>
             CGameSoundManager.instance.PlayBGM(CGameSoundManager.BGM.GameBoss);
         }
 
-        /* 19301 - 튜토리얼 그림을 지우는 타이밍
-         * #0898 - 2스테이지 튜토리얼이 활성화 된 경우, 가이드 메세지가아닌 다른 메세지를 먼저 출력하는 문제 수정
+        /* 튜토리얼 그림을 지우는 타이밍
+         * 2스테이지 튜토리얼이 활성화 된 경우, 가이드 메세지가아닌 다른 메세지를 먼저 출력하는 문제 수정
          */
 
 		if (CTutorialManager.Instance.index != 0 && CTutorialManager.Instance.index!=1 ) {
