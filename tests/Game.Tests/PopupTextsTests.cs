@@ -4,8 +4,8 @@ using Xunit;
 
 namespace Game.Tests
 {
-	// Issue 8: the merged .2 pieces, the enum values the code relies on, the defaults the calls imply.
-	public class MendTests
+	// The popups' Texts pieces: the captions their Start fills from the text table.
+	public class PopupTextsTests
 	{
 		static Text AddCaption(Transform parent, string strLabel)
 		{
