@@ -1,4 +1,4 @@
-# Issue 15's jobs: after a first start has signed the player up, the stand-in's player file records
+# For the map jobs (README, "World map and stage ready"): after a first start has signed the player up, the stand-in's player file records
 # stage 1 cleared (2 stars), stage 2 open, some gold and rubies; a second player (a friend) has a
 # better score on stage 1, which 10011 lists. Usage: python3 jobs/map-player.py <GAME_SERVER_DATA>
 # [key=value ...] (JSON values that replace the player's, e.g. heart=0 mapMax=15).

@@ -7,7 +7,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-	// Issue 37: a Facebook account that another player holds, signed in with on this device (the title's
+	// A Facebook account that another player holds, signed in with on this device (the title's
 	// Facebook button, GAME_FACEBOOK_ACCOUNT): the SDK's NEED_UPDATE_CHANNEL_CONNECTION, 10102, the load or the
 	// welcome-back popup.
 	public class AccountTests
@@ -59,7 +59,7 @@ namespace Game.Tests
 				Assert.Equal("100", SingletonNotCreate<CMapUIManager>.Instance.Text_Gold.text);
 
 				// The account's first device withdraws it (the SDK signed in as its player, as this one is since the Load), this
-				// device keeps its SDK's ids: its next start signs up a new player (issue 58).
+				// device keeps its SDK's ids: its next start signs up a new player.
 				string strSession = Path.Combine(Application.persistentDataPath, "NMSession.txt");
 				string strKept = File.ReadAllText(strSession);
 				NMKakao.Unregister(null);

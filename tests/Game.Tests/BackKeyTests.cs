@@ -4,7 +4,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-	// Issue 21: the back key's exit popup, and an SDK sample screen, through the Player's commands.
+	// The back key's exit popup, and an SDK sample screen, through the Player's commands.
 	public class BackKeyTests
 	{
 		// The title's back key opens the exit popup (app exit), a second press closes it, and Yes quits.

@@ -3,7 +3,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-	// Issue 7: the board's layers, as the board code uses them.
+	// The board's layers, as the board code uses them.
 	public class BoardAndMapTests
 	{
 		// A 9x12 board with one registered slot at (2, 3), cells 0.72 apart from the origin.

@@ -5,7 +5,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-	// Issue 15: a boss stage starts (CGameManager.CorStart starts the boss) and its blocks hurt the boss; issue 26: its
+	// A boss stage starts (CGameManager.CorStart starts the boss) and its blocks hurt the boss; its
 	// difficulty's gold stays spent after the clear.
 	public class BossTests
 	{
@@ -74,13 +74,13 @@ namespace Game.Tests
 				Assert.Equal(20, (long)player["ruby"]);
 				Assert.NotNull(Object.FindObjectOfType<CNewEpisodeManager>());
 				// The buy reads the map's row after its new last stage: the last episode that a boss's clear offers, 6, is
-				// whole on the map (issue 36).
+				// whole on the map.
 				Assert.Equal(15, SingletonNotCreate<CFileManger>.Instance.listStageMapInfo.FindAll(info => info.iEpisode_Number == 6).Count);
 			});
 			System.Environment.SetEnvironmentVariable("GAME_RANDOM_SEED", null);
 		}
 
-		// Issue 48, the ticket's timer (jobs/ticket-wait.txt, ticket-timer.txt): the clear of stage 30 meets episode 3 closed,
+		// The ticket's timer (jobs/ticket-wait.txt, ticket-timer.txt): the clear of stage 30 meets episode 3 closed,
 		// so the server keeps the end of its wait, a day on; with the popup closed, the map built again (log out and in) gets
 		// the end back and opens nothing. The end in the player's file passed stands for the day gone by: the map built again
 		// gets it, the next one opens the ticket run out, whose next opens the episode by the timer (method 3) on stage 31,

@@ -6,7 +6,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-	// Issue 17: endless mode from the map against the server stand-in (in-process): the button (10111), an item
+	// Endless mode from the map against the server stand-in (in-process): the button (10111), an item
 	// bought with rubies (10023), two runs to their results (10113).
 	public class InfinityTests
 	{

@@ -5,7 +5,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-	// Issue 15: the world map with its stage states, and stage ready up to the start, against the server.
+	// The world map with its stage states, and stage ready up to the start, against the server.
 	public class MapTests
 	{
 		// A first start signs the player up (a new user's first stage starts by itself); the server then
@@ -61,7 +61,7 @@ namespace Game.Tests
 
 		// A stage of the map with no data of its own (89, the boss at 90) opens its ready popup with the data the
 		// server serves for its kind: a plain stage's, a boss's with the difficulties' gold. The map there is past
-		// slice 17, where it puts up its sky effect (issue 36).
+		// slice 17, where it puts up its sky effect.
 		[Fact]
 		public void StagesWithNoDataOfTheirOwnOpenTheirReadyPopupAsTheirKind()
 		{

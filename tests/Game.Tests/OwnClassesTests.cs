@@ -9,7 +9,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-	// Issue 6: the project's own missing classes: the CDN settings' web call.
+	// The project's own missing classes: the CDN settings' web call.
 	public class OwnClassesTests
 	{
 		// A local web server for the test: every GET answers m_strGetAnswer.

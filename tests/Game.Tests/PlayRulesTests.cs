@@ -7,7 +7,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-	// Issue 16: the items in play from their buttons, and the rules play rests on (moves, mission count,
+	// The items in play from their buttons, and the rules play rests on (moves, mission count,
 	// matches and chains, the combo bomb's mana), as a new user's stage 1 plays them.
 	public class PlayRulesTests
 	{
@@ -52,7 +52,7 @@ namespace Game.Tests
 				// Each drop spends one move; the pieces pop nothing. The first, turned, dropped where it starts; the next,
 				// unturned, moved one column right: it lands there, its right column on the board's bottom row (y -3.24), and
 				// the next piece comes within a few dozen frames, the next-piece box (CGameManager.traMiniZone) being out of
-				// the board's columns (issue 42).
+				// the board's columns.
 				int nMoves = game.S_allBlockCount;
 				TestHost.Run("swipe 360 900 360 300", "wait 240");
 				List<CBlock> listMoved = new List<CBlock>(game.ListNewBlock);

@@ -7,7 +7,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-	// Issue 16: a stage played to its end inside the map scene, through the Player's finger and the
+	// A stage played to its end inside the map scene, through the Player's finger and the
 	// server stand-in; the rules the play rests on.
 	public class PlayTests
 	{
@@ -21,7 +21,7 @@ namespace Game.Tests
 			return done();
 		}
 
-		// Issue 38: a new user's stage 1 runs its guided tutorial (stage 1's data names tutorial 1), step by step to its
+		// A new user's stage 1 runs its guided tutorial (stage 1's data names tutorial 1), step by step to its
 		// end, which clears the stage.
 		[Fact]
 		public void StageOneRunsItsGuidedTutorialToItsClearAndTheServerKeepsItsResult()
@@ -73,7 +73,7 @@ namespace Game.Tests
 			});
 		}
 
-		// Issue 38: a stage whose data names a tutorial popup (stage 16's "5,6") opens it at its start: its button steps
+		// A stage whose data names a tutorial popup (stage 16's "5,6") opens it at its start: its button steps
 		// the pages, its close returns to play and keeps the pref, so the stage's next start (the retry) opens none.
 		[Fact]
 		public void StageTutorialPopupStepsItsPagesAndOpensOnlyUntilClosed()

@@ -4,7 +4,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-	// Issue 14: the map job.
+	// The map job.
 	public class PlayerTests
 	{
 		// The map job's start: a returning user's way to the map through the commands (a new user's map

@@ -3,7 +3,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-	// Issue 5: the SDK's Facebook connection as the game's own classes call it (the sign-in: StartTests).
+	// The SDK's Facebook connection as the game's own classes call it (the sign-in: StartTests).
 	public class SdkTests
 	{
 		// In game, a cancelled Facebook connection ends the wait without a Facebook account;

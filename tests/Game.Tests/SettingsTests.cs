@@ -5,7 +5,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-	// Settings, photo, prologue and story (issue 20): the rules the jobs rest on.
+	// Settings, photo, prologue and story: the rules the jobs rest on.
 	public class SettingsTests
 	{
 		// The game alarm switched off (the SDK's push consent, kept on the device) stays off at the next start;

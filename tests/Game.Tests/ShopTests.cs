@@ -7,7 +7,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-	// Issue 18: the shop and lives.
+	// The shop and lives.
 	public class ShopTests
 	{
 		// The heart timer on the map from the start: a player short of hearts (a guest, then a social player)

@@ -4,7 +4,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-	// Issue 19: the mailbox, achievements, rankings and friends, online against the server stand-in.
+	// The mailbox, achievements, rankings and friends, online against the server stand-in.
 	public class SocialTests
 	{
 		// A start with no commands: the new user's taps for nFrames frames.
@@ -319,11 +319,11 @@ namespace Game.Tests
 			});
 		}
 
-		// Issue 36: a Facebook player with three friends who play (the Facebook stand-in's accounts beside it, players of the
+		// A Facebook player with three friends who play (the Facebook stand-in's accounts beside it, players of the
 		// server) asks them for a key at episode 3's ticket after the second boss's clear (10042: an ask in each one's
 		// mailbox); each friend's answer on their own device (10041) sends a key back, and the asker's next start finds
 		// the three in the ticket's places (the first friend, asked again and answering again, holds one place): the map
-		// opens the ticket popup with its key, whose next opens the episode at its first stage (issue 42).
+		// opens the ticket popup with its key, whose next opens the episode at its first stage.
 		[Fact]
 		public void FriendsAnswersToAnAskForAKeyFillTheTicket()
 		{

@@ -5,7 +5,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-	// Issue 13: the start as a new user against the server stand-in (started in-process): CDN, 10001,
+	// The start as a new user against the server stand-in (started in-process): CDN, 10001,
 	// bundles, sign-in, guest start, 10002 login, 10010, map; a second run continues as the same player.
 	public class StartTests
 	{
@@ -52,7 +52,7 @@ namespace Game.Tests
 			Commands.Run("tap Map_StageButton_1 CMapStageButtonManager.OnPress false");
 			Commands.Run("wait 60");
 			Assert.NotNull(UnityEngine.Object.FindObjectOfType<CPopupReadyStage>());
-			// offline, the shop's ruby pack opens the offline notice (issue 36)
+			// offline, the shop's ruby pack opens the offline notice
 			TestHost.Run("tap CGameUITopManager.Click_Menu_RubyBar", "wait 60", "tap m_ObjListItem0 CashShopItemController.Click_ButtonBuy", "wait 60");
 			Assert.NotNull(UnityEngine.Object.FindObjectOfType<CPopupOffline>());
 
@@ -70,7 +70,7 @@ namespace Game.Tests
 			Assert.NotNull(UnityEngine.Object.FindObjectOfType<CExitManager>());
 		}
 
-		// Issue 42: the title's touch screen is hidden until the login shows it; a tap before then finds nothing to
+		// The title's touch screen is hidden until the login shows it; a tap before then finds nothing to
 		// answer it, throws nothing and does not move to the map.
 		[Fact]
 		public void TheTitlesTouchBeforeTheLoginAnswersNothing()
