@@ -12,9 +12,6 @@ public partial class CDataManager : Singleton<CDataManager>
 		int nFeedState;
 		if (bSetItem)
 		{
-			// Claiming the reward resets the feed number so the server treats this as a fresh
-			// claim; the response may then supply a new feedNo.
-			this._lFeedNum = 0L;
 			nFeedState = 0;
 		}
 		else
@@ -50,6 +47,8 @@ public partial class CDataManager : Singleton<CDataManager>
 				SingletonNotCreate<CMainSceneManager>.Instance.m_nFeedNextTimer = jsonData[Singleton<MyGameInfo>.Instance.mcd_jsonKeys.strKey_StageInfo_friendFeedTime].AsFloat;
 				if (bSetItem)
 				{
+					// The claimed feed number is spent; the response may supply a new feedNo.
+					this._lFeedNum = 0L;
 					SingletonNotCreate<CFileManger>.Instance.m_cFeedRewardItem = new CFileManger.mcd_AttendItem();
 					SingletonNotCreate<CFileManger>.Instance.m_cFeedRewardItem.iItem_index = jsonData["reward"][0].AsInt;
 					SingletonNotCreate<CFileManger>.Instance.m_cFeedRewardItem.iItem_count = jsonData["reward"][1].AsInt;

@@ -12,11 +12,12 @@ namespace Game.Tests
 	// The project's own missing classes: the CDN settings' web call.
 	public class OwnClassesTests
 	{
-		// A local web server for the test: every GET answers m_strGetAnswer.
-		sealed class LocalWeb : IDisposable
+		// A local web server for the test: every request answers m_strGetAnswer; the POSTs' bodies are kept.
+		internal sealed class LocalWeb : IDisposable
 		{
 			readonly HttpListener m_listener = new HttpListener();
 			public string m_strGetAnswer;
+			public readonly System.Collections.Concurrent.ConcurrentQueue<string> m_queuePosts = new System.Collections.Concurrent.ConcurrentQueue<string>();
 
 			public LocalWeb()
 			{
@@ -43,6 +44,8 @@ namespace Game.Tests
 					{
 						return;
 					}
+					if (ctx.Request.HasEntityBody)
+						m_queuePosts.Enqueue(new System.IO.StreamReader(ctx.Request.InputStream).ReadToEnd());
 					byte[] bytes = Encoding.UTF8.GetBytes(m_strGetAnswer);
 					ctx.Response.OutputStream.Write(bytes, 0, bytes.Length);
 					ctx.Response.Close();
@@ -57,7 +60,7 @@ namespace Game.Tests
 		}
 
 		// Runs frames (with a little real time for the request thread) until done.
-		static void Pump(Func<bool> done)
+		internal static void Pump(Func<bool> done)
 		{
 			for (int i = 0; i < 2000 && !done(); i++)
 			{

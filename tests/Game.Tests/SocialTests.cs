@@ -365,5 +365,20 @@ namespace Game.Tests
 				Assert.EndsWith("  31", Object.FindObjectOfType<CPopupReadyStage>().m_UITextLevelText.text);
 			});
 		}
+
+		// The friend feed's claim (type 45) sends the number that the feed's status call was given.
+		[Fact]
+		public void FeedClaimSendsItsIssuedNumber()
+		{
+			TestHost.Fresh();
+			using (OwnClassesTests.LocalWeb web = new OwnClassesTests.LocalWeb())
+			{
+				web.m_strGetAnswer = "{\"friendFeed\":1,\"friendFeedTime\":0,\"feedNo\":\"77\",\"reward\":[501,1]}";
+				TestHost.GameServerCallManagers();
+				TestHost.RunToEnd(Singleton<CDataManager>.Instance.SendFriendFeedToServer(false, 1));
+				TestHost.RunToEnd(Singleton<CDataManager>.Instance.SendFriendFeedToServer(true, 1));
+				Assert.Contains("&feed=0&feedNo=77&", System.Linq.Enumerable.Last(web.m_queuePosts));
+			}
+		}
 	}
 }

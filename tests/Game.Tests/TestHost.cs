@@ -153,6 +153,30 @@ namespace Game.Tests
 			return listLogs;
 		}
 
+		// The managers that a game-server call needs, with no start; its address is the local web's (web.m_queuePosts
+		// keeps what it sends).
+		public static void GameServerCallManagers()
+		{
+			EngineHost.CreateSceneObject("CMainSceneManager", typeof(CMainSceneManager), typeof(CScreenManager));
+			EngineHost.CreateSceneObject("CFileManger", typeof(CFileManger), typeof(CLogFileManager), typeof(CNewLogDataManager));
+			OwnClassesTests.Pump(() => SingletonNotCreate<CFileManger>.Instance.m_bFinishStart);
+			Singleton<CDataManager>.Instance.UrlGameSever = SimpleJSON.JSONNode.Parse("[\"http://game.example/gs\"]").AsArray;
+		}
+
+		// Runs the game's coroutine (on CDataManager) to its end.
+		public static void RunToEnd(System.Collections.IEnumerator routine)
+		{
+			bool bDone = false;
+			Singleton<CDataManager>.Instance.StartCoroutine(Then(routine, () => bDone = true));
+			OwnClassesTests.Pump(() => bDone);
+		}
+
+		static System.Collections.IEnumerator Then(System.Collections.IEnumerator routine, Action done)
+		{
+			yield return routine;
+			done();
+		}
+
 		public static void Run(params string[] arrCommands)
 		{
 			foreach (string strCommand in arrCommands)
