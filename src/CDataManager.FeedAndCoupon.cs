@@ -56,6 +56,7 @@ public partial class CDataManager : Singleton<CDataManager>
 					if (jsonData["reward"].Count > 2)
 					{
 						SingletonNotCreate<CFileManger>.Instance.m_cFeedRewardItem.iDressIndex = jsonData["reward"][2].AsInt;
+						SingletonNotCreate<CLogFileManager>.Instance.LoadItemLotteryInfoFile();
 					}
 					else
 					{

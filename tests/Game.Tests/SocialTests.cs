@@ -366,19 +366,29 @@ namespace Game.Tests
 			});
 		}
 
-		// The friend feed's claim (type 45) sends the number that the feed's status call was given.
+		// The friend feed's claim (type 45) sends the number that the feed's status call was given, and its reward
+		// (here with a dress index) joins the lottery log that an earlier start saved (kept while the log's upload,
+		// the scene's m_bSendLog, is off).
 		[Fact]
-		public void FeedClaimSendsItsIssuedNumber()
+		public void FeedClaimSendsItsIssuedNumberAndKeepsTheLotteryLog()
 		{
 			TestHost.Fresh();
 			using (OwnClassesTests.LocalWeb web = new OwnClassesTests.LocalWeb())
 			{
 				web.m_strGetAnswer = "{\"friendFeed\":1,\"friendFeedTime\":0,\"feedNo\":\"77\",\"reward\":[501,1]}";
 				TestHost.GameServerCallManagers();
+				SingletonNotCreate<CMainSceneManager>.Instance.m_bSendLog = false;
+				TestHost.RunToEnd(Singleton<CDataManager>.Instance.SendFriendFeedToServer(true, 1));
+				EngineHost.Reset();
+				web.m_strGetAnswer = "{\"friendFeed\":1,\"friendFeedTime\":0,\"feedNo\":\"77\",\"reward\":[501,1,3]}";
+				TestHost.GameServerCallManagers();
+				SingletonNotCreate<CMainSceneManager>.Instance.m_bSendLog = false;
 				TestHost.RunToEnd(Singleton<CDataManager>.Instance.SendFriendFeedToServer(false, 1));
 				TestHost.RunToEnd(Singleton<CDataManager>.Instance.SendFriendFeedToServer(true, 1));
 				Assert.Contains("&feed=0&feedNo=77&", System.Linq.Enumerable.Last(web.m_queuePosts));
 			}
+			SingletonNotCreate<CLogFileManager>.Instance.LoadItemLotteryInfoFile();
+			Assert.Equal(2, SingletonNotCreate<CLogFileManager>.Instance.listItemLotteryInfo.Count);
 		}
 	}
 }
