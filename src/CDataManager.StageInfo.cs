@@ -319,6 +319,7 @@ public partial class CDataManager : Singleton<CDataManager>
 					}
 
 				   	stageinfoPlay.m_strMissionJsonArray 	= jsonData[MyGameInfo.Instance.mcd_jsonKeys.strKey_StagePlay_mission].ToString();
+                    CFileManger.Instance.SaveStagePlayFile(index, stageinfoPlay);
 
                     CFileManger.mcd_userInfo.iImsi_Chat = 0;
                     CFileManger.SaveUserInfoFile();

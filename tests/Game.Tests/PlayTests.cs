@@ -179,5 +179,24 @@ namespace Game.Tests
 				Assert.True(SingletonNotCreate<CTBotManager>.Instance.m_bIsTBOTReplayStart);
 			});
 		}
+
+		// A stage's layout from the game server (type 112) is the one the stage plays: kept as the current layout and
+		// saved for the next start.
+		[Fact]
+		public void StageLayoutFromTheServerIsKeptAndSaved()
+		{
+			TestHost.Fresh();
+			using (OwnClassesTests.LocalWeb web = new OwnClassesTests.LocalWeb())
+			{
+				web.m_strGetAnswer = "{\"stageInfo\":[1,20,3],\"mission\":[[6,7]]}";
+				TestHost.GameServerCallManagers();
+				TestHost.RunToEnd(Singleton<CDataManager>.Instance.setStagePlayToGameSever(1));
+			}
+			string strLayout = SimpleJSON.JSONNode.Parse("[1,20,3]").ToString();
+			Assert.Equal(strLayout, CFileManger.Instance.mcd_stagePlay.strSyncstageinfo);
+			CFileManger.Instance.mcd_stagePlay = null;
+			Assert.True(CFileManger.Instance.LoadStagePlayFile(1));
+			Assert.Equal(strLayout, CFileManger.Instance.mcd_stagePlay.strSyncstageinfo);
+		}
 	}
 }
