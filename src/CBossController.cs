@@ -106,13 +106,12 @@ public class CBossController : SingletonNotCreate<CBossController>
     }
 
     /// <summary>
-    /// Resets the handle field to 4 before releasing, so the release is passed 4 rather than the
-    /// handle from Init_SecureVar.
+    /// Releases the handle from Init_SecureVar, then puts the placeholder 4 back in the field.
     /// </summary>
     public void Release_SecureVar()
     {
-        currentTurn = 4L;
         NMSSSV.CNmssSvWrapper.rlsvar( currentTurn );
+        currentTurn = 4L;
     }
 
     public IEnumerator CorDestroy()
