@@ -5,7 +5,7 @@ using Xunit;
 namespace Game.Tests
 {
 	// The engine stand-in as the game's own classes lean on it: the board's matching finds its
-	// neighbours with Physics2D rays.
+	// neighbours with Physics2D rays; uTools' tweens move with the frames.
 	public class EngineTests
 	{
 		static int s_nNextId = 100;
@@ -67,6 +67,26 @@ namespace Game.Tests
 			Assert.Equal(a.m_nId, d.m_nMatchIndex);
 			Assert.NotEqual(a.m_nId, other.m_nMatchIndex);
 			Assert.NotEqual(a.m_nId, apart.m_nMatchIndex);
+		}
+
+		// uTools' tweens apply the eased value in OnUpdate: this one keeps it.
+		sealed class ValueTween : uTools.uTweener
+		{
+			public float m_fValue = -1f;
+			protected override void OnUpdate(float _factor, bool _isFinished) { m_fValue = _factor; }
+		}
+
+		// A looping tween of one second played in reverse runs down from its end and starts again there each time it
+		// passes its start: half-way down after a second and a half.
+		[Fact]
+		public void LoopTweenPlayedInReverseStartsAgainAtItsEnd()
+		{
+			TestHost.Fresh();
+			ValueTween tween = uTools.uTweener.Begin<ValueTween>(new GameObject("tween"), 1f);
+			tween.loopStyle = uTools.LoopStyle.Loop;
+			tween.Play(uTools.PlayDirection.Reverse);
+			EngineHost.Run(45);
+			Assert.InRange(tween.m_fValue, 0.4f, 0.6f);
 		}
 	}
 }
