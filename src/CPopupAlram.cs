@@ -60,8 +60,8 @@ public class CPopupAlram : CBasePopup
 		
 		Init_Check();
 		
-		// Without that login the messenger row is hidden and its flag is never read or changed
-		// here.
+		// Without that login the messenger row is hidden and its flag is kept as stored, never
+		// changed here.
 		if( !SingletonNotCreate<CLoginWrapper>.Instance.isFBLogin )
 			m_ObjKakao.SetActive( false );
 
@@ -73,6 +73,7 @@ public class CPopupAlram : CBasePopup
 			if( !SingletonNotCreate<CLoginWrapper>.Instance.isFBLogin )
 			{
 				m_GameOn = SingletonNotCreate<CMainSceneManager>.Instance.m_stSetup.bGamePush;
+				m_KaKaoOn = SingletonNotCreate<CMainSceneManager>.Instance.m_stSetup.bKaKaoMessage;
 				m_NoticeOn = SingletonNotCreate<CMainSceneManager>.Instance.m_stSetup.bNoticePush;
 				m_NightNoticeOn = SingletonNotCreate<CMainSceneManager>.Instance.m_stSetup.bNightNoticePush;
 				

@@ -58,7 +58,8 @@ namespace Game.Tests
 		}
 
 		// The settings job: Popup_Setting from the map's button; the alarm popup's close sends 10090, which the server
-		// keeps, and the next start's login reads the kept value back over the prefs.
+		// keeps, and the next start's login reads the kept value back over the prefs. A guest's popup hides the
+		// messenger row: its close keeps the device's messenger flag (on by default).
 		[Fact]
 		public void AlarmSettingIsKeptByTheServerAndReadBackAtTheNextStart()
 		{
@@ -69,6 +70,7 @@ namespace Game.Tests
 					"tap CPopupAlram.Click_NightNoticeButton", "tap CPopupAlram.Click_CloseButton", "wait 60");
 				Assert.NotNull(Object.FindObjectOfType<Popup_KakaoSetting>());
 				Assert.Equal(0, (int)GameServer.PlayerStore.All()[0]["settings"]["allowNightNoticePush"]);
+				Assert.True(CMainSceneManager.Instance.m_stSetup.bKaKaoMessage);
 				PlayerPrefs.SetInt("SetupNightNoticePush", 1);
 				PlayerPrefs.Save();
 				EngineHost.Reset();
