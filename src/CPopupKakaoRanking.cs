@@ -98,14 +98,14 @@ public class CPopupKakaoRanking : CBasePopup
         {
             if (SingletonNotCreate<CFileManger>.Instance.ListFacebookGameRankingInfo == null)
                 return;
+            if (_SelectGame == null)
+                return;
 
             // Looks up the selected global row in the current global list by channel ID, so the
             // row is refreshed with the latest server data and not the copy it was built from. If
             // the ID is no longer in the list, nothing changes.
             CFileManger.mcd_FacebookUserInfo findData = SingletonNotCreate<CFileManger>.Instance.ListFacebookGameRankingInfo.Find(data => data.strChannel_ID.Equals(_SelectGame.data.strChannel_ID));
             if (findData == null)
-                return;
-            if (_SelectGame == null)
                 return;
             _SelectGame.Reset_UserInfo(findData);
         }
