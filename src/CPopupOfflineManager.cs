@@ -41,11 +41,9 @@ public class CPopupOfflineManager : CTextManager
     IEnumerator Start()
     {
         yield return null;
-        // Two calls hit the same ItemText object: one writes its button child, the other writes
-        // the object's own Text component.
         GetText((int)emCPopupOfflineManagerTextData.PleaseTryAgainLayer, mUI[((int)(emCPopupOfflineManagerLabel.ItemText))].transform.Find("Button_Connect").Find(QDefine.strButtonText).GetComponent<Text>());
         GetText((int)emCPopupOfflineManagerTextData.Connect, mUI[((int)(emCPopupOfflineManagerLabel.Facebook))].transform.Find("Button_Connect").Find(QDefine.strButtonText).GetComponent<Text>());
-        GetText((int)emCPopupOfflineManagerTextData.Offline, mUI[((int)(emCPopupOfflineManagerLabel.ItemText))].GetComponent<Text>());
+        GetText((int)emCPopupOfflineManagerTextData.Offline, mUI[((int)(emCPopupOfflineManagerLabel.Offline))].GetComponent<Text>());
 
         yield break;
     }

@@ -25,7 +25,7 @@ namespace Game.Tests
 			try
 			{
 				CTextMgr.TextTable table = new CTextMgr.TextTable();
-				for (int i = 0; i <= 172; i++)
+				for (int i = 0; i <= 440; i++)
 					table.itemlist.Add(new CTextMgr.TextItem { mData = new string[] { "row" + i } });
 				table.itemlist[156].mData = new string[] { "Confirm", "확인" };
 				table.itemlist[172].mData = new string[] { "Cancel", "" };
@@ -43,6 +43,19 @@ namespace Game.Tests
 				// The current language's column, or the first column where that one is empty.
 				Assert.Equal("확인", yes.text);
 				Assert.Equal("Cancel", no.text);
+
+				// The offline popup's labels, by number in its list: the offline message goes to its own label.
+				GameObject offline = new GameObject("PopupOffline");
+				offline.SetActive(false);
+				CPopupOfflineManager offlineManager = offline.AddComponent<CPopupOfflineManager>();
+				for (int i = 0; i <= (int)emCPopupOfflineManagerLabel.Offline; i++)
+					offlineManager.mUI.Add(new GameObject(QDefine.strLabel + i));
+				AddCaption(offlineManager.mUI[(int)emCPopupOfflineManagerLabel.ItemText].transform, "Button_Connect");
+				AddCaption(offlineManager.mUI[(int)emCPopupOfflineManagerLabel.Facebook].transform, "Button_Connect");
+				Text offlineText = offlineManager.mUI[(int)emCPopupOfflineManagerLabel.Offline].AddComponent<Text>();
+				offline.SetActive(true);
+				EngineHost.Run(3);
+				Assert.Equal("row" + (int)emCPopupOfflineManagerTextData.Offline, offlineText.text);
 			}
 			finally
 			{
