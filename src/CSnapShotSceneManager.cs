@@ -497,7 +497,7 @@ public class CSnapShotSceneManager : SingletonNotCreate<CSnapShotSceneManager> {
     }
     /// <summary>
     /// This works only when choosing stickers with the scroll closed, and only on a sticker not
-    /// already selected. A listed sticker is taken out and an unlisted one is appended. Then all
+    /// already selected. The sticker is moved to the end of the list, so it comes on top. Then all
     /// depths are packed again from 20.
     /// </summary>
     public void OnSelectSticker(GameObject stickerObj) {
@@ -506,9 +506,8 @@ public class CSnapShotSceneManager : SingletonNotCreate<CSnapShotSceneManager> {
             && !_stickerCategoryControl.m_bIsScrollOpened) {
             if (_StickerList.Contains(sticker)) {
                 _StickerList.Remove(sticker);
-            } else {
-                _StickerList.Add(sticker);
             }
+            _StickerList.Add(sticker);
             for (int i = 0, count = _StickerList.Count; i < count;++i) {
                 _StickerList[i].Depth = i + _StickerInitialDepth;
             }

@@ -118,6 +118,22 @@ namespace Game.Tests
 			});
 		}
 
+		// Photo mode's stickers: a placed sticker tapped again comes on top of the others.
+		[Fact]
+		public void PhotoStickerTappedComesOnTop()
+		{
+			TestHost.Fresh();
+			TestHost.WithServer(() =>
+			{
+				RunReturning("tap CSnapShotButton.OnSnapShotClick", "wait SnapShotScene", "wait 10", "tap CSnapShotTutorialPage.PageComplete INITIATE",
+					"tap CSnapShotSceneManager.OnCameraShutter", "wait 30", "tap CPopupSnapShot.Click_DecorateButton", "wait 10",
+					"tap CSnapShotSceneManager.OnStickerCategoryButton 1", "tap CSnapShotSceneManager.OnStickerButton 1 2", "tap CSnapShotSceneManager.OnEditConfirmButton",
+					"tap CSnapShotSceneManager.OnStickerCategoryButton 1", "tap CSnapShotSceneManager.OnStickerButton 1 3", "tap CSnapShotSceneManager.OnEditConfirmButton",
+					"tap CSnapShotSceneManager.OnSelectSticker StickerControl(Clone)_1_2", "tap CSnapShotSceneManager.OnEditConfirmButton", "wait 10");
+				Assert.True(GameObject.Find("StickerControl(Clone)_1_2").GetComponent<CSnapShotStickerController>().Depth > GameObject.Find("StickerControl(Clone)_1_3").GetComponent<CSnapShotStickerController>().Depth);
+			});
+		}
+
 		// The story book opens on the game's own way after a boss's clear (jobs/storybook.txt: the third boss opens
 		// book 1), shows its first page's text, the button turns the pages to the end and closes it; a boss talk
 		// shows its first line.
