@@ -515,16 +515,14 @@ public class CSnapShotSceneManager : SingletonNotCreate<CSnapShotSceneManager> {
         }
     }
     /// <summary>
-    /// A listed sticker is only removed from the list and its object is not destroyed here. An
-    /// unlisted one is destroyed. In both cases editing ends.
+    /// The sticker is taken out of the list and its object is destroyed, and editing ends.
     /// </summary>
     public void RemoveSticker(GameObject stickerObjToRemove) {
         CSnapShotStickerController sticker = stickerObjToRemove.GetComponent<CSnapShotStickerController>();
         if (_StickerList.Contains(sticker)) {
             _StickerList.Remove(sticker);
-        } else {
-            Destroy(stickerObjToRemove);
         }
+        Destroy(stickerObjToRemove);
         _currentEditingSticker = null;
         SetState(INPUT_STATE.CHOSING_STICKER);
     }
@@ -536,9 +534,8 @@ public class CSnapShotSceneManager : SingletonNotCreate<CSnapShotSceneManager> {
         CSnapShotStickerController sticker = stickerObjToRemove.GetComponent<CSnapShotStickerController>();
         if (_StickerList.Contains(sticker)) {
             _StickerList.Remove(sticker);
-        } else {
-            Destroy(stickerObjToRemove);
         }
+        Destroy(stickerObjToRemove);
         _currentEditingSticker = null;
     }
     void EditSticker(CSnapShotStickerController sticker) {

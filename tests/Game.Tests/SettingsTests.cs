@@ -118,9 +118,10 @@ namespace Game.Tests
 			});
 		}
 
-		// Photo mode's stickers: a placed sticker tapped again comes on top of the others.
+		// Photo mode's stickers: a placed sticker tapped again comes on top of the others; one taken away while edited (its
+		// delete) and the shared picture's cancel (the rest) leave none on the screen.
 		[Fact]
-		public void PhotoStickerTappedComesOnTop()
+		public void PhotoStickerTappedComesOnTopAndRemovedOnesLeaveTheScreen()
 		{
 			TestHost.Fresh();
 			TestHost.WithServer(() =>
@@ -131,6 +132,9 @@ namespace Game.Tests
 					"tap CSnapShotSceneManager.OnStickerCategoryButton 1", "tap CSnapShotSceneManager.OnStickerButton 1 3", "tap CSnapShotSceneManager.OnEditConfirmButton",
 					"tap CSnapShotSceneManager.OnSelectSticker StickerControl(Clone)_1_2", "tap CSnapShotSceneManager.OnEditConfirmButton", "wait 10");
 				Assert.True(GameObject.Find("StickerControl(Clone)_1_2").GetComponent<CSnapShotStickerController>().Depth > GameObject.Find("StickerControl(Clone)_1_3").GetComponent<CSnapShotStickerController>().Depth);
+				TestHost.Run("tap CSnapShotSceneManager.OnSelectSticker StickerControl(Clone)_1_3", "tap CSnapShotSceneManager.RemoveSticker StickerControl(Clone)_1_3",
+					"tap CSnapShotSceneManager.OnShareButton", "wait 30", "tap CPopupSnapShot.Click_CancelButton", "wait 10");
+				Assert.Empty(System.Array.FindAll(Object.FindObjectsOfType<CSnapShotStickerController>(), s => s.name.StartsWith("StickerControl(Clone)")));
 			});
 		}
 
