@@ -597,8 +597,12 @@ public class CSnapShotSceneManager : SingletonNotCreate<CSnapShotSceneManager> {
             else if (result == 0) {
                 Singleton<CSnapShotNotice>.Instance.OpenNoticeConnectionFailed();
 
-                // This falls back to Kevin (1). If Kevin also fails with 0, the fallback repeats.
-                ChangeCharacter(1);
+                // This falls back to Kevin (1), unless Kevin himself failed. The loading image stays
+                // up until the fallback's own result.
+                if (index != (int)CHARACTER.KEVIN) {
+                    ChangeCharacter(1);
+                    return;
+                }
             }
             _LoadingImage.SetActive(false);
         }));

@@ -138,6 +138,23 @@ namespace Game.Tests
 			});
 		}
 
+		// Photo mode with no connection, the CDN having given Kevin, the default character, a bundle of his own: his
+		// load fails once, with its notice, and is not tried again and again; the loading image goes.
+		[Fact]
+		public void PhotoModeOfflineTriesTheDefaultCharacterOnce()
+		{
+			TestHost.Fresh();
+			TestHost.WithServer(() =>
+			{
+				RunReturning();
+				Singleton<MyInfo>.Instance.m_nCurrentSnapShotBundleVersion = new int[] { 0, 1, 1, 1 };
+				System.Environment.SetEnvironmentVariable("GAME_WEB_BASE", null);
+				List<string> listLogs = TestHost.LogsDuring("BundleData : bundle not on this device", () => TestHost.Run("tap CSnapShotButton.OnSnapShotClick", "wait SnapShotScene", "wait 60"));
+				Assert.Single(listLogs);
+				Assert.Null(GameObject.Find("_LoadingImage"));
+			});
+		}
+
 		// The story book opens on the game's own way after a boss's clear (jobs/storybook.txt: the third boss opens
 		// book 1), shows its first page's text, the button turns the pages to the end and closes it; a boss talk
 		// shows its first line.
