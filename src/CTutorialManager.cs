@@ -464,6 +464,7 @@ public class CTutorialManager : Singleton<CTutorialManager>
 				SingletonNotCreate<CGameManager>.Instance.HideBlockhighlight();
 			}
 			SingletonNotCreate<CGameManager>.Instance.isTutorial = true;
+			startPosRay = new Vector2(SingletonNotCreate<CGameManager>.Instance._createBlockXY.x + SingletonNotCreate<CGameManager>.Instance.BlockHalfMoveSize - SingletonNotCreate<CGameManager>.Instance.BlockMoveSize * 3f, SingletonNotCreate<CGameManager>.Instance._createBlockXY.y - (SingletonNotCreate<CGameManager>.Instance.BlockHalfMoveSize + SingletonNotCreate<CGameManager>.Instance.BlockMoveSize));
 			StartCoroutine(CorTutorialController());
 			// Touch input is polled once per frame here until TutorialEnd sets isEnd.
 			while (!isEnd)
@@ -960,10 +961,9 @@ public class CTutorialManager : Singleton<CTutorialManager>
 
 	private bool IsMosvePosBlock()
 	{
-		// This adds to startPosRay on every call, so calling it repeatedly shifts the probe
-		// further each time.
-		startPosRay.x += SingletonNotCreate<CGameManager>.Instance.BlockMoveSize * movePos;
-		RaycastHit2D hit = Physics2D.Raycast(startPosRay, -Vector2.up, 0.01f, Singleton<MyGameInfo>.Instance.layerPlayMask);
+		// The probe sits movePos block widths to the right of the ray start.
+		Vector2 posRay = new Vector2(startPosRay.x + SingletonNotCreate<CGameManager>.Instance.BlockMoveSize * movePos, startPosRay.y);
+		RaycastHit2D hit = Physics2D.Raycast(posRay, -Vector2.up, 0.01f, Singleton<MyGameInfo>.Instance.layerPlayMask);
 		if (hit)
 		{
 			return true;
